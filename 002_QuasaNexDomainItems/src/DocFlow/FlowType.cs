@@ -1,0 +1,18 @@
+namespace QuasaNex.Domain.Items.DocFlow
+{
+    /// <summary>
+    /// The gaps before 100 and 200 keep those values fixed. Stored numbers must not change.
+    /// </summary>
+    public enum FlowType
+    {
+        ScanFlow = 0,
+        DiadocFlow = 1,
+        KonturExternFlow = 2,
+        SbisFlow = 3,
+        ArchiveFlow = 4,
+        TaxComFlow = 5,
+
+        KiasFlow = 100,
+        CabinetCbFlow = 200,
+    }
+}

@@ -1,0 +1,18 @@
+namespace QuasaNex.Domain.Items.ObjectFolders
+{
+    /// <summary>
+    /// Контекст использования папок объектов
+    /// </summary>
+    public enum ObjectFolderScope
+    {
+        /// <summary>
+        /// Нет
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// Номенклатура
+        /// </summary>
+        Nomenclature
+    }
+}

@@ -1,0 +1,18 @@
+namespace QuasaNex.Domain.Items.Scheme
+{
+    /// <summary>
+    /// состояние схемы
+    /// </summary>
+    public enum SetShemeStateEnum
+    {
+        /// <summary>
+        /// обычное
+        /// </summary>
+        Normal,
+
+        /// <summary>
+        /// в схеме участвуют документы включения положений
+        /// </summary>
+        ActRemoveDocuments
+    }
+}

@@ -1,0 +1,21 @@
+namespace RalleRo.Data.Factories.TreeView
+{
+    /// <summary>
+    /// Модель документа
+    /// </summary>
+    public enum DocumentRoute
+    {
+        /// <summary>
+        /// Документов не найдено
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// Входящие
+        /// </summary>
+        Inbound = 1,
+        /// <summary>
+        /// Исходящие
+        /// </summary>
+        Outbound = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace QuasaNex.Forms.Other
+{
+    /// <summary>
+    /// Which grid a shared operation applies to.
+    /// </summary>
+    public enum WhichGreed
+    {
+        MainForm = 0,
+        FindFiles = 1
+    }
+}

@@ -1,0 +1,26 @@
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
+using Office;
+using RENBERIO.LannoZo.Client.Exchange.Excel;
+using RalleRo.FlexColumns;
+using QuasaNex.Kernel.exchange;
+using System.Media;
+
+namespace DiadocCollation.ExcelExchange
+{
+    public enum BookType
+    {
+        btNone,
+        btSale,
+        btBuy
+    };
+
+    /// <summary>
+    /// Width and caption of one exported column; the list order sets the column order.
+    /// </summary>
+    public struct columnCaption
+    {
+        public uint width;
+        public string caption;
+    }
+}

@@ -1,0 +1,10 @@
+namespace DiadocCollation
+{
+    public class ProtocolData
+    {
+        public ProtocolData()
+        {
+
+        }
+    }
+}
