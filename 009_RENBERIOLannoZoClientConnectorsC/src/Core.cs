@@ -51,7 +51,7 @@ namespace RENBERIO.LannoZo.Client.Connectors.Common
            contractNo: "372025", contractDate: "17.03.2026", tariff: "До 50 000 контейнеров электронных документов"),
       };
     }
-    private static IEnumerable<InnKpp> innsTableImport()
+    protected static IEnumerable<InnKpp> innsTableImport()
     {
       return new InnKpp[]
       {
@@ -71,7 +71,7 @@ namespace RENBERIO.LannoZo.Client.Connectors.Common
       return new InnKpp[]{};
     }
 
-    private static IEnumerable<InnKpp> innsExcelPrevExported()
+    protected static IEnumerable<InnKpp> innsExcelPrevExported()
     {
       return new InnKpp[]
       {
@@ -106,7 +106,7 @@ namespace RENBERIO.LannoZo.Client.Connectors.Common
       };
     }
 
-    private static IEnumerable<InnKpp> innsTraceble()
+    protected static IEnumerable<InnKpp> innsTraceble()
     {
       return new InnKpp[]
       {

@@ -9,7 +9,7 @@ namespace RENBERIO.LannoZo.Client.Connecors.ImportFromPreviouslyExportedExcelFil
 {
     public sealed class ImportFromPreviouslyExportedExcelFile : RENBERIO.LannoZo.Client.Connectors.Common.Core
     {
-        public static readonly List<InnKpp> INNs;
+        public static readonly List<InnKpp> INNs = new List<InnKpp>(innsExcelPrevExported());
 
         /// <summary>
         /// Checks the tax code against this connector's licence list using the shared rules in the

@@ -10,7 +10,7 @@ namespace RENBERIO.LannoZo.Client.Connectors.ImportFromExcelTraceableIItem
 {
     public sealed class ImportFromExcelTraceableIItem : RENBERIO.LannoZo.Client.Connectors.Common.Core
     {
-        public static readonly List<InnKpp> INNs;
+        public static readonly List<InnKpp> INNs = new List<InnKpp>(innsTraceble());
 
         /// <summary>
         /// Checks the tax code against this connector's licence list using the shared rules in the

@@ -10,7 +10,7 @@ namespace RENBERIO.LannoZo.Client.Connectors.InterfaceTableImport
 {
     public sealed class InterfaceTableImport : RENBERIO.LannoZo.Client.Connectors.Common.Core
     {
-        private static readonly List<InnKpp> INNs;
+        private static readonly List<InnKpp> INNs = new List<InnKpp>(innsTableImport());
 
         /// <summary>
         /// Checks the tax code against this connector's licence list with the shared base rules.
