@@ -9,7 +9,7 @@ namespace QuasaNex.Interface
         /// <summary>
         /// One tax number can map to several profiles, hence a list.
         /// </summary>
-        List<ProfileSubject> GetPrifileListByInn(string inn);
+        List<ProfileSubject> GetProfileListByInn(string inn);
         ProfileSubject GetCurrentProfile();
     }
 }

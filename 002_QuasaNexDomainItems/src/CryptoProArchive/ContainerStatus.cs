@@ -14,6 +14,12 @@ namespace QuasaNex.Domain.Items.CryptoProArchive
         None = 0,
 
         /// <summary>
+        /// обогащение завершено, подписи можно получить
+        /// </summary>
+        [Description("Подготовлен")]
+        Prepared = 1,
+
+        /// <summary>
         /// возникла ошибка при обогащении подписи
         /// сообщение об ошибке - в ContainerInfo.Error
         /// контейнер не может быть перезагружен повторно
@@ -64,5 +70,17 @@ namespace QuasaNex.Domain.Items.CryptoProArchive
         /// </summary>
         [Description("Требуется обновление")]
         UpdateRequired = 8,
+
+        /// <summary>
+        /// в контейнер внесены изменения, идет обработка
+        /// </summary>
+        [Description("Внесены изменения")]
+        ChangesMade = 9,
+
+        /// <summary>
+        /// в контейнер внесены изменения после отправки уведомления, идет обработка
+        /// </summary>
+        [Description("Внесены изменения после уведомления")]
+        ChangesMadeAfterEmail = 10,
     }
 }

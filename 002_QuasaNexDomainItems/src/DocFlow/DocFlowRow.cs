@@ -1,5 +1,4 @@
 using System;
-using QuasaNex.Domain.DTO;
 using QuasaNex.Domain.Items.Media;
 
 namespace QuasaNex.Domain.Items.DocFlow

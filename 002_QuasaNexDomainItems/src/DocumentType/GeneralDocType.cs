@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using QuasaNex.Domain.Items.Properties;
 
 namespace QuasaNex.Domain.Items.DocumentType
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using QuasaNex.Domain.Enums;
 using QuasaNex.Domain.Items.Dossier;
 using QuasaNex.Domain.Items.Media;
 using QuasaNex.Domain.Items.Nomenclature;

@@ -8,7 +8,7 @@ namespace QuasaNex.Domain.Items.Fns
     /// <summary>
     /// Аналог ExternFLowRow, но для Внешних Потоков
     /// </summary>
-    public class ExternRow : DocFlow.DocFlowRow
+    public partial class ExternRow : DocFlow.DocFlowRow
     {
         public long Id { get; set; }
         public string Type { get; set; }

@@ -12,6 +12,14 @@ namespace QuasaNex.Domain.Items.Nomenclature
         /// </summary>
         NomenclatureForm,
         MainForm,
-        NomencPermissionForm
+        NomencPermissionForm,
+        /// <summary>
+        /// Document allocation: nodes show their document counts.
+        /// </summary>
+        DockflowView,
+        /// <summary>
+        /// Moving documents: nodes without the user's folders.
+        /// </summary>
+        RedirectionView
     }
 }

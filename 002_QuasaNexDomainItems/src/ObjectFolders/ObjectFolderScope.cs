@@ -13,6 +13,8 @@ namespace QuasaNex.Domain.Items.ObjectFolders
         /// <summary>
         /// Номенклатура
         /// </summary>
-        Nomenclature
+        Nomenclature,
+
+        OwnUserOnly
     }
 }

@@ -11,6 +11,7 @@ namespace QuasaNex.Domain.Items.Tag.Enums
         None = 0,
 		StringType = 1,
 		DecimalType = 2,
-		DateType = 3
+		DateType = 3,
+		Logik = 4
 	}
 }

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Configuration;
 using System.IO;
 using NLog;
@@ -1902,6 +1902,52 @@ namespace QuasaNex.Core
                 return false;
             }
             set { SetValue("KiasView", value.ToString()); }
+        }
+
+        /// <summary>
+        ///     Распределять документы КИАС автоматически
+        /// </summary>
+        public bool KiasDisribAuto
+        {
+            get
+            {
+                try
+                {
+                    var parameter = GetValue("KiasDisribAuto");
+                    if (!string.IsNullOrWhiteSpace(parameter))
+                        return Convert.ToBoolean(parameter);
+                }
+                catch (Exception ex)
+                {
+                    _logger.Error(ex, "Ошибка при попытке применить настройку пользователя KiasDisribAuto ");
+                }
+
+                return false;
+            }
+            set { SetValue("KiasDisribAuto", value.ToString()); }
+        }
+
+        /// <summary>
+        ///     Наибольший размер загружаемого файла, Мб (по умолчанию 10)
+        /// </summary>
+        public decimal FileMaxSize
+        {
+            get
+            {
+                try
+                {
+                    var parameter = GetValue("FileMaxSize");
+                    if (!string.IsNullOrWhiteSpace(parameter))
+                        return Convert.ToDecimal(parameter);
+                }
+                catch (Exception ex)
+                {
+                    _logger.Error(ex, "Ошибка при попытке применить настройку пользователя FileMaxSize ");
+                }
+
+                return 10;
+            }
+            set { SetValue("FileMaxSize", value.ToString()); }
         }
 
         /// <summary>

@@ -29,6 +29,11 @@ namespace QuasaNex.Domain.Items.Security.Perm.Enums
 		Delete = 4,
 
 		/// <summary>
+		/// Добавлять документы
+		/// </summary>
+		CreateDoc = 8,
+
+		/// <summary>
 		/// Все действия
 		/// </summary>
 		All = See | Edit | Delete

@@ -24,6 +24,11 @@ namespace QuasaNex.Domain.Items.Security.Perm.Enums
 		Edit = 2,
 
 		/// <summary>
+		/// Просмотр портфелей
+		/// </summary>
+		SchemeView = 4,
+
+		/// <summary>
 		/// Все действия
 		/// </summary>
 		All = See | Edit

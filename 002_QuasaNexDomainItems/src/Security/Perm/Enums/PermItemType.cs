@@ -28,6 +28,11 @@ namespace QuasaNex.Domain.Items.Security.Perm.Enums
 		/// <summary>
 		/// Номенклатурная папка
 		/// </summary>
-		Nomenclature = 5
+		Nomenclature = 5,
+
+		/// <summary>
+		/// Направление (подразделение)
+		/// </summary>
+		Direction = 6
 	}
 }

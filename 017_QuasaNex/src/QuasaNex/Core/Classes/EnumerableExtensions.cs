@@ -12,7 +12,7 @@ namespace QuasaNex.Core.Classes
         public static BindingList<T> ToSortableBindingList<T>(this IEnumerable<T> source)
         {
             // The source is enumerated once into a list before wrapping.
-            return new SortableBindingList<T>(source.ToList());
+            return new SortableBindingListExt<T>(source.ToList());
         }
     }
 }

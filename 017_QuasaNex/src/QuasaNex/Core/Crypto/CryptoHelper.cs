@@ -128,7 +128,7 @@ namespace QuasaNex.Core.Crypto
 				bool flag = true;
 				try
 				{
-					current.CheckSignature(verifySignatureOnly: true);
+					cms.CheckSignature(current, verifySignatureOnly: true);
 				}
 				catch (CryptographicException)
 				{

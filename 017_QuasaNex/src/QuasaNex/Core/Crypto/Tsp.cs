@@ -9,6 +9,7 @@ using CAPICOM;
 using DigtCryptoLib;
 using DigtTSPClientLib;
 using NLog;
+using ICertificate = CAPICOM.ICertificate;
 
 namespace QuasaNex.Core.Crypto
 {

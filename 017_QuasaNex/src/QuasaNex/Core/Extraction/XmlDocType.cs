@@ -1,5 +1,3 @@
-using Entity;
-
 namespace QuasaNex.Core.Extraction
 {
     /// <summary>

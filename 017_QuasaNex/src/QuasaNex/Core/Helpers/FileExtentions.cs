@@ -16,7 +16,7 @@ namespace QuasaNex.Core.Helpers
 			if (Constants.Office2007Extention.Contains(ext)) return "Документ Microsoft Office";
 			if (Constants.Office97Extention.Contains(ext)) return "Документ Office 97–2003";
 
-			if (Constants.OviontExtention.Contains(ext)) return "Файл ОВИОНТ ИНФОРМ";
+			if (Constants.WellarenExtention.Contains(ext)) return "Файл ОВИОНТ ИНФОРМ";
 			if (ext == "url") return "Документ в Интернете";
 			if (Constants.WebExtention.Contains(ext)) return "Файл Интернет";
 

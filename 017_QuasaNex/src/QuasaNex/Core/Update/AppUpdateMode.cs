@@ -1,4 +1,3 @@
-using QuasaNex.Core.Logging;
 using QuasaNex.Core.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
