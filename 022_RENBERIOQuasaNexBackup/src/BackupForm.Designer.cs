@@ -384,7 +384,7 @@ namespace RENBERIO.QuasaNex.Backup
             // 
             // imgList
             // 
-            imgList.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("imgList.ImageStream");
+            imgList.Images.Add(Resources.db_16); // db_16.png, from Resources.resx: an ImageListStreamer can't be written under Mono
             imgList.TransparentColor = System.Drawing.Color.Transparent;
             imgList.Images.SetKeyName(0, "db_16.png");
             // 
