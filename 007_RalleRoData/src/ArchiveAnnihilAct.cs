@@ -19,6 +19,6 @@ namespace RalleRo.Data
         public int? CancelUserId { get; set; }
         public string CancelReason { get; set; }
 
-        public virtual ArchiveFlow ArchiveFlow { get; set; }
+        public ArchiveFlow ArchiveFlow => this;
     }
 }

@@ -27,7 +27,7 @@ namespace RalleRo.Data
         public byte ArchiveFlowType { get; set; }
         public long? ParentId { get; set; }
 
-        public virtual ArchiveAnnihilAct ArchiveAnnihilAct { get; set; }
+        public ArchiveAnnihilAct ArchiveAnnihilAct => this as ArchiveAnnihilAct;
         public virtual ICollection<ArchiveInterDoc> ArchiveInterDoc { get; set; }
         public virtual ICollection<DocFlowArchiveFlow> DocFlowArchiveFlow { get; set; }
     }

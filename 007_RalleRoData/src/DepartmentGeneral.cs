@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using RalleRo.Data.Items.KIAS;
 
 namespace RalleRo.Data
 {

@@ -51,6 +51,6 @@ namespace RalleRo.Data
         public string PowerOfAttorneyStatus { get; set; }
 
         public virtual ICollection<DiadocFlowMetadata> DiadocFlowMetadata { get; set; }
-        public virtual DocFlow DocFlow { get; set; }
+        public DocFlow DocFlow => this;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using RalleRo.Data.Items.KIAS;
 
 namespace RalleRo.Data
 {
@@ -56,31 +57,33 @@ namespace RalleRo.Data
         public bool IsRiched { get; set; }
         public int? LoadUserId { get; set; }
 
-        public virtual DiadocFlow DocFlow_DiadocFlow { get; set; }
+        // The typed rows are subtypes of DocFlow: each DocFlow_* navigation is the flow itself
+        // seen as that type, or null for a flow of another type.
+        public DiadocFlow DocFlow_DiadocFlow => this as DiadocFlow;
         public virtual Subjects Subjects { get; set; }
         public virtual Subjects Subjects1 { get; set; }
-        public virtual FnsFlow DocFlow_FnsFlow { get; set; }
-        public virtual ScanFlow DocFlow_ScanFlow { get; set; }
+        public FnsFlow DocFlow_FnsFlow => this as FnsFlow;
+        public ScanFlow DocFlow_ScanFlow => this as ScanFlow;
         public virtual ICollection<InterMedia> InterMedia { get; set; }
-        public virtual SbisFlow DocFlow_SbisFlow { get; set; }
+        public SbisFlow DocFlow_SbisFlow => this as SbisFlow;
         public virtual ICollection<NomenclatureStory> NomenclatureStory { get; set; }
         public virtual ICollection<DocFlowMetadata> DocFlowMetadata { get; set; }
         public virtual ICollection<CpArchDocFlow> CpArchDocFlow { get; set; }
         public virtual ICollection<DocFlowMRPoA> DocFlowMRPoA { get; set; }
         public virtual ICollection<DocflowCertificate> DocflowCertificate { get; set; }
         public virtual ICollection<ArchiveInterDoc> ArchiveInterDoc { get; set; }
-        public virtual DocFlowArchiveFlow DocFlowArchiveFlow { get; set; }
+        public DocFlowArchiveFlow DocFlowArchiveFlow => this as DocFlowArchiveFlow;
         public virtual ICollection<TagRelDocument> TagRelDocument { get; set; }
         public virtual DocTypesGeneral DocTypesGeneral { get; set; }
         public virtual ICollection<DealStory> DealStory { get; set; }
         public virtual User User { get; set; }
         public virtual ICollection<AssociationDocFlowRel> AssociationDocFlowRel { get; set; }
         public virtual ICollection<TaxComContainer> TaxComContainers { get; set; }
-        public virtual TaxComDocFlow TaxComDocFlow { get; set; }
+        public TaxComDocFlow TaxComDocFlow => this as TaxComDocFlow;
         public virtual ICollection<ObjectDocs> ObjectDocs { get; set; }
-        public virtual KiasDocument KiasDocument { get; set; }
+        public KiasDocument KiasDocument => this as KiasDocument;
         public virtual ICollection<KiasDocStatus> KiasDocStatuses { get; set; }
         public virtual User User1 { get; set; }
-        public virtual DocFlow_CabinetCB DocFlow_CabinetCB { get; set; }
+        public DocFlow_CabinetCB DocFlow_CabinetCB => this as DocFlow_CabinetCB;
     }
 }

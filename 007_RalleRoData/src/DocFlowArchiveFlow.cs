@@ -9,6 +9,6 @@ namespace RalleRo.Data
         public byte[] FakeName { get; set; }
 
         public virtual ArchiveFlow ArchiveFlow { get; set; }
-        public virtual DocFlow DocFlow { get; set; }
+        public DocFlow DocFlow => this;
     }
 }

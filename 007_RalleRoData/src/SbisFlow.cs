@@ -38,6 +38,6 @@ namespace RalleRo.Data
         public Nullable<System.DateTime> EventDateTime { get; set; }
         public string EventId { get; set; }
     
-        public virtual DocFlow DocFlow { get; set; }
+        public DocFlow DocFlow => this;
     }
 }

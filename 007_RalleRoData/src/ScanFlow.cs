@@ -31,7 +31,7 @@ namespace RalleRo.Data
         public Nullable<int> DepartamentId { get; set; }
         public string DocFunction { get; set; }
     
-        public virtual DocFlow DocFlow { get; set; }
+        public DocFlow DocFlow => this;
         public virtual DepartmentGeneral DepartmentGeneral { get; set; }
     }
 }

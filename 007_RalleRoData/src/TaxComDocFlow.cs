@@ -22,6 +22,6 @@ namespace RalleRo.Data
         public Nullable<int> DocType { get; set; }
         public Nullable<int> DocTypeId { get; set; }
     
-        public virtual DocFlow DocFlow { get; set; }
+        public DocFlow DocFlow => this;
     }
 }

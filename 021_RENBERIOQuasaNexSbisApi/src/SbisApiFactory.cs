@@ -78,17 +78,17 @@ namespace RENBERIO.QuasaNex.SbisApi
                     // A licence that ends today already counts as outdated.
                     if (diateExp <= DateTime.Today)
                     {
-                        item.Licensed = LicState.Outdated;
+                        item.Licensed = LicState.Expired;
                         item.LicStateDesc = $"Истек срок действия {diateExp.ToShortDateString()} лицензии";
                     }
                     else
                     {
-                        item.Licensed = LicState.Active;
+                        item.Licensed = LicState.Licensed;
                     }
                 }
                 else
                 {
-                    item.Licensed = LicState.Unlicensed;
+                    item.Licensed = LicState.NoLicense;
                     item.LicStateDesc = "Отсутствует действующая лицензия";
                 }
             }
@@ -532,7 +532,7 @@ namespace RENBERIO.QuasaNex.SbisApi
             return (eventId, selectedEventDateTime);
         }
 
-        public async Task<(SbisSubjectRow sbisSubjectRow, string localErr)> GetCounteragentAsync(string inn, string kpp)
+        public async Task<(SbisSubjectRow Subject, string Error)> GetCounteragentAsync(string inn, string kpp)
         {
             SbisSubjectRow res = null;
             string localErr = string.Empty;
@@ -615,7 +615,7 @@ namespace RENBERIO.QuasaNex.SbisApi
             return (res, localErr);
         }
 
-        public async Task<(byte[] arch, string localErr)> DownloadDocumentArchive(string url)
+        public async Task<(byte[] Data, string Error)> DownloadDocumentArchive(string url)
         {
             string localErr = String.Empty;
             byte[] archive = null;
@@ -664,7 +664,7 @@ namespace RENBERIO.QuasaNex.SbisApi
             return (archive, localErr);
         }
 
-        public async Task<(SbisApiDocument sbisDocument, string localErr)> GetDocument(string docId)
+        public async Task<(SbisApiDocument Document, string Error)> GetDocument(string docId)
         {
             _logger.Info($"Получение документа (Id = {docId})");
 

@@ -1,4 +1,3 @@
-using RalleRo.Data.Factories.Medias;
 using QuasaNex.Domain.Items.CabinetCB;
 using System;
 using System.Collections.Generic;
@@ -7,15 +6,9 @@ using System.IO;
 using System.Linq;
 using NLog;
 using QuasaNex.Domain.Items.Media;
-using QuasaNex.Domain.Items.SBiS;
-using RalleRo.Helpers;
 using RalleRo.Data.Factories.Security;
-using RalleRo.Data.Models;
-using RalleRo.Data.Factories.MainTree;
-using RalleRo.Data.Sbis;
 using System.Collections.Concurrent;
 using System.Runtime.Remoting.Contexts;
-using RalleRo.Data.Factories.Office;
 
 namespace RalleRo.Data.Factories.CabinetCB
 {
@@ -147,6 +140,27 @@ namespace RalleRo.Data.Factories.CabinetCB
 
             return flowID;
         }
+        /// <summary>
+        /// As insertUpdateFlow; isNew tells whether the exchange was not yet in the database.
+        /// </summary>
+        public static long insertUpdateFlow(int SuvbjectId, ReviewCabinetCB review, ref bool isNew)
+        {
+            isNew = findFlowByDocFlowId(review.LK_CB_DocFlowId) == null;
+            return insertUpdateFlow(SuvbjectId, review);
+        }
+
+        /// <summary>
+        /// Years of the organisation's exchanges by CreationDate, ascending.
+        /// </summary>
+        public static IList<int> getCabinetCbYearsBySubject(long subjectId)
+        {
+            using (var dbCtx = DbContextBuilder.Build())
+            {
+                return dbCtx.DocFlow.OfType<DocFlow_CabinetCB>().Where(w => w.OrganiztionId == subjectId && w.CreationDate.HasValue)
+                    .Select(s => s.CreationDate.Value.Year).Distinct().OrderBy(y => y).ToList();
+            }
+        }
+
         /// <summary>
         /// Если квитанция существует, то ничего не делать
         /// иначе создать квитанцию и записать идентификтор ReviewReceipt.Id
@@ -466,7 +480,7 @@ namespace RalleRo.Data.Factories.CabinetCB
             // file goes into its own receipt's Files.
             foreach (var rfile in df.CabinetCB_Files)
             {
-                var rfi = new ReviewFileInfo(flow);
+                var rfi = new ReviewFileInfo(flow, null);
                 updateReviewFileInfo(rfile, rfi);
                 flow.Files.Add(rfi);
             }
@@ -484,7 +498,7 @@ namespace RalleRo.Data.Factories.CabinetCB
 
                 foreach (var rfile in rrecept.CabinetCB_Files)
                 {
-                    var rfi = new ReviewFileInfo(flow);
+                    var rfi = new ReviewFileInfo(flow, rr);
                     updateReviewFileInfo(rfile, rfi);
                     rr.Files.Add(rfi);
                 }

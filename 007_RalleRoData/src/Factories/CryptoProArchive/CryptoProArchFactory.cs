@@ -11,7 +11,6 @@ using QuasaNex.Core;
 using QuasaNex.Core.Crypto.Sign;
 using QuasaNex.Domain.Items;
 using QuasaNex.Domain.Items.CryptoProArchive;
-using QuasaNex.Domain.Items.Details;
 using QuasaNex.Domain.Items.Media;
 
 namespace RalleRo.Data.Factories.CryptoProArchive
@@ -132,7 +131,7 @@ namespace RalleRo.Data.Factories.CryptoProArchive
                     {
                         if (tuple.FileContent != null)
                         {
-                            cpArchMedia.RichTimestamp = tuple.FileContent.ExtractArchiveTimestamp().TimeStampInfo.GenTime;
+                            cpArchMedia.RichTimestamp = BouncyCastleInfo.ExtractArchiveTimestamp(tuple.FileContent).TimeStampInfo.GenTime;
                         }
                     }
                     catch
@@ -287,7 +286,7 @@ namespace RalleRo.Data.Factories.CryptoProArchive
                         {
                             // Any single file that fails extraction aborts the whole pass. No rows
                             // are saved in that case, and the exception is swallowed.
-                            cpArchMedia.RichTimestamp = cpArchMedia.MediaData.ExtractArchiveTimestamp().TimeStampInfo.GenTime;
+                            cpArchMedia.RichTimestamp = BouncyCastleInfo.ExtractArchiveTimestamp(cpArchMedia.MediaData).TimeStampInfo.GenTime;
                         }
 
                         int count = db.SaveChanges();

@@ -31,7 +31,7 @@ namespace RalleRo.Data.Factories.Db
             }
             catch (Exception e)
             {
-                Error(e);
+                Logger.Error(e);
                 return false;
             }
 
@@ -65,7 +65,7 @@ namespace RalleRo.Data.Factories.Db
             }
             catch (Exception e)
             {
-                Error(e);
+                Logger.Error(e);
                 return false;
             }
 
@@ -87,7 +87,7 @@ namespace RalleRo.Data.Factories.Db
             }
             catch (Exception e)
             {
-                Error(e);
+                Logger.Error(e);
                 return null;
             }
         }

@@ -134,7 +134,7 @@ namespace RalleRo.Data.Factories.Department
         /// <summary>
         /// Выгрузка списка подразделений из базы.
         /// </summary>
-        public List<GeneralDepart> FetchGeneralDepartmentsList(int[] subjIds)
+        public List<GeneralDepart> FetchGeneralDepartmentsList(params int[] subjIds)
         {
             List<GeneralDepart> rezult = new List<GeneralDepart>();
             using (SafeKeepEntities db = DbContextBuilder.Build())
@@ -195,12 +195,12 @@ namespace RalleRo.Data.Factories.Department
                                                       lynx => lynx.AnotherId,
                                                       dep => dep.Id,
                                                       (lynx, dep) => new { lynx, dep })
-                                                .Where(w => w.lynx.TypeStorage == (int)FlowType.Diadoc)
+                                                .Where(w => w.lynx.TypeStorage == (int)FlowType.DiadocFlow)
                                                 .Select(s => new ReverseDepLynx
                                                 {
                                                     DepartmentId = s.dep.DepartmentId,
                                                     GeneralId = s.lynx.GeneralId,
-                                                    Flow = FlowType.Diadoc
+                                                    Flow = FlowType.DiadocFlow
                                                 })
                                                 .ToList();
 
@@ -208,12 +208,12 @@ namespace RalleRo.Data.Factories.Department
                                                     lynx => lynx.AnotherId,
                                                     dep => dep.Id,
                                                     (lynx, dep) => new { lynx, dep })
-                                              .Where(w => w.lynx.TypeStorage == (int)FlowType.Sbis)
+                                              .Where(w => w.lynx.TypeStorage == (int)FlowType.SbisFlow)
                                               .Select(s => new ReverseDepLynx
                                               {
                                                   DepartmentId = s.dep.InnerId,
                                                   GeneralId = s.lynx.GeneralId,
-                                                  Flow = FlowType.Sbis,
+                                                  Flow = FlowType.SbisFlow,
                                               })
                                               .ToList();
             }

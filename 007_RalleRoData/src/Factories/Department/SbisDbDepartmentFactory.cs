@@ -1,4 +1,3 @@
-using RalleRo.Model;
 using QuasaNex.Domain.Items.DocumentType;
 using System;
 using System.Collections.Generic;
@@ -39,7 +38,7 @@ namespace RalleRo.Data.Factories.Department
 			}
 			catch (Exception e)
 			{
-				Error(e);
+				Logger.Error(e);
 			}
 			return rezult;
 		}

@@ -1,10 +1,7 @@
 using RalleRo.Data.Factories.General;
 using QuasaNex.Domain.Items.DocumentType;
-using QuasaNex.Domain.Items.Exchanger;
 using System.Collections.Generic;
 using System.Linq;
-using QuasaNex.Core.Infrastructure.Exceptions;
-using QuasaNex.Core.Infrastructure.LogEDO;
 
 namespace RalleRo.Data.Factories.DocumentTypes
 {
@@ -16,11 +13,12 @@ namespace RalleRo.Data.Factories.DocumentTypes
             // Any failure is logged and reported as false, so callers never see the exception.
             try
             {
-                // Adds the unknown-type entry to the caller's own dictionary, so the caller sees
-                // it afterwards.
-                if (!types.TryGetValue(ExchangerBoxType.UnknownDocumentType.ToString(), out _))
+                // Adds the unknown-type entry (Diadoc's DocumentType.UnknownDocumentType) to the
+                // caller's own dictionary, so the caller sees it afterwards.
+                const string unknownType = "UnknownDocumentType";
+                if (!types.TryGetValue(unknownType, out _))
                 {
-                    types.Add(ExchangerBoxType.UnknownDocumentType.ToString(), "Неизвестный тип документа");
+                    types.Add(unknownType, "Неизвестный тип документа");
                 }
 
                 using (var db = DbContextBuilder.Build())
@@ -49,7 +47,7 @@ namespace RalleRo.Data.Factories.DocumentTypes
             }
             catch (System.Exception e)
             {
-                tLog.Error(e);
+                Logger.Error(e);
                 return false;
             }
         }
@@ -70,7 +68,7 @@ namespace RalleRo.Data.Factories.DocumentTypes
             }
             catch (System.Exception e)
             {
-                tLog.Error(e);
+                Logger.Error(e);
             }
 
             return types;
@@ -106,7 +104,7 @@ namespace RalleRo.Data.Factories.DocumentTypes
             {
                 // If the failure happens after rows were added, the list returned is partly
                 // filled.
-                tLog.Error(e);
+                Logger.Error(e);
             }
 
             return rezult;

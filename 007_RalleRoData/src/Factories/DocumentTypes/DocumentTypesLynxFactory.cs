@@ -1,6 +1,4 @@
 using RalleRo.Data.Factories.General;
-using QuasaNex.Core.Infrastructure.Exceptions;
-using QuasaNex.Core.Infrastructure.LogEDO;
 using QuasaNex.Domain.Items.DocumentType;
 using System;
 using System.Collections.Generic;
@@ -36,12 +34,12 @@ namespace RalleRo.Data.Factories.DocumentTypes
                 
                 // Only Diadoc and Sbis flows have a type table. For any other flow the list stays
                 // empty and AnotherName stays null.
-                if (flowType == FlowType.DiadocType)
+                if (flowType == FlowType.DiadocFlow)
                 {
                     types = db.DocTypesDiadoc.OrderBy(dtd => dtd.Name).Select(dtd => new Anonim { Id = dtd.Id, Name = dtd.Title })
                         .ToList();
                 }
-                if (flowType == FlowType.SbisType)
+                if (flowType == FlowType.SbisFlow)
                 {
                     types = db.DocTypesSbis.OrderBy(dtd => dtd.TypeName)
                         .Select(dtd => new Anonim { Id = dtd.Id, Name = dtd.TypeName })
@@ -166,13 +164,13 @@ namespace RalleRo.Data.Factories.DocumentTypes
                             // This check queries saved rows only, not additions still pending. If
                             // two general types share a name, the same Diadoc type is linked to
                             // both.
-                            if (!db.DocTypesLynx.Any(a => a.AnotherId == qu.Id && a.TypeStorage == (byte)FlowType.DiadocType))
+                            if (!db.DocTypesLynx.Any(a => a.AnotherId == qu.Id && a.TypeStorage == (byte)FlowType.DiadocFlow))
                             {
                                 db.DocTypesLynx.Add(new DocTypesLynx()
                                 {
                                     GeneralId = item.Id,
                                     AnotherId = qu.Id,
-                                    TypeStorage = (byte)FlowType.DiadocType
+                                    TypeStorage = (byte)FlowType.DiadocFlow
                                 });
                             }
                         }
@@ -192,7 +190,7 @@ namespace RalleRo.Data.Factories.DocumentTypes
             }
             catch (System.Exception e)
             {
-                tLog.Error(e);
+                Logger.Error(e);
                 return (false, 0);
             }
         }

@@ -114,7 +114,7 @@ namespace RalleRo.Data.Factories.DocumentTypes
                 }
                 catch (Exception ex)
                 {
-                    Utils.ExceptionHelper.Error(ex);
+                    Logger.Error(ex);
                     errorText = "Ошибка при удалении типа. Более подробная информация в протоколе работы программы.";
                     return false;
                 }
@@ -234,7 +234,7 @@ namespace RalleRo.Data.Factories.DocumentTypes
         {
             using (var db = DbContextBuilder.Build())
             {
-                if (flowType == FlowType.Diadoc && typeId is string)
+                if (flowType == FlowType.DiadocFlow && typeId is string)
                 {
                     // Diadoc types are matched by Name, while Sbis types below are matched by
                     // TypeName.
@@ -245,7 +245,7 @@ namespace RalleRo.Data.Factories.DocumentTypes
 
                     return gentypeIds.FirstOrDefault();
                 }
-                if (flowType == FlowType.Sbis && typeId is string)
+                if (flowType == FlowType.SbisFlow && typeId is string)
                 {
                     var gentypeIds = db.DocTypesSbis.Where(w => w.TypeName == typeId.ToString())
                                         .Join(db.DocTypesLynx.Where(lynx => lynx.TypeStorage == (byte)flowType), dt => dt.Id, lynx => lynx.AnotherId,
@@ -275,13 +275,13 @@ namespace RalleRo.Data.Factories.DocumentTypes
                     {
                         dt,
                         lynx
-                    }).Where(f => f.lynx.TypeStorage == (byte)FlowType.Diadoc)
+                    }).Where(f => f.lynx.TypeStorage == (byte)FlowType.DiadocFlow)
                 .Select(g => new GenTypesLynx()
                 {
                     GeneralId = g.lynx.GeneralId,
                     TypeId = g.dt.Id,
                     TypeName = g.dt.Name,
-                    Flow = FlowType.Diadoc
+                    Flow = FlowType.DiadocFlow
                 });
 
 
@@ -290,13 +290,13 @@ namespace RalleRo.Data.Factories.DocumentTypes
                 {
                     dt,
                     lynx
-                }).Where(f => f.lynx.TypeStorage == (byte)FlowType.Sbis)
+                }).Where(f => f.lynx.TypeStorage == (byte)FlowType.SbisFlow)
                 .Select(g => new GenTypesLynx()
                 {
                     GeneralId = g.lynx.GeneralId,
                     TypeId = g.dt.Id,
                     TypeName = g.dt.TypeName,
-                    Flow = FlowType.Sbis
+                    Flow = FlowType.SbisFlow
                 });
 
                 // Union also drops duplicate rows between and within the two sets. The whole query

@@ -1,11 +1,9 @@
 using Newtonsoft.Json;
-using RalleRo.Core.Enums;
 using RalleRo.Data.Factories.FactMedia;
 using QuasaNex.Core;
 using QuasaNex.Domain.Items;
 using QuasaNex.Domain.Items.ArchiveData;
 using QuasaNex.Domain.Items.DocFlow;
-using QuasaNex.Domain.Items.FlowDoc;
 using QuasaNex.Domain.Items.Media;
 using QuasaNex.Interface;
 using System;
@@ -17,7 +15,6 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using RalleRo.Data.Factories.General;
 using RalleRo.Data.Factories.Subject;
-using QuasaNex.Domain.Items.People;
 using RalleRo.Data.Factories.Security;
 
 namespace RalleRo.Data.Factories.FactArchive
@@ -60,7 +57,7 @@ namespace RalleRo.Data.Factories.FactArchive
                         {
                             var doc = new DocFlowArchiveFlow
                             {
-                                FlowType = (short)FlowType.DeleteDocAct,
+                                FlowType = (short)FlowType.ArchiveFlow,
                                 ArchiveFlowId = item.Id,
                                 DocFlowDate = item.FlowDate,
                                 LoadDate = DateTime.Now,
@@ -94,7 +91,7 @@ namespace RalleRo.Data.Factories.FactArchive
                     var en = new ArchiveAnnihilAct
                     {
                         ActContent = row.ActContent,
-                        ArchiveFlowType = (short)ArchiveFlowTypes.AnnihilAct,
+                        ArchiveFlowType = (byte)ArchiveFlowTypes.ArchiveAnnihilAct,
                         FlowNumber = row.FlowNumber,
                         FlowDate = row.FlowDate,
                         OrgId = row.OrgId,
@@ -117,7 +114,7 @@ namespace RalleRo.Data.Factories.FactArchive
 
                     var doc = new DocFlowArchiveFlow
                     {
-                        FlowType = (short)FlowType.DeleteDocAct,
+                        FlowType = (short)FlowType.ArchiveFlow,
                         ArchiveFlowId = en.Id,
                         DocFlowDate = row.FlowDate,
                         LoadDate = DateTime.Now,
@@ -300,7 +297,7 @@ namespace RalleRo.Data.Factories.FactArchive
                             DocName = fe.DocName,
                             FlowType = fe.FlowType,
                             DocNumber = fe.DocNumber,
-                            DocDate = fe.FlowType == FlowType.ScanDocFlow
+                            DocDate = fe.FlowType == FlowType.ScanFlow
                                 ? string.IsNullOrEmpty(fe.DocDateString) ? "нет" : fe.DocDateString : (fe.DocDate.HasValue ? fe.DocDate.Value.ToString("d") : "нет")
                         });
                     });

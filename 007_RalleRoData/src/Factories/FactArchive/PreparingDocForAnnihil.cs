@@ -1,9 +1,6 @@
 using System.Data.SqlClient;
 using RalleRo.Data.Factories.General;
-using QuasaNex.Core.Infrastructure.Exceptions;
-using QuasaNex.Core.Infrastructure.LogEDO;
 using QuasaNex.Domain.Items.DocFlow;
-using SQL = QuasaNex.Core.Sql.SQL;
 
 namespace RalleRo.Data.Factories.FactArchive
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using RalleRo.Data.Factories.General;
-using QuasaNex.Domain.General.Items;
 using QuasaNex.Domain.Items.AssociationDocFlow;
 
 
@@ -51,7 +50,7 @@ namespace RalleRo.Data.Factories.FactAssociationDocFlow
                 }
                 catch (Exception e)
                 {
-                    logger.Error(e);
+                    Logger.Error(e);
                     return 0;
                 }
             }
@@ -83,7 +82,7 @@ namespace RalleRo.Data.Factories.FactAssociationDocFlow
                 }
                 catch (Exception e)
                 {
-                    logger.Error(e);
+                    Logger.Error(e);
                     return false;
                 }
             }
@@ -107,7 +106,7 @@ namespace RalleRo.Data.Factories.FactAssociationDocFlow
                 }
                 catch (Exception e)
                 {
-                    logger.Error(e);
+                    Logger.Error(e);
                     return false;
                 }
             }
@@ -167,7 +166,7 @@ namespace RalleRo.Data.Factories.FactAssociationDocFlow
                 }
                 catch (Exception e)
                 {
-                    logger.Error(e);
+                    Logger.Error(e);
                     return null;
                 }
             }
@@ -210,7 +209,7 @@ namespace RalleRo.Data.Factories.FactAssociationDocFlow
                 }
                 catch (Exception e)
                 {
-                    logger.Error(e);
+                    Logger.Error(e);
                     return null;
                 }
             }

@@ -52,7 +52,7 @@ namespace RalleRo.Data.Factories.FactAssociationDocFlow
             }
             catch (Exception e)
             {
-                logger.Error(e);
+                Logger.Error(e);
                 return false;
             }
             return true;
@@ -74,7 +74,7 @@ namespace RalleRo.Data.Factories.FactAssociationDocFlow
             }
             catch (Exception e)
             {
-                logger.Error(e);
+                Logger.Error(e);
                 return false;
             }
 
@@ -129,7 +129,7 @@ namespace RalleRo.Data.Factories.FactAssociationDocFlow
             }
             catch (Exception e)
             {
-                logger.Error(e);
+                Logger.Error(e);
                 return false;
             }
 

@@ -72,7 +72,7 @@ namespace RalleRo.Data.Factories.FactCertificate
             }
             catch (Exception ex)
             {
-                logger.Error(ex);
+                Logger.Error(ex);
                 return false;
             }
         }
@@ -95,7 +95,7 @@ namespace RalleRo.Data.Factories.FactCertificate
             }
             catch (Exception ex)
             {
-                logger.Error(ex);
+                Logger.Error(ex);
                 return false;
             }
         }

@@ -12,11 +12,11 @@ namespace RalleRo.Data.Factories.FactDossier
         public static Dictionary<ScanDocumentType, string> ScanDocTypes =
             new Dictionary<ScanDocumentType, string>()
             {
-                {ScanDocumentType.ScanOnDisk, "Скан-копия на диске"},
-                {ScanDocumentType.DocumentOnDisk, "Документ на диске"},
+                {ScanDocumentType.ScanDocument, "Скан-копия на диске"},
+                {ScanDocumentType.DiscDocument, "Документ на диске"},
                 {ScanDocumentType.AstralEdo, "Документ из Астрал ЭДО"},
-                {ScanDocumentType.Taxcom, "Документ из Такском.Файлер"},
-                {ScanDocumentType.Docrobot, "Документ из Докробот" }
+                {ScanDocumentType.TaxcomFiler, "Документ из Такском.Файлер"},
+                {ScanDocumentType.DocRobot, "Документ из Докробот" }
             };
     }
 }

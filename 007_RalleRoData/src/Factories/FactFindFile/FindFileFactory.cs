@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
-using RalleRo.Data.Core;
 using RalleRo.Data.Factories.General;
 using QuasaNex.Domain.Items.Certificate;
 using QuasaNex.Domain.Items.DocFlow;
@@ -280,7 +279,7 @@ namespace RalleRo.Data.Factories.FactFindFile
                     select new FindFileRow
                     {
                         // Every dossier row is tagged Inbound regardless of the flow's direction.
-                        Kind = FlowType.Inbound,
+                        Kind = FlowType.ScanFlow,
                         DossierId = scan.Id,
                         DossierName = scan.Name,
                         DocumentName = scan.Name,
@@ -308,7 +307,7 @@ namespace RalleRo.Data.Factories.FactFindFile
                        from diadoc in diadocs
                        select new FindFileRow
                        {
-                           Kind = FlowType.Diadoc,
+                           Kind = FlowType.DiadocFlow,
                            DocFlowId = diadoc.Id,
                            DocumentName = diadoc.Title,
                            DocumentFileName = diadoc.Filename,
@@ -328,7 +327,7 @@ namespace RalleRo.Data.Factories.FactFindFile
                         from fnstaxflow in fnstaxflows
                         select new FindFileRow
                         {
-                            Kind = FlowType.Fns,
+                            Kind = FlowType.KonturExternFlow,
                             DocFlowId = fnstaxflow.Id,
                             DocumentName = fnstaxflow.Name,
                             DocumentFileName = fnstaxflow.TextInfo,

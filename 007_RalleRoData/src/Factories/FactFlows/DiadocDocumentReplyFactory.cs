@@ -33,7 +33,7 @@ namespace RalleRo.Data.Factories.FactFlows
                     // The database query already narrows by status text; this check can still drop
                     // rows whose Status and StatusRus pair counts as finished for the Diadoc flow
                     // type.
-                    if (DbGeneral.IsStatusFinished(FlowType.DIADOC, row.Status, row.StatusRus))
+                    if (DbGeneral.IsStatusFinished(FlowType.DiadocFlow, row.Status, row.StatusRus))
                         continue;
 
                     // Entries always start unchecked with the Reply method. The box id is the

@@ -1,5 +1,4 @@
 using RalleRo.Data.Factories.General;
-using RalleRo.Data.Data.EDO;
 using QuasaNex.Domain.Items.Diadoc;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Media;
@@ -247,7 +246,7 @@ namespace RalleRo.Data.Factories.FactFlows
 			{
 				// An unknown id leaves qw null, and the resulting exception lands here. Every
 				// failure returns false and leaves its text in ErrorMessage.
-				aty.Error(ex);
+				Logger.Error(ex);
 				ErrorMessage = ex.Message;
 			}
 			return result;
@@ -331,7 +330,7 @@ namespace RalleRo.Data.Factories.FactFlows
 				}
 				catch (Exception ex)
 				{
-					aty.Error(ex);
+					Logger.Error(ex);
 					return false;
 				}
 			}
@@ -366,12 +365,12 @@ namespace RalleRo.Data.Factories.FactFlows
 			{
 				// SingleOrDefault throws InvalidOperationException when several rows match, so
 				// this exception type is reported as Multi.
-				aty.Error(ex.Message);
+				Logger.Error(ex.Message);
 				return (DiadocDocumentPresence.Multi, null);
 			}
 			catch (Exception ex)
 			{
-				aty.Error(ex.Message);
+				Logger.Error(ex.Message);
 				return (DiadocDocumentPresence.Error, null);
 			}
 		}

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RalleRo.Data.Items.KIAS;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Media;
 using RalleRo.Data.Factories.FactMedia;
-using RalleRo.Data.Factories.FactSigns;
-using RalleRo.Data.Factories.FactVersions;
-using RalleRo.Data.Factories.SetScheme;
 using RalleRo.Data.Factories.General;
 using NLog;
 using QuasaNex.Domain.Items.License;
@@ -17,7 +15,6 @@ using System.Data.SqlClient;
 using RalleRo.Data.Factories.DocumentTypes;
 using RalleRo.Data.Factories.Department;
 using QuasaNex.Domain.Items.DocumentType;
-using RalleRo.Data.Factories.Subjects;
 using QuasaNex.Domain.Items.Diadoc;
 
 namespace RalleRo.Data.Factories.FactFlows
@@ -203,15 +200,15 @@ namespace RalleRo.Data.Factories.FactFlows
                     }
 
                     // Определим тип документа
-                    docExp.DocTypeId = docExp.Flowtype == FlowType.Diadoc ? genTypes.FirstOrDefault(f => f.TypeName == doc.type && f.Flow == FlowType.Diadoc)?.GeneralId :
-                        (docExp.Flowtype == FlowType.Sbis ? genTypes.FirstOrDefault(f => f.TypeName == doc.type && f.Flow == FlowType.Sbis)?.GeneralId : doc.typeInt);
+                    docExp.DocTypeId = docExp.Flowtype == FlowType.DiadocFlow ? genTypes.FirstOrDefault(f => f.TypeName == doc.type && f.Flow == FlowType.DiadocFlow)?.GeneralId :
+                        (docExp.Flowtype == FlowType.SbisFlow ? genTypes.FirstOrDefault(f => f.TypeName == doc.type && f.Flow == FlowType.SbisFlow)?.GeneralId : doc.typeInt);
 
                     docExp.DocTypeName = gentype.FirstOrDefault(f => f.Id == docExp.DocTypeId)?.Name;
 
 
                     // Определим подразделение докмента
-                    docExp.DepartamentId = docExp.Flowtype == FlowType.Diadoc ? genDepTypes.FirstOrDefault(f => f.DepartmentId == doc.dep && f.Flow == FlowType.Diadoc)?.GeneralId :
-                        (docExp.Flowtype == FlowType.Sbis ? genDepTypes.FirstOrDefault(f => f.DepartmentId == doc.dep && f.Flow == FlowType.Sbis)?.GeneralId : doc.depId);
+                    docExp.DepartamentId = docExp.Flowtype == FlowType.DiadocFlow ? genDepTypes.FirstOrDefault(f => f.DepartmentId == doc.dep && f.Flow == FlowType.DiadocFlow)?.GeneralId :
+                        (docExp.Flowtype == FlowType.SbisFlow ? genDepTypes.FirstOrDefault(f => f.DepartmentId == doc.dep && f.Flow == FlowType.SbisFlow)?.GeneralId : doc.depId);
 
                     docExp.DepartamentName = depTypes.FirstOrDefault(f => f.Id == docExp.DepartamentId)?.Name;
 
@@ -241,7 +238,7 @@ namespace RalleRo.Data.Factories.FactFlows
 
                 switch (flType)
                 {
-                    case FlowType.Scanery:
+                    case FlowType.ScanFlow:
                         {
                             // These casts rely on FlowType matching the stored subtype. A mismatch
                             // throws InvalidCastException.
@@ -253,17 +250,17 @@ namespace RalleRo.Data.Factories.FactFlows
                                 (scFlow.DocDate == null ? "<дата неизвестна>" : scFlow.DocDate.Value.ToString("dd.MM.yyyy HH:mm:ss"));
                             return scDocName;
                         }                        
-                    case FlowType.Diadoc:
+                    case FlowType.DiadocFlow:
                         {
                             DiadocFlow diadocFlow = (DiadocFlow)doc;
                             return diadocFlow.Title;
                         }                       
-                    case FlowType.Sbis:
+                    case FlowType.SbisFlow:
                         {
                             SbisFlow sbisFlow = (SbisFlow)doc;
                             return sbisFlow.DocName;
                         }                       
-                    case FlowType.Kias:
+                    case FlowType.KiasFlow:
                         {
                             KiasDocument kiasFlow = (KiasDocument)doc;
                             return kiasFlow.DocNo;
@@ -304,7 +301,7 @@ namespace RalleRo.Data.Factories.FactFlows
                                where org.Id == orgId
                                && flow.LoadDate < tilldate && flow.LoadDate >= yearbefore
                                where flow.IsArchive == false
-                               where flow.FlowType != (int)FlowType.Status
+                               where flow.FlowType != (int)FlowType.ArchiveFlow
                                select flow.Id).Count();
                 return resTest;
             }

@@ -22,7 +22,7 @@ namespace RalleRo.Data.Factories.FactFlows
                     // text. The code stored is the first one the group yields, even if flows with
                     // the same text carry different codes.
                     IEnumerable<IGrouping<string, string>> diadocs = ctx.DocFlow.OfType<DiadocFlow>().AsQueryable().GroupBy(g => g.StatusRus, g => g.Status);
-                    var diadocStatuses = ctx.DocStatus.Where(w => w.FlowType == (short)FlowType.Diadoc)
+                    var diadocStatuses = ctx.DocStatus.Where(w => w.FlowType == (short)FlowType.DiadocFlow)
                         .Select(s => s);
                     // Existing entries are matched on the status text only, within the same flow
                     // type, so repeated runs do not add duplicates.
@@ -32,12 +32,12 @@ namespace RalleRo.Data.Factories.FactFlows
                         {
                             Status = items.Key,
                             Code = items.FirstOrDefault(),
-                            FlowType = (short)FlowType.Diadoc
+                            FlowType = (short)FlowType.DiadocFlow
                         });
                     }
                     // Same pass for Sbis flows, keyed by state name with the state code as value.
                     IEnumerable<IGrouping<string, string>> sbisFlows = ctx.DocFlow.OfType<SbisFlow>().AsQueryable().GroupBy(g => g.StateName, g => g.StateCode);
-                    var sbisStatuses = ctx.DocStatus.Where(w => w.FlowType == (short)FlowType.Sbis)
+                    var sbisStatuses = ctx.DocStatus.Where(w => w.FlowType == (short)FlowType.SbisFlow)
                         .Select(s => s);
                     foreach (var items in sbisFlows.Where(items => !sbisStatuses.Any(a => a.Status == items.Key)))
                     {
@@ -45,7 +45,7 @@ namespace RalleRo.Data.Factories.FactFlows
                         {
                             Status = items.Key,
                             Code = items.FirstOrDefault(),
-                            FlowType = (short)FlowType.Sbis
+                            FlowType = (short)FlowType.SbisFlow
                         });
                     }
                     return ctx.SaveChanges() > 0;
@@ -53,7 +53,7 @@ namespace RalleRo.Data.Factories.FactFlows
             }
             catch (Exception e)
             {
-                _logger.Error(e);
+                Logger.Error(e);
                 return false;
             }
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.Subject;
-using RalleRo.Model.Items;
 using QuasaNex.Domain.Items.Fns;
 using QuasaNex.Domain.Items.Media;
 

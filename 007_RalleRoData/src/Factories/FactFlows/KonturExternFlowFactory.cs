@@ -32,7 +32,7 @@ namespace RalleRo.Data.Factories.FactFlows
                         Knd = fnsRow.Knd,
                         TextInfo = fnsRow.TextInfo,
                         Type = string.Empty,
-                        FlowType = (short)FlowType.Kontur,
+                        FlowType = (short)FlowType.KonturExternFlow,
                         LoadDate = DateTime.Now,
                         LoadUserId = SecContext.Obj.CurrentUser.UserId,
                         Name = fnsRow.Name,
@@ -85,12 +85,12 @@ namespace RalleRo.Data.Factories.FactFlows
             }
             catch (System.Data.Entity.Validation.DbEntityValidationException e)
             {
-                _logger.Error(e);
+                Logger.Error(e);
                 return 0L;
             }
             catch (Exception e)
             {
-                _logger.Error(e);
+                Logger.Error(e);
                 return 0L;
             }
         }
@@ -127,7 +127,7 @@ namespace RalleRo.Data.Factories.FactFlows
             }
             catch (Exception e)
             {
-                _logger?.Error(e);
+                Logger?.Error(e);
                 return false;
             }
 
@@ -158,7 +158,7 @@ namespace RalleRo.Data.Factories.FactFlows
             }
             catch (Exception e)
             {
-                _logger.Error(e);
+                Logger.Error(e);
                 return false;
             }
         }

@@ -1,5 +1,4 @@
 using NLog;
-using RalleRo.Data.Entities;
 using RalleRo.Data.Factories.General;
 using QuasaNex.Domain.Items.M4D;
 using System;
@@ -48,7 +47,7 @@ namespace RalleRo.Data.Factories.FactFlows
                     }
                     catch (Exception e)
                     {
-                        _logger.Error(e);
+                        Logger.Error(e);
                     }
 
                     var ent = new DocFlowMRPoA
@@ -70,13 +69,13 @@ namespace RalleRo.Data.Factories.FactFlows
                 }
                 catch (DbEntityValidationException e)
                 {
-                    _logger.Error(EntityValidationErrorsHandler(e));
+                    Logger.Error(EntityValidationErrorsHandler(e));
                     // 0 is the failure result; errors are logged, not thrown.
                     return 0;
                 }
                 catch (Exception e)
                 {
-                    _logger.Error(e);
+                    Logger.Error(e);
                     return 0;
                 }
             }

@@ -72,7 +72,7 @@ namespace RalleRo.Data.Factories.FactFlows
 			}
 			catch (Exception ex)
 			{
-				_logger.Error(ex, $"Ido{row.OrganizationId} Idc{row.CounteragentId}");
+				Logger.Error(ex, $"Ido{row.OrganizationId} Idc{row.CounteragentId}");
 			}
 
 			return result;
@@ -186,7 +186,7 @@ namespace RalleRo.Data.Factories.FactFlows
 			}
 			catch (Exception ex)
 			{
-				_logger.Error(ex);
+				Logger.Error(ex);
 				return false;
 			}
 		}
@@ -293,7 +293,7 @@ namespace RalleRo.Data.Factories.FactFlows
 			catch (DbEntityValidationException ex)
 			{
 			    // Validation errors are logged and give 0; any other error reaches the caller.
-			    _logger.Error(EntityValidationErrorsHandler(ex));
+			    Logger.Error(EntityValidationErrorsHandler(ex));
 			}
 			catch (Exception)
 			{

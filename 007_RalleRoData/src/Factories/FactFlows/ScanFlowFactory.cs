@@ -7,14 +7,12 @@ using System.Text;
 using QuasaNex.Domain.Items;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Dossier;
-using QuasaNex.Domain.Items.Dossier.DocInfo;
 using QuasaNex.Domain.Items.Media;
 using RalleRo.Data.Factories.CryptoProArchive;
 using RalleRo.Data.Factories.FactMedia;
 using RalleRo.Data.Factories.FactSchemes;
 using RalleRo.Data.Factories.General;
 using RalleRo.Data.Factories.Security;
-using QuasaNex.Domain.Managers;
 
 namespace RalleRo.Data.Factories.FactFlows
 {
@@ -78,7 +76,7 @@ namespace RalleRo.Data.Factories.FactFlows
             {
                 // Any failure is logged with the organisation and counterparty ids and the method
                 // returns 0, so callers read 0 as "not created".
-                aty.Error(e, $"Ido{row.OrganizationId} Idc{row.CounteragentId}");
+                Logger.Error(e, $"Ido{row.OrganizationId} Idc{row.CounteragentId}");
             }
             return id;
         }
@@ -224,7 +222,7 @@ namespace RalleRo.Data.Factories.FactFlows
             }
             catch (Exception ex)
             {
-                aty.Error(ex);
+                Logger.Error(ex);
                 return false;
             }
         }
@@ -266,8 +264,8 @@ namespace RalleRo.Data.Factories.FactFlows
                         DepartamentId = doc.DepartamentId,
                         DocFunction = doc.DocFunction,
                         DepartamentName = doc.DepartmentGeneral?.Name,
-                        Sender = new Org { Name = doc.Subjects.Short_Name, Inn = doc.Subjects.Inn, Kpp = doc.Subjects.Kpp },
-                        Reciever = doc.CounteragentId != null ? new Org { Name = doc.Subjects1.Short_Name, Inn = doc.Subjects1.Inn, Kpp = doc.Subjects1.Kpp } : null,
+                        Sender = new DocInfo.Org { Name = doc.Subjects.Short_Name, Inn = doc.Subjects.Inn, Kpp = doc.Subjects.Kpp },
+                        Reciever = doc.CounteragentId != null ? new DocInfo.Org { Name = doc.Subjects1.Short_Name, Inn = doc.Subjects1.Inn, Kpp = doc.Subjects1.Kpp } : null,
                         FileName = new MediaFactory().GetMedia(doc.Id, true).FirstOrDefault()?.FileName.Split('\\').LastOrDefault()
                     });
                 }
@@ -379,7 +377,7 @@ namespace RalleRo.Data.Factories.FactFlows
             }
             catch (DbEntityValidationException dbEx)
             {
-                aty.Error(EntityValidationErrorsHandler(dbEx));
+                Logger.Error(EntityValidationErrorsHandler(dbEx));
             }
             catch (Exception)
             {

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Pkcs;
 using System.Data.SqlClient;
-using RalleRo.Data.Entity;
 using RalleRo.Data.Factories.General;
 using System.Data.Entity;
 using QuasaNex.Core;
@@ -273,7 +272,7 @@ namespace RalleRo.Data.Factories.FactMedia
                                         // archive stamp is decoded against the document it signs
                                         // rather than as a detached blob without content.
                                         GostSignedCms gostSignedCms = new GostSignedCms(new ContentInfo(rootRow.Stream));
-                                        gostSignedCms.Decode(last.cpArchStamp);
+                                        gostSignedCms.Decode(last.FileData);
 
                                         // The results of GetSignatureInfo and TspInfo are not
                                         // stored. Only the archive timestamp from
@@ -361,7 +360,7 @@ namespace RalleRo.Data.Factories.FactMedia
                                         var rootRow = result.FirstOrDefault(first => first.Id == root.Id);
 
                                         GostSignedCms gostSignedCms = new GostSignedCms(new ContentInfo(rootRow.Stream));
-                                        gostSignedCms.Decode(last.cpArchStamp);
+                                        gostSignedCms.Decode(last.FileData);
 
                                         CryptoHelper.GetSignatureInfo(gostSignedCms);
                                         BouncyCastleInfo.TspInfo(gostSignedCms.Encode());
@@ -559,7 +558,7 @@ namespace RalleRo.Data.Factories.FactMedia
                 {
                     result = title;
                 }
-                else result = extention.FileTypeByExt();
+                else result = FileExtentions.FileTypeByExt(extention);
 
                 if (result == String.Empty)
                 {

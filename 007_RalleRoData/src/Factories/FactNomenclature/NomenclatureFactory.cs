@@ -1,4 +1,3 @@
-using RalleRo.Data.Dto.SafeLinkDatabase;
 using RalleRo.Data.Factories.DocumentTypes;
 using RalleRo.Data.Factories.General;
 using QuasaNex.Domain.Items.DocFlow;
@@ -8,6 +7,8 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Data.Entity.Validation;
 using System.Linq;
+using QuasaNex.Domain.Items.ObjectFolders;
+using RalleRo.Data.Items.KIAS;
 using Newtonsoft.Json;
 using NLog;
 
@@ -137,6 +138,25 @@ namespace RalleRo.Data.Factories.FactNomenclature
             }
         }
 
+        /// <summary>
+        /// Sections with the given index (one per year); null on error.
+        /// </summary>
+        public List<NomenclatureRow> FetchNomenclatureListByIndexNmc(string indexNmc)
+        {
+            using (var dbRalleRo = DbContextBuilder.Build())
+            {
+                try
+                {
+                    return ProcQuery(dbRalleRo.Nomenclature.Where(w => w.IndexNmc == indexNmc));
+                }
+                catch (Exception e)
+                {
+                    Logger.Error(e);
+                    return null;
+                }
+            }
+        }
+
         public List<NomenclatureRow> GetNomenclatureList(long docId)
         {
             using (var dbRalleRo = DbContextBuilder.Build())
@@ -220,7 +240,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
                     dbRalleRo.PermNomenclature.RemoveRange(perms);
                 }
 
-                var folders = dbRalleRo.ObjectFolders.Where(w => w.ObjectId == id && w.ObjectScope == (short)Folder.FolderObjType.Nomenclatures);
+                var folders = dbRalleRo.ObjectFolders.Where(w => w.ObjectId == id && w.ObjectScope == (short)ObjectFolderScope.Nomenclature);
                 if (folders != null)
                 {
                     dbRalleRo.ObjectFolders.RemoveRange(folders);
@@ -273,7 +293,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
                 }
 
                 // ObjectId is nullable, and a null is compared as 0.
-                var folders = dbRalleRo.ObjectFolders.Where(w => nomencs.Contains(w.ObjectId ?? 0) && w.ObjectScope == (short)Folder.FolderObjType.Nomenclatures);
+                var folders = dbRalleRo.ObjectFolders.Where(w => nomencs.Contains(w.ObjectId ?? 0) && w.ObjectScope == (short)ObjectFolderScope.Nomenclature);
                 if (folders != null)
                 {
                     dbRalleRo.ObjectFolders.RemoveRange(folders);
@@ -350,17 +370,17 @@ namespace RalleRo.Data.Factories.FactNomenclature
 
 
                     var dbStory = conn.NomenclatureStory;
-                    var execDiadoc = parCriteria.Flows.Any(a => a == FlowType.DiadocInbox);
+                    var execDiadoc = parCriteria.Flows.Any(a => a == FlowType.DiadocFlow);
                     // General document types are mapped to Diadoc type ids through DocTypesLynx
                     // and then to Diadoc type names. The queries xxx and yyy are reused later to
                     // map names back to general types.
-                    var xxx = conn.DocTypesLynx.Where(w => castType.Contains(w.GeneralId) && w.TypeStorage == (int)FlowType.DiadocInbox);
+                    var xxx = conn.DocTypesLynx.Where(w => castType.Contains(w.GeneralId) && w.TypeStorage == (int)FlowType.DiadocFlow);
                     var typelynxdia = xxx.Select(s => s.AnotherId).Cast<int?>().ToArray();
                     var yyy = conn.DocTypesDiadoc.Where(w => typelynxdia.Contains(w.Id));
                     var diatype = yyy.Select(s => s.Name).ToArray();
                     // The section's department is mapped to Diadoc department ids the same way. An
                     // empty result means no Diadoc department can match.
-                    var deplynxdia = conn.DepartmentLynx.Where(w => w.GeneralId == nomenc.DepartmentId && w.TypeStorage == (int)FlowType.DiadocInbox).Select(s => s.AnotherId).ToArray();
+                    var deplynxdia = conn.DepartmentLynx.Where(w => w.GeneralId == nomenc.DepartmentId && w.TypeStorage == (int)FlowType.DiadocFlow).Select(s => s.AnotherId).ToArray();
                     var diadep = conn.DiadocDepartment.Where(w => deplynxdia.Contains(w.Id)).Select(s => s.DepartmentId).ToArray();
 
                     // When the section has no department, only documents whose department string
@@ -428,15 +448,15 @@ namespace RalleRo.Data.Factories.FactNomenclature
                     // 
                     // Support SBIS-API
                     //
-                    var execSbis = parCriteria.Flows.Any(a => a == FlowType.SbisDocument);
+                    var execSbis = parCriteria.Flows.Any(a => a == FlowType.SbisFlow);
                     var typelynxsbis =
-                        conn.DocTypesLynx.Where(w => castType.Contains(w.GeneralId) && w.TypeStorage == (int)FlowType.SbisDocument).Select(s => s.AnotherId).Cast<int?>()
+                        conn.DocTypesLynx.Where(w => castType.Contains(w.GeneralId) && w.TypeStorage == (int)FlowType.SbisFlow).Select(s => s.AnotherId).Cast<int?>()
                             .ToArray();
                     var sbistype = conn.DocTypesSbis.Where(w => typelynxsbis.Contains(w.Id)).Select(s => s.Alias).ToArray();
                     // The SBIS department mapping also reads the DiadocDepartment table, filtered
                     // by the SBIS storage type.
                     var deplynxsbis =
-                        conn.DepartmentLynx.Where(w => w.GeneralId == nomenc.DepartmentId && w.TypeStorage == (int)FlowType.SbisDocument).Select(s => s.AnotherId).ToArray();
+                        conn.DepartmentLynx.Where(w => w.GeneralId == nomenc.DepartmentId && w.TypeStorage == (int)FlowType.SbisFlow).Select(s => s.AnotherId).ToArray();
                     var sbisdep =
                         conn.DiadocDepartment.Where(w => deplynxsbis.Contains(w.Id)).Select(s => s.DepartmentId).ToArray();
 
@@ -445,7 +465,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
                     var sbistypeName =
                         from lynx in conn.DocTypesLynx
                         join sbistyp in conn.DocTypesSbis on lynx.AnotherId equals sbistyp.Id
-                        where lynx.TypeStorage == (int)FlowType.SbisDocument && lynx.GeneralId == nonformalTypeId
+                        where lynx.TypeStorage == (int)FlowType.SbisFlow && lynx.GeneralId == nonformalTypeId
                         select sbistyp.TypeName;
 
                     // When the section has no department, any department is accepted here. Unlike
@@ -504,7 +524,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
                     // Support Сканирование
                     //
 
-                    var execScan = parCriteria.Flows.Any(a => a == FlowType.Scanning);
+                    var execScan = parCriteria.Flows.Any(a => a == FlowType.ScanFlow);
                     // Scan documents store the general department id, so they are compared with
                     // the section's department directly, without any mapping.
                     var scanDoc = from docflow in conn.DocFlow.OfType<ScanFlow>()
@@ -555,7 +575,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
 
 
                     // KIAS documents are included only when the Scanning flow is requested.
-                    var execKias = parCriteria.Flows.Any(a => a == FlowType.Scanning);
+                    var execKias = parCriteria.Flows.Any(a => a == FlowType.ScanFlow);
                     var kiasDoc = from docflow in conn.DocFlow.OfType<KiasDocument>()
                                   where (parCriteria.AllDocument || !dbStory.Any(a => a.DocFlowId == docflow.Id))
                                   && docflow.OrganiztionId == nomenc.SubjectId
@@ -613,10 +633,10 @@ namespace RalleRo.Data.Factories.FactNomenclature
                         // and elsewhere reports InclusiveCurrent. Each row runs its own queries
                         // against the story table, so the cost grows with the result size.
                         fa.IncludingState = dbStory.Any(a => nomencId == a.NomenclatureId && fa.DocFlowId == a.DocFlowId)
-                            ? InclusiveDoc.InclusiveCurrent
+                            ? InclusiveDoc.InOwn
                             : dbStory.Any(a => fa.DocFlowId == a.DocFlowId)
-                                ? InclusiveDoc.InclusiveOther
-                                : InclusiveDoc.NoInclusive;
+                                ? InclusiveDoc.InAnother
+                                : InclusiveDoc.None;
                     });
 
                 }

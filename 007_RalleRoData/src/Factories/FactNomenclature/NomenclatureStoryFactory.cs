@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using QuasaNex.Domain.Items.ObjectFolders;
+using RalleRo.Data.Items.KIAS;
 using RalleRo.Data.Factories.General;
 using RalleRo.Data.Items;
 
-using RalleRo.Data.Utilites.General;
 using System.Data;
 using System.Data.Entity;
 using System.Data.SqlClient;
-using RalleRo.Data.Context;
 using QuasaNex.Domain.Items.Nomenclature;
 using RalleRo.Data.Factories.DocumentTypes;
 using QuasaNex.Domain.Items.DocFlow;
@@ -23,7 +23,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
     {
         public long SetNomenclature(NomenclatureStoryRow row, bool @checked = false)
         {
-            using (SafeKeepEntities db = RalleRo.Data.Factories.General.DbContextBuilder.Build())
+            using (SafeKeepEntities db = RalleRo.Data.DbContextBuilder.Build())
             {
                 var newRow = new NomenclatureStory
                 {
@@ -53,7 +53,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
 
         public bool UpdateNomenclature(NomenclatureStoryRow row)
         {
-            using (SafeKeepEntities db = RalleRo.Data.Factories.General.DbContextBuilder.Build())
+            using (SafeKeepEntities db = RalleRo.Data.DbContextBuilder.Build())
             {
                 bool result = false;
                 // Returns false when the Id is not found, or when SaveChanges writes nothing
@@ -82,7 +82,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
         /// <returns></returns>
         public List<NomenclatureStoryRow> FetchNomenclatureStoryList(long[] docids)
         {
-            using (SafeKeepEntities db = RalleRo.Data.Factories.General.DbContextBuilder.Build())
+            using (SafeKeepEntities db = RalleRo.Data.DbContextBuilder.Build())
             {
                 List<NomenclatureStoryRow> rows = new List<NomenclatureStoryRow>();
                 // An empty docids array applies no filter and returns every filing of every
@@ -108,7 +108,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
         public long[] FetchNomencDocIds(int nomencId)
         {
             long[] result = new long[0];
-            using (var db = RalleRo.Data.Factories.General.DbContextBuilder.Build())
+            using (var db = RalleRo.Data.DbContextBuilder.Build())
             {
                 // A document filed more than once under the same entry appears once per filing.
                 result = db.NomenclatureStory.Where(w => w.NomenclatureId == nomencId).Select(s => s.DocFlowId).ToArray();
@@ -120,7 +120,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
         public long[] FetchNomencDocIds(NomenclatureCriteria criteria)
         {
             long[] result = new long[0];
-            using (var db = RalleRo.Data.Factories.General.DbContextBuilder.Build())
+            using (var db = RalleRo.Data.DbContextBuilder.Build())
             {
                 result =
                 (from nom in db.Nomenclature
@@ -142,7 +142,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
         /// <returns></returns>
         public bool RemoveNomeclatureDoc(NomenclatureDocBandRow nomencRow)
         {
-            using (var db = RalleRo.Data.Factories.General.DbContextBuilder.Build())
+            using (var db = RalleRo.Data.DbContextBuilder.Build())
             {
                 // Only the first filing matching both document and entry is removed.
                 var story = db.NomenclatureStory.FirstOrDefault(f => f.DocFlowId == nomencRow.DocId && f.NomenclatureId == nomencRow.NomencId);
@@ -152,7 +152,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
                 }
 
                 var objfolders = db.ObjectFolders.Include(i=>i.ObjectDocs)
-                    .Where(w => w.ObjectId == nomencRow.NomencId && w.ObjectScope == (short)ObjectScope.Nomenclature);
+                    .Where(w => w.ObjectId == nomencRow.NomencId && w.ObjectScope == (short)ObjectFolderScope.Nomenclature);
 
                 foreach (var item in objfolders)
                 {
@@ -172,7 +172,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
 
         public bool RemoveNomeclatureDoc(long docFlowId)
         {
-            using (var db = RalleRo.Data.Factories.General.DbContextBuilder.Build())
+            using (var db = RalleRo.Data.DbContextBuilder.Build())
             {
                 
                 var range = db.NomenclatureStory.Where(f => f.DocFlowId == docFlowId);
@@ -182,7 +182,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
                 }
 
                 var objfolders = db.ObjectFolders.Include(i => i.ObjectDocs)
-                    .Where(w => w.ObjectDocs.Any(a=>a.DocFlowId== docFlowId) && w.ObjectScope == (short)ObjectScope.Nomenclature) ;
+                    .Where(w => w.ObjectDocs.Any(a=>a.DocFlowId== docFlowId) && w.ObjectScope == (short)ObjectFolderScope.Nomenclature) ;
 
                 // Only this document's attachments are removed from those folders; other documents
                 // in the same folders stay.
@@ -199,7 +199,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
         /// <returns></returns>
         public bool RemoveNomeclatureDoc(int nomencId)
         {
-            using (var db = RalleRo.Data.Factories.General.DbContextBuilder.Build())
+            using (var db = RalleRo.Data.DbContextBuilder.Build())
             {
                 // Only the first filing found for this entry is removed, even when several
                 // documents are filed under it.
@@ -210,7 +210,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
                 }
 
                 var objfolders = db.ObjectFolders.Include(i => i.ObjectDocs)
-                    .Where(w => w.ObjectId == nomencId && w.ObjectScope == (short)ObjectScope.Nomenclature);
+                    .Where(w => w.ObjectId == nomencId && w.ObjectScope == (short)ObjectFolderScope.Nomenclature);
 
 
                 // Removes every attachment in all folders of this registry entry, whatever
@@ -223,7 +223,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
 
         public int CalcNomeclatureDoc(int userId)
         {
-            using (var db = RalleRo.Data.Factories.General.DbContextBuilder.Build())
+            using (var db = RalleRo.Data.DbContextBuilder.Build())
             {
                 // Counts filing rows, so a document the user filed under two entries counts twice.
                 return db.NomenclatureStory.Count(c=>c.UserId== userId);
@@ -232,7 +232,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
 
         public long[] GetNonEntryKiasDoc()
         {
-            SafeKeepEntities db = RalleRo.Data.Factories.General.DbContextBuilder.Build();
+            SafeKeepEntities db = RalleRo.Data.DbContextBuilder.Build();
             try
             {
                 // Pairs each document of this type with its filings, so the next step can keep the

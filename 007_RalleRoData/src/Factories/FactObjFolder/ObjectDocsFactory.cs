@@ -1,10 +1,8 @@
 using RalleRo.Data.Factories.DocumentTypes;
-using QuasaNex.Data;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.ObjectFolders;
 using System.Collections.Generic;
 using System.Linq;
-using QuasaNex.Domain.Items.DocFlow.Common;
 using QuasaNex.Domain.Items.Nomenclature;
 
 namespace RalleRo.Data.Factories.FactObjFolder

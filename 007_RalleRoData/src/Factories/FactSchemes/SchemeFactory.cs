@@ -3,7 +3,6 @@ using RalleRo.Data.Factories.General;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.Subject;
 using QuasaNex.Core.Classes;
-using QuasaNex.Data;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Scheme;
 using System;
@@ -24,7 +23,7 @@ namespace RalleRo.Data.Factories.FactSchemes
         {
             using (var db = DbContextBuilder.Build())
             {
-                var newSetScheme = new QuasaNex.Data.SetScheme
+                var newSetScheme = new RalleRo.Data.SetScheme
                 {
                     MasterId = scheme.MasterId,
                     Name = scheme.Name,

@@ -3,22 +3,32 @@ using System.Text;
 
 using NLog;
 
-using RalleRo.Data.Model;
-
 namespace RalleRo.Data.Factories.General
 {
     public class DbFactory
     {
-        protected readonly Logger Logger = LogManager.GetCurrentClassLogger();
+        // Static, as the factories' static methods log through it too.
+        protected static readonly Logger Logger = LogManager.GetCurrentClassLogger();
 
         public string ErrorMessage { get; set; }
+
+        public string ConnectionString { get; }
+
+        public DbFactory()
+        {
+        }
+
+        public DbFactory(string connectionString)
+        {
+            ConnectionString = connectionString;
+        }
 
 
         /// <summary>
         /// Flattens every entity's validation errors into one string so they fit in a single log
         /// line or message; an exception with no results gives an empty string.
         /// </summary>
-        protected string EntityValidationErrorsHandler(DbEntityValidationException ex)
+        protected static string EntityValidationErrorsHandler(DbEntityValidationException ex)
         {
             StringBuilder sb = new StringBuilder();
             foreach (DbEntityValidationResult entityError in ex.EntityValidationErrors)

@@ -29,14 +29,14 @@ namespace RalleRo.Data.Factories.General
         public static bool IsStatusFinished(FlowType flowType, string status, string statusRus)
         {
             var result = false;
-            if (flowType == FlowType.Edo)
+            if (flowType == FlowType.DiadocFlow)
             {
                 if ((status == "Success") || (status == "Error"))
                     result = true;
                 else if (statusRus == "Документооборот завершен")
                     result = true;
             }
-            else if (flowType == FlowType.Sbis)
+            else if (flowType == FlowType.SbisFlow)
             {
                 // For Sbis the codes arrive as strings, so "7" and "9" are compared as text, not
                 // numbers.
@@ -93,38 +93,38 @@ namespace RalleRo.Data.Factories.General
                                              .Where(w => w.Master).Select(s => s.Id);
                 // The query is enumerated twice, here and in Count below, so the subject list is
                 // fetched twice.
-                result.SubjectIds = forAllSubj.Where(w => SecContext.Obj.IsGrantForOrg(OrgPermissions.Read, w)).ToArray();
+                result.SubjectIds = forAllSubj.Where(w => SecContext.Obj.IsGrantForOrg(OrgPermissions.See, w)).ToArray();
                 result.HasNoGrantedSubj = forAllSubj.Count() != result.SubjectIds.Length;
 
 
                 var docTypes = generalDocumentTypeFactory.FetchGeneralDocTypeList();
                 result.GeneralDocTypeIds = docTypes.Where(w =>
-                    SecContext.Obj.IsGrantForDocType(DocPermissions.Read, w.Id, 0, 0)).Select(s => s.Id).ToArray();
+                    SecContext.Obj.IsGrantForDocType(DocPermissions.See, w.Id, 0, 0)).Select(s => s.Id).ToArray();
                 result.HasNoGrantedGeneralIds = docTypes.Count() != result.GeneralDocTypeIds.Length;
 
 
                 result.DiadocDocType = GeneralDocumentTypeFactory.GetReverceLynxTypeList()
-                    .Where(w => w.Flow == FlowType.Edo && result.GeneralDocTypeIds.Contains(w.GeneralId))
+                    .Where(w => w.Flow == FlowType.DiadocFlow && result.GeneralDocTypeIds.Contains(w.GeneralId))
                     .Select(s => s.TypeName).ToArray();
 
                 // The flag is true when fewer Edo type names are granted than the Edo types mapped
                 // from all general document types.
                 result.HasNoGrantedDiadocType = result.DiadocDocType.Count() !=
                                                 GeneralDocumentTypeFactory.GetLynxType(
-                                                        docTypes.Select(s => s.Id).ToArray(), FlowType.Edo).Length;
+                                                        docTypes.Select(s => s.Id).ToArray(), FlowType.DiadocFlow).Length;
 
 
                 result.SbisDocType = GeneralDocumentTypeFactory.GetReverceLynxTypeList()
-                    .Where(w => w.Flow == FlowType.Sbis && result.GeneralDocTypeIds.Contains(w.GeneralId))
+                    .Where(w => w.Flow == FlowType.SbisFlow && result.GeneralDocTypeIds.Contains(w.GeneralId))
                     .Select(s => s.TypeName).ToArray();
 
                 result.HasNoGrantedSbisType = result.SbisDocType.Count() !=
                                               GeneralDocumentTypeFactory.GetLynxType(
-                                                   docTypes.Select(s => s.Id).ToArray(), FlowType.Sbis).Length;
+                                                   docTypes.Select(s => s.Id).ToArray(), FlowType.SbisFlow).Length;
 
                 var nomenclatures = new NomenclatureFactory().FetchNomenclatureList(new int[0]);
                 result.NomenclatureIds = nomenclatures.Where(w =>
-                    SecContext.Obj.IsGrantForNomenclature(NomenclaturePermissions.Read, w.Id, 0, 0)).Select(s => s.Id).ToArray();
+                    SecContext.Obj.IsGrantForNomenclature(NomenclaturePermissions.See, w.Id, 0, 0)).Select(s => s.Id).ToArray();
                 result.HasNoGrantedNomencIds = nomenclatures.Count() != result.NomenclatureIds.Length;
 
                 return result;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RalleRo.Data.Items.KIAS;
 
 namespace RalleRo.Data.Factories.KIAS
 {

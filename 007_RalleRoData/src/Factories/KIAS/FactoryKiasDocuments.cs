@@ -16,7 +16,6 @@ using QuasaNex.Domain.Items.Subject;
 using RalleRo.Data.Factories.CryptoProArchive;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.Department;
-using DbContextBuilder = RalleRo.Data.DataEntity.DbContext.DB.DbContextBuilder;
 
 namespace RalleRo.Data.Factories.KIAS
 {
@@ -360,22 +359,22 @@ namespace RalleRo.Data.Factories.KIAS
 
                 // The file type is taken from the text after the last dot in DocNo. For example,
                 // "act.pdf" gives ".pdf". A number with no dot, such as "123", gives ".123".
-                var dMedia = new Items.Administration.Media { FileName = doc.DocNo, contentType = "." + doc.DocNo.Split('.').LastOrDefault(), guides = Guid.NewGuid(), stream = Convert.FromBase64String(b64doc), DocRoot = true };
+                var dMedia = new Media { FileName = doc.DocNo, contentType = "." + doc.DocNo.Split('.').LastOrDefault(), guides = Guid.NewGuid(), stream = Convert.FromBase64String(b64doc), DocRoot = true };
 
                 // Doc and DocSign hold Base64 text as UTF-8 bytes. They are decoded to the raw
                 // file bytes before being stored in Media, and text that is not valid Base64
                 // throws FormatException.
                 var b64sig = Encoding.UTF8.GetString(item.DocSign);
 
-                var mediaSig = new Items.Administration.Media { FileName = doc.DocNo + ".sig", contentType = ".sig", guides = Guid.NewGuid(), stream = Convert.FromBase64String(b64sig), DocRoot = false };
+                var mediaSig = new Media { FileName = doc.DocNo + ".sig", contentType = ".sig", guides = Guid.NewGuid(), stream = Convert.FromBase64String(b64sig), DocRoot = false };
 
                 // Every call adds a new file row and a new signature row, including calls that
                 // update an existing record.
                 db.Media.Add(dMedia);
-                db.InterMedia.Add(new Items.Administration.InterMedia { DocFlowId = item.Id, Media = dMedia });
+                db.InterMedia.Add(new InterMedia { DocFlowId = item.Id, Media = dMedia });
 
                 db.Media.Add(mediaSig);
-                db.InterMedia.Add(new Items.Administration.InterMedia { DocFlowId = item.Id, Media = mediaSig });
+                db.InterMedia.Add(new InterMedia { DocFlowId = item.Id, Media = mediaSig });
 
                 db.SaveChanges();
 
@@ -410,7 +409,7 @@ namespace RalleRo.Data.Factories.KIAS
                 }
                 catch (Exception e)
                 {
-                    aty.Error(e);
+                    Logger.Error(e);
                     return false;
                 }
             }

@@ -101,7 +101,7 @@ namespace RalleRo.Data.Factories.License
                     }
                     catch (Exception ex)
                     {
-                        errorLogger.Error(ex);
+                        Logger.Error(ex);
                         result.Add(new LicenseViewEntity
                         {
                             Display = "Ошибка просмотра лицензии"

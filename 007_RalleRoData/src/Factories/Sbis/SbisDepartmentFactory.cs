@@ -29,7 +29,7 @@ namespace RalleRo.Data.Factories.Sbis
 
                 // Only the two known presence values lead to a write; any other value leaves
                 // result true with nothing saved.
-                if (res == SbisDepartmentPresence.DoesNotExist)
+                if (res == SbisDepartmentPresence.None)
                    result = (CreateDepartment(dep) > 0);
                
                 if (res == SbisDepartmentPresence.Presence)
@@ -48,7 +48,7 @@ namespace RalleRo.Data.Factories.Sbis
 
         private static SbisDepartmentPresence ExistsSbisDepartment(SbisDepartament dep)
         {
-            SbisDepartmentPresence presence = SbisDepartmentPresence.DoesNotExist;
+            SbisDepartmentPresence presence = SbisDepartmentPresence.None;
             // Each step opens and disposes its own context, so the existence check and the write
             // are not in one transaction.
             using (var _db = DbContextBuilder.Build())

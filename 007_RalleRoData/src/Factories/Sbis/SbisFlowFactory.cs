@@ -11,6 +11,7 @@ using NLog;
 using RENBERIO.QuasaNex.SbisApi;
 using QuasaNex.Core;
 using QuasaNex.Core.Arch;
+using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.M4D;
 using QuasaNex.Domain.Items.Media;
 using QuasaNex.Domain.Items.Sbis;
@@ -550,7 +551,7 @@ namespace RalleRo.Data.Factories.Sbis
                     DocTermDate = doc.DocTermDate,
                     EventDateTime = doc.EventDateTime,
                     EventId = doc.EventId,
-                    FlowType = (short) FlowType.Sbis,
+                    FlowType = (short) FlowType.SbisFlow,
                     LoadDate = doc.LoadDate,
                     LoadUserId = SecContext.Obj.CurrentUser.UserId,
                     SbisDocId = doc.SbisDocId,

@@ -41,7 +41,7 @@ namespace RalleRo.Data.Factories.Security
 
                 // In any mode other than ByPassword the password is not checked at all, so a name
                 // alone is enough to sign in.
-                if (loginMode == LoginModeEnum.ByPassword)
+                if (loginMode == LoginModeEnum.Password)
                 {
                     // The hash is computed from the trimmed name, but the lookup above uses the
                     // name untrimmed. A name with surrounding spaces can be found only if it is

@@ -131,7 +131,7 @@ namespace RalleRo.Data.Factories.Security
 
             // AreaType holds one column in two meanings, picked by ItemType. The field that does
             // not apply is left at 0.
-            info.AreaType = info.ItemType == PermItemType.Document ? (PermDocAreaType)dtoMultiB.AreaType : 0;
+            info.AreaType = info.ItemType == PermItemType.Docs ? (PermDocAreaType)dtoMultiB.AreaType : 0;
             info.NomencAreaType = info.ItemType == PermItemType.Nomenclature ? (PermNomencAreaType)dtoMultiB.AreaType : 0;
             info.OrderNum = dtoMultiB.OrderNum;
             info.PermBlockId = dtoMultiB.PermBlockId;
@@ -204,12 +204,12 @@ namespace RalleRo.Data.Factories.Security
         {
             switch (obj.BlockType)
             {
-                case PermBlockType.OrgValue:
+                case PermBlockType.UserRoot:
                     obj.TaxPayer = "Права роли";
                     break;
-                case PermBlockType.Exclude:
+                case PermBlockType.BranchBlock:
                     break;
-                case PermBlockType.Own:
+                case PermBlockType.OrgBlock:
                     // With two or more objects only the count is shown, for example "Количество:
                     // 3". A single object shows its subject text, which is skipped if blank.
                     if (obj.PermObjects.Count > 1)

@@ -37,9 +37,9 @@ namespace RalleRo.Data.Factories.Security
                 DocAreaType = areaType,
                 OrderNum = orderNum,
                 PermBlockId = permBlockId,
-                M = blockType == PermBlockType.Allow ? -1 : 0,
+                M = blockType == PermBlockType.GlobalRoot ? -1 : 0,
                 V = 0,
-                ItemType = PermItemType.Multikey
+                ItemType = PermItemType.Docs
             };
 
             return item;
@@ -60,9 +60,9 @@ namespace RalleRo.Data.Factories.Security
                 NomencAreaType = areaType,
                 OrderNum = orderNum,
                 PermBlockId = permBlockId,
-                M = blockType == PermBlockType.Allow ? -1 : 0,
+                M = blockType == PermBlockType.GlobalRoot ? -1 : 0,
                 V = 0,
-                ItemType = PermItemType.MultikeyNomenc
+                ItemType = PermItemType.Nomenclature
             };
 
             return item;
@@ -132,7 +132,7 @@ namespace RalleRo.Data.Factories.Security
                 // only Multikey rows are taken here and nomenclature rows are skipped.
                 foreach (var item in dto.PermMultiBlock.OrderByDescending(b => b.OrderNum))
                 {
-                    if (item.ItemType == ((int)PermItemType.Multikey))
+                    if (item.ItemType == ((int)PermItemType.Docs))
                     {
                         var new_item = Fetch(item);
                         list.Add(new_item);
@@ -157,7 +157,7 @@ namespace RalleRo.Data.Factories.Security
                 // LoadMultiBlockList.
                 foreach (var item in dto.PermMultiBlock.OrderByDescending(b => b.OrderNum))
                 {
-                    if (item.ItemType == ((int)PermItemType.MultikeyNomenc))
+                    if (item.ItemType == ((int)PermItemType.Nomenclature))
                     {
                         var new_item = FetchNomenc(item);
                         list.Add(new_item);
@@ -221,7 +221,7 @@ namespace RalleRo.Data.Factories.Security
             // A row is deleted only when its id is missing from the edited list and it is a
             // Multikey row. Without the type check, every nomenclature block of the same PermBlock
             // would be deleted too. New items have Id 0, which matches no stored row.
-            list.AddRange(dtoBlock.PermMultiBlock.Where(r => !idList.Contains(r.Id) && r.ItemType == ((int)PermItemType.Multikey)));
+            list.AddRange(dtoBlock.PermMultiBlock.Where(r => !idList.Contains(r.Id) && r.ItemType == ((int)PermItemType.Docs)));
             return list;
         }
 
@@ -231,7 +231,7 @@ namespace RalleRo.Data.Factories.Security
             var idList = listNomenc.Select(r => r.Id).ToList();
             // Only MultikeyNomenc rows can be deleted here, so saving this list leaves plain
             // multikey blocks alone.
-            list.AddRange(dtoBlock.PermMultiBlock.Where(r => !idList.Contains(r.Id) && r.ItemType == ((int)PermItemType.MultikeyNomenc)));
+            list.AddRange(dtoBlock.PermMultiBlock.Where(r => !idList.Contains(r.Id) && r.ItemType == ((int)PermItemType.Nomenclature)));
             return list;
         }
 

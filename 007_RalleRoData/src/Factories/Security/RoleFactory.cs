@@ -3,6 +3,7 @@ using QuasaNex.Domain.Items.Security.Context;
 using QuasaNex.Domain.Items.Security.Perm;
 using QuasaNex.Domain.Items.Security.Perm.Enums;
 using QuasaNex.Domain.Items.Security.User;
+using QuasaNex.Domain.Items.Security.User.Enums;
 using QuasaNex.Domain.Items.User;
 using System;
 using System.Data.Entity;
@@ -226,7 +227,7 @@ namespace RalleRo.Data.Factories.Security
         {
             return new RoleEdit
             {
-                RoleType = RoleType.Regular
+                RoleType = RoleType.Explicit
             };
         }
 
@@ -271,7 +272,7 @@ namespace RalleRo.Data.Factories.Security
                 var selectedRole = db.Role.FirstOrDefault(r => r.Id == selectedRoleId);
                 if (selectedRole != null)
                 {
-                    var baseRoleType = (int)RoleType.Base;
+                    var baseRoleType = (int)RoleType.Implicit;
                     result = new UserRoleEdit
                     {
                         UserId = userId,
@@ -294,7 +295,7 @@ namespace RalleRo.Data.Factories.Security
         {
             using (var db = DbContextBuilder.Build())
             {
-                var baseRoleType = (int)RoleType.Base;
+                var baseRoleType = (int)RoleType.Implicit;
                 //Если в БД не заведена базовая роль
                 if (db.Role.Any(r => r.RoleType == baseRoleType && r.Name.ToLower() == "Базовая роль".ToLower()) == false)
                 {
@@ -337,7 +338,7 @@ namespace RalleRo.Data.Factories.Security
                             OrderNum = 1,
                             PermBlock = baseBlock,
                             AreaType = 1,
-                            ItemType = (int)PermItemType.Organ,
+                            ItemType = (int)PermItemType.Org,
                         }
                     );
                     db.PermMultiBlock.Add(new PermMultiBlock()
@@ -351,7 +352,7 @@ namespace RalleRo.Data.Factories.Security
                         ItemType = (int)PermItemType.Direction,
                     });
 
-                    var regularType = (int)UserType.Regular;
+                    var regularType = (int)UserType.User;
                     // Only users who exist at this moment get the base role; users added later
                     // must be assigned it elsewhere.
                     foreach (var user in db.User.Where(u => u.UserType == regularType).ToList())
@@ -379,7 +380,7 @@ namespace RalleRo.Data.Factories.Security
             Role dto = null;
             using (var db = DbContextBuilder.Build())
             {
-                var globalRoleType = (int)RoleType.Base;
+                var globalRoleType = (int)RoleType.Implicit;
                 dto = db.Role.FirstOrDefault(r => r.RoleType == globalRoleType && r.Name == "Базовая роль");
             }
 

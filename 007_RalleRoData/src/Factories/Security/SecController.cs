@@ -40,12 +40,12 @@ namespace RalleRo.Data.Factories.Security
         {
             return CheckIsGrantedForObj(
                 (int)perms, 
-                B2EntityType.GlobalPermissions, 0);
+                B2EntityType.None, 0);
         }
 
         public bool IsGrantForTaxPayer(int perms, int id)
         {
-            return CheckIsGrantedForObj(perms, B2EntityType.TaxPayer, id);
+            return CheckIsGrantedForObj(perms, B2EntityType.Org, id);
         }
 
         public bool IsGrantForDoc(DocPermissions perms, long id)
@@ -67,7 +67,7 @@ namespace RalleRo.Data.Factories.Security
 
             //считываем информацию об объекте (проверяемом разрешении)
             // - если это не глобальные разрешения
-            if (objType != B2EntityType.GlobalPermissions)
+            if (objType != B2EntityType.None)
             {
                 b2Entity = GetObjectGenealogy(objType, objId);
             }
@@ -77,24 +77,24 @@ namespace RalleRo.Data.Factories.Security
             int mergedPerms = 0;
             switch (objType)
             {
-                case B2EntityType.GlobalPermissions:
+                case B2EntityType.None:
                     //--добавляем разрешения из массива по умолчанию (базового набора - BasePermBlock)
                     mergedPerms = CalcPermissions(PermItemType.Global, 0, 0);
                     break;
-                case B2EntityType.TaxPayer:
+                case B2EntityType.Org:
                     //--добавляем разрешения на просмотр i2 объекта (т.к. иначе его нет смысла отображать)
-                    mask = mask | ((int)TpPermissions.Browse);
+                    mask = mask | ((int)OrgPermissions.See);
                     if (b2Entity != null)//в случае объекта, объединяем разрешения для дерева и филиала.
                     {
                         // A branch is always evaluated with branch id 0, so only its parent
                         // taxpayer's and the global blocks apply. No block keyed to the branch
                         // itself is ever read here.
-                        mergedPerms = CalcPermissions(b2Entity.IsBranch ? PermItemType.Branch : PermItemType.Taxpayer, b2Entity.OrgId, 0);
+                        mergedPerms = CalcPermissions(b2Entity.IsBranch ? PermItemType.Branch : PermItemType.Org, b2Entity.OrgId, 0);
                     }
                     break;
                 case B2EntityType.Document:
                     //--добавляем разрешения на просмотр i2 объекта (т.к. иначе его нет смысла отображать)
-                    mask = mask | ((int)DocPermissions.Browse);
+                    mask = mask | ((int)DocPermissions.See);
                     if (b2Entity != null)
                     {
                         // Branch id 0 skips branch-level blocks for documents, so only the global
@@ -181,23 +181,23 @@ namespace RalleRo.Data.Factories.Security
                 case PermItemType.Global:
                     //--проверяем назначенные разрешения
                     // - для глобальных разрешений
-                    CalcBlockListPermissions(role, ref perms,PermBlockType.Global, 0, permItemType);
+                    CalcBlockListPermissions(role, ref perms,PermBlockType.GlobalRoot, 0, permItemType);
                     break;
-                case PermItemType.Taxpayer:
+                case PermItemType.Org:
                     //--проверяем назначенные разрешения
                     // - для глобальных разрешений
-                    CalcBlockListPermissions(role, ref perms, PermBlockType.Global, 0, permItemType);
+                    CalcBlockListPermissions(role, ref perms, PermBlockType.GlobalRoot, 0, permItemType);
                     // - для дерева (данного)
-                    CalcBlockListPermissions(role, ref perms, PermBlockType.TaxPayer, orgId, permItemType);
+                    CalcBlockListPermissions(role, ref perms, PermBlockType.OrgBlock, orgId, permItemType);
                     break;
                 case PermItemType.Branch:
                     //--проверяем назначенные разрешения
                     // - для глобальных разрешений
-                    CalcBlockListPermissions(role, ref perms, PermBlockType.Global, 0, permItemType);
+                    CalcBlockListPermissions(role, ref perms, PermBlockType.GlobalRoot, 0, permItemType);
                     // - для дерева (родительского для подразделения)
-                    CalcBlockListPermissions(role, ref perms, PermBlockType.TaxPayer, orgId, permItemType);
+                    CalcBlockListPermissions(role, ref perms, PermBlockType.OrgBlock, orgId, permItemType);
                     // - для подразделения (данного)
-                    CalcBlockListPermissions(role, ref perms, PermBlockType.Branch, branchId, permItemType);
+                    CalcBlockListPermissions(role, ref perms, PermBlockType.BranchBlock, branchId, permItemType);
                     break;
             }
         }
@@ -279,15 +279,15 @@ namespace RalleRo.Data.Factories.Security
 
             //--проверяем назначенные разрешения
             // - для глобальных разрешений
-            CalcBlockListPermissionsForDoc(role, ref perms, PermBlockType.Global, 0, docTypeId);
+            CalcBlockListPermissionsForDoc(role, ref perms, PermBlockType.GlobalRoot, 0, docTypeId);
 
             // - для дерева/компании (родительского для филиала)
-            CalcBlockListPermissionsForDoc(role, ref perms, PermBlockType.TaxPayer, orgId, docTypeId);
+            CalcBlockListPermissionsForDoc(role, ref perms, PermBlockType.OrgBlock, orgId, docTypeId);
 
             // - для филиала (подразделения, филиала)
             if (branchId != 0)
             {
-                CalcBlockListPermissionsForDoc(role, ref perms, PermBlockType.Branch, branchId, docTypeId);
+                CalcBlockListPermissionsForDoc(role, ref perms, PermBlockType.BranchBlock, branchId, docTypeId);
             }
         }
 
@@ -346,15 +346,15 @@ namespace RalleRo.Data.Factories.Security
 
             //--проверяем назначенные разрешения
             // - для глобальных разрешений
-            CalcBlockListPermissionsForNomenc(role, ref perms, PermBlockType.Global, 0, nomencId);
+            CalcBlockListPermissionsForNomenc(role, ref perms, PermBlockType.GlobalRoot, 0, nomencId);
 
             // - для дерева/компании (родительского для филиала)
-            CalcBlockListPermissionsForNomenc(role, ref perms, PermBlockType.TaxPayer, orgId, nomencId);
+            CalcBlockListPermissionsForNomenc(role, ref perms, PermBlockType.OrgBlock, orgId, nomencId);
 
             // - для филиала (подразделения, филиала)
             if (branchId != 0)
             {
-                CalcBlockListPermissionsForNomenc(role, ref perms, PermBlockType.Branch, branchId, nomencId);
+                CalcBlockListPermissionsForNomenc(role, ref perms, PermBlockType.BranchBlock, branchId, nomencId);
             }
 
         }
@@ -372,7 +372,7 @@ namespace RalleRo.Data.Factories.Security
             {
                 // Only rules for documents are considered here. Rules for nomenclature in the same
                 // block are ignored.
-                if (permMultiBlock.ItemType != PermItemType.Doc)
+                if (permMultiBlock.ItemType != PermItemType.Docs)
                 {
                     continue;
                 }
@@ -394,7 +394,7 @@ namespace RalleRo.Data.Factories.Security
             }
             foreach (var permMultiBlock in block.MultiBlocks)
             {
-                if (permMultiBlock.ItemType != PermItemType.Nomenc)
+                if (permMultiBlock.ItemType != PermItemType.Nomenclature)
                 {
                     continue;
                 }
@@ -434,7 +434,7 @@ namespace RalleRo.Data.Factories.Security
 
 
             // Browse is required together with whatever was asked.
-            mask = mask | ((int)DocPermissions.Browse);
+            mask = mask | ((int)DocPermissions.See);
 
             var mergedPerms = CalcPermissionsForDoc(orgId, branchId, docTypeId);
 
@@ -461,7 +461,7 @@ namespace RalleRo.Data.Factories.Security
             int mask = (int)perms;
 
             //--добавляем разрешения на просмотр i2 объекта (т.к. иначе его нет смысла отображать)
-            mask = mask | ((int)NomenclaturePermissions.Browse);
+            mask = mask | ((int)NomenclaturePermissions.See);
 
             var mergedPerms = CalcPermissionsForNomenc(orgId, branchId, nomencId);
 

@@ -101,7 +101,7 @@ namespace RalleRo.Data.Factories.Security
                         RoleId = item.RoleId,
                         RoleName = item.Role.Name,
                         UserId = item.UserId,
-                        IsBaseRole = item.Role.RoleType == (int)RoleTypes.Base && item.Role.Name == "Базовая роль"
+                        IsBaseRole = item.Role.RoleType == (int)RoleType.Implicit && item.Role.Name == "Базовая роль"
                     }
                     );
                 }
@@ -111,7 +111,7 @@ namespace RalleRo.Data.Factories.Security
 
         public List<UserInfo> GetAllOrdinarUsers()
         {
-            return GetAllUsers(UserType.Ordinar);
+            return GetAllUsers(UserType.User);
         }
 
         public List<UserInfo> GetAllAdmins()
@@ -215,8 +215,8 @@ namespace RalleRo.Data.Factories.Security
             var list = new List<UserInfo>();
             using (var db = DbContextBuilder.Build())
             {
-                int[] userTypeInt = userType == UserType.Ordinar
-                        ? new[] { (int)userType } : new[] { (int)UserType.Admin, (int)UserType.Binding };
+                int[] userTypeInt = userType == UserType.User
+                        ? new[] { (int)userType } : new[] { (int)UserType.Admin, (int)UserType.BlindAdmin };
                 var dtoList = db.User.Include(u => u.UserRole)
                     .Where(u =>
                         userTypeInt.Contains(u.UserType))
@@ -492,7 +492,7 @@ namespace RalleRo.Data.Factories.Security
             };
             using (var db = DbContextBuilder.Build())
             {
-                const int baseRole = (int)RoleTypes.Base;
+                const int baseRole = (int)RoleType.Implicit;
                 var role = db.Role.FirstOrDefault(r => r.Name == "Базовая роль" && r.RoleType == baseRole);
                 if (role != null)
                 {
@@ -561,18 +561,18 @@ namespace RalleRo.Data.Factories.Security
             {
                 using (var context = DbContextBuilder.Build())
                 {
-                    if (powers == AdminPowers.None)
+                    if (powers == AdminPowers.On)
                     {
                         var user = context.User.FirstOrDefault(f => f.ID == userId);
                         user.UserType = (int)UserType.Admin;
                         context.SaveChanges();
                     }
-                    else if (powers == AdminPowers.Full)
+                    else if (powers == AdminPowers.Off)
                     {
                         var user = context.User.Include(i => i.UserRole).FirstOrDefault(f => f.ID == userId);
-                        user.UserType = (int)UserType.Ordinar;
+                        user.UserType = (int)UserType.User;
 
-                        var roleBind = context.Role.FirstOrDefault(f => f.RoleType == (int)RoleTypes.Base && f.Name.ToLower() == "Базовая роль".ToLower());
+                        var roleBind = context.Role.FirstOrDefault(f => f.RoleType == (int)RoleType.Implicit && f.Name.ToLower() == "Базовая роль".ToLower());
                         if (!user.UserRole.Any(a => a.RoleId == roleBind.Id))
                         {
                             context.UserRole.Add(new UserRole()
@@ -640,7 +640,7 @@ namespace RalleRo.Data.Factories.Security
             {
                 using (var db = DbContextBuilder.Build())
                 {
-                    var users = db.User.Where(w => w.UserType == (int)UserType.Ordinar && w.Enabled).ToList();
+                    var users = db.User.Where(w => w.UserType == (int)UserType.User && w.Enabled).ToList();
                     var filtUser = users.Select(w => w.UserName).Distinct().ToList();
                     var logsAll = db.UserActionLog.Where(w => w.ActionType == (int)UserActionType.Login && filtUser.Contains(w.AppUserName)).ToList();
                     foreach (var user in users.Where(w => w.Enabled))
@@ -656,7 +656,7 @@ namespace RalleRo.Data.Factories.Security
                         {
                             user.Enabled = false;
                             db.SaveChanges();
-                            ServiceLocator.Container.Resolve<IUserActionLogger>().Write(UserActionType.BlockUserGlb,
+                            ServiceLocator.Container.Resolve<IUserActionLogger>().Write(UserActionType.BlockUser,
                                 string.Format("Пользователь {0} автоматически заблокирован ввиду отсутствия активности в течении {1} дней.",
                                 user.UserName, 90));
                         }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using RalleRo.Data.Factories.FactMedia;
-using QuasaNex.Domain.Items.DocType.Enums;
-using QuasaNex.Domain.Items.Resolution;
 
 
 namespace RalleRo.Data.Factories.Service
@@ -13,7 +11,6 @@ namespace RalleRo.Data.Factories.Service
     using System.Data.SqlClient;
     using System.Data.SqlTypes;
 
-    using RalleRo.Data.Factories.Query;
     using QuasaNex.Core;
     using QuasaNex.Core.Extensions;
 

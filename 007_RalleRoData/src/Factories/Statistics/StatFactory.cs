@@ -40,8 +40,8 @@ namespace RalleRo.Data.Factories.Statistics
             {
                 var query = ctx.DocFlow.OfType<DiadocFlow>().Where(df => df.OrganiztionId == orgId);
 
-                // Any value other than DocFlowDate filters on the send timestamp instead.
-                if (statDateSource == StatDateSource.DocFlowDate)
+                // Any value other than DocDate filters on the send timestamp instead.
+                if (statDateSource == StatDateSource.DocDate)
                 {
                     query = query.Where(df => df.DocFlowDate >= beginDate && df.DocFlowDate < endDate);
                 }
@@ -74,7 +74,7 @@ namespace RalleRo.Data.Factories.Statistics
             {
                 var query = ctx.DocFlow.OfType<SbisFlow>().Where(df => df.OrganiztionId == orgId);
 
-                if (statDateSource == StatDateSource.DocFlowDate)
+                if (statDateSource == StatDateSource.DocDate)
                 {
                     query = query.Where(df => df.DocFlowDate >= beginDate && df.DocFlowDate < endDate);
                 }
@@ -134,7 +134,7 @@ namespace RalleRo.Data.Factories.Statistics
             {
                 var query = ctx.DocFlow.OfType<DiadocFlow>().Where(df => df.OrganiztionId == orgId);
 
-                if (statDateSource == StatDateSource.DocFlowDate)
+                if (statDateSource == StatDateSource.DocDate)
                 {
                     query = query.Where(df => df.DocFlowDate >= beginDate && df.DocFlowDate < endDate);
                 }
@@ -183,7 +183,7 @@ namespace RalleRo.Data.Factories.Statistics
             {
                 var query = ctx.DocFlow.OfType<SbisFlow>().Where(df => df.OrganiztionId == orgId);
 
-                if (statDateSource == StatDateSource.DocFlowDate)
+                if (statDateSource == StatDateSource.DocDate)
                 {
                     query = query.Where(df => df.DocFlowDate >= beginDate && df.DocFlowDate < endDate);
                 }
@@ -367,7 +367,7 @@ namespace RalleRo.Data.Factories.Statistics
                 var from = new DateTime(beginDate.Year, beginDate.Month, beginDate.Day);
                 var to = new DateTime(endDate.Year, endDate.Month, endDate.Day).AddDays(1);
 
-                if (statDateSource == StatDateSource.DocFlowDate)
+                if (statDateSource == StatDateSource.DocDate)
                 {
                     query = query.Where(df => df.DocFlowDate >= from && df.DocFlowDate < to);
                 }
@@ -378,7 +378,7 @@ namespace RalleRo.Data.Factories.Statistics
 
                 // The grouping date must match the filter column, so the days are bucketed by
                 // whichever date the range was applied to.
-                var data = statDateSource == StatDateSource.DocFlowDate ? query.GroupBy(doc => new GetDiadocDocTypeInfoListKey { Date = DbFunctions.TruncateTime(doc.DocFlowDate), Direction = doc.Direction }).Select(df => new { Key = df.Key, Count = df.Count() }).OrderBy(doc => doc.Key).ToList()
+                var data = statDateSource == StatDateSource.DocDate ? query.GroupBy(doc => new GetDiadocDocTypeInfoListKey { Date = DbFunctions.TruncateTime(doc.DocFlowDate), Direction = doc.Direction }).Select(df => new { Key = df.Key, Count = df.Count() }).OrderBy(doc => doc.Key).ToList()
                                                                         : query.GroupBy(doc => new GetDiadocDocTypeInfoListKey { Date = DbFunctions.TruncateTime(doc.SendTimestamp), Direction = doc.Direction }).Select(df => new { Key = df.Key, Count = df.Count() }).OrderBy(doc => doc.Key).ToList();
 
                 if (data.Any())
@@ -463,7 +463,7 @@ namespace RalleRo.Data.Factories.Statistics
                 var from = new DateTime(beginDate.Year, beginDate.Month, beginDate.Day);
                 var to = new DateTime(endDate.Year, endDate.Month, endDate.Day).AddDays(1);
 
-                if (statDateSource == StatDateSource.DocFlowDate)
+                if (statDateSource == StatDateSource.DocDate)
                 {
                     query = query.Where(df => df.DocFlowDate >= from && df.DocFlowDate < to);
                 }
@@ -474,7 +474,7 @@ namespace RalleRo.Data.Factories.Statistics
 
                 // Server creation time is used when grouping in send-date mode, matching the
                 // filter above.
-                var data = statDateSource == StatDateSource.DocFlowDate ? query.GroupBy(doc => new GetSbisDocTypeInfoListKey { Date = DbFunctions.TruncateTime(doc.DocFlowDate), Direction = doc.Direction }).Select(df => new { Key = df.Key, Count = df.Count() }).OrderBy(doc => doc.Key).ToList()
+                var data = statDateSource == StatDateSource.DocDate ? query.GroupBy(doc => new GetSbisDocTypeInfoListKey { Date = DbFunctions.TruncateTime(doc.DocFlowDate), Direction = doc.Direction }).Select(df => new { Key = df.Key, Count = df.Count() }).OrderBy(doc => doc.Key).ToList()
                                                                         : query.GroupBy(doc => new GetSbisDocTypeInfoListKey { Date = DbFunctions.TruncateTime(doc.ServerCreateDateTime), Direction = doc.Direction }).Select(df => new { Key = df.Key, Count = df.Count() }).OrderBy(doc => doc.Key).ToList();
 
                 if (data.Any())

@@ -30,11 +30,11 @@ namespace RalleRo.Data.Factories.Subject
                 }
                 catch (DbEntityValidationException e)
                 {
-                    log.Error(EntityValidationErrorsHandler(e));
+                    Logger.Error(EntityValidationErrorsHandler(e));
                 }
                 catch (System.Exception e)
                 {
-                    log.Error(e);
+                    Logger.Error(e);
                 }
                 return certificateInn.Id;
             }

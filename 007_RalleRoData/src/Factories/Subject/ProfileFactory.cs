@@ -1,4 +1,3 @@
-using RalleRo.Data.Converters;
 using RalleRo.Data.Factories.General;
 using QuasaNex.Domain.Items.Subject;
 using System;
@@ -34,11 +33,11 @@ namespace RalleRo.Data.Factories.Subject
                 }
                 catch (DbEntityValidationException ex)
                 {
-                    _log.Error(EntityValidationErrorsHandler(ex));
+                    Logger.Error(EntityValidationErrorsHandler(ex));
                 }
                 catch (Exception ex)
                 {
-                    _log.Error(ex);
+                    Logger.Error(ex);
                 }
                 return entity.Id;
             }

@@ -1,5 +1,4 @@
 using RalleRo.Data.Factories.General;
-using RalleRo.Logger;
 using QuasaNex.Domain.Items.Subject;
 using System;
 using System.Collections.Generic;
@@ -84,14 +83,14 @@ namespace RalleRo.Data.Factories.Subject
             {
                 // Validation failures are logged through the shared handler and the method still
                 // returns 0.
-                Nlogger.Error(EntityValidationErrorsHandler(e));
+                Logger.Error(EntityValidationErrorsHandler(e));
             }
             catch (Exception e)
             {
                 // Only the message two levels down is logged, which is where Entity Framework
                 // usually carries the database error; if either inner exception is missing, the
                 // log line has no detail.
-                Nlogger.Error("SetDiadocSubject- " + e.InnerException?.InnerException?.Message);
+                Logger.Error("SetDiadocSubject- " + e.InnerException?.InnerException?.Message);
             }
             return subjectId;
         }
@@ -239,8 +238,8 @@ namespace RalleRo.Data.Factories.Subject
                 try
                 {
                     // An unknown id queues no deletions, so SaveChanges returns 0 and the result
-                    // is Failure rather than Succesful.
-                    return context.SaveChanges() > 0 ? DeletingResult.Succesful : DeletingResult.Failure;
+                    // is Failure rather than Success.
+                    return context.SaveChanges() > 0 ? DeletingResult.Success : DeletingResult.Failure;
                 }
                 catch (Exception)
                 {
@@ -312,7 +311,7 @@ namespace RalleRo.Data.Factories.Subject
                 }
                 catch (Exception ex)
                 {
-                    Nlogger.Error(ex, $"Ошибка в методе GetDiadocSubjectId, boxId = {boxId}");
+                    Logger.Error(ex, $"Ошибка в методе GetDiadocSubjectId, boxId = {boxId}");
 
                     return 0;
                 }
@@ -363,7 +362,7 @@ namespace RalleRo.Data.Factories.Subject
             }
             catch (Exception exc)
             {
-                Nlogger.Error(exc);
+                Logger.Error(exc);
             }
             return result;
         }
@@ -413,7 +412,7 @@ namespace RalleRo.Data.Factories.Subject
             }
             catch (Exception exc)
             {
-                Nlogger.Error(exc);
+                Logger.Error(exc);
             }
             return result;
         }

@@ -67,7 +67,7 @@ namespace RalleRo.Data.Factories.Subject
       }
       catch (DbEntityValidationException ex)
       {
-        logger.Error(DbFactory.EntityValidationErrorsHandler(ex));
+        Logger.Error(DbFactory.EntityValidationErrorsHandler(ex));
         throw;
       }
       catch (Exception)
@@ -104,7 +104,7 @@ namespace RalleRo.Data.Factories.Subject
       }
       catch (DbEntityValidationException ex)
       {
-        logger.Error(DbFactory.EntityValidationErrorsHandler(ex));
+        Logger.Error(DbFactory.EntityValidationErrorsHandler(ex));
         throw;
       }
       catch (Exception)
@@ -164,7 +164,7 @@ namespace RalleRo.Data.Factories.Subject
         }
         catch (Exception ex)
         {
-          logger.Error(ex);
+          Logger.Error(ex);
           return DeletingResult.Failure;
         }
       }
@@ -228,7 +228,7 @@ namespace RalleRo.Data.Factories.Subject
           }
           catch (Exception ex)
           {
-            logger.Error(ex, "Ошибка при добавлении субъекта");
+            Logger.Error(ex, "Ошибка при добавлении субъекта");
             return 0;
           }
           // num is local to each call and reaches at most 1, so this limit is never reached.
@@ -291,7 +291,7 @@ namespace RalleRo.Data.Factories.Subject
           int lenght = arrayId.Length;
           foreach (Subjects subject in safeKeepEntities.Subjects.Where(subj => lenght == 0 || arrayId.Contains(subj.Id)).ToList())
           {
-            if (!canGrantSee || SecContext.Obj.IsGrantForOrg(OrgPermissions.CanSee, subject.Id))
+            if (!canGrantSee || SecContext.Obj.IsGrantForOrg(OrgPermissions.See, subject.Id))
               subjectList.Add(new SubjectRow()
               {
                 Id = subject.Id,
@@ -316,11 +316,11 @@ namespace RalleRo.Data.Factories.Subject
       }
       catch (DbEntityValidationException ex)
       {
-        logger.Error(DbFactory.EntityValidationErrorsHandler(ex));
+        Logger.Error(DbFactory.EntityValidationErrorsHandler(ex));
       }
       catch (Exception ex)
       {
-        logger.Error(ex);
+        Logger.Error(ex);
       }
 
       return subjectList;
@@ -379,7 +379,7 @@ namespace RalleRo.Data.Factories.Subject
           d = db.DocFlow.Where(f => f.OrganiztionId == (int?) s.Id).Select(f => f.Id).Count()
         }).Where(x => x.s.Master == true).OrderByDescending(x => x.d).Select(x => x.s).ToList())
         {
-          if (SecContext.Obj.IsGrantForOrg(OrgPermissions.CanSee, subject.Id))
+          if (SecContext.Obj.IsGrantForOrg(OrgPermissions.See, subject.Id))
           {
             SubjectRow subjectRow = new SubjectRow()
             {

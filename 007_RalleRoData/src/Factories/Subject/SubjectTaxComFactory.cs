@@ -4,12 +4,9 @@ using System.Data.Entity.Validation;
 using System.Linq.Expressions;
 using System.Data.Entity;
 using RalleRo.Data.Factories.General;
-using RalleRo.Data.Factories.ToDelete;
-using RalleRo.Data.Models;
 using QuasaNex.Domain;
 using QuasaNex.Domain.Items.Subject;
-using QuasaNex.Domain.Items.CommonRef;
-using QuasaNex.Domain.Items.DbSystem;
+using QuasaNex.Domain.Items.TaxCom;
 using QuasaNex.Domain.Items.Document;
 
 namespace RalleRo.Data.Factories.Subject
@@ -87,7 +84,7 @@ namespace RalleRo.Data.Factories.Subject
             {
                 // On validation failure the error is logged and 0 is returned, so callers must
                 // treat 0 as no record created.
-                aty.Error(EntityValidationErrorsHandler(ex));
+                Logger.Error(EntityValidationErrorsHandler(ex));
             }
             catch (Exception)
             {

@@ -25,7 +25,7 @@ namespace RalleRo.Data.Factories.Tag
             var tagDocumentRefEdit = new TagDocumentRefEdit()
             {
                 IsSystem = false,
-                TagType = TagType.String
+                TagType = TagType.StringType
             };
 
             return tagDocumentRefEdit;
@@ -279,15 +279,15 @@ namespace RalleRo.Data.Factories.Tag
                         edit.TagTimestampValue = null;
                         edit.TagDecimalValue = null;
                         break;
-                    case TagType.String:
+                    case TagType.StringType:
                         edit.TagTimestampValue = null;
                         edit.TagDecimalValue = null;
                         break;
-                    case TagType.Decimal:
+                    case TagType.DecimalType:
                         edit.TagValue = null;
                         edit.TagTimestampValue = null;
                         break;
-                    case TagType.Timestamp:
+                    case TagType.DateType:
                         edit.TagValue = null;
                         edit.TagDecimalValue = null;
                         break;
@@ -320,15 +320,15 @@ namespace RalleRo.Data.Factories.Tag
                         edit.TagTimestampValue = null;
                         edit.TagDecimalValue = null;
                         break;
-                    case TagType.String:
+                    case TagType.StringType:
                         edit.TagTimestampValue = null;
                         edit.TagDecimalValue = null;
                         break;
-                    case TagType.Decimal:
+                    case TagType.DecimalType:
                         edit.TagValue = null;
                         edit.TagTimestampValue = null;
                         break;
-                    case TagType.Timestamp:
+                    case TagType.DateType:
                         edit.TagValue = null;
                         edit.TagDecimalValue = null;
                         break;
@@ -437,13 +437,13 @@ namespace RalleRo.Data.Factories.Tag
                 // same documents repeatedly; Logik tags are skipped since they hold no value.
                 foreach (var tdRow in tdRows)
                 {
-                    if (tdRow.TagDocument.TagType == (int)TagType.String)
+                    if (tdRow.TagDocument.TagType == (int)TagType.StringType)
                     {
                         lst.AddRange(DocsByTagValueString(tdRow.TagDocument.TagName, tagValue));
                         continue;
                     }
 
-                    if (tdRow.TagDocument.TagType == (int)TagType.Decimal)
+                    if (tdRow.TagDocument.TagType == (int)TagType.DecimalType)
                     {
                         // A value that does not parse as a number simply contributes no matches
                         // for decimal tags; parsing follows the current culture.
@@ -455,7 +455,7 @@ namespace RalleRo.Data.Factories.Tag
                         continue;
                     }
 
-                    if (tdRow.TagDocument.TagType == (int)TagType.Timestamp)
+                    if (tdRow.TagDocument.TagType == (int)TagType.DateType)
                     {
                         // Same for dates: unparsable text gives no matches, and parsing uses the
                         // current culture.

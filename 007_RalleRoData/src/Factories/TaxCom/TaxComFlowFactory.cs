@@ -7,7 +7,6 @@ using Stream = System.IO.Stream;
 using QuasaNex.Core.Classes;
 using System.IO;
 using QuasaNex.Core;
-using QuasaNex.Domain.Enum.TaxCom;
 
 namespace RalleRo.Data.Factories.TaxCom
 {
@@ -38,7 +37,7 @@ namespace RalleRo.Data.Factories.TaxCom
 
                 // The join and Any run as one database query, so no rows are loaded into memory.
                 retVal = taxComDocFlowQuery.Join(taxComContainerQuery,
-                    f => f.DocFlow.Id, c => c.DocFlow_Id, (f, c) => 1).Any();
+                    f => f.Id, c => c.DocFlow_Id, (f, c) => 1).Any();
             }
             return retVal;
         }
@@ -201,7 +200,7 @@ namespace RalleRo.Data.Factories.TaxCom
                         // fills the counteragent fields.
                         FlowType = df.FlowType,
                         DocId = df.Id,
-                        DocNum = df.DocNum,
+                        DocNumber = df.DocNum,
                         OrgId = df.Subjects.Id,
                         OrgName = df.Subjects.Short_Name,
                         OrgInn = df.Subjects.Inn,
@@ -210,8 +209,8 @@ namespace RalleRo.Data.Factories.TaxCom
                         CounterName = df.Subjects1.Short_Name,
                         CounterInn = df.Subjects1.Inn,
                         CounterKpp = df.Subjects1.Kpp,
-                        Direction = df.Direction == (int)TaxDocDirection.Incoming ? "Входящий" :
-                                (df.Direction == (int)TaxDocDirection.Outgoing ? "Исходящий" : ""),
+                        Direction = df.Direction == (int)TaxComDirection.tcdIn ? "Входящий" :
+                                (df.Direction == (int)TaxComDirection.tcdOut ? "Исходящий" : ""),
                         DocDate = df.DocDate,
                         LoadDate = df.LoadDate.Value,
                         SendDate = df.DocFlowDate,

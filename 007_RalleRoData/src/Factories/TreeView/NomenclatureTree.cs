@@ -93,7 +93,7 @@ namespace RalleRo.Data.Factories.TreeView
                 return new TreeNode[] { new TreeNode("Номенклатуру дел только предстоит заполнить") };
             }
 
-            PlaceView = Place.MainView;
+            PlaceView = Place.MainForm;
             var orgNodes = BuildOrgNodes(NomenclatureList.Select(s => (s.DisplayOrgName, s.SubjectId)).Distinct().ToList());
             foreach (var org in orgNodes)
             {
@@ -123,7 +123,7 @@ namespace RalleRo.Data.Factories.TreeView
                             Id = orgTag.Id,
                             TreeLevel = NomencTreeLevel.Other,
                             Year = yearTag.Year,
-                            Enabled = SecContext.Obj.IsGrantForGlobal(GlobalPermissions.CreateNewObject)
+                            Enabled = SecContext.Obj.IsGrantForGlobal(GlobalPermissions.AppendDocToNomenclature)
                         }
                     });
                 }
@@ -245,7 +245,7 @@ namespace RalleRo.Data.Factories.TreeView
                     Text = item.Item1,
                     Tag = new NomenclatureTreeTag
                     {
-                        TreeLevel = NomencTreeLevel.Subject,
+                        TreeLevel = NomencTreeLevel.Organization,
                         Id = item.Item2
                     }
                 };
@@ -281,7 +281,7 @@ namespace RalleRo.Data.Factories.TreeView
                     Text = "Головное подразделение",
                     Tag = new NomenclatureTreeTag
                     {
-                        TreeLevel = NomencTreeLevel.Departament,
+                        TreeLevel = NomencTreeLevel.Department,
                         Id = 0,
                         Year = year,
                     }
@@ -295,7 +295,7 @@ namespace RalleRo.Data.Factories.TreeView
                     Text = row.DisplayDepartName,
                     Tag = new NomenclatureTreeTag
                     {
-                        TreeLevel = NomencTreeLevel.Departament,
+                        TreeLevel = NomencTreeLevel.Department,
                         Id = row.DepartamentId,
                         Year = year,
                     }
@@ -333,7 +333,7 @@ namespace RalleRo.Data.Factories.TreeView
                     {
                         Tag = new NomenclatureTreeFolderTag
                         {
-                            TreeLevel = NomencTreeLevel.Folder,
+                            TreeLevel = NomencTreeLevel.UserFolder,
                             Id = o.Id,
                             Year = tag.Year,
                             Special = o.Special,
@@ -363,7 +363,7 @@ namespace RalleRo.Data.Factories.TreeView
 
             foreach (var folder in Folders.Where(w => w.ParentId == id))
             {
-                var node = new TreeNode(folder.Name) { Tag = new NomenclatureTreeFolderTag { TreeLevel = NomencTreeLevel.Folder, Id = folder.Id, Year = folder.Year, Special = folder.Special, DocCount = folder.ListObjectDocs.Count } };
+                var node = new TreeNode(folder.Name) { Tag = new NomenclatureTreeFolderTag { TreeLevel = NomencTreeLevel.UserFolder, Id = folder.Id, Year = folder.Year, Special = folder.Special, DocCount = folder.ListObjectDocs.Count } };
                 if (PlaceView == Place.DockflowView) node.Text = node.Text += $" ({folder.ListObjectDocs.Count})";
                 node.Nodes.AddRange(BuildDescUserFolder(folder.Id));
 
@@ -386,7 +386,7 @@ namespace RalleRo.Data.Factories.TreeView
                 Text = row.Name,
                 Tag = new NomenclatureTreeTag
                 {
-                    TreeLevel = NomencTreeLevel.Folder,
+                    TreeLevel = NomencTreeLevel.UserFolder,
                     Id = row.Id,
                     Year = year,
                     Enabled = true,

@@ -8,7 +8,6 @@ using System.Linq.Expressions;
 using RalleRo.Data.Factories.Security;
 using QuasaNex.Core;
 using QuasaNex.Core.Classes;
-using QuasaNex.Domain.AbstractClasses;
 using QuasaNex.Domain.Items.CabinetCB;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.DocumentBand;

@@ -82,8 +82,8 @@ namespace RalleRo.Data.Factories.Nsi.FactNsiKnd
                 {
                     db.NsiKnd.Remove(nk);
                 }
-                // An unknown KND saves nothing and is reported as Error, not as success.
-                return db.SaveChanges() > 0 ? DeletingResult.Successfull : DeletingResult.Error;
+                // An unknown KND saves nothing and is reported as Failure, not as Success.
+                return db.SaveChanges() > 0 ? DeletingResult.Success : DeletingResult.Failure;
             }
         }
 
