@@ -44,8 +44,8 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
             int testIndex = 0;
 
             // testIndex is fixed at 0, so only the first pair of file names is ever chosen.
-            var filens = testIndex == 0 ? (TaxComDirection.inbound == direction ? "Демо Организация_Входящие.xml" : "Демо Организация_Исходящие.xml") :
-                                 (TaxComDirection.inbound == direction ? "Контрагент Демо_Входящие.xml" : "Контрагент Демо_Исходящие.xml");
+            var filens = testIndex == 0 ? (TaxComDirection.tcdIn == direction ? "Демо Организация_Входящие.xml" : "Демо Организация_Исходящие.xml") :
+                                 (TaxComDirection.tcdIn == direction ? "Контрагент Демо_Входящие.xml" : "Контрагент Демо_Исходящие.xml");
 
             return Path.Combine(Settings.basePath, filens);
         }
@@ -160,7 +160,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
             return false;
         }
         private void execOnMessageListLoaded(TaxComDirection direction) {
-            if (TaxComDirection.inbound == direction) {
+            if (TaxComDirection.tcdIn == direction) {
                 if (onIncomingMessageListLoaded != null) onIncomingMessageListLoaded(infoMessageList.IsLast, infoMessageList.LastRecordDateTime, infoMessageList.RequestDateTime);
                 return;
             }
@@ -184,10 +184,10 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
 
             public string LastExchDT {
                 get {
-                    return TaxComDirection.inbound == direction ? _settings.LastInboundDateTime : _settings.LastOutboundDateTime;
+                    return TaxComDirection.tcdIn == direction ? _settings.LastInboundDateTime : _settings.LastOutboundDateTime;
                 }
                 set {
-                    if (TaxComDirection.inbound == direction)
+                    if (TaxComDirection.tcdIn == direction)
                         _settings.LastInboundDateTime = value;
                     else
                         _settings.LastOutboundDateTime = value;
@@ -213,11 +213,11 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
             // reports IsLast.
             foreach (TaxComDirection comDir in Enum.GetValues(typeof(TaxComDirection))) {
                 do {
-                    execSendMessage(String.Format("Получение списка {0} документов ", TaxComDirection.inbound == comDir ? "входящих" : "исходящих"));
+                    execSendMessage(String.Format("Получение списка {0} документов ", TaxComDirection.tcdIn == comDir ? "входящих" : "исходящих"));
                     // On a failed list load the loop for this direction ends, and the exchange
                     // moves on to the next direction.
                     if (!tryLoadMessageList(comDir)) {
-                        execSendMessage(String.Format("Ошибка при получении списка {0} документов ", TaxComDirection.inbound == comDir ? "входящих" : "исходящих"));
+                        execSendMessage(String.Format("Ошибка при получении списка {0} документов ", TaxComDirection.tcdIn == comDir ? "входящих" : "исходящих"));
                         break;
                     }
                     execSendMessage(infoMessageList.MessageList.Any() ? "Список загружен" : "Новых документов нет");

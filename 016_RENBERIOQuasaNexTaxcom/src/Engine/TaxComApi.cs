@@ -34,8 +34,8 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
         /// </summary>
         public void GetMessageList(TaxComDirection direction, string date) {
             if (LoggedIn()) {
-                var cmd = (TaxComDirection.inbound == direction) ? string.Format("{0}GetMessageList?date={1}", settings.WebServerURL, date) :
-                                                     string.Format("{0}GetMessageList?date={1}&direction={2}", settings.WebServerURL, date, (TaxComDirection.inbound == direction) ? "ingoing" : "outgoing");
+                var cmd = (TaxComDirection.tcdIn == direction) ? string.Format("{0}GetMessageList?date={1}", settings.WebServerURL, date) :
+                                                     string.Format("{0}GetMessageList?date={1}&direction={2}", settings.WebServerURL, date, (TaxComDirection.tcdIn == direction) ? "ingoing" : "outgoing");
                 setResponceStream(RQ(cmd));
             }
         }
@@ -54,16 +54,20 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
         }
 
         /// <summary>
-        /// Only a 200 response replaces the stream; any other status keeps the previous one.
+        /// Only a 200 response replaces the stream; any other status keeps the previous one. The body
+        /// is buffered and the response closed, which frees its connection for the next request.
         /// </summary>
         private void setResponceStream(HttpWebRequest rq) {
 
             try {
-                HttpWebResponse rp = (HttpWebResponse)rq.GetResponse();
+                using (HttpWebResponse rp = (HttpWebResponse)rq.GetResponse())
                 if (HttpStatusCode.OK == rp.StatusCode) {
-                    _respStream = rp.GetResponseStream();
+                    _respStream = new MemoryStream();
+                    rp.GetResponseStream().CopyTo(_respStream);
+                    _respStream.Position = 0;
                 }
             } catch (WebException ex) {
+                ex.Response?.Close();
                 _respStream = null;
                 // Rethrowing with "throw ex" resets the exception's stack trace.
                 throw ex;

@@ -11,6 +11,7 @@ using RalleRo.Data.Factories.Security;
 using QuasaNex.Domain.Items.TaxCom;
 using QuasaNex.Domain.Items.HttpExchange;
 using QuasaNex.Domain.Items.Subject;
+using QuasaNex.Domain.Items.DocFlow;
 using RENBERIO.QuasaNex.Taxcom.Engine.Helpers;
 
 namespace RENBERIO.QuasaNex.Taxcom.Engine.DataExchange
@@ -35,7 +36,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.DataExchange
         /// </summary>
         public static void saveLastExchangeDate(Settings sets)
         {
-            var vals = ValuesFactory.getValues("OrgName", sets.OrgName,
+            var vals = ValuesFactory.getValues(ValuesFactory.cTaxcomSettings, sets.OrgName,
                 new string[] { "LastInboundDate", "LastOutboundDate" });
 
             var lastIn = vals.First(f => f.KeyName == "LastInboundDate");
@@ -152,7 +153,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.DataExchange
             _organisationId = (long)KnownSubjects.Other;
             // Our organization is the sender for outgoing packages and the receiver for incoming
             // ones; abonent is preferred over organization.
-            if (TaxComDirection.Outgoing == direction)
+            if (TaxComDirection.tcdOut == direction)
             {
                 if (c.Sender != null) {
                     var se = c.Sender;
@@ -163,7 +164,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.DataExchange
                     _organisationId = findSubjectIdByTaxCom(so);
                 }
             }
-            else if (TaxComDirection.Incoming == direction)
+            else if (TaxComDirection.tcdIn == direction)
             {
                 if (c.Receiver != null)
                 {
@@ -182,7 +183,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.DataExchange
         {
             // Mirror of setOrgID: the counteragent is the opposite side of the direction.
             _counteragentId = (long)KnownSubjects.Other;
-            if (TaxComDirection.Incoming == direction)
+            if (TaxComDirection.tcdIn == direction)
             {
                 if (c.Sender != null)
                 {
@@ -195,7 +196,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.DataExchange
                     _counteragentId = findSubjectIdByTaxCom(so);
                 }
             }
-            else if (TaxComDirection.Outgoing == direction)
+            else if (TaxComDirection.tcdOut == direction)
             {
                 if (c.Receiver != null)
                 {
@@ -242,7 +243,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.DataExchange
             var fl = new TaxComDocFlow();
 
             //Common for EDO
-            fl.FlowType = (short)DocFlowEnum.TaxCom;
+            fl.FlowType = (short)FlowType.TaxComFlow;
             // Narrowed from long to int; an id beyond int range would not survive the cast.
             fl.OrganiztionId = (int?)_organisationId;
             fl.CounteragentId = (int?)_counteragentId;

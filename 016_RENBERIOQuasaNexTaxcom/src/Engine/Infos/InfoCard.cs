@@ -215,7 +215,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.Infos
                 abonent = ReceiverOrganization;
 
             if (abonent != null)
-                return (abonent.isEqInnKpp(recvrINN, recvrKPP)) ? TaxComDirection.Incoming : TaxComDirection.Outgoing;
+                return (abonent.isEqInnKpp(recvrINN, recvrKPP)) ? TaxComDirection.tcdIn : TaxComDirection.tcdOut;
 
             return null;
         }

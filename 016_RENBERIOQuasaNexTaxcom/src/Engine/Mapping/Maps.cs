@@ -1,7 +1,4 @@
-using QuasaNex.Domain.Items.EDI1c;
 using QuasaNex.Domain.Items.TaxCom;
-using QuasaNex.Domain.Lib.Common;
-using QuasaNex.Domain.TaxCom.Engine.BillExchangeProviders;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -78,16 +75,16 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.Mapping
         /// </summary>
         private static IList<ReglementDictionaryItem> ReglementDictionaryItems = new List<ReglementDictionaryItem>
         { 
-           rdi(cInvoince, cInvoinceName,             TaxComDirection.Received,  false, () => buyerInvoiceCodeTypeName),
-           rdi(cInvoince, cInvoinceName,             TaxComDirection.Sent,      false, () => sellerInvoiceCodeTypeName),
-           rdi(cFormalized, c2FormalizedName,        TaxComDirection.Sent,      true, () => receiverFormalizedCodeTypeName),
-           rdi(cFormalized, c2FormalizedName,        TaxComDirection.Received,  true, () => senderFormalizedCodeTypeName),
-           rdi(cNonFormalized, c2NonFormalizedName,  TaxComDirection.Sent,      true, () => receiver2NonFormalizedCodeTypeName),
-           rdi(cNonFormalized, c2NonFormalizedName,  TaxComDirection.Received,  true, () => sender2NonFormalizedCodeTypeName),
-           rdi(cFormalized, cFormalizedName,         TaxComDirection.Sent,      false, () => receiver1FormalizedCodeTypeName),
-           rdi(cFormalized, cFormalizedName,         TaxComDirection.Received,  false, () => sender1FormalizedCodeTypeName),
-           rdi(cNonFormalized, cNonFormalizedName,   TaxComDirection.Received,  false, () => receiver1NonFormalizedCodeTypeName),
-           rdi(cNonFormalized, cNonFormalizedName,   TaxComDirection.Sent,      false, () => sender1NonFormalizedCodeTypeName),
+           rdi(cInvoince, cInvoinceName,             TaxComDirection.tcdIn,  false, () => buyerInvoiceCodeTypeName),
+           rdi(cInvoince, cInvoinceName,             TaxComDirection.tcdOut, false, () => sellerInvoiceCodeTypeName),
+           rdi(cFormalized, c2FormalizedName,        TaxComDirection.tcdOut, true, () => receiverFormalizedCodeTypeName),
+           rdi(cFormalized, c2FormalizedName,        TaxComDirection.tcdIn,  true, () => senderFormalizedCodeTypeName),
+           rdi(cNonFormalized, c2NonFormalizedName,  TaxComDirection.tcdOut, true, () => receiver2NonFormalizedCodeTypeName),
+           rdi(cNonFormalized, c2NonFormalizedName,  TaxComDirection.tcdIn,  true, () => sender2NonFormalizedCodeTypeName),
+           rdi(cFormalized, cFormalizedName,         TaxComDirection.tcdOut, false, () => receiver1FormalizedCodeTypeName),
+           rdi(cFormalized, cFormalizedName,         TaxComDirection.tcdIn,  false, () => sender1FormalizedCodeTypeName),
+           rdi(cNonFormalized, cNonFormalizedName,   TaxComDirection.tcdIn,  false, () => receiver1NonFormalizedCodeTypeName),
+           rdi(cNonFormalized, cNonFormalizedName,   TaxComDirection.tcdOut, false, () => sender1NonFormalizedCodeTypeName),
         };
 
         private static ReglementDictionaryItem rdi(string c, string n, TaxComDirection d, bool rr, Func<Dictionary<string, Dictionary<string, string>>> gd)
@@ -635,7 +632,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.Mapping
                     _invoiceTransactInOut = new Dictionary<TaxComDirection, Dictionary<string, string>>
                     {
                         {
-                            TaxComDirection.Received,
+                            TaxComDirection.tcdIn,
                             new Dictionary<string, string>
                             {
                                 { cInvoince,    "Счёта-фактура" },                                    //  7. формат счёта-фактуры имеет код-тип транзакции Invoice 
@@ -652,7 +649,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.Mapping
                             }
                         },
                         {
-                            TaxComDirection.Sent,
+                            TaxComDirection.tcdOut,
                             new Dictionary<string, string>
                             {
                                 { cInvoince,    "Счёт-фактура" },                    //  7. формат счёта-фактуры имеет код-тип транзакции Invoice 
