@@ -36,7 +36,7 @@ namespace RENBERIO.QuasaNex.CryptoProArchive
             // looked up again, and a null lookup clears Cert even if it was set before.
             if (string.IsNullOrEmpty(LocalSettings.Instance.CryptoProArchApiCertSerial))
             {
-                var cert = X509CertHelper.GetSertificate();
+                var cert = X509CertHelper.GetGostCertificate();
                 if (cert != null)
                     Cert = cert;
             }
@@ -60,7 +60,7 @@ namespace RENBERIO.QuasaNex.CryptoProArchive
         /// Создает HTTP-клиент c сертификатом
         /// </summary>
         /// <returns>экземпляр HttpClient</returns>
-        private HttpClient BuildHttpClient()
+        protected HttpClient BuildHttpClient()
         {
             try
             {

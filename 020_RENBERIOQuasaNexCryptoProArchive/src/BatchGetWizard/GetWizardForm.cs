@@ -208,7 +208,7 @@ namespace RENBERIO.QuasaNex.CryptoProArchive.BatchGetWizard
       // The Progress object is created on the UI thread, so its callback is posted back to that
       // thread. That is why the callback may touch controls and counters while the loops run
       // inside Task.Run.
-      var progress = new Progress<ProgressInfo>(info =>
+      IProgress<ProgressInfo> progress = new Progress<ProgressInfo>(info =>
       {
         lock (_lock)
         {

@@ -10,8 +10,8 @@ using QuasaNex.Interface;
 namespace RENBERIO.QuasaNex.CryptoProArchive.Service
 {
     /// <summary>
-    /// Background task with three timed stages. State moves from NotStarted to Started, then to
-    /// Completed, Errored or Canceled; the other members report progress and status while it runs.
+    /// Background task with three timed stages. State moves from NotStarted to InProgress, then to
+    /// Success, Fail or Canceled; the other members report progress and status while it runs.
     /// </summary>
     public class CpArchBackgroundService : ICpArchBackgroundService, IAppBackgroundTask
     {
@@ -63,7 +63,7 @@ namespace RENBERIO.QuasaNex.CryptoProArchive.Service
                 // The same delay is used for all three stages, so a run lasts three times rate,
                 // from about 15 to 60 seconds.
                 var rate = random.Next(rateMin,rateMax);
-                State = AppBackgroundTaskStateEnum.Started;
+                State = AppBackgroundTaskStateEnum.InProgress;
                 Description = "Выполняется";
                 Progress = 0;
                 Log.AddInfo("Начало выполнения");
@@ -74,7 +74,7 @@ namespace RENBERIO.QuasaNex.CryptoProArchive.Service
                 Progress = 33;
                 // Cancellation is checked only between stages, so a cancel request still waits out
                 // the current delay. A cancel during the third stage is not checked, and that
-                // stage then sets State to Completed.
+                // stage then sets State to Success.
                 if (State == AppBackgroundTaskStateEnum.Canceled)
                 {
                     return;
@@ -96,14 +96,14 @@ namespace RENBERIO.QuasaNex.CryptoProArchive.Service
                 Progress = 100;
                 Description = "Завершена успешно";
                 ObjectName = "";
-                State = AppBackgroundTaskStateEnum.Completed;
+                State = AppBackgroundTaskStateEnum.Success;
 
             }
 
             catch (Exception e)
             {
                 _logger.Error(e, $"Ошибка при выполнении фоновой задачи {ActionName}.");
-                State = AppBackgroundTaskStateEnum.Errored;
+                State = AppBackgroundTaskStateEnum.Fail;
                 Description = "Завершена с ошибкой";
             }
 

@@ -106,12 +106,13 @@ namespace RalleRo.Data.Factories.TreeView
         /// The document band rows of the given flows: each source the flow filter admits, limited
         /// to the route (None = any) and the route filter, without archived documents unless the
         /// settings show them, newest loaded first, at most MaxRowsCountInGrid per source. A null
-        /// filter admits everything.
+        /// filter, or a route filter with no flag set, admits everything.
         /// </summary>
         private static List<DocReview> GetDocs(SafeKeepEntities db, IQueryable<DocFlow> docIq, DocumentRoute route, BandViewFilter bandFilter)
         {
             var flow = bandFilter?.FlowFilter;
             var rf = bandFilter?.RouteFilter;
+            if (rf != null && !(rf.ViewAll || rf.ViewInbound || rf.ViewOutbound || rf.ViewInner || rf.ViewNone)) rf = null;
             bool allFlows = flow == null || flow.ViewAll;
             bool allRoutes = route == DocumentRoute.None && (rf == null || rf.ViewAll);
             bool inb = allRoutes || (route != DocumentRoute.Outbound && (rf == null || rf.ViewAll || rf.ViewInbound));
