@@ -52,7 +52,7 @@ namespace DiadocApiAction
         /// <seealso cref="Diadoc.Api.Cryptography.ICrypt"/>
         /// <seealso cref="Diadoc.Api.Cryptography.WinApiCrypt"/>
         /// 
-        public WinApiCrypt Crypt;
+        public WinApiCrypt Crypt = new WinApiCrypt();
         /// <summary>
         /// Экземпляр для работы с API Диадок
         /// </summary>
@@ -139,7 +139,7 @@ namespace DiadocApiAction
             // ConnectionBy is reset first, so a failed attempt never keeps the method from an
             // earlier successful sign-in.
             ConnectionBy = ConnectionMethod.None;
-            if (ret) ConnectionBy = ConnectionMethod.Sert;
+            if (ret) ConnectionBy = ConnectionMethod.ByCertificate;
             return ret;
         }
 
@@ -193,7 +193,7 @@ namespace DiadocApiAction
             ConnectionBy = ConnectionMethod.None;
             // Pass marks a login sign-in. It is set only when the token is non-empty and nothing
             // threw.
-            if (ret) ConnectionBy = ConnectionMethod.Pass;
+            if (ret) ConnectionBy = ConnectionMethod.ByLogin;
             return ret;
         }
 
@@ -348,7 +348,7 @@ namespace DiadocApiAction
             }
 
             ConnectionBy = ConnectionMethod.None;
-            if (ret) ConnectionBy = ConnectionMethod.Sert;
+            if (ret) ConnectionBy = ConnectionMethod.ByCertificate;
             return ret;
         }
 
@@ -485,7 +485,7 @@ namespace DiadocApiAction
                 LocalSettings.SetValue("DiadocInitType", "2");
             }
             ConnectionBy = ConnectionMethod.None;
-            if (ret) ConnectionBy = ConnectionMethod.Pass;
+            if (ret) ConnectionBy = ConnectionMethod.ByLogin;
             return ret;
         }
 

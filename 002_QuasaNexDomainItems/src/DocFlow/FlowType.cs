@@ -14,5 +14,9 @@ namespace QuasaNex.Domain.Items.DocFlow
 
         KiasFlow = 100,
         CabinetCbFlow = 200,
+
+        // The same stored values under the names the document band and its operations use.
+        NotSet = ScanFlow, Scan = ScanFlow, Diadoc = DiadocFlow, Other = KonturExternFlow, Sbis = SbisFlow,
+        TaxCom = TaxComFlow, Kias = KiasFlow, CabinetCB = CabinetCbFlow, CabinetCb = CabinetCbFlow,
     }
 }

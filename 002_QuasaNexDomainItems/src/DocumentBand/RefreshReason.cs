@@ -8,6 +8,9 @@ namespace QuasaNex.Domain.Items.DocumentBand
         None,
         Insert,
         Delete,
-        SignTime
+        SignTime,
+        Refresh,
+        Saved,
+        ChangeProperties
     }
 }

@@ -53,6 +53,11 @@ namespace QuasaNex.Domain.Items.Nomenclature
         /// <summary>
         /// Не определен
         /// </summary>
-        None = -1
+        None = -1,
+
+        // The same levels under the names the main tree and the document band use.
+        Subject = Organization, LevelCompany = Organization, LevelYear = Year, LevelDepartment = Department,
+        Nomenclature = Ordinary, LevelNomenclature = Ordinary, NormaDocument = Other, LevelNomenclatureException = Other,
+        Folder = UserFolder, LevelNomenclatureFolderDoc = UserFolder
     }
 }

@@ -13,6 +13,8 @@ namespace QuasaNex.Domain.Items.Scheme
         /// <summary>
         /// в схеме участвуют документы включения положений
         /// </summary>
-        ActRemoveDocuments
+        ActRemoveDocuments,
+
+        KeepsAnnihilAct = ActRemoveDocuments
     }
 }

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using QuasaNex.Core.Classes;
 using QuasaNex.Domain.Items.DocumentType;
-using QuasaNex.Domain.Items.Files;
 using QuasaNex.Domain.Items.Nomenclature;
 using QuasaNex.Domain.Items.Security.Perm;
 using QuasaNex.Domain.Items.Security.Perm.Enums;
@@ -47,7 +46,7 @@ namespace QuasaNex.UserActivity.Admin
 	        Text = (_permBlock.Id == 0 ? "Добавление прав роли " : "Просмотр и редактирование прав роли ") + "\"" + _permBlock.RoleName + "\"";
 	        tpOrgActions.Text = "Действия с организациями";
 
-			if (_permBlock.BlockType == PermBlockType.Basic)
+			if (_permBlock.BlockType == PermBlockType.GlobalRoot)
 			{
 				Text = "Права базовой роли для всех пользователей и ролей";
 			    _captionText = lbCaption.Text = "Базовые права - права, предоставленные всем пользователям по умолчанию." + Environment.NewLine + "При определении прав каждого пользователя базовые права применяются первыми, имеют наименьший приоритет и используются как основа для наложения на них назначенных пользователю прав и ролей.";
@@ -67,7 +66,7 @@ namespace QuasaNex.UserActivity.Admin
 				btnUncheckAllOrg.Visible = false;
 				btnUncheckAllDoc.Visible = false;
 			}
-	        else if (_permBlock.BlockType == PermBlockType.Role)
+	        else if (_permBlock.BlockType == PermBlockType.UserRoot)
             {
                 // скрываем иконку базовой роли
                 pictureBox.Visible = false;
@@ -75,7 +74,7 @@ namespace QuasaNex.UserActivity.Admin
                 tabControl.TabPages.Remove(tpOrgs);
                 tabControl.SelectedTab = tpGlobalAction;
             }
-			else if (_permBlock.BlockType == PermBlockType.RoleInOrgs)
+			else if (_permBlock.BlockType == PermBlockType.OrgBlock)
 			{
                 // Loaded before the tab list changes so organisation names can be shown in gcOrgs.
                 _orgs = new SubjectFactory().FetchOrgsInRole(_permBlock.RoleId, _permBlock.Id);
@@ -225,7 +224,7 @@ namespace QuasaNex.UserActivity.Admin
 		{
 			if (_permBlock != null)
 			{
-                if (_permBlock.BlockType == PermBlockType.Basic)
+                if (_permBlock.BlockType == PermBlockType.GlobalRoot)
 			    {
 			        // Answering No leaves all values unchanged and keeps the dialog open.
 			        if (MessageBox.Show("Базовые права влияют на права всех пользователей и ролей.\nСохранять внесенные изменения?", "Редактирование прав", MessageBoxButtons.YesNo, MessageBoxIcon.Question) ==  DialogResult.No)
@@ -269,7 +268,7 @@ namespace QuasaNex.UserActivity.Admin
 
 			// The basic block always stores m = -1, so every row is treated as set. When loaded
 			// again, a row whose Grant is false then shows as denied.
-			if (_permBlock.BlockType == PermBlockType.Basic)
+			if (_permBlock.BlockType == PermBlockType.GlobalRoot)
 			{
 			    m = -1;
 			    return;
@@ -374,12 +373,12 @@ namespace QuasaNex.UserActivity.Admin
 		            lbSelectedDocTypes.Visible = false;
 					gvSelectedDocs.Visible = false;
 		            break;
-                case PermDocAreaType.Include:
+                case PermDocAreaType.List:
 					lbSelectedDocTypes.Text = "Выбранные права распространяются на следующие типы документов:";
 					lbSelectedDocTypes.Visible = true;
 					gvSelectedDocs.Visible = true;
 		            break;
-                case PermDocAreaType.Except:
+                case PermDocAreaType.AllExceptList:
 					lbSelectedDocTypes.Text = "Выбранные права распространяются на все типы документов кроме:";
 					lbSelectedDocTypes.Visible = true;
 					gvSelectedDocs.Visible = true;
@@ -417,12 +416,12 @@ namespace QuasaNex.UserActivity.Admin
                     lbSelectedNomenc.Visible = false;
                     gvSelectedNomenc.Visible = false;
                     break;
-                case PermNomencAreaType.Include:
+                case PermNomencAreaType.List:
                     lbSelectedNomenc.Text = "Выбранные права распространяются на следующие разделы номенклатуры дел:";
                     lbSelectedNomenc.Visible = true;
                     gvSelectedNomenc.Visible = true;
                     break;
-                case PermNomencAreaType.Except:
+                case PermNomencAreaType.AllExceptList:
                     lbSelectedNomenc.Text = "Выбранные права распространяются на все разделы номенклатуры дел кроме:";
                     lbSelectedNomenc.Visible = true;
                     gvSelectedNomenc.Visible = true;
@@ -478,7 +477,7 @@ namespace QuasaNex.UserActivity.Admin
 		    // The first rule added covers all types. Once an All rule exists, new rules start as
 		    // Include. A new rule gets the highest OrderNum (1 for an empty list), so after the
 		    // descending sort it becomes the top row, which MoveFirst selects.
-		    PermMultiBlockEdit pmbe = new PermMultiBlockFactory(null).Create(_permBlock.MultiBlocks.Any(p => p.DocAreaType == PermDocAreaType.All) ? PermDocAreaType.Include : PermDocAreaType.All, _permBlock.MultiBlocks.Count == 0 ? 1 : _permBlock.MultiBlocks.Max(p => p.OrderNum) + 1, _permBlock.Id, _permBlock.BlockType);
+		    PermMultiBlockEdit pmbe = new PermMultiBlockFactory(null).Create(_permBlock.MultiBlocks.Any(p => p.DocAreaType == PermDocAreaType.All) ? PermDocAreaType.List : PermDocAreaType.All, _permBlock.MultiBlocks.Count == 0 ? 1 : _permBlock.MultiBlocks.Max(p => p.OrderNum) + 1, _permBlock.Id, _permBlock.BlockType);
 		    PermDocTypeForm dlg = new PermDocTypeForm(pmbe);
 		    // If the dialog is not confirmed, the created rule is dropped and never added to
 		    // MultiBlocks.
@@ -727,7 +726,7 @@ namespace QuasaNex.UserActivity.Admin
 	    {
 	        // Same scheme as document-type rules: first rule All, later ones Include, with the
 	        // highest OrderNum placed on top.
-	        PermMultiBlockEditNomenc pmbe = new PermMultiBlockFactory(null).CreateNomec(_permBlock.MultiBlocksNomenc.Any(p => p.NomencAreaType == PermNomencAreaType.All) ? PermNomencAreaType.Include : PermNomencAreaType.All, _permBlock.MultiBlocksNomenc.Count == 0 ? 1 : _permBlock.MultiBlocksNomenc.Max(p => p.OrderNum) + 1, _permBlock.Id, _permBlock.BlockType);
+	        PermMultiBlockEditNomenc pmbe = new PermMultiBlockFactory(null).CreateNomec(_permBlock.MultiBlocksNomenc.Any(p => p.NomencAreaType == PermNomencAreaType.All) ? PermNomencAreaType.List : PermNomencAreaType.All, _permBlock.MultiBlocksNomenc.Count == 0 ? 1 : _permBlock.MultiBlocksNomenc.Max(p => p.OrderNum) + 1, _permBlock.Id, _permBlock.BlockType);
 	        PermNomencForm dlg = new PermNomencForm(pmbe);
 	        if (dlg.ShowDialog() == DialogResult.OK)
 	        {
@@ -887,20 +886,20 @@ namespace QuasaNex.UserActivity.Admin
 
             // Basic blocks get no banner on other tabs. Only the first tab keeps the one added in
             // SetFormMode.
-            if (_permBlock.BlockType == PermBlockType.Basic)
+            if (_permBlock.BlockType == PermBlockType.GlobalRoot)
 		    {
                 return;
 		    }
 
 			if (tabControl.SelectedTab == tpDocActions)
 		    {
-                caption = _permBlock.BlockType == PermBlockType.Role
+                caption = _permBlock.BlockType == PermBlockType.UserRoot
                     ? "Данные права будут применяться ко всем документам «моей организации» выбранных типов."
                     : "Данные права будут применяться только к документам «моих организаций», выбранных на закладке \"Организации\".";
 			}
 			else if (tabControl.SelectedTab == tpNomencAction)
 			{
-			    caption = _permBlock.BlockType == PermBlockType.Role
+			    caption = _permBlock.BlockType == PermBlockType.UserRoot
 			        ? "Данные права будут применяться ко всем документам «моей организации» выбранных разделов номенклатуры дел."
 			        : "Данные права будут применяться только к разделам номенклатур «моих организаций», выбранных на закладке \"Организации\".";
 			}

@@ -2,7 +2,6 @@ using Diadoc.Api.Proto;
 using Diadoc.Api.Proto.Documents;
 using Diadoc.Api.Proto.Documents.Types;
 using DiadocApiAction.ApiCommand;
-using DiadocApiAction.ApiOperation;
 using QuasaNex.Domain;
 using System.Windows.Forms;
 

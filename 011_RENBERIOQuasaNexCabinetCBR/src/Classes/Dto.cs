@@ -184,16 +184,17 @@ namespace RENBERIO.QuasaNex.CabinetCBR.Classes
     public static class Utils
     {
         /// <summary>
-        /// Returns fixed connection settings for debugging against the test portal; the credentials
-        /// are placeholders.
+        /// Returns the connection settings from the program's App.config (appSettings WebServerURL,
+        /// Login, Password); without them, the test portal and placeholder credentials.
         /// </summary>
-        public static QuasaNex.Domain.Items.HttpExchange.Settings dbgGetSettings()
+        public static global::QuasaNex.Domain.Items.HttpExchange.Settings dbgGetSettings()
         {
-            var СоединениеЛК_ЦБ_СервисПолучения = new QuasaNex.Domain.Items.HttpExchange.Settings()
+            var cfg = System.Configuration.ConfigurationManager.AppSettings;
+            var СоединениеЛК_ЦБ_СервисПолучения = new global::QuasaNex.Domain.Items.HttpExchange.Settings()
             {
-                WebServerURL = "https://portal5test.cbr.ru/back/rapi2/",
-                Login = "<login>",
-                Password = "<password>"
+                WebServerURL = cfg["WebServerURL"] ?? "https://portal5test.cbr.ru/back/rapi2/",
+                Login = cfg["Login"] ?? "<login>",
+                Password = cfg["Password"] ?? "<password>"
             };
             return СоединениеЛК_ЦБ_СервисПолучения;
         }

@@ -1,5 +1,4 @@
 using NLog;
-using RENBERIO.QuasaNex.CabinetCBR.SelfSigned;
 using RalleRo.Data.Factories.CabinetCB;
 using RalleRo.Data.Factories.FactMedia;
 using RalleRo.Data.Factories.FactNomenclature;
@@ -8,7 +7,6 @@ using RalleRo.Data.Factories.Values;
 using QuasaNex.Domain.Items.CabinetCB;
 using QuasaNex.Domain.Items.Media;
 using QuasaNex.Domain.Items.Nomenclature;
-using QuasaNex.Domain.NLogFormat;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,16 +42,16 @@ namespace RENBERIO.QuasaNex.CabinetCBR.Exchange
         /// or with a non-numeric SubjectId, are skipped. Two settings with the same SubjectId make
         /// Add throw ArgumentException.
         /// </summary>
-        public static Dictionary<int, string> getDictSubjects()
+        public static Dictionary<long, string> getDictSubjects()
         { 
-            var dictSubjects = new Dictionary<int, string>();
+            var dictSubjects = new Dictionary<long, string>();
             foreach (var cbrSetting in ValuesFactory.getCabinetCBSettings())
             {
                 var settings = cbrSetting.Value;
                 var sOrgName = settings.ContainsKey("OrgName") ? settings["OrgName"] : string.Empty;
                 var sSubjectId = settings.ContainsKey("SubjectId") ? settings["SubjectId"] : string.Empty;
-                int iParseSubjectID = 0;
-                if (!string.IsNullOrEmpty(sOrgName) && int.TryParse(sSubjectId, out iParseSubjectID))
+                long iParseSubjectID = 0;
+                if (!string.IsNullOrEmpty(sOrgName) && long.TryParse(sSubjectId, out iParseSubjectID))
                 {
                     dictSubjects.Add(iParseSubjectID, sOrgName);
                 }

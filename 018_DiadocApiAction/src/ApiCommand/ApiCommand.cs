@@ -1,8 +1,6 @@
 using Diadoc.Api.Proto;
 using Diadoc.Api.Proto.Docflow;
-using QuasaNex.Interface.Diadoc;
 using NLog;
-using QuasaNex.Domain.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using Diadoc.Api.Proto;
-using QuasaNex.Interface.Diadoc;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

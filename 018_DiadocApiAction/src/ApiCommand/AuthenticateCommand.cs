@@ -1,5 +1,4 @@
 using Diadoc.Api.Proto;
-using QuasaNex.Interface.Diadoc;
 using NLog;
 using System;
 

@@ -1,9 +1,7 @@
 using Diadoc.Api.Proto.Docflow;
 using Diadoc.Api.Proto.Events;
 using Diadoc.Api.Proto.Invoicing;
-using QuasaNex.Interface.Diadoc;
 using NLog;
-using QuasaNex.Domain.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using Diadoc.Api.Proto.Docflow;
 using Diadoc.Api.Proto.Events;
-using QuasaNex.Interface.Diadoc;
 using NLog;
 using System;
 using System.Collections.Generic;

@@ -1,10 +1,8 @@
 using Diadoc.Api.Proto;
 using Diadoc.Api.Proto.Documents;
 using Diadoc.Api.Proto.Events;
-using QuasaNex.Interface.Diadoc;
 using NLog;
 using QuasaNex.Core;
-using QuasaNex.Domain.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;

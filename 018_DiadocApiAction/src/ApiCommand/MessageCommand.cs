@@ -1,5 +1,4 @@
 using Diadoc.Api.Proto.Events;
-using QuasaNex.Interface.Diadoc;
 using NLog;
 using System;
 

@@ -104,7 +104,7 @@ namespace DiadocApiAction.ApiCommand
             {
                 //PathTooLongException длинный путь
                 //https://support.microsoft.com/ru-ru/topic/%D0%BF%D0%BE%D0%B4%D0%B4%D0%B5%D1%80%D0%B6%D0%BA%D0%B0-%D0%B4%D0%BB%D0%B8%D0%BD%D0%BD%D1%8B%D1%85-%D0%BF%D1%83%D1%82%D0%B5%D0%B9-%D0%B2-%D0%BE%D0%BF%D0%B5%D1%80%D0%B0%D1%86%D0%B8%D0%BE%D0%BD%D0%BD%D1%8B%D1%85-%D1%81%D0%B8%D1%81%D1%82%D0%B5%D0%BC%D0%B0%D1%85-windows-f21a9494-3346-5d85-302e-94d2ac5dbb36
-                var content = File.ReadAllBytes(@"\\?\" + file.FullName);
+                var content = File.ReadAllBytes((Path.DirectorySeparatorChar == '\\' ? @"\\?\" : "") + file.FullName);
                 // Signs the same bytes placed in Content, so the file is read only once and both
                 // stay in step.
                 var signature = DiadocInstance.CurrentApi.GetSigningContent(content);

@@ -73,6 +73,10 @@ namespace QuasaNex.Domain.Items.Security.Logger
 		/// The highest value so far; the next action gets 19.
 		/// </summary>
 		[Description("Разблокировка пользователя")]
-		UnBlockUser = 18
+		UnBlockUser = 18,
+
+		/// <summary>The document band's mark/unmark "as removed" entries.</summary>
+		[Description("Отметка \"как удаленный\"")]
+		Doc = MarkDocumentAsArchived
 	}
 }

@@ -10,6 +10,7 @@ namespace QuasaNex.Domain.Items.Security.User
 		/// </summary>
 		SearchControlValue = 0,
 		GridColumnValue = 1,
-		NotViewLater = 2
+		NotViewLater = 2,
+		Grid = GridColumnValue
 	}
 }

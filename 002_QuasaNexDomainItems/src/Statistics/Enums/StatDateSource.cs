@@ -13,6 +13,8 @@ namespace QuasaNex.Domain.Items.Statistics.Enums
 		/// <summary>
 		/// Дата отправки/получения в карточке документа
 		/// </summary>
-		SendReceiveDate = 1
+		SendReceiveDate = 1,
+
+		DocumentDate = DocDate
 	}
 }

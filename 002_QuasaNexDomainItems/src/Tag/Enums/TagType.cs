@@ -12,6 +12,8 @@ namespace QuasaNex.Domain.Items.Tag.Enums
 		StringType = 1,
 		DecimalType = 2,
 		DateType = 3,
-		Logik = 4
+		Logik = 4,
+		// The same values under the names the tag edit forms use.
+		String = StringType, Decimal = DecimalType, DecimalNumber = DecimalType, Timestamp = DateType
 	}
 }

@@ -93,6 +93,8 @@ namespace RalleRo.Data.Factories.FactNomenclature
             }
         }
 
+        public List<NomenclatureRow> FetchNomenclatureList() => FetchNomenclatureList(new int[0]);
+
         public List<NomenclatureRow> FetchNomenclatureList(int[] ids)
         {
             using (var dbRalleRo = DbContextBuilder.Build())

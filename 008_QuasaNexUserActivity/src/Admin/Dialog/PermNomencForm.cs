@@ -56,13 +56,13 @@ namespace QuasaNex.UserActivity.Admin.Dialog
             // the grid for the selected year. For a value not listed here, no button is checked.
             switch (_edit.NomencAreaType)
             {
-                case PermNomencAreaType.Full:
+                case PermNomencAreaType.All:
                     rbAllNomenc.Checked = true;
                     break;
-                case PermNomencAreaType.Only:
+                case PermNomencAreaType.List:
                     rbSelectedNomenc.Checked = true;
                     break;
-                case PermNomencAreaType.Except:
+                case PermNomencAreaType.AllExceptList:
                     rbExceptSelectedNomenc.Checked = true;
                     break;
             }
@@ -77,7 +77,7 @@ namespace QuasaNex.UserActivity.Admin.Dialog
 
             var tree = new NomenclatureTree(NomenclatureList);
 
-            treeViewTree.Nodes.AddRange(tree.BuildTreeNodes(Place.Domestic));
+            treeViewTree.Nodes.AddRange(tree.BuildTreeNodes(Place.NomencPermissionForm));
 
             // This is a flat snapshot of every node, used by search and cancel to reset colours.
             // It is rebuilt on OK.
@@ -158,19 +158,19 @@ namespace QuasaNex.UserActivity.Admin.Dialog
         {
             if (rbAllNomenc.Checked)
             {
-                _edit.NomencAreaType = PermNomencAreaType.Full;
+                _edit.NomencAreaType = PermNomencAreaType.All;
             }
             else if (rbSelectedNomenc.Checked)
             {
-                _edit.NomencAreaType = PermNomencAreaType.Only;
+                _edit.NomencAreaType = PermNomencAreaType.List;
             }
             else if (rbExceptSelectedNomenc.Checked)
             {
-                _edit.NomencAreaType = PermNomencAreaType.Except;
+                _edit.NomencAreaType = PermNomencAreaType.AllExceptList;
             }
 
-           // For Full, PermNomencs is left as it was.
-           if (_edit.NomencAreaType != PermNomencAreaType.Full)
+           // For All, PermNomencs is left as it was.
+           if (_edit.NomencAreaType != PermNomencAreaType.All)
            {
                SetPermNomencFromTree();
            }
@@ -232,7 +232,7 @@ namespace QuasaNex.UserActivity.Admin.Dialog
 
             _edit.PermNomencs.Clear();
 
-            foreach (var w in nodeTags.Where(w => w.TreeLevel == NomencTreeLevel.Nomenclature))
+            foreach (var w in nodeTags.Where(w => w.TreeLevel == NomencTreeLevel.Ordinary))
             {
                 _edit.PermNomencs.Add(new PermNomencEdit
                     {
@@ -348,7 +348,7 @@ namespace QuasaNex.UserActivity.Admin.Dialog
 
                     // Update the nodes below.
 
-                    if (tag.TreeLevel != NomencTreeLevel.Nomenclature)
+                    if (tag.TreeLevel != NomencTreeLevel.Ordinary)
                         foreach (var child in e.Node.Nodes.Descendants())
                         {
                             child.Checked = e.Node.Checked;

@@ -30,7 +30,7 @@ namespace DiadocSenderThree.Transfer
         public List<string> PostedEnitiesId { get; private set; }
 
         /// <summary>
-        /// Only files that are checked and still have status None or Nobody get an attachment;
+        /// Only files that are checked and still have status Ready or Nobody get an attachment;
         /// files that fail conversion stay in their packet with status Failed and no attachment.
         /// </summary>
         public async Task PreparationAsync(string orgBoxId, IProgress<int> progress)
@@ -50,7 +50,7 @@ namespace DiadocSenderThree.Transfer
                         continue;
                     }
 
-                    if (f.Status != SendStatus.None && f.Status != SendStatus.Nobody)
+                    if (f.Status != SendStatus.Ready && f.Status != SendStatus.Nobody)
                     {
                         continue;
                     }
@@ -84,7 +84,7 @@ namespace DiadocSenderThree.Transfer
                                 // signing them here.
                                 var attachment = new DocumentAttachment
                                 {
-                                    TypeNamedId = "UniversalCorrectionDocument",
+                                    TypeNamedId = transfer.TypeNamedId,
                                     SignedContent = new SignedContent
                                     {
                                         Content = generatedFile.Content,
@@ -301,7 +301,7 @@ namespace DiadocSenderThree.Transfer
                     {
                         // This overwrites a Failed status set during preparation, since the file
                         // shares the packet's result.
-                        send.Status = string.IsNullOrEmpty(report.Item2) ? SendStatus.Done : SendStatus.Failed;
+                        send.Status = string.IsNullOrEmpty(report.Item2) ? SendStatus.Sended : SendStatus.Failed;
                     }
 
                     progress.Report(i++);

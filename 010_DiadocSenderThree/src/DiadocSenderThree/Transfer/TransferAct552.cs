@@ -26,7 +26,7 @@ namespace DiadocSenderThree.Transfer
             try
             {
                 // The \\?\ prefix lets long absolute paths be read past the MAX_PATH limit.
-                var content = System.IO.File.ReadAllBytes(@"\\?\" + FileOper.FullName);
+                var content = System.IO.File.ReadAllBytes((Path.DirectorySeparatorChar == '\\' ? @"\\?\" : "") + FileOper.FullName);
                 AcceptanceCertificateSellerTitleInfo titleInfo = DiadocInstance.CurrentApi.Api.ParseAcceptanceCertificateSellerTitleXml(content);
                 // Any parse or generation error is logged and gives null, which the caller marks
                 // as Failed.

@@ -24,7 +24,7 @@ namespace DiadocSenderThree.Transfer
         {
             // This read is outside the try block, so an I/O error reaches the caller instead of
             // returning null.
-            var content = System.IO.File.ReadAllBytes(@"\\?\" + FileOper.FullName);
+            var content = System.IO.File.ReadAllBytes((Path.DirectorySeparatorChar == '\\' ? @"\\?\" : "") + FileOper.FullName);
             try
             {
                 Torg12SellerTitleInfo titleInfo = DiadocInstance.CurrentApi.Api.ParseTorg12SellerTitleXml(content);

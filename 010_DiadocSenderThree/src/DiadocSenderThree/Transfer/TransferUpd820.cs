@@ -20,15 +20,20 @@ namespace DiadocSenderThree.Transfer
             return TestXsd(@"ON_NSCHFDOPPR_1_997_01_05_01_01.xsd");
         }
 
-        public GeneratedFile GenerateUpdXml(string orgBoxId, string function)
+        /// <summary>
+        /// The document type the title is generated as; set by GenerateUpdXml.
+        /// </summary>
+        public string TypeNamedId { get; private set; }
+
+        public virtual GeneratedFile GenerateUpdXml(string orgBoxId, string function)
         {
             GeneratedFile result = null;
             // Runs outside the try block: it throws if XmlDoc is null or if Файл, Документ or
             // СвСчФакт is missing.
-            var rtype = XmlDoc.Element("Файл").Element("Документ").Element("СвСчФакт").Element("ИспрСчФ") != null ? "UniversalTransferDocumentRevision" : "UniversalTransferDocument";
+            var rtype = TypeNamedId = XmlDoc.Element("Файл").Element("Документ").Element("СвСчФакт").Element("ИспрСчФ") != null ? "UniversalTransferDocumentRevision" : "UniversalTransferDocument";
             try
             {
-                var content = System.IO.File.ReadAllBytes(@"\\?\" + FileOper.FullName);
+                var content = System.IO.File.ReadAllBytes((Path.DirectorySeparatorChar == '\\' ? @"\\?\" : "") + FileOper.FullName);
                 var parsedContent = DiadocInstance.CurrentApi.Api.ParseTitleXml(DiadocInstance.CurrentApi.AuthToken, orgBoxId, rtype, function, @"utd820_05_01_01", 0, content);
                 result = DiadocInstance.CurrentApi.Api.GenerateTitleXml(DiadocInstance.CurrentApi.AuthToken, orgBoxId, rtype, function, @"utd820_05_01_01", 0, parsedContent);
             }

@@ -4,7 +4,7 @@ using Diadoc.Api.Proto.Events;
 
 namespace DiadocSenderThree.Transfer
 {
-	public class TransferUpd970 : Transfer
+	public class TransferUpd970 : TransferUpd820
 	{
 		public TransferUpd970(FileInfo fileOper) : base(fileOper)
 		{
@@ -27,7 +27,7 @@ namespace DiadocSenderThree.Transfer
 			try
 			{
 				// The \\?\ prefix lets the full path exceed the usual path length limit.
-				var data = File.ReadAllBytes(@"\\?\" + FileOper.FullName);
+				var data = File.ReadAllBytes((Path.DirectorySeparatorChar == '\\' ? @"\\?\" : "") + FileOper.FullName);
 				var content = DiadocApiAction.DiadocInstance.CurrentApi.Api.ParseTitleXml(
 					DiadocApiAction.DiadocInstance.CurrentApi.AuthToken,
 					orgBoxId, title, function, "utd970_05_03_01", 0, data);

@@ -31,6 +31,9 @@ namespace QuasaNex.Domain.Items.Security.Perm.Enums
 		/// <summary>
 		/// Все действия
 		/// </summary>
-		All = See | Edit | Delete
+		All = See | Edit | Delete,
+
+		// The same rights under the names the document band checks.
+		CanView = See, CanEdit = Edit, CanDel = Delete
 	}
 }
