@@ -14,8 +14,8 @@ namespace DiadocCollation
 
         public string StrDirection
         {
-            // Any direction other than Incoming is shown as outgoing.
-            get => DocumentRoute.Incoming != Direction ? "Исходящий" : "Входящий";
+            // Any direction other than Inbound is shown as outgoing.
+            get => DocumentRoute.Inbound != Direction ? "Исходящий" : "Входящий";
         }
 
         public string xlFileName { get; set; }

@@ -119,19 +119,26 @@ namespace DiadocCollation
                 var first = _lst.FirstOrDefault(d => d.FlowId > 0);
                 if (first != null)
                 {
-                    DocFlowItems.DocFlowBriefData brief = new DocFlowEntities.DocFlowFactory().GetSingleDocumentBriefData(first.FlowId);
-                    if (brief != null)
-                    {
-                        if (brief.OrgId.HasValue)
-                        {
-                            long orgId = brief.OrgId.Value;
+                    res = findOrganizationByFlowId(first.FlowId);
+                }
+            }
+            return res;
+        }
+        //==========================================================================
+        public string findOrganizationByFlowId(long flowId)
+        {
+            string res = string.Empty;
+            DocFlowItems.DocFlowBriefData brief = new DocFlowEntities.DocFlowFactory().GetSingleDocumentBriefData(flowId);
+            if (brief != null)
+            {
+                if (brief.OrgId.HasValue)
+                {
+                    long orgId = brief.OrgId.Value;
 
-                            SubjectItems.SubjectRow subject = new SubjectEntities.SubjectFactory().GetSubjectRowByOrgId(orgId);
-                            if (subject != null)
-                            {
-                                res = subject.ShortName;
-                            }
-                        }
+                    SubjectItems.SubjectRow subject = new SubjectEntities.SubjectFactory().GetSubjectRowByOrgId(orgId);
+                    if (subject != null)
+                    {
+                        res = subject.ShortName;
                     }
                 }
             }

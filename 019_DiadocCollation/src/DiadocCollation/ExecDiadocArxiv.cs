@@ -22,6 +22,7 @@ namespace DiadocCollation
         //==========================================================================
         private string[] dbDiadoc { get { return _diadocData.guids; } }
         public string OrganizationName { get { return _diadocData == null ? string.Empty : _diadocData.Organization; } }
+        public string findOrganizationNameByFlowId(long flowId) => _diadocData.findOrganizationByFlowId(flowId);
         //==========================================================================
         public override List<OrgDocGuid> execute()
         {

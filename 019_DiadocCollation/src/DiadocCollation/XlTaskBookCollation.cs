@@ -10,7 +10,7 @@ namespace DiadocCollation
     {
         public bool ShowSum { get; set; }
         public bool ShowKpp { get; set; }
-        public IList<RalleRo.BookExcelArxiveProps> DataRows { get; set; }
+        public IList<BookExcelArxiveProps> DataRows { get; set; }
         public IList<uint> colWidths { get; set; }
         public IList<string> colCaptions { get; set; }
     }

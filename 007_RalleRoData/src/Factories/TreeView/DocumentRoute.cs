@@ -16,6 +16,9 @@ namespace RalleRo.Data.Factories.TreeView
         /// <summary>
         /// Исходящие
         /// </summary>
-        Outbound = 2
+        Outbound = 2,
+        // Те же направления под именами формы сверки Диадок (CollationForm)
+        Inbox = Inbound,
+        Outbox = Outbound
     }
 }

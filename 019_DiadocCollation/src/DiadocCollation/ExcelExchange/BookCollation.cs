@@ -1,9 +1,6 @@
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
-using Office;
 using RENBERIO.LannoZo.Client.Exchange.Excel;
-using RalleRo.FlexColumns;
-using QuasaNex.Kernel.exchange;
 using System.Media;
 
 namespace DiadocCollation.ExcelExchange
@@ -12,7 +9,9 @@ namespace DiadocCollation.ExcelExchange
     {
         btNone,
         btSale,
-        btBuy
+        btBuy,
+        Продажи = btSale,
+        Покупки = btBuy
     };
 
     /// <summary>

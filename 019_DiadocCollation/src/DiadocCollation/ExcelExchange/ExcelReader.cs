@@ -70,7 +70,7 @@ namespace DiadocCollation.ExcelExchange
 
         // открывает диалог выбора файла: возвращает true и имя выбранного файла в fileName,
         // если выбор состоялся (или false - если пользователь отказался)
-        public static bool ExecuteExcelFileImport(out string fileName, string filter = "")
+        public static bool ExecuteExcelFileImport(ref string fileName, string filter = "", string initialDirectory = "")
         {
             fileName = string.Empty;
 
@@ -78,7 +78,7 @@ namespace DiadocCollation.ExcelExchange
             // that entry.
             var strfilter = $"Файлы MS Excel ({extXL})|{extXL}|Все файлы ({"*.*"})|{"*.*"}";
 
-            OpenFileDialog ofd = new OpenFileDialog() { Multiselect = false, Filter = string.IsNullOrEmpty(filter) ? strfilter : filter, FilterIndex = 1 };
+            OpenFileDialog ofd = new OpenFileDialog() { Multiselect = false, Filter = string.IsNullOrEmpty(filter) ? strfilter : filter, FilterIndex = 1, InitialDirectory = initialDirectory };
             if (DialogResult.OK == ofd.ShowDialog()) {
                 fileName = ofd.FileName;
                 return true;

@@ -45,7 +45,8 @@ namespace DiadocCollation.ExcelExchange
 
             // xl/styles.xml
             WorkbookStylesPart sp = xlDocument.WorkbookPart.AddNewPart<WorkbookStylesPart>();
-            sp.Stylesheet = new DocumentFormat.OpenXml.Spreadsheet.Stylesheet();
+            // Стили Styler2: индексы стилей ячеек (StyleIndex) - позиции его cellXfs.
+            sp.Stylesheet = styler.masterStyleSheet;
 
             xlDoc = xlDocument;
             return xlDocument;
@@ -111,6 +112,20 @@ namespace DiadocCollation.ExcelExchange
             return cell;
         }
 
+        /// <summary> Ячейка со стилем styleIdx (позиция формата в Styler2); -1 - без стиля. </summary>
+        public Cell newCell(string value, int styleIdx, CellValues dataType)
+        {
+            Cell cell = newCell(value, dataType);
+            if (styleIdx >= 0)
+                cell.StyleIndex = (uint)styleIdx;
+            return cell;
+        }
+
+        public Row appendCellToRow(Row row, string value, int styleIdx)
+        {
+            return appendCellToRow(row, newCell(value, styleIdx, CellValues.String));
+        }
+
         public IList<Row> bufferedRows
         {
             get { return _rowsBuffer ?? (_rowsBuffer = new List<Row>()); }
@@ -138,6 +153,12 @@ namespace DiadocCollation.ExcelExchange
                     Width = columnWidth
                 };
             columns.Append(column);
+        }
+
+        /// <summary> Колонки нумеруются с 1 в порядке добавления. </summary>
+        public void appendXLColumn(uint columnWidth)
+        {
+            appendXLColumn((uint)columns.ChildElements.Count + 1, columnWidth);
         }
 
         private uint genSheetID()

@@ -15,6 +15,9 @@ namespace DiadocCollation.ExcelExchange
 
         public ProtocolExcelReader(SpreadsheetDocument xlDoc) : base(xlDoc) { }
 
+        // листы читаются все (ExcelReadData), описатели не нужны
+        protected override sheetDescriptor[] setSheetDescriptors() => null;
+
         /// <summary>
         /// Columns read by RowToOdgOrNull; cells are filtered by their first reference letter only,
         /// so two-letter columns such as AB also pass as A.

@@ -31,7 +31,7 @@ namespace DiadocCollation.ExcelExchange
             IList<Cell> cells = new List<Cell>();
             // A row that is not a BookExcelArxiveProps becomes null here, and the first field
             // access then throws.
-            RalleRo.BookExcelArxiveProps row = dataRow as RalleRo.BookExcelArxiveProps;
+            BookExcelArxiveProps row = dataRow as BookExcelArxiveProps;
             {
                 string V;
                 NC(cells, W, ++i, V = row.Org);  // Опер. ЭДО
@@ -101,14 +101,14 @@ namespace DiadocCollation.ExcelExchange
         }
 
         /// <summary>
-        /// A missing sum becomes an empty cell, not zero; a present one uses the current culture's
-        /// decimal format.
+        /// A missing sum becomes an empty cell, not zero; a present one is written with a dot, as the
+        /// value of a numeric cell must be whatever the culture.
         /// </summary>
         private static string ss(decimal? sum)
         {
             if (!sum.HasValue)
                 return string.Empty;
-            return sum.Value.ToString();
+            return sum.Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>

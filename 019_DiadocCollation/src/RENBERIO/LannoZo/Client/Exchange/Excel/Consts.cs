@@ -1,5 +1,3 @@
-using RalleRo.FlexColumns;
-using QuasaNex.Kernel.exchange;
 using DocumentFormat.OpenXml.Spreadsheet;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;

@@ -204,15 +204,15 @@ namespace RENBERIO.LannoZo.Client.Exchange.Excel
             // count attribute. The count is the stored start plus the array length, for example 3
             // existing fonts + 2 added = 5. This assumes the stored count matched the real number
             // of children.
-            _dstStyleSheet.Fonts.Count = idxMinFont + (UInt32Value)fFonts.Count();
+            _dstStyleSheet.Fonts.Count = idxMinFont + (uint)fFonts.Count();
 
             idxMinFill = _dstStyleSheet.Fills.Count;
             _dstStyleSheet.Fills.Append(fFills.ToList());
-            _dstStyleSheet.Fills.Count = idxMinFill + (UInt32Value)fFills.Count();
+            _dstStyleSheet.Fills.Count = idxMinFill + (uint)fFills.Count();
 
             idxMinBorders = _dstStyleSheet.Borders.Count;
             _dstStyleSheet.Borders.Append(fBorders.ToList());
-            _dstStyleSheet.Borders.Count = idxMinBorders + (UInt32Value)fBorders.Count();
+            _dstStyleSheet.Borders.Count = idxMinBorders + (uint)fBorders.Count();
 
 
             // These are reset to their preferred ids before each lookup so that a second
