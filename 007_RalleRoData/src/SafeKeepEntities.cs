@@ -11,6 +11,9 @@ namespace RalleRo.Data
     /// </summary>
     public class SafeKeepEntities : DbContext
     {
+        // A missing database is created from the model with the rows of data\SafeKeepSeed.xml.
+        static SafeKeepEntities() { Database.SetInitializer(new SafeKeepInitializer()); }
+
         public SafeKeepEntities() : base("name=SafeKeepEntities") { }
 
         public SafeKeepEntities(string connectionString) : base(connectionString) { }

@@ -37,8 +37,8 @@ namespace EntityFramework.PostgreSql
             // PostgreSQL has no SQL Server full-text engine: the property asked by FindFileFactory is 0 (not installed).
             s = Regex.Replace(s, $@"serverproperty\s*\(\s*{Mark}(\d+){Mark}\s*\)",
                 m => Unquote(literals[int.Parse(m.Groups[1].Value)]).Equals("IsFullTextInstalled", StringComparison.OrdinalIgnoreCase) ? "0" : m.Value, Ci);
-            // SELECT @out = expr: the value comes back as a column named like the output parameter, which Npgsql fills from it.
-            s = Regex.Replace(s, @"^\s*select\s+@(\w+)\s*=\s*(.*?)\s*;?\s*$", "SELECT $2 AS $1", Ci | RegexOptions.Singleline);
+            // SELECT @out = expr [FROM ...]: the value comes back as a column named like the output parameter, which Npgsql fills from it.
+            s = Regex.Replace(s, @"^\s*select\s+@(\w+)\s*=\s*(.*?)(\s+from\s.*?)?\s*;?\s*$", "SELECT $2 AS $1$3", Ci | RegexOptions.Singleline);
             // CROSS APPLY x.nodes('/Root/File') AS T(C): one row per node.
             s = Regex.Replace(s, $@"cross\s+apply\s+([\w.""]+)\.nodes\s*\(\s*({Mark}\d+{Mark})\s*\)",
                 m => $"CROSS JOIN LATERAL unnest(xpath({m.Groups[2].Value}, CAST({m.Groups[1].Value} AS xml)))", Ci);

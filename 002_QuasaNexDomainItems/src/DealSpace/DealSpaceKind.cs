@@ -10,6 +10,8 @@ namespace QuasaNex.Domain.Items.DealSpace
         MyOrganization,
         Department,
         Counteragent,
-        Period
+        Period,
+        // A nested node of a deal (its story), below the root deal node.
+        Story
     }
 }

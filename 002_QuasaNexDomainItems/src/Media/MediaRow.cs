@@ -45,5 +45,11 @@ namespace QuasaNex.Domain.Items.Media
         public DateTime? LoadDate { get; set; }
 
         public bool IsNotOriginal { get; set; }
+
+        // The file's extension and role read from its name: the document cards order the files of an FNS
+        // packet by them (main files, their signatures, then the other files).
+        public string FileExtension => System.IO.Path.GetExtension(FileName ?? DisplayFileName ?? string.Empty);
+        public bool IsSignature => System.Linq.Enumerable.Contains(QuasaNex.Core.Constants.DigSignatureExtention, FileExtension.TrimStart('.').ToLower());
+        public bool IsAddonDoc => !DocRoot && !IsSignature;
     }
 }

@@ -140,19 +140,23 @@ namespace RalleRo.Data.Factories.Db
         {
             try
             {
-                using (var connection = new SqlConnection(DbContextBuilder.GetCurrentConnectionString()))
+                // The context's own connection, so the query reaches the database the context uses;
+                // this is the start's first access, so a missing database is created (and seeded) here.
+                var context = DbContextBuilder.Build();
+                context.Database.Initialize(false);
+                using (var connection = context.Database.Connection)
                 {
                     connection.Open();
 
                     if (connection.State == ConnectionState.Open)
                     {
 
-                        SqlCommand cmd = connection.CreateCommand();
+                        var cmd = connection.CreateCommand();
 
                         cmd.CommandType = System.Data.CommandType.Text;
                         // The output parameter is limited to 50 characters; a longer version value
                         // would not fit.
-                        cmd.Parameters.Add("@res", SqlDbType.VarChar, 50).Direction = ParameterDirection.Output;
+                        cmd.Parameters.Add(new SqlParameter("@res", SqlDbType.VarChar, 50) { Direction = ParameterDirection.Output });
 
                         cmd.CommandText = @"SELECT @res = [VERSION_NUMBER] FROM [dbo].[VERSION] where [ACTUAL] = 1";
                         cmd.ExecuteNonQuery();
@@ -187,17 +191,18 @@ namespace RalleRo.Data.Factories.Db
         {
             try
             {
-                using (var connection = new SqlConnection(DbContextBuilder.GetCurrentConnectionString()))
+                // The context's own connection, so the query reaches the database the context uses.
+                using (var connection = DbContextBuilder.Build().Database.Connection)
                 {
                     connection.Open();
 
                     if (connection.State == ConnectionState.Open)
                     {
 
-                        SqlCommand cmd = connection.CreateCommand();
+                        var cmd = connection.CreateCommand();
 
                         cmd.CommandType = System.Data.CommandType.Text;
-                        cmd.Parameters.Add("@res", SqlDbType.VarChar, 50).Direction = ParameterDirection.Output;
+                        cmd.Parameters.Add(new SqlParameter("@res", SqlDbType.VarChar, 50) { Direction = ParameterDirection.Output });
 
                         cmd.CommandText = @"select @res = count(id) from docflow";
                         cmd.ExecuteNonQuery();

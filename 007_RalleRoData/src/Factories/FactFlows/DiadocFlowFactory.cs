@@ -681,5 +681,66 @@ namespace RalleRo.Data.Factories.FactFlows
 			}
 			return dm;
 		}
+
+		/// <summary>
+		/// Документы Диадок для просмотра: один по Id потока или все при id = 0
+		/// </summary>
+		public List<DiadocView> GetDiadocFlowList(long id)
+		{
+			using (SafeKeepEntities context = DbContextBuilder.Build())
+			{
+				var flows = context.DocFlow.OfType<DiadocFlow>().Include(i => i.Subjects.Subjects_DiadocOrg).Include(i => i.Subjects1)
+					.Include(i => i.InterMedia).Where(w => id == 0 || w.Id == id).ToList();
+				var departIds = flows.Select(s => s.DepartmentId).Where(w => w != null).Distinct().ToList();
+				var departs = context.DiadocDepartment.Where(w => departIds.Contains(w.DepartmentId)).ToList();
+				var flowIds = flows.Select(s => s.Id).ToList();
+				var withText = context.InterMedia.Join(context.Media, inter => inter.MediaId, media => media.Id, (inter, media) => new { inter, media })
+					.Where(w => flowIds.Contains(w.inter.DocFlowId) && w.media.InnerText != null).Select(s => s.inter.DocFlowId).Distinct().ToList();
+				return flows.Select(f => new DiadocView
+				{
+					FlowId = f.Id, Folder = f.Folder, Title = f.Title, Type = f.Type, TypeNamedId = f.TypeNamedId, FileName = f.Filename,
+					DocumentNumber = f.DocumentNumber, DocumentDate = f.DocumentDate, Organization = f.Subjects?.Short_Name,
+					OrganizationId = f.OrganiztionId, CounterAgent = f.Subjects1?.Short_Name, DepartmentId = f.DepartmentId,
+					Department = departs.FirstOrDefault(d => d.DepartmentId == f.DepartmentId)?.Name,
+					MediaIdList = f.InterMedia.Select(s => s.MediaId).ToList(), FileCount = f.InterMedia.Count,
+					LoadDate = f.LoadDate?.ToString(), LoadUserId = f.LoadUserId, PathUrl = f.PathURL, Status = f.Status, StatusRus = f.StatusRus,
+					Direction = f.Direction, DirectionRus = f.Direction == "Inbound" ? "Входящий" : f.Direction == "Outbound" ? "Исходящий" : f.Direction,
+					Function = f.Function, DocumentSendDate = f.SendTimestamp?.ToString(), DiadocOrgId = f.Subjects?.Subjects_DiadocOrg.FirstOrDefault()?.OrgId,
+					DiadocMessageId = f.MessageId, DiadocEntityId = f.EntityId, IsFlowFinished = IsFlowFinished(f),
+					DocumentLastStamp = f.LastModificationTimestamp?.ToString(), Comment = f.Comment, IsArchive = f.IsArchive,
+					StorageReason = f.StorageReason, StorageDate = f.StorageDate, PowerOfAttorneyStatus = f.PowerOfAttorneyStatus,
+					HasMRPoA = f.HasMRPoA, UserId = f.UserId, IsModificated = f.IsModificated ?? false, DocFlowDate = f.DocFlowDate,
+					ExistsInnerText = withText.Contains(f.Id)
+				}).ToList();
+			}
+		}
+
+		/// <summary>
+		/// Документы Диадок без архива файлов (при загрузке архив не получен и осталось только тело документа): Id потоков
+		/// </summary>
+		public long[] ExamineComplectFiles()
+		{
+			using (SafeKeepEntities context = DbContextBuilder.Build())
+			{
+				var ids = context.DocFlow.OfType<DiadocFlow>().Select(s => s.Id).ToList();
+				var withFiles = context.InterMedia.Where(w => ids.Contains(w.DocFlowId)).Select(s => s.DocFlowId).ToList()
+					.GroupBy(g => g).Where(w => w.Count() > 1).Select(s => s.Key);
+				return ids.Except(withFiles).ToArray();
+			}
+		}
+
+		/// <summary>
+		/// Id потоков Диадок, у которых есть файл с расширением extension (без точки)
+		/// </summary>
+		public long[] GetDocIdByFileExtension(string extension)
+		{
+			using (SafeKeepEntities context = DbContextBuilder.Build())
+			{
+				var dotted = "." + extension;
+				var ids = context.InterMedia.Join(context.Media, inter => inter.MediaId, media => media.Id, (inter, media) => new { inter, media })
+					.Where(w => w.media.contentType == dotted || w.media.contentType == extension).Select(s => s.inter.DocFlowId).Distinct().ToList();
+				return context.DocFlow.OfType<DiadocFlow>().Where(w => ids.Contains(w.Id)).Select(s => s.Id).ToArray();
+			}
+		}
 	}
 }

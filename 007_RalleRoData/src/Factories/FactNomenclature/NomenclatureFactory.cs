@@ -95,7 +95,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
 
         public List<NomenclatureRow> FetchNomenclatureList() => FetchNomenclatureList(new int[0]);
 
-        public List<NomenclatureRow> FetchNomenclatureList(int[] ids)
+        public List<NomenclatureRow> FetchNomenclatureList(params int[] ids)
         {
             using (var dbRalleRo = DbContextBuilder.Build())
             {

@@ -117,6 +117,30 @@ namespace RalleRo.Data.Factories.FactNomenclature
             return result;
         }
 
+        /// <summary>
+        /// The documents filed under a nomenclature section, as rows of the section's document band.
+        /// </summary>
+        public List<NomenclatureDocBandRow> FetchNomencDocBand(int nomencId) => DocBand(nomencId, FetchNomencDocIds(nomencId));
+
+        /// <summary>
+        /// Band rows of the given documents (read through the main tree's document query), with
+        /// each document's general type.
+        /// </summary>
+        internal static List<NomenclatureDocBandRow> DocBand(int nomencId, long[] ids)
+        {
+            ids = ids.Distinct().ToArray();
+            Dictionary<long, int?> types;
+            using (var db = RalleRo.Data.DbContextBuilder.Build())
+                types = db.DocFlow.Where(w => ids.Contains(w.Id)).Select(s => new { s.Id, s.DocTypeGenId }).ToDictionary(k => k.Id, v => v.DocTypeGenId);
+            return TreeView.TreeViewFactory.GetDocumentsByIds(ids.ToList()).Select(d => new NomenclatureDocBandRow
+            {
+                NomencId = nomencId, DocId = d.DocId, Kind = (FlowType)(d.FlowType ?? 0), KindName = d.FlowTypeValue,
+                DocName = d.DocName, DocNumber = d.DocNumber, DocDate = d.DocDate, CounteragentId = d.CounterId,
+                CounteragentName = d.CounterName, Remark = d.Comment, IsArchive = d.IsArchive,
+                GeneralDocTypeId = types.TryGetValue(d.DocId, out var t) ? t : null
+            }).ToList();
+        }
+
         public long[] FetchNomencDocIds(NomenclatureCriteria criteria)
         {
             long[] result = new long[0];

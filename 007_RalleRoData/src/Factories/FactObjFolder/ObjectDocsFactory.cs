@@ -31,6 +31,17 @@ namespace RalleRo.Data.Factories.FactObjFolder
             }
         }
 
+        /// <summary>
+        /// The documents of one object folder, as rows of the document band.
+        /// </summary>
+        public List<NomenclatureDocBandRow> FetchObjectDocBand(int objectFolderId)
+        {
+            long[] ids;
+            using (var db = DbContextBuilder.Build())
+                ids = db.ObjectDocs.Where(w => w.ObjectFolderId == objectFolderId).Select(s => s.DocFlowId).ToArray();
+            return FactNomenclature.NomenclatureStoryFactory.DocBand(0, ids);
+        }
+
         public bool RemoveObjectDocs(int[] objectFolderIds)
         {
             using (var db = DbContextBuilder.Build())

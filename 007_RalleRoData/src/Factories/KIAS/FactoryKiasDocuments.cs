@@ -415,6 +415,25 @@ namespace RalleRo.Data.Factories.KIAS
             }
         }
 
+        /// <summary>Краткие данные документа КИАС с его типом</summary>
+        public class KiasBriefDocument : DocFlowBriefData
+        {
+            /// <summary>Тип документа КИАС</summary>
+            public string DocType { get; set; }
+        }
+
+        /// <summary>Краткие данные документов КИАС по идентификаторам маршрутов (дата - дата документа КИАС)</summary>
+        public List<KiasBriefDocument> GetKiasBriefDocuments(long[] flowIds)
+        {
+            using (var db = DbContextBuilder.Build())
+            {
+                return db.DocFlow.OfType<Items.KIAS.KiasDocument>().Where(w => flowIds.Contains(w.Id))
+                    .Select(s => new { s.Id, s.DocNo, s.DocDate, s.DocType, s.OrganiztionId, s.CounteragentId, s.DocFlowDate }).ToList()
+                    .Select(s => new KiasBriefDocument { DocFlowId = s.Id, DocName = s.DocNo, Docdate = s.DocDate, DocType = s.DocType,
+                        Flowtype = FlowType.KiasFlow, OrgId = s.OrganiztionId, CounteragentId = s.CounteragentId, DocFlowDate = s.DocFlowDate }).ToList();
+            }
+        }
+
         #region DataLoader
         /// <summary>Преобразование записи документа КИАС в карточку документа</summary>
         /// <param name="kd">объект класса графа данных Kias_Document.</param>

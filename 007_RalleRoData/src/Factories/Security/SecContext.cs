@@ -214,7 +214,7 @@ namespace RalleRo.Data.Factories.Security
             return _controller.IsGrantForDocType(perms, docTypeId, branchId, orgId);
         }
 
-        public bool IsGrantForNomenclature(NomenclaturePermissions perms, int nomencId, int branchId, int orgId)
+        public bool IsGrantForNomenclature(NomenclaturePermissions perms, int nomencId, int branchId = 0, int orgId = 0)
         {
             return _controller.IsGrantForNomenclature(perms, nomencId, branchId, orgId);
         }

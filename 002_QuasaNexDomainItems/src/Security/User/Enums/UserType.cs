@@ -22,6 +22,9 @@ namespace QuasaNex.Domain.Items.Security.User.Enums
 		/// Admin = 1 and BlindAdmin = 2, so both together equal 3.
 		/// </summary>
 		[Description("Редактор настроек прав пользователей")]
-		BlindAdmin = unchecked(1 << 1)
+		BlindAdmin = unchecked(1 << 1),
+		// An outside user, left out of the lists of colleagues that folders are shared with.
+		[Description("Внешний пользователь")]
+		Ext = unchecked(1 << 2)
 	}
 }

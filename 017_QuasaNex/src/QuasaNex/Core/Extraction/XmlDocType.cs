@@ -24,6 +24,9 @@ namespace QuasaNex.Core.Extraction
         [System.ComponentModel.Description("Накладная ТОРГ-12")]
         Torg12 = 6,
         [System.ComponentModel.Description("Счет-фактура")]
-        Invoice = 7
+        Invoice = 7,
+        // A bill for payment: the upload skips it like an unclassified document.
+        [System.ComponentModel.Description("Счет")]
+        Bill = 8
     }
 }

@@ -18,6 +18,11 @@ namespace QuasaNex.Core.Extraction
         internal static readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
         /// <summary>
+        /// Расширения файлов офисных документов (с точкой, в нижнем регистре).
+        /// </summary>
+        public static readonly string[] ExtensionsOffice = { ".doc", ".docx", ".xls", ".xlsx", ".ppt", ".pptx", ".rtf" };
+
+        /// <summary>
         /// Инициализация элемнта xml.
         /// </summary>
         /// <param name="xml">Документ.</param>

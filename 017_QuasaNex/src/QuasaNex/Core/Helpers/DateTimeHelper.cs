@@ -10,7 +10,7 @@ namespace QuasaNex.Core.Helpers
 	{
 		//----------------парсинг строки с датами-------------------
 
-        public static List<(DateTime, int)> GetLongDate(string income)
+        public static List<(DateTime DateTime, int Position)> GetLongDate(string income)
         {
             var mons = new List<string>()
             {
@@ -39,7 +39,7 @@ namespace QuasaNex.Core.Helpers
 
         }
 
-        public static List<(DateTime, int)> GetShortDate(string income)
+        public static List<(DateTime DateTime, int Position)> GetShortDate(string income)
         {
             var ret = new List<(DateTime, int)>();
             try

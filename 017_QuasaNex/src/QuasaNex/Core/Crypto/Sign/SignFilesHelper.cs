@@ -94,6 +94,23 @@ namespace QuasaNex.Core.Crypto.Sign
         }
 
         /// <summary>
+        /// Истина, если файл (в DER или Base64) является подписью CMS.
+        /// </summary>
+        public static bool IsSingFileExist(byte[] file)
+        {
+            try
+            {
+                var cms = new GostSignedCms();
+                cms.Decode(ConvertBase64ToBytes(file) ?? file);
+                return cms.SignerInfos.Count > 0;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
         /// Returns null when the text is not Base64, so callers must keep their original bytes in
         /// that case.
         /// </summary>

@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Text;
+using QuasaNex.Core.Security;
+using QuasaNex.Domain.Items.Dossier;
+using QuasaNex.Domain.Items.Media;
+using QuasaNex.Domain.Items.Security.Context;
+using QuasaNex.Domain.Items.Security.Perm;
+using QuasaNex.Domain.Items.Security.User.Enums;
+using QuasaNex.Domain.Items.Subject;
+using RalleRo.Data.Factories.Db;
+using RalleRo.Data.Factories.FactFlows;
+using RalleRo.Data.Factories.FactMedia;
+using RalleRo.Data.Factories.Security;
+using RalleRo.Data.Factories.Subject;
+using RalleRo.Data.Factories.TreeView;
+using RalleRo.Services;
+using Xunit;
+
+// One database for the whole assembly: the tests share it and the static SecContext.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RalleRo.Data.Tests
+{
+    /// <summary>The program's start on a new database (App.config: safekeep_test), dropped first so it is made and seeded anew.</summary>
+    public sealed class DatabaseFixture
+    {
+        public DatabaseFixture()
+        {
+            using (var db = new SafeKeepEntities())
+                if (db.Database.Exists()) db.Database.Delete();
+            Version = DbInfoFactory.GetDbVersion();
+            AdminResult = new LoginFactory().LoginAsDefaultAdmin(out var principal);
+            Admin = principal;
+            SecContext.InitSecContext(SecContext.Build(null, new ConcurrentDictionary<int, RoleInfo>(), principal));
+        }
+
+        public string Version { get; }
+        public int AdminResult { get; }
+        public QuasaNex.Domain.Items.Security.User.B2UserPrincipal Admin { get; }
+    }
+
+    public class DatabaseTests : IClassFixture<DatabaseFixture>
+    {
+        readonly DatabaseFixture _start;
+
+        public DatabaseTests(DatabaseFixture start) { _start = start; }
+
+        static int NewOrganization(string inn) => new SubjectFactory().AddSubject(new SubjectRow { Inn = inn, Kpp = "770101001", ShortName = "ООО Ромашка " + inn, FullName = "Общество Ромашка " + inn, Master = true });
+
+        static long SaveDocument(int orgId, byte[] file, bool archive = false)
+        {
+            var row = new ScanFlowRow { Name = "Акт сверки", OrganizationId = orgId, DocDate = new DateTime(2024, 3, 15, 10, 30, 0), DocNum = "17", IsArchive = archive };
+            row.ListMedia.Add(new MediaRow { FileName = "act.txt", ContentType = ".txt", Stream = file, InnerText = "акт" });
+            return new ScanFlowFactory().SetScanFlow(row);
+        }
+
+        [Fact]
+        public void Start_NewDatabaseHasTheProgramsVersionAndSignsInAdmin()
+        {
+            Assert.Equal(typeof(SafeKeepEntities).Assembly.GetName().Version.ToString(), _start.Version);
+            Assert.False(bool.Parse(new SettingFactory().GetValue("NeedAuthorization")));
+            Assert.Equal(0, _start.AdminResult);
+            Assert.Equal(UserType.Admin, _start.Admin.UserType);
+            var cbr = new PermBamkRossii(_start.Admin);
+            Assert.True(cbr.enableCBR && cbr.enableCBRConfident);
+        }
+
+        [Fact]
+        public void Organization_IsSavedListedAndRefusedTwice()
+        {
+            var id = NewOrganization("7701000001");
+
+            var saved = new SubjectFactory().GetSubjectList(new int[0], true).Single(s => s.Id == id);
+            Assert.Equal("ООО Ромашка 7701000001", saved.ShortName);
+            Assert.True(saved.Master);
+            var twice = Assert.Throws<Exception>(() => NewOrganization("7701000001"));
+            Assert.Contains("уже присутствует организация", twice.Message);
+        }
+
+        [Fact]
+        public void Document_IsSavedWithItsFileAndReadBack()
+        {
+            var orgId = NewOrganization("7701000002");
+            var file = Encoding.UTF8.GetBytes("Акт сверки взаиморасчётов");
+
+            var docId = SaveDocument(orgId, file);
+
+            Assert.True(docId > 0);
+            Assert.Equal(orgId, new DocFlowFactory().GetDocFlow(docId).OrganizationId);
+            Assert.StartsWith("Акт сверки;", new DocFlowFactory().GetDocName(docId));
+            var media = new MediaFactory().FetchMediaList(docId).Single();
+            Assert.Equal("act.txt", media.FileName);
+            Assert.Equal(file, new MediaFactory().GetFileBytes(media.Id));
+        }
+
+        [Fact]
+        public void Settings_AreReadAndWritten()
+        {
+            var settings = new SettingFactory();
+            Assert.True(settings.UpdateValue("ScanFolder", "/tmp/scans", "Папка сканов"));
+            Assert.True(settings.UpdateValue("ScanFolder", "/tmp/other", "Папка сканов"));
+            Assert.Equal("/tmp/other", settings.GetValue("ScanFolder"));
+            // SetValue always inserts: a key that exists is refused.
+            Assert.False(settings.SetValue("ScanFolder", "/tmp/third", "Папка сканов"));
+            Assert.True(new AppDbSettingsService().UserActionLog);
+        }
+
+        [Fact]
+        public void TreeInfo_ListsDocumentDaysOfOrganizationsButNotArchived()
+        {
+            var orgId = NewOrganization("7701000003");
+            var archivedOrgId = NewOrganization("7701000004");
+            SaveDocument(orgId, new byte[] { 1 });
+            SaveDocument(archivedOrgId, new byte[] { 2 }, archive: true);
+
+            var tree = new TreeViewFactory().GetTreeInfo();
+
+            var node = tree.Single(t => t.OrgId == orgId);
+            Assert.Equal(new DateTime(2024, 3, 15), node.DocFlowDate);
+            Assert.Equal("7701000003", node.OrgInn);
+            Assert.Null(node.CounterId);
+            Assert.DoesNotContain(tree, t => t.OrgId == archivedOrgId);
+        }
+
+        [Theory]
+        [InlineData("admin", "admin", 0)]
+        [InlineData("ADMIN", "admin", 0)]
+        [InlineData("admin", "wrong", 2)]
+        [InlineData("nobody", "admin", 2)]
+        public void Login_ChecksThePasswordHash(string name, string password, int expected)
+        {
+            Assert.Equal(expected, new LoginFactory().Login(name, password, LoginModeEnum.Password, out var principal));
+            Assert.Equal(expected == 0, principal != null);
+        }
+    }
+}
