@@ -53,7 +53,7 @@ namespace AppBackgroundMission
 
             // Checked after sign-in, so a run that finds another active download still signs in
             // before quitting.
-            if (BackgroundMission.IsActiveMission(MissionType.UnloadingDiadoc))
+            if (BackgroundMission.IsActiveMission(MissionType.DiadocUnloading))
             {
                 _logger.Info("Обнаружены активные задания на выгрузку из Диадок. Текущий процесс прекращен.");
                 return;

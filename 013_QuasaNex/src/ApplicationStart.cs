@@ -146,7 +146,7 @@ namespace QuasaNex
                 SecContext.InitSecContext(LoginForm.LoadSecContext(principal));
                 ApplicationProperty.UserId = principal.UserId;
                 var settins = LocalSettings.Instance;
-                var loginMode = LoginModeEnum.Default;
+                var loginMode = LoginModeEnum.Domain;
                 SecContext.LoginMode = loginMode;
                 settins.LoginMode = loginMode;
                 LocalSettings.Instance.PrevLogin = @"admin";

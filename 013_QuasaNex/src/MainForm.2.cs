@@ -12,37 +12,20 @@ using QuasaNex.Forms.Other;
 using QuasaNex.Forms.UserControls;
 using QuasaNex.MainTreeViewer;
 using QuasaNex.SearchForm;
-using QuasaNex.Domain.Subject;
 using QuasaNex.NsiForms;
 using RalleRo.Data.Factories.Nsi;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.Subject;
 using QuasaNex.Core;
-using QuasaNex.Core.Catalogs;
-using QuasaNex.Core.CryptoPro;
-using QuasaNex.Domain.Registration;
-using QuasaNex.Domain.FnsProvider;
 using RENBERIO.QuasaNex.CabinetCBR.Exchange;
 using System.Linq.Expressions;
-using RENBERIO.QuasaNex.CabinetCBR.Service;
 using NLog;
-using RalleRo.Data.Factories.Common;
-using QuasaNex.Domain.BL.Common;
 using QuasaNex.Domain.Items.DocumentBand;
-using QuasaNex.Domain.Avail.Fns;
-using QuasaNex.Domain.Items.Common;
 using QuasaNex.Domain.Items.Security.Perm.Enums;
 using QuasaNex.Domain.Items.Subject;
-using QuasaNex.Domain.Items.KND;
-using QuasaNex.Domain.Items.FNS;
-using QuasaNex.Domain.Items.EnumItems;
 using QuasaNex.Interface;
 using Autofac;
-using RalleRo.Data.Factories.DocumentPackage;
-using RalleRo.Data.Factories.FNS;
-using RalleRo.Data.Factories.Processing;
 using RalleRo.Data.Factories.TreeView;
-using QuasaNex.Domain.BL.TreeView;
 using QuasaNex.Domain.Items.Nomenclature;
 using QuasaNex.Services.AppReport;
 
@@ -87,10 +70,10 @@ namespace QuasaNex
                 case MainTreeViewer.TreeViewMode.YearView:
 
                     // Every document-based view (year, organisation, last loaded,
-                    // organisation-year) is built only with the organisation-level ViewDocuments
+                    // organisation-year) is built only with the organisation-level See
                     // grant. Without it, those modes show an empty tree, apart from the optional
                     // portfolio node.
-                    if (SecContext.Obj.IsGrantForOrg(OrgPermissions.ViewDocuments))
+                    if (SecContext.Obj.IsGrantForOrg(OrgPermissions.See))
                     {
                         if (TreeDepartmentView)
                         {
@@ -110,7 +93,7 @@ namespace QuasaNex
                     break;
                 case MainTreeViewer.TreeViewMode.OrganizationView:
 
-                    if (SecContext.Obj.IsGrantForOrg(OrgPermissions.ViewDocuments))
+                    if (SecContext.Obj.IsGrantForOrg(OrgPermissions.See))
                     {
                         if (TreeDepartmentView)
                         {
@@ -127,7 +110,7 @@ namespace QuasaNex
                     break;
                 case MainTreeViewer.TreeViewMode.LastLoaded:
 
-                    if (SecContext.Obj.IsGrantForOrg(OrgPermissions.ViewDocuments))
+                    if (SecContext.Obj.IsGrantForOrg(OrgPermissions.See))
                     {
                         TreeNode[] mainNodesTemp = new MainTreeViewerNext().BuildLastLoadView();
                         treeViewMain.Nodes.AddRange(mainNodesTemp);
@@ -136,7 +119,7 @@ namespace QuasaNex
                     break;
                 case MainTreeViewer.TreeViewMode.OrganizationYearView:
 
-                    if (SecContext.Obj.IsGrantForOrg(OrgPermissions.ViewDocuments))
+                    if (SecContext.Obj.IsGrantForOrg(OrgPermissions.See))
                     {
 
                         if (TreeDepartmentView)
@@ -157,7 +140,7 @@ namespace QuasaNex
 
 
                     // The nomenclature and Bank of Russia trees are built without the
-                    // ViewDocuments check that the other modes use.
+                    // See check that the other modes use.
                     NomenclatureTree  nt = new NomenclatureTree(null);
                      
                     treeViewMain.Nodes.AddRange(nt.BuildMainViewTreeNodes());
@@ -255,7 +238,7 @@ namespace QuasaNex
             Dictionary<long, string> dictSubjects = DBWriter.getDictSubjects();
             return dictSubjects.Select(s => new TreeNode(s.Value)
             {
-                Tag =  new BankRossiiTreeTag() { SubjectId = s.Key},
+                Tag =  new BankRossiiTreeTag() { SubjectId = (int)s.Key},
                 
             }).ToArray();
         }
@@ -288,7 +271,7 @@ namespace QuasaNex
                 var SavedPosition = new SavedPosition
                 {
                     DocumentId = DocId ?? 0,
-                    Reason = RefreshReason.Regular
+                    Reason = RefreshReason.None
                 };
 
                 bandTmp = !(treeCtx is BankRossiiTreeContext)
@@ -537,7 +520,7 @@ namespace QuasaNex
 
         private void toolStripMenuItemUpload_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.InputDocuments))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.ScanLoad))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.", "Баланс-2: Архив ЭДО. Проверка полномочий",
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -662,9 +645,9 @@ namespace QuasaNex
         /// <param name="e"></param>
         private void ToolStripMenuItemOutloadDiadoc_Click(object sender, EventArgs e)
         {
-            // Downloading earlier Diadoc documents needs the SubjectsForExchangeDefinition grant,
-            // not InputDocuments.
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.SubjectsForExchangeDefinition))
+            // Downloading earlier Diadoc documents needs the DiadocRecieve grant,
+            // not ScanLoad.
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.DiadocRecieve))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.", "Баланс-2: Архив ЭДО. Проверка полномочий",
                        MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -3,129 +3,31 @@ using DiadocSenderThree;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NLog;
-using RENBERIO.QuasaNex.DomainLogic.Lynx;
 using RalleRo.Data.Factories;
 using RalleRo.Data.Factories.FactSchemes;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.Subject;
-using RalleRo.Data.Factories.Talmud.Trees;
-using SafeDb.AdminItems.Contexts;
-using SafeDb.AdminItems.Factories;
-using SafeDb.Core;
-using QuasaNex.AddressForms;
-using QuasaNex.BankOfRussiaCorrespondence;
-using QuasaNex.BankOfRussiaCorrespondence.Processings;
-using QuasaNex.BaseForms;
-using QuasaNex.Certificate;
-using QuasaNex.Certificate.Processings;
-using QuasaNex.ColumnFitnessForms;
-using QuasaNex.Contents;
 using QuasaNex.Core;
 using QuasaNex.Core.Classes;
-using QuasaNex.CourtForms;
-using QuasaNex.DiadocAction;
-using QuasaNex.DiadocCollation;
 using QuasaNex.Domain.Items.Scheme;
 using QuasaNex.DossierForms;
-using QuasaNex.Doubloons;
-using QuasaNex.Dtlib;
-using QuasaNex.DuQForms;
 using QuasaNex.Forms;
 using QuasaNex.Forms.Certificate;
-using QuasaNex.Forms.CourtForms;
 using QuasaNex.Forms.DiadocCollation;
-using QuasaNex.Forms.DocCommonEditing.Controls;
-using QuasaNex.Forms.DocCommonEditing.Fabric;
-using QuasaNex.Forms.DocCommonEditing.Helpers;
-using QuasaNex.Forms.DocCommonEditing.Tsks;
-using QuasaNex.Forms.Lynx;
-using QuasaNex.Forms.MainForm;
 using QuasaNex.Forms.NavTree;
 using QuasaNex.Forms.NomenclatureForms;
-using QuasaNex.Forms.Reports.DocLeadtime;
-using QuasaNex.Forms.Reports.LostFacture;
 using QuasaNex.Forms.SchemeForms;
 using QuasaNex.Forms.SearchForm;
 using QuasaNex.Forms.UserControls;
-using QuasaNex.Forms.UserControls.TreeView;
-using QuasaNex.Info;
-using QuasaNex.InventoryListForms;
-using QuasaNex.KontraforeForms;
-using QuasaNex.KontragentEdoForms;
 using QuasaNex.MainTreeViewer;
-using QuasaNex.Nomenclature.Processing.QuickAdd;
-using QuasaNex.NomenclatureForms;
-using QuasaNex.NomenclatureForms.NomenclatureFiltering;
-using QuasaNex.NomenclatureForms.Quick;
 using QuasaNex.NsiForms;
-using QuasaNex.Processing;
-using QuasaNex.Processings;
-using QuasaNex.Processings.CreateOutboxBag;
-using QuasaNex.Requests;
-using QuasaNex.Sbis;
 using QuasaNex.SearchForm;
-using QuasaNex.Security;
-using QuasaNex.Signatory;
-using QuasaNex.TicketForm;
-using QuasaNex.UserControls;
-using QuasaNex.UserControls.NomenclatureControls;
-using QuasaNex.XMLForms;
-using SafeFilesDb;
-using SafeFilesDb.Debugging;
-using SafeFilesDb.DocIds;
-using SafeFilesDb.DocIds.Processings;
-using SafeFilesDb.DocLnks;
-using SafeFilesDb.DocLnks.Processings;
-using SafeFilesDb.Dossiers;
-using SafeFilesDb.Dossiers.Processings;
-using SafeFilesDb.DossierTemplates;
-using SafeFilesDb.EdoOrganization;
-using SafeFilesDb.EdoOrganization.Processings;
-using SafeFilesDb.FlashDriveKeys;
-using SafeFilesDb.FlashDriveKeys.Processings;
-using SafeFilesDb.Nomenclatures;
-using SafeFilesDb.Nomenclatures.Processings;
-using SafeFilesDb.Offices;
-using SafeFilesDb.Offices.Processings;
-using SafeFilesDb.Organizations;
-using SafeFilesDb.Organizations.Processings;
-using SafeFilesDb.Sys;
-using SafeFilesDb.Sys.Processings;
-using SafeFilesDb.TaskTimeSchedulings;
-using SafeFilesDb.Times;
-using SafeFilesDb.UsersSec;
-using SafeFilesDb.UsersSec.Processings;
-using SafeHub;
-using SafeMoney;
-using SafeReports;
-using SafeSync;
-using SafeSync.Diadoc;
-using SafeSync.Diadoc.Processings.Create;
-using SafeSync.Diadoc.Processings.Fabric;
-using SafeSync.Diadoc.Processings.Sync;
-using SafeSync.Diadoc.RevocationTAXCOM;
-using SafeSync.Helpers.Types;
-using SafeSync.Setting;
-using SafeTaxSync.Processing.Fabric;
-using SafeTaxSync.Processing.Processings;
-using SciCore;
-using SciCore.SciCryptPro.Snil;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Net.Mail;
 using System.Windows.Forms;
-using Talmud;
-using Talmud.Process.Smart.Download;
-using Talmud.Sql.Helpers;
-using Talmud.Sql.Helpers.Factory;
-using Talmud.Sql.Manager.DB.Sql;
-using Talmud.Sql.Process.Import;
-using Talmud.Types;
-using Talmud.Visible.StockLand;
-using Talmud.Visible.StockLand.Css;
-using Talmud.Visible.StockLand.HtmlControl;
 
 namespace QuasaNex
 {
@@ -197,32 +99,32 @@ namespace QuasaNex
                 }
                 else if (e.Node.Tag is QuasaNex.Domain.Items.Nomenclature.NomenclatureTreeTag)
                 {
-                    // On a GroupYear node the item is added only with the AddDocToNomenclature
-                    // grant, and it is enabled only when ManageNomenclature is also granted.
+                    // On an other-documents (NormaDocument) node the item is added only with the AppendDocToNomenclature
+                    // grant, and it is enabled only when NomenclatureWorks is also granted.
                     // Without the second grant the item is visible but greyed.
-                    if (nomencTag.TreeLevel == QuasaNex.Domain.Items.Nomenclature.NomencTreeLevel.GroupYear)
+                    if (nomencTag.TreeLevel == QuasaNex.Domain.Items.Nomenclature.NomencTreeLevel.NormaDocument)
                     {
-                        if (SecContext.Obj.IsGrantForGlobal(QuasaNex.Domain.Items.Security.Perm.Enums.GlobalPermissions.AddDocToNomenclature))
+                        if (SecContext.Obj.IsGrantForGlobal(QuasaNex.Domain.Items.Security.Perm.Enums.GlobalPermissions.AppendDocToNomenclature))
                         {
                             menu.Items.Add(new ToolStripMenuItem("Добавление документов в разделы номенклатуры дел", null, NoneNomenc_Click)
                             {
-                                Enabled = SecContext.Obj.IsGrantForGlobal(QuasaNex.Domain.Items.Security.Perm.Enums.GlobalPermissions.ManageNomenclature)
+                                Enabled = SecContext.Obj.IsGrantForGlobal(QuasaNex.Domain.Items.Security.Perm.Enums.GlobalPermissions.NomenclatureWorks)
                             });
                         }
                     }
-                    else if (nomencTag.TreeLevel == QuasaNex.Domain.Items.Nomenclature.NomencTreeLevel.Nomenclat)
+                    else if (nomencTag.TreeLevel == QuasaNex.Domain.Items.Nomenclature.NomencTreeLevel.Nomenclature)
                     {
-                        if (SecContext.Obj.IsGrantForGlobal(QuasaNex.Domain.Items.Security.Perm.Enums.GlobalPermissions.AddDocToNomenclature))
+                        if (SecContext.Obj.IsGrantForGlobal(QuasaNex.Domain.Items.Security.Perm.Enums.GlobalPermissions.AppendDocToNomenclature))
                         {
                             menu.Items.Add(new ToolStripMenuItem("Добавление документов в раздел номенклатуры дел", null, OrdinaryNomenc_Click)
                             {
-                                Enabled = SecContext.Obj.IsGrantForGlobal(QuasaNex.Domain.Items.Security.Perm.Enums.GlobalPermissions.ManageNomenclature)
+                                Enabled = SecContext.Obj.IsGrantForGlobal(QuasaNex.Domain.Items.Security.Perm.Enums.GlobalPermissions.NomenclatureWorks)
                             });
                         }
                     }
                     // Document-level nodes get none of these items. Attitude and inventory apply
                     // only to nodes that group documents.
-                    if (nomencTag.TreeLevel != QuasaNex.Domain.Items.Nomenclature.NomencTreeLevel.Document)
+                    if (nomencTag.TreeLevel != QuasaNex.Domain.Items.Nomenclature.NomencTreeLevel.None)
                     {
                         menu.Items.Add(new ToolStripMenuItem("Документы и доступные для них разделы номенклатуры дел", null, AttitudeNomenc_Click));
                         // The count is at least one at this point because of the item just added,
@@ -418,7 +320,7 @@ namespace QuasaNex
         private void OrdinaryNomenc_Click(object sender, EventArgs e)
         {
             var nomencTag = treeViewMain.SelectedNode.Tag as QuasaNex.Domain.Items.Nomenclature.NomenclatureTreeTag;
-            if (nomencTag != null && nomencTag.TreeLevel == QuasaNex.Domain.Items.Nomenclature.NomencTreeLevel.Nomenclat)
+            if (nomencTag != null && nomencTag.TreeLevel == QuasaNex.Domain.Items.Nomenclature.NomencTreeLevel.Nomenclature)
             {
                 var nomencForm = new LynxNomenclatureDoc(nomencTag.Id.Value);
                 nomencForm.ShowDialog();
@@ -433,12 +335,12 @@ namespace QuasaNex
             {
                 TreeNode trNode = treeViewMain.SelectedNode;
                 int orgId = 0;
-                // Walks up to the root. If several OrgYear ancestors exist, the topmost one wins,
+                // Walks up to the root. If several Organization ancestors exist, the topmost one wins,
                 // because later matches overwrite orgId.
                 while (trNode != null)
                 {
                     var tag = trNode.Tag as QuasaNex.Domain.Items.Nomenclature.NomenclatureTreeTag;
-                    if (tag != null && tag.TreeLevel == QuasaNex.Domain.Items.Nomenclature.NomencTreeLevel.OrgYear) // СЕЙЧАС ТОЛЬКО ОРГАНИЗАЦИИ
+                    if (tag != null && tag.TreeLevel == QuasaNex.Domain.Items.Nomenclature.NomencTreeLevel.Organization) // СЕЙЧАС ТОЛЬКО ОРГАНИЗАЦИИ
                     {
                         orgId = tag.Id.Value;
                     }
@@ -578,7 +480,7 @@ namespace QuasaNex
         
         private void ToolStripMenuItemDiadocSender_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(QuasaNex.Domain.Items.Security.Perm.Enums.GlobalPermissions.Loading))
+            if (!SecContext.Obj.IsGrantForGlobal(QuasaNex.Domain.Items.Security.Perm.Enums.GlobalPermissions.DiadocSend))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.", @"Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;

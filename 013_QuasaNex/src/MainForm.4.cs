@@ -5,34 +5,24 @@ using QuasaNex.Core.Classes;
 using QuasaNex.Core.Forms.MessageForm;
 using QuasaNex.Domain;
 using QuasaNex.Domain.Items.DocumentBand;
-using QuasaNex.Domain.Items.ImportExport;
 using QuasaNex.Domain.Items.Nomenclature;
 using QuasaNex.Domain.Items.Security.Logger;
 using QuasaNex.Forms;
-using QuasaNex.Forms.DataSearch;
-using QuasaNex.Forms.DetailForms;
 using QuasaNex.Forms.DiadocForms;
-using QuasaNex.Forms.DiadocForms.Connect;
 using QuasaNex.Forms.DossierForms.Upload;
 using QuasaNex.Forms.Other.License;
 using QuasaNex.Forms.NavTree;
-using QuasaNex.Forms.NavTree.FactsSets;
 using QuasaNex.Forms.Other;
 using QuasaNex.Forms.Other.Profiles;
 using QuasaNex.Forms.Other.StartWizard;
 using QuasaNex.Forms.Statistics;
 using QuasaNex.Forms.Users;
 using QuasaNex.Forms.UserControls;
-using QuasaNex.Forms.ZeroReports;
 using QuasaNex.Services;
-using QuasaNex.Services.ClearDb;
-using QuasaNex.Services.MultiSelect;
 using QuasaNex.UserActivity.Logger;
 using RalleRo.Data.Factories.Db;
-using RalleRo.Data.Factories.Directory;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.TreeView;
-using RalleRo.TreeDataModel.Directory.PrintForms;
 using NLog;
 using System;
 using System.Collections;
@@ -614,7 +604,7 @@ namespace QuasaNex
             {
                 // The tree is rebuilt only when the cleanup reports success, so deleted records
                 // disappear from the navigation.
-                if (ClearDbService.ExecuteClear())
+                if (Services.ClearDb.ClearDbService.ExecuteClear())
                 {
                     TreeViewModeChange();
                     MessageBox.Show(@"Удаление сведений из базы данных завершено.", @"Очистка базы данных", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -667,7 +657,7 @@ namespace QuasaNex
             {
                 // The password change is logged only when the dialog returns OK. Cancelling writes
                 // nothing.
-                UserActionLogger.Obj.Write(UserActionType.UserChangeOwnPassword,
+                UserActionLogger.Obj.Write(UserActionType.UserPasswordIsChanged,
                     "Пользователь изменил пароль");
                 MessageBox.Show("Пароль изменен.", "Смена пароля", MessageBoxButtons.OK,
                     MessageBoxIcon.Information);
@@ -813,7 +803,7 @@ namespace QuasaNex
 
         private void toolStripMenuItemLicentiat_Click(object sender, EventArgs e)
         {
-            new License().ShowDialog();
+            new Forms.Other.License.License().ShowDialog();
         }
 
         private void toolStripMenuItemeReply_Click(object sender, EventArgs e)

@@ -1,58 +1,26 @@
 using Autofac;
 using ClosedXML.Excel;
-using DiadocApi.Classes;
 using DiadocApiAction;
 using Microsoft.Win32;
 using RENBERIO.QuasaNex.CabinetCBR;
-using RENBERIO.QuasaNex.CryptoProArchive.Crypt;
-using RENBERIO.QuasaNex.CryptoProArchive.MdDecode;
-using RENBERIO.QuasaNex.CryptoProArchive.MdFileStore;
-using RENBERIO.QuasaNex.Sbis;
 using RENBERIO.QuasaNex.SbisApi;
-using RENBERIO.QuasaNex.SbisMd.Service;
 using RENBERIO.QuasaNex.Taxcom;
-using RENBERIO.QuasaNex.Taxcom.Service;
-using RalleRo.DB;
-using RalleRo.Db;
-using RalleRo.Classes;
-using RalleRo.Core.Security;
-using RalleRo.Data.Distribution;
-using RalleRo.Data.Factories.EdoProvider;
 using RalleRo.Data.Factories.FactCertificate;
-using RalleRo.Data.Factories.NsiFactory;
-using RalleRo.Data.Factories.ParameterData;
 using RalleRo.Data.Factories.Security;
-using RalleRo.Data.Factories.StateProbablyFoundBy;
 using RalleRo.Data.Factories.TreeView;
-using RalleRo.Data.Helpers;
 using QuasaNex.Core;
 using QuasaNex.Core.Classes;
-using QuasaNex.Core.Cryptography;   
-using QuasaNex.Core.Definitions.SimpleEnums;
-using QuasaNex.Core.EdoDirect.Base;
-using QuasaNex.Core.Exceptions;
-using QuasaNex.Core.Logs;  
-using QuasaNex.Core.Provider;
 using QuasaNex.Core.Update; 
-using QuasaNex.DataBus.Service.EntryWatcherApp; 
-using QuasaNex.DataBus.Service.EntryWatcherApp.Validate;
-using QuasaNex.DataBus.Service.ExportOrgTirazh; 
 using QuasaNex.Domain.Items.DocumentBand;
 using QuasaNex.Domain.Items.Security.Perm.Enums;
-using QuasaNex.Forms.Archive;
 using QuasaNex.Forms.ArchiveForm;
-using QuasaNex.Forms.Counteragent;
 using QuasaNex.Forms.CryptoProArchive;
 using QuasaNex.Forms.DealSpace;
 using QuasaNex.Forms.DiadocCollation;
 using QuasaNex.Forms.DiadocForms;
 using QuasaNex.Forms.DiadocWatcherForm;
-using QuasaNex.Forms.DiadocSenderThreeForms;
-using QuasaNex.Forms.DiadocWatcherForm.Entry;
 using QuasaNex.Forms.FnsForms;
 using QuasaNex.Forms.GroupDoc;
-using QuasaNex.Forms.KomodoPumper;
-using QuasaNex.Forms.Modal;
 using QuasaNex.Forms.NavTree;
 using QuasaNex.Forms.NomenclatureForms;
 using QuasaNex.Forms.Other;
@@ -61,14 +29,8 @@ using QuasaNex.Forms.Other.StartWizard;
 using QuasaNex.Forms.Reports;
 using QuasaNex.Forms.Sbis;
 using QuasaNex.NsiForms;
-using QuasaNex.Forms.NsiForms.DocumentKind;
-using QuasaNex.Forms.NsiForms.Profile;
-using QuasaNex.Forms.NsiForms.Tag;
-using QuasaNex.Forms.ServiceController;
 using QuasaNex.Forms.Tag;
 using QuasaNex.Forms.Users;
-using QuasaNex.Forms.Users.DEBUG;
-using QuasaNex.Forms.XmlForm;
 using QuasaNex.Services.ImportOrgTirazh;
 using QuasaNex.Forms.UserControls;
 using QuasaNex.Forms;
@@ -171,7 +133,7 @@ namespace QuasaNex
         {
             // This dialog and the following dialogs open only for users with the named global
             // permission; everyone else gets a warning and nothing opens.
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsAdminSys))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.DiadocRecieve))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                     @"Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -186,7 +148,7 @@ namespace QuasaNex
 
         private void toolStripMenuSbisDownload_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsAddDocumentAccountingNote))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.SbisReceive))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                     @"Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -203,7 +165,7 @@ namespace QuasaNex
 
         private void ToolStripMenuItemViewBack_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsAdminSys))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.DiadocRecieve))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                     @"Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -344,7 +306,7 @@ namespace QuasaNex
             CanUpdateDocBand = true;
             toolStripButtonDepartmentView.BackColor = treeDepartmentView
                 ? SystemColors.ActiveCaption
-                : Constants.ColorPanelBackground;
+                : QuasaNex.Core.Constants.ColorPanelBackground;
             toolStripButtonDepartmentView.ToolTipText = treeDepartmentView
                     ? @"Отключить показ подпапок с подразделениями моей организации"
                     : @"Включить показ подпапок с подразделениями моей организации";
@@ -354,7 +316,7 @@ namespace QuasaNex
         {
             toolStripButtonPackageView.BackColor = treePackageView
                 ? SystemColors.ActiveCaption
-                : Constants.ColorPanelBackground;
+                : QuasaNex.Core.Constants.ColorPanelBackground;
             toolStripButtonPackageView.ToolTipText = treePackageView
                 ? @"Отключить показ пакетов документов"
                 : @"Включить показ пакетов документов";
@@ -412,7 +374,7 @@ namespace QuasaNex
 
         private void ToolStripMenuItemDossierPump_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsTaxExportFof))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.ScanLoad))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                     @"Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -502,8 +464,8 @@ namespace QuasaNex
                     var newFound = foundNodesblock2.FirstOrDefault();
                     treeViewMain.SelectedNode = newFound; //Смотрим результаты поиск по строке
                     foundIdx = 0;
-                    // Hits are highlighted and aat is called with each hit's parent.
-                    foundNodesblock2.ForEach(fe => { fe.BackColor = Color.LemonChiffon; aat(fe.Parent); });
+                    // Hits are highlighted and each hit's parents are expanded.
+                    foundNodesblock2.ForEach(fe => { fe.BackColor = Color.LemonChiffon; ExpandParentNodes(fe.Parent); });
                     return;
                 }
                 if (up)
@@ -542,7 +504,7 @@ namespace QuasaNex
 
             // The group form is filled with the 10 most recent documents across all routes and
             // sources.
-            var packDocs = new GroupDocForm(TreeViewFactory.GetLastLoadDocs(DocumentRoute.All, viewFilter).Take(10).ToList(), @"Группа каких-то документов");
+            var packDocs = new GroupDocForm(TreeViewFactory.GetLastLoadDocs(DocumentRoute.None, viewFilter).Take(10).ToList(), @"Группа каких-то документов");
 
             packDocs.ShowDialog(this);
 
@@ -728,7 +690,7 @@ namespace QuasaNex
 
         private void toolStripMenuItemWatchDiadoc_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsAdminSys))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.DiadocRecieve))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                     @"Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -740,7 +702,7 @@ namespace QuasaNex
 
         private void toolStripMenuItemNomenc_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsAdminValueNomenclature))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.NomenclatureWorks))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                     @"Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);

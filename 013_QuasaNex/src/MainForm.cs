@@ -13,19 +13,9 @@ using RalleRo.Data.Factories.Db;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.Subject;
 using QuasaNex;
-using QuasaNex.Core.Diadoc;
-using QuasaNex.Core.Diadoc.Dto;
-using QuasaNex.Core.Diadoc.Trash;
-using QuasaNex.Core.SafeSerializer;
-using QuasaNex.Core.Xml;
 using QuasaNex.Domain;
-using QuasaNex.Domain.Entities.Db;
-using QuasaNex.Domain.Entities.Db.Diadoc;
-using QuasaNex.Domain.Entities.Db.Dict;
 using QuasaNex.Domain.Items.Diadoc;
 using QuasaNex.Domain.Items.Security;
-using QuasaNex.Domain.Items.Subjects;
-using QuasaNex.DomainLogic.Business;
 using QuasaNex.NsiForms;
 namespace QuasaNex
 {
@@ -449,7 +439,7 @@ namespace QuasaNex
                 tsmiCentralBankCorrespond.Enabled = LocalSettings.Instance.CentralBankView && ApplicationProperty.IsDebug;
                 tsmiCentralBankCorrespond.Text = "Переписка в ЛК Банка России";
 
-                miChangeUserPassword.Visible = SecContext.IsNeedAuth && SecContext.LoginMode == Security.LoginModeEnum.Login;
+                miChangeUserPassword.Visible = SecContext.IsNeedAuth && SecContext.LoginMode == Core.Security.LoginModeEnum.Password;
 
                 toolStripSeparator7.Visible = ApplicationProperty.IsDebug;
                 toolStripSeparator8.Visible = ApplicationProperty.IsDebug;

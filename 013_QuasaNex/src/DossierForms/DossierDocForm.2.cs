@@ -12,41 +12,20 @@ using QuasaNex.Load;
 using QuasaNex.Core.Crypto.Sign;
 using QuasaNex.Core.Crypto;
 using QuasaNex.Core.Helpers;
-using QuasaNex.Core.Data.Factories.FactWaybill;
-using QuasaNex.Domain.Items.DirectoryOrganization;
 using QuasaNex.Core.AlteredControl;
 using QuasaNex.Core.Extraction;
 using System.Diagnostics;
 using QuasaNex.Domain.Items.Security;
-using QuasaNex.Core.Notification;
-using QuasaNex.Core.Connector;
-using QuasaNex.Domain.Items.Modul;
 using QuasaNex.UserActivity.Logger;
 using QuasaNex.Scheme;
 using QuasaNex.Domain.Items.DocFlow;
+using QuasaNex.Forms;
 using QuasaNex.Forms.DossierForms;
-using QuasaNex.Core.WB;
-using QuasaNex.Forms.DirectoryForms;
-using QuasaNex.WB;
 using QuasaNex.Forms.CommonForms;
-using QuasaNex.Admin.WB;
-using QuasaNex.Autonomous.ScandCopy;
-using QuasaNex.Core.WB.Json;
 using RalleRo;
-using QuasaNex.WB.Json;
-using QuasaNex.WB.BillOfLanding;
-using QuasaNex.Plugin.ErsbPlugin;
-using EdoDomainLogic.Plugin.WB.Arguments;
 using System.Xml.Linq;
-using QuasaNex.Service.DalOts.Contract;
-using QuasaNex.Domain.Items.Integration.ExecutorGvcApi;
-using QuasaNex.Service.DalOts;
 using System.Xml.XPath;
-using QuasaNex.Selenium;
-using RalleRo.Data.Factories.FactDirectoryOrganization;
-using QuasaNex.Domain.Items.Forms;
 using QuasaNex.Core.Forms;
-using Core.Constants;
 
 namespace QuasaNex.DossierForms
 {
@@ -55,7 +34,7 @@ namespace QuasaNex.DossierForms
         private void SortFnsMediaList() // Становимся перед подписями файлов ФНС
         {
             var item = new string[] { "KV_NO", "IV_NORAS", "KV_NONDS", "IV_NONDS", "PD_NORA", "PD_NONDS" };
-            var signs = mediaList.Where(x => x.IsSignature).OrderBy(x => x.SignData).ToList();
+            var signs = mediaList.Where(x => x.IsSignature).OrderBy(x => SortedSignData(x.FileType)).ToList();
             var main = mediaList.Where(x => !x.IsSignature && !x.IsAddonDoc).ToList();
             var kvit = new List<MediaRow>();
             foreach (var iterItem in item)
@@ -199,7 +178,7 @@ namespace QuasaNex.DossierForms
                         Cursor.Current = oldCurs;
                     }
                     fact.CreateScanFlowMedia(DossierRow.Id, itemRow);
-                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.EditDat, "Добавление скан-копии или документа с диска (" + DossierRow.Name + " от " + ((DossierRow.DocDate != null) ? DossierRow.DocDate.Value.ToString("dd.MM.yyyy HH:mm:ss") : "<дата неизвестна>") + ")");
+                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.EditDocument, "Добавление скан-копии или документа с диска (" + DossierRow.Name + " от " + ((DossierRow.DocDate != null) ? DossierRow.DocDate.Value.ToString("dd.MM.yyyy HH:mm:ss") : "<дата неизвестна>") + ")");
                     UpdateDossierGrid();
                 }
                 else
@@ -207,7 +186,7 @@ namespace QuasaNex.DossierForms
                     ScanFlowFactory fact = new ScanFlowFactory();
                     string RegSaveChanges;
                     fact.UpdateScanFlow(DossierRow, out RegSaveChanges);
-                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.EditDat, "Обновление скан-копии или документа с диска (" + DossierRow.Name + " от " + ((DossierRow.DocDate != null) ? DossierRow.DocDate.Value.ToString("dd.MM.yyyy HH:mm:ss") : "<дата неизвестна>") + " " + RegSaveChanges + ")");
+                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.EditDocument, "Обновление скан-копии или документа с диска (" + DossierRow.Name + " от " + ((DossierRow.DocDate != null) ? DossierRow.DocDate.Value.ToString("dd.MM.yyyy HH:mm:ss") : "<дата неизвестна>") + " " + RegSaveChanges + ")");
                     Refresh();
                 }
                 labelIsInnerText.Image = (mediaList.Any(a => !string.IsNullOrEmpty(a.InnerText))) ? QuasaNex.Properties.Resources.Added_circle_blue32x32 : QuasaNex.Properties.Resources.Circle_cross_blue32x32;

@@ -7,16 +7,12 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.IO;
-using DiadocApi.ApiCaller;
-using DiadocApi.ReferenceMatching.Common;
 using Newtonsoft.Json;
 using NLog;
-using RENBERIO.QuasaNex.SbisApi.EdoApiWrapper.v1.Services.DiadocService;
 using RalleRo.Data.Factories;
 using RalleRo.Data.Factories.FactCertificate;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactMedia;
-using RalleRo.Data.Factories.SbisFlows;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.SignaturesActions;
 using QuasaNex.Core;
@@ -24,7 +20,7 @@ using QuasaNex.Core.AlteredControl;
 using QuasaNex.Core.Crypto;
 using QuasaNex.Core.Crypto.Sign;
 using QuasaNex.Core.Helpers;
-using QuasaNex.Domain.Items.Certificates;
+using QuasaNex.Forms;
 using QuasaNex.Forms.DossierForms;
 using QuasaNex.Forms.KiasForm;
 using QuasaNex.Upload;
@@ -35,12 +31,8 @@ using QuasaNex.Domain.Items.Security.User;
 using QuasaNex.Domain.Items.Security.Perm.Enums;
 using QuasaNex.Forms.Other.EditForms;
 using QuasaNex.Properties;
-using RalleRo.Data.Factories.SbisArchive;
-using QuasaNex.Domain.Items.SbisArchive;
 using Constants = QuasaNex.Core.Constants;
-using RalleRo.Data.Factories.DiadocEnvelopes;
 using RalleRo.Data.Factories.CryptoProArchive;
-using QuasaNex.Core.Report;
 
 namespace QuasaNex.DossierForms
 {
@@ -206,7 +198,7 @@ namespace QuasaNex.DossierForms
                                 contextMenuStrip.Items.Add("Извлечь текстовое содержимое файла", null, RefreshInnerTextHandler);
                                 // Only plain formalised XML gets this item; UPD and B2G files are
                                 // excluded by name.
-                                if (mediaRow.ContentType == ".xml" && !FileHelper.IsUpd(mediaRow.FileName, isXml: true) && !FileHelper.IsB2g(mediaRow.FileName))
+                                if (mediaRow.ContentType == ".xml" && !FileHelper.IsUpd(mediaRow.FileName) && !FileHelper.IsB2g(mediaRow.FileName))
                                 {
                                     contextMenuStrip.Items.Add("Сформировать печатную копию формализованного документа", null, MenuXmlPrintCopy_Click);
                                 }
@@ -307,13 +299,13 @@ namespace QuasaNex.DossierForms
                 return;
             }
             string selectedPath = folderBrowserDialog.SelectedPath;
-            UploadFiles uploadFiles = new UploadFiles(selectedPath);
+            QuasaNex.Upload.UploadFiles uploadFiles = new QuasaNex.Upload.UploadFiles(selectedPath);
             long[] array = (from s in enumerable
                             select ((MediaRow)s.DataBoundItem).Id).ToArray();
             string directoryName = DossierRow.Name;
             // The files go into a folder named after the card, and the viewer is later pointed at
             // Files.b2t inside it. So the export must finish before the viewer starts.
-            uploadFiles.UploadDocument(array, directoryName, uploadByName: true);
+            uploadFiles.UploadDocument(array, directoryName);
             // The folder is remembered even if the viewer later turns out to be missing.
             LocalSettings.SetValue("DownloadFilesPath", folderBrowserDialog.SelectedPath);
             string text = B2Utils.B2W_Path();
@@ -342,7 +334,7 @@ namespace QuasaNex.DossierForms
 
         private void VerifyEnrichedSignClick(object sender, EventArgs e)
         {
-            VerifSign(isEnriched: true);
+            VerifSign(true);
         }
 
         private void MenuItemFileInfoCorrect_Click(object sender, EventArgs e)
@@ -380,7 +372,7 @@ namespace QuasaNex.DossierForms
                 return;
             }
             string selectedPath = folderBrowserDialog.SelectedPath;
-            UploadFiles uploadFiles = new UploadFiles(selectedPath);
+            QuasaNex.Upload.UploadFiles uploadFiles = new QuasaNex.Upload.UploadFiles(selectedPath);
             long[] array = enumerable.Select((DataGridViewRow s) => ((MediaRow)s.DataBoundItem).Id).ToArray();
             string dName = DossierRow.Name;
             if (uploadFiles.UploadDocument(array, dName) == 0)
@@ -510,7 +502,7 @@ namespace QuasaNex.DossierForms
         {
             // Signing needs the global CanSignDossiers permission. It is checked before anything
             // is written to disk.
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.CanSignDossiers))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.Sign))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.", "Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;

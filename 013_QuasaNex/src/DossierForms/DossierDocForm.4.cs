@@ -223,7 +223,7 @@ namespace QuasaNex.DossierForms
 
         private void MenuItemSign_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.SignFile))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.Sign))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.", "Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -269,7 +269,7 @@ namespace QuasaNex.DossierForms
                 // The signature goes through a temp file because the loader takes a path; the temp
                 // file is deleted only after a successful load, so a failure leaves it behind.
                 File.WriteAllBytes(fileName, signedFile);
-                new LoadScans(DossierRow).LoadingLonely(fileName);
+                new LoadScans(DossierRow).LoadingLonely(fileName, false);
                 UpdateDossierGrid();
                 File.Delete(fileName);
             }
@@ -328,20 +328,20 @@ namespace QuasaNex.DossierForms
                 if (checkCryptoProArch && repo.IsExistCpArchMedia(cpId))
                 {
                     var lst = repo.FetchCpArchSigns(cpId).
-                        Where(f => CryptoHelper.SignMatch(file?.Stream, f.signature)).ToList();
+                        Where(f => CryptoHelper.SignMatch(file?.Stream, f.FileData)).ToList();
                     // With exactly one content match that signature is verified; with several, the
                     // one whose certificate matches the selected signature file is chosen.
                     if (lst.Count == 1)
                     {
                         var sign1 = lst[0];
-                        if (sign1.signature != null)
-                            VerifSignForm.VerifyDetachedSign(sign1.certificate, sign1.signature, file?.DisplayFileName, file?.Stream);
+                        if (sign1.FileData != null)
+                            VerifSignForm.VerifyDetachedSign(sign1.FileName, sign1.FileData, file?.DisplayFileName, file?.Stream);
                     }
                     else
                     {
-                        var sign1 = lst.FirstOrDefault(f => CryptoHelper.IsMatchCerts(sig.Stream, f.signature));
-                        if (sign1.signature != null)
-                            VerifSignForm.VerifyDetachedSign(sign1.certificate, sign1.signature, file?.DisplayFileName, file?.Stream);
+                        var sign1 = lst.FirstOrDefault(f => CryptoHelper.IsMatchCerts(sig.Stream, f.FileData));
+                        if (sign1.FileData != null)
+                            VerifSignForm.VerifyDetachedSign(sign1.FileName, sign1.FileData, file?.DisplayFileName, file?.Stream);
                     }
                 }
                 else//Если раньше был старый вариант

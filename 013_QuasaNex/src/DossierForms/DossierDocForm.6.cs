@@ -9,7 +9,6 @@ using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.Security;
 using QuasaNex.Domain.Items.AssociationDocFlow;
 using QuasaNex.Domain.Items.DocFlow;
-using QuasaNex.Domain.Items.Directories;
 using QuasaNex.Domain.Items.Dossier;
 using QuasaNex.Domain.Items.Security.Perm.Enums;
 
@@ -169,7 +168,7 @@ namespace QuasaNex.DossierForms
 					{
 						// View permission is checked per document before opening, because being
 						// linked to the dossier grants no access.
-						if (!SecContext.Obj.IsGrantForDoc(DocPermissions.View, docFlowRow.DocFlowId))
+						if (!SecContext.Obj.IsGrantForDoc(DocPermissions.See, docFlowRow.DocFlowId))
 						{
 							MessageBox.Show(
 								"Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",

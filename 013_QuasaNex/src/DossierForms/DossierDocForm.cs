@@ -16,9 +16,7 @@ using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.Subject;
 using QuasaNex.Core;
 using QuasaNex.Core.AlteredControl;
-using QuasaNex.Core.Appraisal;
 using QuasaNex.Core.Extraction;
-using QuasaNex.Core.OsmiAccess;
 using QuasaNex.Domain.Items.Department;
 using QuasaNex.Domain.Items.Dossier;
 using QuasaNex.Domain.Items.Security.Logger;
@@ -34,9 +32,6 @@ namespace QuasaNex.DossierForms
 {
     using QuasaNex.Core.Classes;
     using QuasaNex.Core.Crypto.Sign;
-    using QuasaNex.Core.LogAndMessages;
-    using QuasaNex.Domain.Items.Archive.Enums;
-    using QuasaNex.Domain.Items.Catalog;
     using QuasaNex.Domain.Items.DocFlow;
     using QuasaNex.Domain.Items.DocumentType;
 
@@ -280,7 +275,7 @@ namespace QuasaNex.DossierForms
 
             // The function field is shown only when a root file carries an XML attribute with a
             // non-empty Function.
-            var hasfn = mediaList.Any(a => a.DocRoot && !string.IsNullOrEmpty(a.Stream.GetXmlAttribute()?.Function));
+            var hasfn = mediaList.Any(a => a.DocRoot && !string.IsNullOrEmpty(XmlExtract.GetXmlAttribute(a.Stream)?.Function));
             labelDocFunction.Visible = hasfn;
             textBoxDocFunction.Visible = hasfn;
 
@@ -290,7 +285,7 @@ namespace QuasaNex.DossierForms
             GetTagData();
             GetAssocDocData();
 
-            UserActionLogger.Obj.Write(UserActionType.QOpenScanFromFileSytem,
+            UserActionLogger.Obj.Write(UserActionType.ViewDocument,
                 $"Открытие карточки документа c диска / скан-копии ({DossierRow.Name})");
             Refresh();
         }
@@ -342,7 +337,7 @@ namespace QuasaNex.DossierForms
                 {
                     // Сигнатуры и доп. файлы
 
-                    if (mdRoot.Stream.ParseFnsDoc() != null)
+                    if (XmlFnsPfrExtract.ParseFnsDoc(mdRoot.Stream) != null)
                     {
                         SortFnsMediaList();
                     }
@@ -353,7 +348,7 @@ namespace QuasaNex.DossierForms
                 }
                 // Going through the property also switches every editable control. Rights are
                 // checked against the postedit permission for this document.
-                ReadOnly = !SecContext.Obj.IsGrantForDoc(DocPermissions.postedit, ScanFlowId.Value);
+                ReadOnly = !SecContext.Obj.IsGrantForDoc(DocPermissions.Edit, ScanFlowId.Value);
             }
             else
                 DossierRow = new ScanFlowRow
@@ -458,7 +453,7 @@ namespace QuasaNex.DossierForms
                 // later main documents skip it.
                 foreach (MediaRow s in sign.Where(w => !usedsig.Any(a => a.Id == w.Id)))
                 {
-                    if (m.Stream.SignMatch(s.Stream))
+                    if (SignFilesHelper.SignMatch(m.Stream, s.Stream))
                     {
                         sorted.Add(s);
                         usedsig.Add(s);
@@ -472,7 +467,7 @@ namespace QuasaNex.DossierForms
             {
                 foreach (MediaRow o in others2)
                 {
-                    if (o.Stream.SignMatch(s.Stream))
+                    if (SignFilesHelper.SignMatch(o.Stream, s.Stream))
                     {
                         sorted.AddRange(new[] { o, s });
                         usedother.Add(o);

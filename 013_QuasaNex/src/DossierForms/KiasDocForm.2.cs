@@ -9,12 +9,8 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using NLog;
-using RalleRo.Data.Factories.Actions;
-using RalleRo.Data.Factories.DataFetcher;
-using RalleRo.Data.Factories.DocFlow;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactMedia;
-using RalleRo.Data.Factories.Helper;
 using RalleRo.Data.Factories.KIAS;
 using RalleRo.Data.Factories.Security;
 using QuasaNex.Core;
@@ -24,6 +20,7 @@ using QuasaNex.Core.Helpers;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Media;
 using QuasaNex.Domain.Items.Security.Logger;
+using QuasaNex.Forms;
 using QuasaNex.Forms.DossierForms;
 using QuasaNex.Interface;
 using QuasaNex.Scheme;
@@ -43,7 +40,7 @@ namespace QuasaNex.DossierForms
         {
             string[] nsorders = new string[] { "KV_NO", "IV_NORAS", "KV_NONDS", "IV_NONDS", "PD_NORA", "PD_NONDS" };
 
-            var signs = mediaList.Where(x => SignFilesHelper.IsSingFileExist(x.Stream)).OrderBy(x => x.CreationDate).ToList();
+            var signs = mediaList.Where(x => SignFilesHelper.IsSingFileExist(x.Stream)).OrderBy(x => x.LoadDate).ToList();
             var main = mediaList.Where(x => !SignFilesHelper.IsSingFileExist(x.Stream)).ToList();
             var kvit = new List<MediaRow>();
             foreach (var item in nsorders)
@@ -174,7 +171,7 @@ namespace QuasaNex.DossierForms
             try
             {
                 new FactoryKiasDocuments().UpdateKiasDocument(KiasRow);
-                UserActionLogger.Obj.Write(UserActionType.UpdateScanCopyOrAttachDocument,
+                UserActionLogger.Obj.Write(UserActionType.EditDocument,
                     $"Обновление скан-копии или документа с диска ({KiasRow.DocNo} от {(KiasRow.DocDate.HasValue ? KiasRow.DocDate.Value.ToString("dd.MM.yyyy HH:mm:ss") : "<дата неизвестна>")} {string.Empty})");
                 Refresh();
                 labelIsInnerText.Image = mediaList.Any(a => !(string.IsNullOrEmpty(a.InnerText)))

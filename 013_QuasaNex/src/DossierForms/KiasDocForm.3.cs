@@ -12,6 +12,7 @@ using QuasaNex.Core.Crypto.Sign;
 using QuasaNex.Core.PdfStamper;
 using QuasaNex.Domain.Items.Media;
 using QuasaNex.Domain.Items.Security.Perm.Enums;
+using QuasaNex.Forms;
 using QuasaNex.Forms.Other.EditForms;
 using QuasaNex.Upload;
 using System;
@@ -494,7 +495,7 @@ namespace QuasaNex.DossierForms
 		private void MenuItemSign_Click(object sender, EventArgs e)
 		{
 			//проверка прав доступа
-			var foundPerm = SecContext.Obj.IsGrantForGlobal(GlobalPermissions.SignCreate);
+			var foundPerm = SecContext.Obj.IsGrantForGlobal(GlobalPermissions.Sign);
 			if (!foundPerm)
 			{
 				MessageBox.Show(@"Недостаточно полномочий для выполнения данной операции.

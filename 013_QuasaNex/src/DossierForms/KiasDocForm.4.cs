@@ -64,7 +64,7 @@ namespace QuasaNex.DossierForms
                 // file.
                 if (checkCryptoProArch && cpaDocQuery.IsExistCpArchMedia(cpaDocId))
                 {
-                    var signsCpArchive = cpaDocQuery.FetchCpArchSigns(cpaDocId);
+                    List<(string signName, byte[] sign)> signsCpArchive = cpaDocQuery.FetchCpArchSigns(cpaDocId);
 
                     var matchCerts = signsCpArchive
                         .Where(f => CryptoHelper.SignMatch(file?.Stream,
@@ -286,7 +286,7 @@ namespace QuasaNex.DossierForms
         {
             if (e.KeyCode == Keys.Delete)
             {
-                ((ScanFlowRow)dossierRowBindingSource.Current).DepartamentId = null;
+                KiasRow.DepartmentId = null;
                 dossierRowBindingSource.EndEdit();
                 comboBoxDepart.SelectedIndex = -1;
             }
@@ -613,7 +613,7 @@ namespace QuasaNex.DossierForms
                 var queryCpArch = new CryptoProArchFactory();
                 var cpArchId = queryCpArch.GetCryptoProIdFromDb(KiasFlowId, media.Id);
                 if (cpArchId == Guid.Empty) return;
-                var signsCpArchive = queryCpArch.FetchCpArchSigns(cpArchId);
+                List<(string signName, byte[] sign)> signsCpArchive = queryCpArch.FetchCpArchSigns(cpArchId);
 
                 // The local file itself is added so it is exported together with the archive
                 // signatures.

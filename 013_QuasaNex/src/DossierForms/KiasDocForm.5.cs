@@ -358,7 +358,7 @@ namespace QuasaNex.DossierForms
             {
                 if (bindingSourceTag[e.RowIndex] is TagRelDocumentEdit item)
                 {
-                    if (item.TypeOfTag == TagType.Boolean)
+                    if (item.TypeOfTag == TagType.Logik)
                     {
                         e.Value = @"";
                     }
@@ -378,7 +378,7 @@ namespace QuasaNex.DossierForms
                             e.Value = d % 1 == 0 ? d.ToString("F0") : d.ToString();    
                         }                        
                     }
-                    else if (item.TypeOfTag == TagType.Date)
+                    else if (item.TypeOfTag == TagType.DateType)
                     {
                         e.Value = item.TagTimestampValue?.ToString(@"dd.MM.yyyy") ?? "";
                     }
@@ -397,7 +397,7 @@ namespace QuasaNex.DossierForms
             {
                 if (bindingSourceTag[e.RowIndex] is TagRelDocumentEdit item)
                 {
-                    if (item.TypeOfTag == TagType.Boolean)
+                    if (item.TypeOfTag == TagType.Logik)
                     {
                         e.Value = @"";
                     }
@@ -417,7 +417,7 @@ namespace QuasaNex.DossierForms
                             e.Value = d % 1 == 0 ? d.ToString("F0") : d.ToString();
                         }
                     }
-                    else if (item.TypeOfTag == TagType.Date)
+                    else if (item.TypeOfTag == TagType.DateType)
                     {
                         e.Value = item.TagTimestampValue?.ToString(@"dd.MM.yyyy") ?? "";
                     }

@@ -31,7 +31,7 @@ namespace QuasaNex.DossierForms
                     {
                         // Read permission is checked per document before opening, and the form is
                         // not shown without it.
-                        if (!SecContext.Obj.IsGrantForDoc(DocPermissions.READ, row.DocFlowId))
+                        if (!SecContext.Obj.IsGrantForDoc(DocPermissions.See, row.DocFlowId))
                         {
                             MessageBox.Show(
                                 @"Недостаточно полномочий для выполнения данной операции." + "\n" +

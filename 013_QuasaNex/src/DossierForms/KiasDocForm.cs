@@ -1,19 +1,7 @@
 using QuasaNex.Core;
-using QuasaNex.Core.AppPath;
-using QuasaNex.Core.Container;
 using QuasaNex.Core.Crypto.Sign;
-using QuasaNex.Core.Dossier;
-using QuasaNex.Core.ExtensionMethods;
-using QuasaNex.Core.Main;
-using QuasaNex.Core.Messages;
-using QuasaNex.Core.Notification;
-using QuasaNex.Core.Query;
 using RalleRo.Data.Factories.FactMedia;
-using RalleRo.Data.Factories.Task;
-using QuasaNex.Domain.Items.Archive;
-using QuasaNex.Domain.Items.Counteragents;
 using QuasaNex.Domain.Items.DocFlow;
-using QuasaNex.Domain.Items.Logger;
 using QuasaNex.Domain.Items.Media;
 using QuasaNex.Domain.Items.Security.Logger;
 using QuasaNex.Domain.Items.Security.User;
@@ -31,25 +19,15 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using QuasaNex.Properties;
-using RalleRo.Data.Factories.Archive;
-using RalleRo.Data.Factories.Nomenclature;
-using RalleRo.Data.Factories.Security.Logger;
 using RalleRo.Data.Factories.DocumentTypes;
 using NLog;
 using QuasaNex.Core.AlteredControl;
 using QuasaNex.Domain.Items.Department;
-using QuasaNex.Domain.Items.Counteragent;
-using QuasaNex.Domain.Items.Counteragents.Executors;
 using QuasaNex.UserActivity.Logger;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using RalleRo.Data.Factories.Counteragent;
-using QuasaNex.Domain.Items.DocumentTree;
-using RalleRo.Data.Factories.CounterAgentEx;
-using RalleRo.Data.Factories.DocumentTree;
 using RalleRo.Data.Factories.Subject;
 using QuasaNex.Domain.Items.Tag;
-using QuasaNex.Core.Messages.Tag;
 
 namespace QuasaNex.DossierForms
 {
@@ -235,7 +213,7 @@ namespace QuasaNex.DossierForms
             GetTagData();
             GetAssocDocData();
             // Opening the card is recorded in the user activity log with the document's DocNo.
-            UserActionLogger.Obj.Write(UserActionType.DocOpen, $"Открытие карточки документа КИАС ({KiasRow.DocNo})");
+            UserActionLogger.Obj.Write(UserActionType.ViewDocument, $"Открытие карточки документа КИАС ({KiasRow.DocNo})");
             Refresh();
         }
 

@@ -178,7 +178,7 @@ namespace QuasaNex.Load
                     {
                         FileName = item.Name,
                         ContentType = item.Extension,
-                        Stream = File.ReadAllBytes(@"\\?\" + item.FullName),
+                        Stream = File.ReadAllBytes((Path.DirectorySeparatorChar == '\\' ? @"\\?\" : "") + item.FullName), // the long-path prefix is Windows-only
                         InnerText = item.FullName.Length.ToString()
                     });
                 }

@@ -9,8 +9,6 @@ using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.Nsi.FactNsiKnd;
 using RalleRo.Data.Factories.Subject;
 using QuasaNex.Core.Classes;
-using QuasaNex.Core.Configs;
-using QuasaNex.Core.Trans;
 using QuasaNex.Domain.Items.Fns;
 using QuasaNex.Domain.Items.Media;
 using Newtonsoft.Json;

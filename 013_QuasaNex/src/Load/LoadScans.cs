@@ -1,18 +1,13 @@
 using NLog;
 using RENBERIO.QuasaNex.CryptoProArchive;
 using RalleRo.Data.Factories.FactFlows;
-using RalleRo.Data.Providers;
 using QuasaNex.Core;
 using QuasaNex.Domain;
-using QuasaNex.Domain.Items.Accounting;
-using QuasaNex.Domain.Items.Counteragents;
 using QuasaNex.Domain.Items.Dossier;
-using QuasaNex.Domain.Items.DossierFileMetadata;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Media;
 using QuasaNex.Domain.Items.Security.Logger;
 using QuasaNex.Forms.DossierForms;
-using QuasaNex.Forms.DossierForms.Search;
 using QuasaNex.Forms.DossierForms.Upload;
 using QuasaNex.UserActivity;
 using QuasaNex.UserActivity.Logger;
@@ -367,11 +362,11 @@ namespace QuasaNex.Load
                   // Date, type and number are replaced only when a type or a date was recognised.
                   // Each value falls back to the current one when it is null.
                   var properties = UploadFileHelper.DocumentInfo(0, file1.InnerText);
-                  if (properties.docType != null || properties.date != null)
+                  if (properties.DocTypeId != null || properties.DocDate != null)
                   {
-                     doc.DocDate = properties.date ?? doc.DocDate;
-                     doc.DocTypeId = properties.docType ?? doc.DocTypeId;
-                     doc.DocNum = properties.num ?? doc.DocNum;
+                     doc.DocDate = properties.DocDate ?? doc.DocDate;
+                     doc.DocTypeId = properties.DocTypeId ?? doc.DocTypeId;
+                     doc.DocNum = properties.DocNumber ?? doc.DocNum;
                   }
                   // OrganizationId was set from orgId above, so .Value cannot be null here. The
                   // counteragent from the parameters is kept when none is detected.
@@ -421,7 +416,7 @@ namespace QuasaNex.Load
                   prog.Report(new UploadFileProgress { FullPath = file, LoadState = "Сохранен в БД" });
                }
 
-               UserActionLogger.Obj.Write(UserActionType.DocCreate, $"Добавление скан-копии или документа с диска ({doc.Name} от {((doc.DocDate == null) ? "<дата отсутствует>" : doc.DocDate.Value.ToString("dd.MM.yyyy HH:mm:ss"))})");
+               UserActionLogger.Obj.Write(UserActionType.ScanLoad, $"Добавление скан-копии или документа с диска ({doc.Name} от {((doc.DocDate == null) ? "<дата отсутствует>" : doc.DocDate.Value.ToString("dd.MM.yyyy HH:mm:ss"))})");
             }
             else
             {

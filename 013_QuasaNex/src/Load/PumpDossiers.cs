@@ -2,18 +2,13 @@ using NLog;
 using RalleRo.Data.Factories.DocumentTypes;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactMedia;
-using RalleRo.Data.Factories.Farmaimport;
-using RalleRo.Data.Factories.Mail;
 using RalleRo.Data.Factories.Subject;
 using QuasaNex.Core;
 using QuasaNex.Core.Extraction;
 using QuasaNex.Core.Helpers;
 using QuasaNex.Core.Utilities;
-using QuasaNex.Domain.Collections.DocumentType;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Dossier;
-using QuasaNex.Domain.Items.DossierTemplates;
-using QuasaNex.Domain.Items.Farmaimport;
 using QuasaNex.Domain.Items.Media;
 using QuasaNex.Domain.Items.Subject;
 using QuasaNex.Forms.DossierForms.Upload;
@@ -151,11 +146,11 @@ namespace QuasaNex.Load
 
                 // пробуем прочитать информацию о файлах в папке и получить связанные с этот поля для создания записи диадока
                 DocInfo docInfo = null;
-                if (ScanDocumentTypeProp == ScanDocumentType.TaxcomDispatcher)
+                if (ScanDocumentTypeProp == ScanDocumentType.TaxcomFiler)
                 {
                     docInfo = TasteTaxcom(dirInfo);
                 }
-                else if (ScanDocumentTypeProp == ScanDocumentType.Astral)
+                else if (ScanDocumentTypeProp == ScanDocumentType.AstralEdo)
                 {
                     docInfo = TasteAstral(dirInfo);
                 }
@@ -216,7 +211,7 @@ namespace QuasaNex.Load
                     // Sender and receiver are split the same way as in GetSubjects: the non-master
                     // party becomes the counterparty. With no master match, boss is empty, the
                     // direction is None and the sender is taken as the counterparty.
-                    sDirection = boss == "sender" ? ScanDocumentDirection.Output : boss == "reciever" ? ScanDocumentDirection.Income : ScanDocumentDirection.None;
+                    sDirection = boss == "sender" ? ScanDocumentDirection.Outbound : boss == "reciever" ? ScanDocumentDirection.Inbound : ScanDocumentDirection.None;
                 }
 
                 // если документ определен как декларация фнс или "расчет ежемесячных страховых взносов" pfr, то анализируем и в бд записываем необходимые поля
@@ -321,7 +316,7 @@ namespace QuasaNex.Load
                         LoadDate = DateTime.Now,
                         Name = DCInfo.DоcName,
                         Note = $"Загрузка документов из папок от {DateTime.Now:dd.MM.yyyy}",
-                        ScanType = (byte)(ScanDocumentTypeProp == ScanDocumentType.Default ? 0 : 1),
+                        ScanType = (byte)(ScanDocumentTypeProp == ScanDocumentType.ScanDocument ? 0 : 1),
                         DocTypeId = DCInfo.DocTypeId,
                         Direction = DCInfo.Direction
                     };
@@ -337,7 +332,7 @@ namespace QuasaNex.Load
                     {
                         OrganizationId = OrgId,
                         CounteragentId = fnsSubject != null ? fnsSubject.Id : CounterAgentId,
-                        Direction = ScanDocumentDirection.Output,
+                        Direction = ScanDocumentDirection.Outbound,
                         DocDate = tryFnsDate ? fnsDate : DateTime.Now,
                         Name = fnsDoc.DocName,
                         DocTypeId = fnsTypeId ?? GeneralDocumentTypeFactory.GetSpecificTypeId("1"),
@@ -355,7 +350,7 @@ namespace QuasaNex.Load
                     {
                         OrganizationId = OrgId,
                         CounteragentId = pfrSubject != null ? pfrSubject.Id : CounterAgentId,
-                        Direction = ScanDocumentDirection.Output,
+                        Direction = ScanDocumentDirection.Outbound,
                         DocDate = pfrDoc.DocDate ?? DateTime.Today,
                         Name = pfrDoc.DocName,
                         DocTypeId = pfrTypeId ?? GeneralDocumentTypeFactory.GetSpecificTypeId("1"),
@@ -378,7 +373,7 @@ namespace QuasaNex.Load
                             ? docInfo.DocName
                             : docInfo.MainDoc.Split(new[] { '\\', '/' }).LastOrDefault(),
                         Note = $"Загрузка документов из папок от {DateTime.Now:dd.MM.yyyy}",
-                        ScanType = (byte)(ScanDocumentTypeProp == ScanDocumentType.Default ? 0 : 1),
+                        ScanType = (byte)(ScanDocumentTypeProp == ScanDocumentType.ScanDocument ? 0 : 1),
                         DocTypeId = docTypeId,
                         Direction = sDirection
                     };
@@ -423,8 +418,8 @@ namespace QuasaNex.Load
 
                 // Taxcom and Astral listings already include their subfolders, and zip folders
                 // were read recursively, so only plain folders get their nested files added here.
-                if (ScanDocumentTypeProp != ScanDocumentType.TaxcomDispatcher &&
-                    ScanDocumentTypeProp != ScanDocumentType.Astral &&
+                if (ScanDocumentTypeProp != ScanDocumentType.TaxcomFiler &&
+                    ScanDocumentTypeProp != ScanDocumentType.AstralEdo &&
                     !zippo)
                 {
                     foreach (var childDir in dirInfo.GetDirectories("*", SearchOption.AllDirectories))
@@ -473,7 +468,7 @@ namespace QuasaNex.Load
                     file,
                     OrgId,
                     CounterAgentId,
-                    ScanDocumentType.Default,
+                    ScanDocumentType.ScanDocument,
                     docTypeId,
                     ScanDocumentDirection.None);
 
@@ -578,7 +573,7 @@ namespace QuasaNex.Load
 
             var subject = boss == "sender" ? docInfo.Reciever : docInfo.Sender;
             counterId = GetSubjectId(subject);
-            direction = boss == "sender" ? ScanDocumentDirection.Output : boss == "reciever" ? ScanDocumentDirection.Income : ScanDocumentDirection.None;
+            direction = boss == "sender" ? ScanDocumentDirection.Outbound : boss == "reciever" ? ScanDocumentDirection.Inbound : ScanDocumentDirection.None;
         }
 
         /// <summary>
@@ -591,7 +586,7 @@ namespace QuasaNex.Load
             // Order matters because later lookups take the first file with a matching name.
             // Top-level files come first, then the MainDocument folder, then the other subfolders.
             // Only one level of nesting is read.
-            if (ScanDocumentTypeProp == ScanDocumentType.TaxcomDispatcher)
+            if (ScanDocumentTypeProp == ScanDocumentType.TaxcomFiler)
             {
                 var files = dirInfo.GetFiles();
 
@@ -607,7 +602,7 @@ namespace QuasaNex.Load
 
                 return files;
             }
-            else if (ScanDocumentTypeProp == ScanDocumentType.Astral)
+            else if (ScanDocumentTypeProp == ScanDocumentType.AstralEdo)
             {
                 // Files directly inside the dossier folder are not collected in Astral mode. The
                 // "письмо" and "упд" folders are listed first, then the rest.
@@ -645,7 +640,7 @@ namespace QuasaNex.Load
         {
             // A counterparty is created or looked up only for an INN that passes CheckInn;
             // otherwise the caller falls back to CounterAgentId.
-            if (!string.IsNullOrEmpty(subject.Inn) && subject.Inn.CheckInn())
+            if (!string.IsNullOrEmpty(subject.Inn) && Utilities.CheckInn(subject.Inn))
             {
                 var model = new SubjectRow { Inn = subject.Inn, Kpp = subject.Kpp, FullName = subject.Name, ShortName = subject.Name };
 
@@ -839,7 +834,7 @@ namespace QuasaNex.Load
                             DocDate = xmlInfo.DocDate,
                             DocNum = xmlInfo.DocNum,
                             MainDoc = xmlFile.Name,
-                            DocType = xmlInfo.DocType == XmlDocType.Upd ? "УПД" : xmlInfo.DocType == XmlDocType.Ukd ? "УКД" : xmlInfo.DocType == XmlDocType.Akt ? "АКТ" : xmlInfo.DocType == XmlDocType.Torg12 ? "ТОРГ12" : string.Empty,
+                            DocType = xmlInfo.DocType == XmlDocType.Upd ? "УПД" : xmlInfo.DocType == XmlDocType.Ukd ? "УКД" : xmlInfo.DocType == XmlDocType.Act ? "АКТ" : xmlInfo.DocType == XmlDocType.Torg12 ? "ТОРГ12" : string.Empty,
                             Sender = new DocInfo.Org
                             {
                                 Name = xmlInfo.OrgName,
@@ -877,11 +872,11 @@ namespace QuasaNex.Load
                                 var docData = UploadFileHelper.DocumentInfo(0L, innerText);
                                 // Recognized values replace earlier ones only when present, so
                                 // data from the "упд" XML survives when recognition finds nothing.
-                                if (docData.docTypeId != null || docData.docDate != null)
+                                if (docData.DocTypeId != null || docData.DocDate != null)
                                 {
-                                    docInfo.DocDate = docData.docDate != null ? docData.docDate.Value.ToString("dd.MM.yyyy") : docInfo.DocDate;
-                                    docInfo.DocTypeId = docData.docTypeId != null ? docData.docTypeId.Value : docInfo.DocTypeId;
-                                    docInfo.DocNum = docData.docId != null ? docData.docId : docInfo.DocNum;
+                                    docInfo.DocDate = docData.DocDate != null ? docData.DocDate.Value.ToString("dd.MM.yyyy") : docInfo.DocDate;
+                                    docInfo.DocTypeId = docData.DocTypeId != null ? docData.DocTypeId.Value : docInfo.DocTypeId;
+                                    docInfo.DocNum = docData.DocNumber != null ? docData.DocNumber : docInfo.DocNum;
                                 }
 
                                 var innKpp = TextMatchHelper.GetInnKppList(innerText);

@@ -37,7 +37,7 @@ namespace QuasaNex.Load
             refined.RemoveAll(r => r.Name.ToUpper().StartsWith("ПЕЧАТ")||r.Name.ToUpper().StartsWith("ПРОТОКОЛ"));
             // Files with these extensions are excluded as well, so they can never become the main
             // file.
-            refined.RemoveAll(r => Constants.OviontExtention.Contains(r.Extension.TrimStart('.').ToLower()));
+            refined.RemoveAll(r => Constants.WellarenExtention.Contains(r.Extension.TrimStart('.').ToLower()));
 
 
 
@@ -51,7 +51,7 @@ namespace QuasaNex.Load
                     var getPardAttr = XmlExtract.GetXmlAttribute(item.FullName);
                     // Ucd and Other types fall through to signature matching instead of being
                     // returned.
-                    if (getPardAttr != null && getPardAttr.DocType != XmlDocType.Ucd && getPardAttr.DocType != XmlDocType.Other)
+                    if (getPardAttr != null && getPardAttr.DocType != XmlDocType.UkdTitPok && getPardAttr.DocType != XmlDocType.None)
                     {
                         DocInfo docInfoXml = new DocInfo()
                         {
@@ -61,7 +61,7 @@ namespace QuasaNex.Load
                             DocType = getPardAttr.DocType == XmlDocType.Upd ? "УПД" :
                                 getPardAttr.DocType == XmlDocType.Ukd ? "УКД" :
                                 getPardAttr.DocType == XmlDocType.Act ? "АКТ" :
-                                getPardAttr.DocType == XmlDocType.SellingProcent ? "ТОРГ12" :
+                                getPardAttr.DocType == XmlDocType.Torg12 ? "ТОРГ12" :
                                 getPardAttr.DocType == XmlDocType.Invoice ? "Invoice" : string.Empty,
                             Sender = new DocInfo.Org { Name = getPardAttr.OrgName, Inn = getPardAttr.OrgInn, Kpp = getPardAttr.OrgKpp },
                             Reciever = new DocInfo.Org { Name = getPardAttr.CounterName, Inn = getPardAttr.CounterInn, Kpp = getPardAttr.CounterKpp },
@@ -156,7 +156,7 @@ namespace QuasaNex.Load
             if (fileInfo.Extension.ToLower() == ".xml")
             {
                 var getPardAttr = XmlExtract.GetXmlAttribute(fileInfo.FullName);
-                if (getPardAttr != null && getPardAttr.DocType != XmlDocType.Ucd && getPardAttr.DocType != XmlDocType.Other)
+                if (getPardAttr != null && getPardAttr.DocType != XmlDocType.UkdTitPok && getPardAttr.DocType != XmlDocType.None)
                 {
                     docInfo = new DocInfo()
                     {
@@ -167,7 +167,7 @@ namespace QuasaNex.Load
                         DocType = getPardAttr.DocType == XmlDocType.Upd ? "УПД" :
                             getPardAttr.DocType == XmlDocType.Ukd ? "УКД" :
                             getPardAttr.DocType == XmlDocType.Act ? "АКТ" :
-                            getPardAttr.DocType == XmlDocType.SellingProcent ? "ТОРГ12" : string.Empty,
+                            getPardAttr.DocType == XmlDocType.Torg12 ? "ТОРГ12" : string.Empty,
                         Sender = new DocInfo.Org { Name = getPardAttr.OrgName, Inn = getPardAttr.OrgInn, Kpp = getPardAttr.OrgKpp },
                         Reciever = new DocInfo.Org { Name = getPardAttr.CounterName, Inn = getPardAttr.CounterInn, Kpp = getPardAttr.CounterKpp }
                     };

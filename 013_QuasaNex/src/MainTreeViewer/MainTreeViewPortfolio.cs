@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using RalleRo.Data.Factories.FactDocuments;
 using System.Windows.Forms;
 using RalleRo.Data.Factories.FactSchemes;
-using RalleRo.Data.Factories.FactUsers;
 using QuasaNex.Domain.Items.Scheme;
 using QuasaNex.Forms.NavTree;
 

@@ -7,32 +7,17 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Autofac;
 using RalleRo.Data.Factories.Department;
-using RalleRo.Data.Factories.NormalDocument;
 using RalleRo.Data.Factories.TreeView;
 using QuasaNex.Classes.MainTreeViewer.SortRules;
 using QuasaNex.Core;
 using QuasaNex.Core.Classes;
-using QuasaNex.DbCache;
 using System.Windows.Forms;
 using QuasaNex.Domain.Items.DocumentType;
 using QuasaNex.Domain.Items.MainTreeView;
-using QuasaNex.Domain.Items.Package;
-using QuasaNex.Domain.Items.TorgTwelve;
-using QuasaNex.Domain.Items.UniversalCorrectionDocument;
 using QuasaNex.Forms.NavTree;
 using QuasaNex.Interface;
-using QuasaNex.Models;
 using RalleRo.Data.Factories.Security;
-using RalleRo.Data.Factories.Packet;
-using RalleRo.Data.Factories.TorgTwelve;
-using RalleRo.Data.Factories.UniversalCorrectionDocument;
-using RalleRo.Data.Factories.UniversalTransferDocument;
-using RalleRo.Data.Factories.AverageRate;
-using RalleRo.Data.Factories.TaxCompliance;
-using QuasaNex.Domain.Items.AverageRate;
 using QuasaNex.Domain.Items.Security.Perm.Enums;
-using QuasaNex.Domain.Items.TaxComplianceEmployee;
-using QuasaNex.Domain.Items.UniversalTransferDocument;
 
 namespace QuasaNex.MainTreeViewer
 {
@@ -58,7 +43,7 @@ namespace QuasaNex.MainTreeViewer
             // departMode picks which rows feed the tree. The department views (GetDeps, the
             // departmentId filters) rely on the DepartmentId and DepartmentName of these rows.
             ListTreeInfo = departMode ? fact.GetTreeInfoDepartment() : fact.GetTreeInfo();
-            ListDepartmentInfo = new DiadocDepartmentFactory().GetDepartments();
+            ListDepartmentInfo = new DiadocDepartmentFactory().GetDepartments(new int[0]);
         }
 
         /// <summary>
@@ -307,7 +292,7 @@ namespace QuasaNex.MainTreeViewer
             {
                 // Organisations the current user may not see documents of are dropped here.
                 // Everything built from GetOrgs inherits this filter.
-                if (SecContext.Obj.IsGrantForOrg(OrgPermissions.CanSeeDocuments, org.OrgId))
+                if (SecContext.Obj.IsGrantForOrg(OrgPermissions.See, org.OrgId))
                     res.Add((org.OrgName, org.OrgId, org.OrgInn, org.OrgKpp));
             }
 

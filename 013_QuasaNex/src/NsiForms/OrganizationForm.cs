@@ -107,7 +107,7 @@ namespace QuasaNex.NsiForms
                     // Owners means rows marked Master for which the user also holds the export
                     // permission for that organization. Master rows without that grant are hidden
                     // here, but the Master flag alone decides in GetData(int).
-                    list = list.Where(w => w.Master && SecContext.Obj.IsGrantForOrg(OrgPermissions.ExportDocOrg, w.Id)).ToList();
+                    list = list.Where(w => w.Master && SecContext.Obj.IsGrantForOrg(OrgPermissions.See, w.Id)).ToList();
                 }
                 else if (Filter == ItemFilter.Counters)
                 {
@@ -260,7 +260,7 @@ namespace QuasaNex.NsiForms
         {
             // Adding is checked against the global permission, while editing is checked per
             // organization.
-            if (SecContext.Obj.IsDeniedForGlobal(GlobalPermissions.CreateEditOrg))
+            if (SecContext.Obj.IsDeniedForGlobal(GlobalPermissions.AddDelOrg))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.", "Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -305,7 +305,7 @@ namespace QuasaNex.NsiForms
             SubjectRow sr = dataGridViewSubjects.CurrentRow.DataBoundItem as SubjectRow;
             if (sr != null)
             {
-                if (!SecContext.Obj.IsGrantForOrg(OrgPermissions.CreateEditOrg, sr.Id))
+                if (!SecContext.Obj.IsGrantForOrg(OrgPermissions.Edit, sr.Id))
                 {
                     MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.", "Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
@@ -332,7 +332,7 @@ namespace QuasaNex.NsiForms
 
         private void RemoveSubject()
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.CreateEditOrg))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.AddDelOrg))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.", "Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -347,11 +347,11 @@ namespace QuasaNex.NsiForms
                     // Restricted means dependent records still point at this organization. Any
                     // other non-success result is an error whose details are in the log.
                     DeletingResult result = new SubjectFactory().RemoveSubject(sr.Id);
-                    if (result == DeletingResult.Successed)
+                    if (result == DeletingResult.Success)
                     {
                         GetData();
                     }
-                    else if (result == DeletingResult.Restricted)
+                    else if (result == DeletingResult.IdInUse)
                     {
                         MessageBox.Show("Невозможно удалить данную организацию.\nНеобходимо предварительно удалить прикрепленные к ней документы, портфели с документами, подразделения или иные сущности.", @"Удаление", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
@@ -377,7 +377,7 @@ namespace QuasaNex.NsiForms
                 if (_mode == OrgFormOpenMode.Edit || _mode == OrgFormOpenMode.EditMyOrg || _mode == OrgFormOpenMode.EditCounteragent)
                 {
                     // нужно проверить есть ли реальная возможность отредактировать запись
-                    if (!SecContext.Obj.IsGrantForOrg(OrgPermissions.CreateEditOrg, sr.Id))
+                    if (!SecContext.Obj.IsGrantForOrg(OrgPermissions.Edit, sr.Id))
                     {
                         MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.", "Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
@@ -448,19 +448,19 @@ namespace QuasaNex.NsiForms
 
         private void ToolStripMenuItemRemoveAll_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.CreateEditOrg))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.AddDelOrg))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.", "Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
             SubjectFactory factory = new SubjectFactory();
-            SubjectList list = factory.GetSubjectList(false);
+            var list = factory.GetSubjectList(false);
             int count = 0;
             foreach (var row in list)
             {
                 // Only successful removals are counted. Restricted or failed rows are skipped
                 // without a message.
-                if (factory.RemoveSubject(row.Id) == DeletingResult.Successed)
+                if (factory.RemoveSubject(row.Id) == DeletingResult.Success)
                     ++count;
             }
             MessageBox.Show($"Удалено {count} организаций", @"Удаление", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -2,33 +2,13 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NLog;
 using RENBERIO.QuasaNex.DomainLogic;
-using RENBERIO.QuasaNex.DomainLogic.Classes;
-using RENBERIO.QuasaNex.DomainLogic.Crypto;
 using RalleRo;
-using RalleRo.Data.Factories.Diadoc;
-using RalleRo.Data.Factories.DocumentType;
 using RalleRo.Data.Factories.FactFindFile;
-using RalleRo.Data.Factories.Projection;
 using RalleRo.Data.Factories.Security;
-using RalleRo.Data.Factories.Sign;
 using RalleRo.Data.Factories.Subject;
 using RalleRo.Data.Factories.Tag;
-using RalleRo.Data.Logic;
-using RalleRo.Data.Logic.Diadoc;
 using QuasaNex.Core.Classes;
-using QuasaNex.CryptoProArchive;
-using QuasaNex.DocumentList;
-using QuasaNex.DossierEditor;
-using QuasaNex.InspectionKias;
-using QuasaNex.KiasInspection;
-using QuasaNex.PaymentOrderForm;
-using QuasaNex.ScanDocumentSender;
-using QuasaNex.SecurityEditor;
-using QuasaNex.SendOut;
-using QuasaNex.SignAttentionForm;
-using QuasaNex.TorgTwelve;
 using QuasaNex.UserActivity;
-using QuasaNex.UserSignForm;
 using QuasaNex.SearchForm;
 using System;
 using System.Collections.Generic;
@@ -39,12 +19,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using ClosedXML.Excel;
 using DataTable = System.Data.DataTable;
-using RENBERIO.QuasaNex.TorgTwelve.Classes;
 
 
-using QuasaNex.Core.Enum;
 using QuasaNex.Domain.Items.FindFile;
-using QuasaNex.Domain.Items.Diadoc.Sign;
 
 namespace QuasaNex.SearchForm
 {
@@ -174,7 +151,7 @@ namespace QuasaNex.SearchForm
                 
                 // Every row is stamped as a value setting of the current user before it is
                 // returned.
-                result.ForEach(fe => { fe.SettingType = QuasaNex.Domain.Items.Security.User.SettingType.Value; fe.UserId = SecContext.Obj.CurrentUser.UserId; });
+                result.ForEach(fe => { fe.SettingType = QuasaNex.Domain.Items.Security.User.SettingType.SearchControlValue; fe.UserId = SecContext.Obj.CurrentUser.UserId; });
                 
                 return result;
             }
@@ -201,10 +178,10 @@ namespace QuasaNex.SearchForm
             var check = NotFillingFindCriteria();
             // ImageIndex -1 shows no image. A provider gets the marker image only while it has
             // some search criteria filled in.
-            labelDiadocDow.ImageIndex = check.noDiadoc ? -1 : 1;
-            labelSbisDow.ImageIndex = check.noSbis ? -1 : 1;
-            labelScanDow.ImageIndex = check.noScan ? -1 : 1;
-            labelKiasDow.ImageIndex = check.noKias ? -1 : 1;
+            labelDiadocDow.ImageIndex = check.diadoc ? -1 : 1;
+            labelSbisDow.ImageIndex = check.sbis ? -1 : 1;
+            labelScanDow.ImageIndex = check.scan ? -1 : 1;
+            labelKiasDow.ImageIndex = check.kias ? -1 : 1;
         }
 
         
@@ -235,7 +212,7 @@ namespace QuasaNex.SearchForm
 
                 // The confirmation is asked only when no provider has any criteria. An unfiltered
                 // search can return the whole archive.
-                if (check.noDiadoc && check.noSbis && check.noScan && check.noKias &&
+                if (check.diadoc && check.sbis && check.scan && check.kias &&
                     MessageBox.Show(criteria, "Предупреждение",
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question)
                     == DialogResult.No)
@@ -248,7 +225,7 @@ namespace QuasaNex.SearchForm
                 // The query uses the Searching object that ComplectQuery just rebuilt, so it
                 // reflects the form as it is now.
                 var find = new RalleRo.Data.Factories.FactFindFile.FindFileFactory(Searching);
-                FoundDocuments = find.Total();
+                FoundDocuments = find.FindMe();
                 var table =  FoundDocuments.ToSortableBindingList();
                 bindingSourceGrid.DataSource = table;
                 dataGridViewDocs.DataSource = bindingSourceGrid;
@@ -280,7 +257,7 @@ namespace QuasaNex.SearchForm
             {
                 MediaInnerText = textBoxText.Text.Trim(),
                 MediaInnerTextType = string.IsNullOrEmpty(textBoxText.Text.Trim()) ? FileTextSearchType.None :
-                    checkBoxLikeOrFullText.Checked ? FileTextSearchType.Full : FileTextSearchType.Like,
+                    checkBoxLikeOrFullText.Checked ? FileTextSearchType.FreeText : FileTextSearchType.Like,
                 DossierName = textBoxName.Text.Trim(),
                 DossierNote = textBoxNote.Text.Trim(),
                 MediaFileName = textBoxFile.Text.Trim(),
@@ -367,7 +344,7 @@ namespace QuasaNex.SearchForm
             else
             {
                 if (checkBoxDiadocSelect.Checked) Searching.KindDocFlow.Add(DocFlowKind.Diadoc);
-                if (checkBoxScanSelect.Checked) Searching.KindDocFlow.Add(DocFlowKind.Scan);
+                if (checkBoxScanSelect.Checked) Searching.KindDocFlow.Add(DocFlowKind.Dossier);
                 if (checkBoxSbisSelect.Checked) Searching.KindDocFlow.Add(DocFlowKind.Sbis);
             }
             for (int i = 0; i < checkedListBoxScanDirection.Items.Count; i++)

@@ -10,50 +10,30 @@ using System.Linq;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using RalleRo.Data.Factories;
-using RalleRo.Data.Factories.ArchiveDossier;
-using RalleRo.Data.Factories.Company;
-using RalleRo.Data.Factories.Diadoc;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactMedia;
 using RalleRo.Data.Factories.FactUser;
 using RalleRo.Data.Factories.KIAS;
 using RalleRo.Data.Factories.Sbis;
 using RalleRo.Data.Factories.Security;
-using RalleRo.Data.Factories.System;
 using QuasaNex.Core;
 using QuasaNex.Core.AlteredControl;
-using QuasaNex.Core.AppProcess;
 using QuasaNex.Core.Classes;
 using QuasaNex.Core.Forms.Wait;
 using QuasaNex.Domain.Items;
-using QuasaNex.Domain.Items.Company;
 using QuasaNex.Domain.Items.Diadoc;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Fns;
-using QuasaNex.Domain.Items.Message;
 using QuasaNex.Domain.Items.Security.Perm.Enums;
 using QuasaNex.Domain.Items.Security.User;
 using QuasaNex.Domain.Items.Sbis;
-using QuasaNex.Domain.Items.Service;
-using QuasaNex.Domain.Items.Types;
 using QuasaNex.DossierForms;
 using QuasaNex.Forms.DiadocForms;
 using QuasaNex.Forms.FnsForms;
 using QuasaNex.Forms.Sbis;
-using QuasaNex.Forms.Security;
-using QuasaNex.Interface.Components;
 using QuasaNex.Upload;
-using QuasaNex.CheckBoxDropdownComponent;
-using RalleRo.Data.Factories.FactWorkPlace;
-using QuasaNex.DossierDDForms;
-using QuasaNex.Domain.Items.OperationStage;
-using QuasaNex.Forms.AccountingForms;
-using QuasaNex.Forms.Security.SecurityJournal;
-using QuasaNex.Forms.WorkplaceForms;
 
-using static RalleRo.Data.Mailing.EmailSender;
 using System.IO.Compression;
-using QuasaNex.Forms.EmailSystems;
 
 namespace QuasaNex.SearchForm
 {
@@ -292,7 +272,7 @@ namespace QuasaNex.SearchForm
                 // The row index is used directly against the bound list, which assumes the grid is
                 // not sorted apart from that list.
                 var fileFind = ((BindingList<FindFileRow>) bindingSourceGrid.DataSource)[e.RowIndex];
-                if (!SecContext.Obj.IsGrantForDoc(DocPermissions.Find, fileFind.DocFlowId))
+                if (!SecContext.Obj.IsGrantForDoc(DocPermissions.See, fileFind.DocFlowId))
                 {
                     MessageBox.Show($"Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                                         "Баланс-2: Архив ЭДО. Проверка полномочий",
@@ -301,7 +281,7 @@ namespace QuasaNex.SearchForm
                 }
 
                 // Each channel has its own card form, and the flow lookup differs per channel.
-                if (fileFind.Kind == FlowType.Nds)
+                if (fileFind.Kind == FlowType.ScanFlow)
                 {
                     var disk = new DossierDocForm(fileFind.DocFlowId);
                     disk.FocusRow(fileFind.MediaId);
@@ -317,7 +297,7 @@ namespace QuasaNex.SearchForm
                     var sbisFlow = new SbisFlowFactory().GetSbisFlowList(fileFind.DocFlowId).FirstOrDefault();
                     new SbisDocForm(sbisFlow.FlowId).ShowDialog();
                 }
-                else if (fileFind.Kind == FlowType.Fns)
+                else if (fileFind.Kind == FlowType.KonturExternFlow)
                 {
                     var fnsDoc = new KonturExternFlowFactory().FetchFnsList(fileFind.DocFlowId).FirstOrDefault();
                     new FnsFiles(fnsDoc).ShowDialog();
@@ -381,7 +361,7 @@ namespace QuasaNex.SearchForm
             if (setting != null)
             {
                 var userSettingFactory = new UserSettingFactory();
-                userSettingFactory.RemoveUserSetting(SecContext.Obj.CurrentUser.UserId, new[] { SettingType.FindFileForm, }, null);
+                userSettingFactory.RemoveUserSetting(SecContext.Obj.CurrentUser.UserId, new[] { SettingType.SearchControlValue, }, null);
                 userSettingFactory.SetUserSetting(setting);
             }
         }
@@ -403,11 +383,11 @@ namespace QuasaNex.SearchForm
 
                 if (e.ColumnIndex == 0)
                 {
-                    if (fileFind.Kind == FlowType.Nds)
+                    if (fileFind.Kind == FlowType.ScanFlow)
                         e.CellStyle.BackColor = Constants.DiscDocBackColor;
                     else if (fileFind.Kind == FlowType.Diadoc)
                         e.CellStyle.BackColor = Constants.DiadocBackColor;
-                    else if (fileFind.Kind == FlowType.Fns)
+                    else if (fileFind.Kind == FlowType.KonturExternFlow)
                         e.CellStyle.BackColor = Color.LightYellow;
                     else if (fileFind.Kind == FlowType.Sbis)
                         e.CellStyle.BackColor = Constants.SbisBackColor;

@@ -3,44 +3,25 @@ using NLog;
 using RENBERIO.QuasaNex.CryptoProArchive.Service;
 using RalleRo;
 using RalleRo.Data;
-using RalleRo.Data.Factories.Common;
-using RalleRo.Data.Factories.DbManage;
-using RalleRo.Data.Factories.Document;
 using RalleRo.Data.Factories.FactArchive;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactMedia;
-using RalleRo.Data.Factories.FactModule;
-using RalleRo.Data.Factories.FactReference;
-using RalleRo.Data.Factories.Organization;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.TreeView;
-using RalleRo.Data.Sql.SqlDataSet;
-using RalleRo.Data.Sql.TableAdapters;
 using QuasaNex.Core;
 using QuasaNex.Core.Classes;
 using QuasaNex.Domain.Items;
 using QuasaNex.Domain.Items.ArchiveData;
-using QuasaNex.Domain.Items.Documents.CloudRoom;
+using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.DocumentBand;
-using QuasaNex.Domain.Items.DocumentBand.DocFileData;
 using QuasaNex.Domain.Items.Security.Logger;
 using QuasaNex.Domain.Items.Security.Perm;
-using QuasaNex.Domain.Items.Security.Senator;
+using QuasaNex.Domain.Items.Security.Perm.Enums;
 using QuasaNex.Forms.ArchiveForm;
-using QuasaNex.Forms.CardDoc;
-using QuasaNex.Forms.Download;
-using QuasaNex.Forms.Download.Foms;
-using QuasaNex.Forms.Doc;
 using QuasaNex.Forms.GroupDoc;
 using QuasaNex.Forms.MultiSignForm;
-using QuasaNex.Forms.SearchTree.TreeModel;
-using QuasaNex.Forms.Settings.FormRoute;
-using QuasaNex.Services.SettingsModuleTable.FormSettingModule;
 using QuasaNex.Upload;
 using QuasaNex.UserActivity.Logger;
-using QuasaNex.Utilites;
-using QuasaNex.Utilites.Archive;
-using QuasaNex.Utilites.Xml;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -166,11 +147,11 @@ namespace QuasaNex.SearchForm
                     // so this only sets its state.
                     if (!LocalSettings.Instance.CanRemoveEdoDoc)
                         menuItemRemove.Visible = dgv.SelectedRows.Cast<DataGridViewRow>()
-                                                    .Any(a => ((FindFileRow) a.DataBoundItem).Kind == FlowType.Document);
+                                                    .Any(a => ((FindFileRow) a.DataBoundItem).Kind == FlowType.ScanFlow);
                     // Signing is offered only when at least one row is a Document. The sign
                     // handler filters out the other kinds again, because the selection may be
                     // mixed.
-                    if(dgv.SelectedRows.Cast<DataGridViewRow>().Any(a => ((FindFileRow)a.DataBoundItem).Kind == FlowType.Document))
+                    if(dgv.SelectedRows.Cast<DataGridViewRow>().Any(a => ((FindFileRow)a.DataBoundItem).Kind == FlowType.ScanFlow))
                     {
                         menu.Items.AddRange(new ToolStripItem[]{
                             new ToolStripSeparator(),
@@ -285,7 +266,7 @@ namespace QuasaNex.SearchForm
                     foreach (var rw in rows)
                     {
                         rw.IsArchive = true;
-                        UserActionLogger.Obj.Write(UserActionType.ArchiveManage,
+                        UserActionLogger.Obj.Write(UserActionType.MarkDocumentAsArchived,
                                                    $"Поставлена отметка удаления документа {rw.DocumentName} от {rw.DocumentDate}");
                     }
                 }
@@ -383,7 +364,7 @@ namespace QuasaNex.SearchForm
             // Both filters are opened to ViewAll so that every document of the packet is listed,
             // whatever the search filters are.
             filter.FlowFilter.ViewAll = true; filter.RouteFilter.ViewAll = true;
-            new GroupDocForm(TreeViewFactory.GetPacketDocs(sel.PacketId, sel.OrganizationId, filter),
+            new GroupDocForm(TreeViewFactory.GetPacketDocs(sel.PacketId, sel.OrganizationId ?? 0, filter),
                 "Документы Диадок, входящие в пакет").ShowDialog();
 
         }
@@ -393,7 +374,7 @@ namespace QuasaNex.SearchForm
             // Only documents of kind Document are passed to signing. Rows of other kinds in the
             // selection are ignored.
             var Ids = dataGridViewDocs.SelectedRows.Cast<DataGridViewRow>()
-                                      .Where(w=>((FindFileRow)w.DataBoundItem).Kind == FlowType.Document)
+                                      .Where(w=>((FindFileRow)w.DataBoundItem).Kind == FlowType.ScanFlow)
                                       .Select(s => ((FindFileRow)s.DataBoundItem).DocFlowId)
                                       .ToArray();
             var form = new MultiSignForm(Ids);
@@ -416,7 +397,7 @@ namespace QuasaNex.SearchForm
                     // that there is no separate sorted view.
                     var val = (FindFileRow)bindingSourceGrid[row.Index];
                     //Проверка полномочия на архивные действия для текущего документа
-                    if (!SecContext.Obj.IsGrantForDoc(DocPermissions.Archive, val.DocFlowId))
+                    if (!SecContext.Obj.IsGrantForDoc(DocPermissions.Delete, val.DocFlowId))
                     {
                         notGrant += 1; //Если не хватает, то считаем количество таких записей
                         continue;
@@ -428,13 +409,13 @@ namespace QuasaNex.SearchForm
 
                     // This entry is written for every permitted row, including rows already
                     // marked.
-                    UserActionLogger.Obj.Write(UserActionType.ArchiveManage, $"Поставлена отметка удаления документа {fileRowMark.DocumentName} от {fileRowMark.DocumentDate}");
+                    UserActionLogger.Obj.Write(UserActionType.MarkDocumentAsArchived, $"Поставлена отметка удаления документа {fileRowMark.DocumentName} от {fileRowMark.DocumentDate}");
                 }
                 if (notGrant > 0)
                 {
                     MessageBox.Show($"Недостаточно полномочий для выполнения данной операции в отношении {notGrant} документов.\n" +
-                                    $"Обратитесь к администратору программы {ApplicationProperty.BrandName}."
-                                    , $"{ApplicationProperty.BrandName}. Проверка полномочий",
+                                    $"Обратитесь к администратору программы {Constants.ProgramName}."
+                                    , $"{Constants.ProgramName}. Проверка полномочий",
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 //убираются документы  по которым полномочиЯ недостаточно
@@ -500,7 +481,7 @@ namespace QuasaNex.SearchForm
                     var fileRowMark = (FindFileRow)bindingSourceGrid[row.Index];
                     res.Add(fileRowMark.DocFlowId,fileRowMark.IsArchive);
                     if(fileRowMark.IsArchive)
-                        UserActionLogger.Obj.Write(UserActionType.ArchiveManage, $"Снята отметка удаления документа {fileRowMark.DocumentName} от {fileRowMark.DocumentDate}");
+                        UserActionLogger.Obj.Write(UserActionType.MarkDocumentAsArchived, $"Снята отметка удаления документа {fileRowMark.DocumentName} от {fileRowMark.DocumentDate}");
                 }
                 // Only rows that are currently marked are sent to clear the flag. The local flags
                 // are then set from this same list, so unmarked rows stay unmarked.
@@ -535,7 +516,7 @@ namespace QuasaNex.SearchForm
             }
             // Path.Combine with a single argument returns that path unchanged.
             var path = Path.Combine(folderDialog.SelectedPath);
-            var upload = new UploadFiles(path, MediaFilter.PrintCopy, false, false, false);
+            var upload = new UploadFiles(path, MediaFilter.PrintForm, false, false, false);
             var docName = string.Empty;
             var count = 0;
             try

@@ -12,9 +12,7 @@ using DocumentFormat.OpenXml.Spreadsheet;
 using RalleRo.Data.Factories.FactFindFile;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactSchemes;
-using RalleRo.Data.Factories.JournalFactory;
 using RalleRo.Data.Factories.Sbis;
-using RalleRo.Data.Factories.WorkTables;
 using QuasaNex.Core;
 using QuasaNex.Core.Classes;
 using QuasaNex.Core.Forms.Wait;
@@ -22,7 +20,6 @@ using QuasaNex.Domain.Items;
 using QuasaNex.Domain.Items.Diadoc;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Fns;
-using QuasaNex.Domain.Items.Remove;
 using QuasaNex.Domain.Items.Scheme;
 using QuasaNex.Domain.Items.Sbis;
 using QuasaNex.DossierForms;
@@ -56,7 +53,7 @@ namespace QuasaNex.SearchForm
             if (toolStripItem != null && this.bindingSourceGrid.Count > 0)
             {
                 var row = (FindFileRow)this.bindingSourceGrid[(int)toolStripItem.Tag];
-                if (row.Kind == FlowType.General)
+                if (row.Kind == FlowType.ScanFlow)
                 {
                     var form = new DossierDocForm(row.DocFlowId, false);
                     form.FocusRow(row.MediaId);
@@ -74,7 +71,7 @@ namespace QuasaNex.SearchForm
                     return;
                 }
 
-                if (row.Kind == FlowType.Fns)
+                if (row.Kind == FlowType.KonturExternFlow)
                 {
                     var form = new FnsFiles(new KonturExternFlowFactory().FetchFnsList(row.DocFlowId).FirstOrDefault());
                     form.ShowDialog();
@@ -111,7 +108,7 @@ namespace QuasaNex.SearchForm
             // The plain prompt is replaced only when at least one selected row came from an EDO
             // channel; which warning is used follows CanRemoveEdoDoc, so the text matches what the
             // loop below will actually remove.
-            if (selectedCollection.Cast<DataGridViewRow>().Any(a => ((FindFileRow) a.DataBoundItem).Kind != FlowType.General))
+            if (selectedCollection.Cast<DataGridViewRow>().Any(a => ((FindFileRow) a.DataBoundItem).Kind != FlowType.ScanFlow))
             {
                 if (LocalSettings.Instance.CanRemoveEdoDoc)
                 {
@@ -143,7 +140,7 @@ namespace QuasaNex.SearchForm
                 // binding source must be in the same order at this point.
                 var row = (FindFileRow) this.bindingSourceGrid[selectedRow.Index];
 
-                if (LocalSettings.Instance.CanRemoveEdoDoc || row.Kind == FlowType.General)
+                if (LocalSettings.Instance.CanRemoveEdoDoc || row.Kind == FlowType.ScanFlow)
                 {
                     operationList.Add(row.DocFlowId, (row.Kind,
                         $"Удаление документа {row.DocumentName} от {row.DocFlowDate}"));

@@ -20,7 +20,7 @@ using QuasaNex.Domain.Items.Security.User;
 using QuasaNex.Domain.Items.Security.User.Enums;
 using QuasaNex.Domain.Items.Subject;
 using QuasaNex.Forms.Other;
-using QuasaNex.Forms.UserControls.DocumentBand;
+using static QuasaNex.Forms.UserControls.DocumentBand;
 using GeneralDepartmentFactory = RalleRo.Data.Factories.Department.GeneralDepartmentFactory;
 
 namespace QuasaNex.SearchForm
@@ -347,7 +347,7 @@ namespace QuasaNex.SearchForm
 
         private void buttonUseParam_Click(object sender, EventArgs e)
         {
-            List<UserSettingRow> settings = new UserSettingFactory().GetUserSetting(SecContext.Obj.CurrentUser.UserId, new[] { SettingType.FilterValues });
+            List<UserSettingRow> settings = new UserSettingFactory().GetUserSetting(SecContext.Obj.CurrentUser.UserId, new[] { SettingType.SearchControlValue });
             SetMemorizedValue(settings);
         }
 
@@ -442,7 +442,7 @@ namespace QuasaNex.SearchForm
                 return new int[] { };
             // Non-admins get only the master organisations where they are allowed to create
             // documents.
-            return new SubjectFactory().GetMasterSubjectList().Where(w => SecContext.Obj.IsGrantForOrg(Domain.Items.Security.Perm.Enums.OrgPermissions.DocCreate, w.Id)).Select(s => s.Id).ToArray();
+            return new SubjectFactory().GetMasterSubjectList().Where(w => SecContext.Obj.IsGrantForOrg(Domain.Items.Security.Perm.Enums.OrgPermissions.Edit, w.Id)).Select(s => s.Id).ToArray();
         }
 
         private int[] GetGeneralDocTypeByPermission()
@@ -450,7 +450,7 @@ namespace QuasaNex.SearchForm
             if (SecContext.Obj.CurrentUser.UserType == UserType.Admin)
                 return new int[] { };
             // Non-admins get only the general document types they are allowed to view.
-            return new GeneralDocumentTypeFactory().FetchGeneralDocTypeList().Where(w => SecContext.Obj.IsGrantForDocType(Domain.Items.Security.Perm.Enums.DocPermissions.DocView, w.Id)).Select(s => s.Id).ToArray();
+            return new GeneralDocumentTypeFactory().FetchGeneralDocTypeList().Where(w => SecContext.Obj.IsGrantForDocType(Domain.Items.Security.Perm.Enums.DocPermissions.See, w.Id, 0, 0)).Select(s => s.Id).ToArray();
         }
 
         private bool isBriefCase
@@ -570,14 +570,14 @@ namespace QuasaNex.SearchForm
             UserSettingRow row = new UserSettingRow
             {
                 UserId = SecContext.Obj.CurrentUser.UserId,
-                SettingType = SettingType.ColumnProperty,
+                SettingType = SettingType.GridColumnValue,
                 Keys = "SearchGridColumns",
                 Value = value
             };
             var us = new UserSettingFactory();
             // The old record is removed before the new one is written, so exactly one
             // "SearchGridColumns" column setting exists per user.
-            us.RemoveUserSetting(SecContext.Obj.CurrentUser.UserId, new[] { SettingType.ColumnProperty }, @"SearchGridColumns");
+            us.RemoveUserSetting(SecContext.Obj.CurrentUser.UserId, new[] { SettingType.GridColumnValue }, @"SearchGridColumns");
             us.SetUserSetting(new List<UserSettingRow> { row });
         }
 

@@ -10,8 +10,7 @@ using System.Windows.Forms;
 using Newtonsoft.Json;
 using QuasaNex.Domain.Items;
 using QuasaNex.Domain.Items.Security.User;
-using QuasaNex.Forms.TreeForm;
-using QuasaNex.Forms.UserControls.DocumentBand;
+using static QuasaNex.Forms.UserControls.DocumentBand;
 
 namespace QuasaNex.SearchForm
 {
@@ -23,7 +22,7 @@ namespace QuasaNex.SearchForm
             UserSettingFactory userSetting = new UserSettingFactory();
             // Reads the first "SearchGridColumns" setting saved for the current user; when the
             // user has none, the grid keeps its designer widths, visibility and sort.
-            UserSettingRow usrStRow = userSetting.GetUserSetting(SecContext.Obj.CurrentUser.UserId, SettingType.CustomJson, "SearchGridColumns").FirstOrDefault();
+            UserSettingRow usrStRow = userSetting.GetUserSetting(SecContext.Obj.CurrentUser.UserId, new[] { SettingType.GridColumnValue }, "SearchGridColumns").FirstOrDefault();
 
             if (usrStRow != null)
             {
@@ -72,7 +71,7 @@ namespace QuasaNex.SearchForm
                                             ? ListSortDirection.Descending
                                             : ListSortDirection.Ascending;
 
-                                        ((IBindingList)(bindingSourceGrid.DataSource as SortableBindingList<FindFileRow>))
+                                        ((IBindingList)(bindingSourceGrid.DataSource as SortableBindingListExt<FindFileRow>))
                                             .ApplySort(property, direction);
 
                                         // The grid column is looked up by the property name, not
@@ -104,7 +103,7 @@ namespace QuasaNex.SearchForm
         /// </summary>
         private void buttonColumnSortNull_Click(object sender, EventArgs e)
         {
-            var sortableList = bindingSourceGrid.DataSource as SortableBindingList<FindFileRow>;
+            var sortableList = bindingSourceGrid.DataSource as SortableBindingListExt<FindFileRow>;
             // Nothing is done while the grid is bound to anything other than a
             // SortableBindingList<FindFileRow>.
             if (sortableList == null) return;

@@ -500,7 +500,7 @@ namespace QuasaNex.SearchForm
                 comboBoxType.Items.Add(dt.Value);
             }
 
-            (from o in DocStatusFactory.FetchFlowStatus(FlowType.Incoming)
+            (from o in DocStatusFactory.FetchFlowStatus(FlowType.DiadocFlow)
              orderby o.Status
              select o)
              .ToList()

@@ -1,24 +1,14 @@
-using RENBERIO.QuasaNex.SbisApi.Api.Action;
-using RENBERIO.QuasaNex.SbisApi.Api.SbisApiActionImpl;
-using RENBERIO.QuasaNex.SbisApi.Api.Types.BLTypes;
-using RENBERIO.QuasaNex.SbisApi.Api.Types.BLTypes.ProcDelo;
-using RalleRo.Data.Factories.ConctractorsDb;
 using RalleRo.Data.Factories.CryptoProArchive;
 using RalleRo.Data.Factories.Department;
-using RalleRo.Data.Factories.DocFlowsDb;
-using RalleRo.Data.Factories.DocTypeDb;
 using RalleRo.Data.Factories.DocumentTypes;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactMedia;
 using RalleRo.Data.Factories.Tag;
-using RalleRo.Data.Factories.UID;
-using RalleRo.Data.Factories.WSDL_connection.ProcDelo;
 using QuasaNex.Core.Classes;
 using QuasaNex.Core.Crypto.Sign;
 using QuasaNex.Core.Extensions;
 using QuasaNex.Domain.Items.Diadoc;
 using QuasaNex.Domain.Items.DocFlow;
-using QuasaNex.Domain.Items.DocType;
 using QuasaNex.Domain.Items.DocumentType;
 using QuasaNex.Domain.Items.Dossier;
 using QuasaNex.Domain.Items.Media;
@@ -80,11 +70,11 @@ namespace QuasaNex.Upload
             // The XML description is added only when the filter does not exclude it, and only for
             // dossier and scan flows; other flow types get no description file. A null description
             // from the builders is skipped.
-            if (!MediaFilter.HasFlag(MediaFilter.WithoutB2L))
+            if (!MediaFilter.HasFlag(MediaFilter.NoDclinfo))
             {
                 MediaRow metadataRow = null;
 
-                if (doc.Flowtype == FlowType.Dossier)
+                if (doc.Flowtype == FlowType.ScanFlow)
                     metadataRow = MakeDCInfob2l(docId);
                 else if (doc.Flowtype == FlowType.Scan)
                     metadataRow = MakeScanDCInfob2l(docId);
@@ -182,7 +172,7 @@ namespace QuasaNex.Upload
             var typ = new DocFlowFactory().GetDocName(docId);
             // The export is logged as soon as the files are ready, so it is recorded even when the
             // zip or file writes below fail.
-            UserActionLogger.Obj.Write(UserActionType.Uploads, $"Выгрузка документа ({typ}) в папку {realFolderName}");
+            UserActionLogger.Obj.Write(UserActionType.UnloadDocument, $"Выгрузка документа ({typ}) в папку {realFolderName}");
             CreatedFolder = realFolderName;
 
             if (CreateAsZip)
@@ -190,7 +180,7 @@ namespace QuasaNex.Upload
                 try
                 {
                     // Dossier archives encode entry names in CP866, all others in UTF-8.
-                    var encodingZip = doc.Flowtype == FlowType.Dossier ? Encoding.GetEncoding("CP866") : Encoding.UTF8;
+                    var encodingZip = doc.Flowtype == FlowType.ScanFlow ? Encoding.GetEncoding("CP866") : Encoding.UTF8;
                     // The whole archive is built in memory and written to disk only once complete,
                     // so a failure while building leaves no partial zip on disk. The leaveOpen
                     // flag keeps the memory stream usable after the archive is disposed, and
@@ -349,7 +339,7 @@ namespace QuasaNex.Upload
 
             // The logged count is the number of requested Ids, not the number of files actually
             // saved.
-            UserActionLogger.Obj.Write(UserActionType.Uploads, string.Format("Выгрузка файлов ({0}) в папку {1}", mediaIds.Count(), realFolderName));
+            UserActionLogger.Obj.Write(UserActionType.UnloadDocument, string.Format("Выгрузка файлов ({0}) в папку {1}", mediaIds.Count(), realFolderName));
             return count;
         }
 
@@ -472,7 +462,7 @@ namespace QuasaNex.Upload
                      new XElement("Department",
                         new XElement("DepartmentId", miniDoc.DeparmentId),
                         new XElement("DepartmentName", miniDoc.DeparmentId == Guid.Empty.ToString() ? "Головное подразделение" : depart?.Name)),
-                     new XElement("PowersOfAttorney", auth ? doc.DocflowStatus.PowerOfAttorneyGeneralStatus.Severity.ToString() : diadocFlow.PowerOfAttorneyStatus),
+                     new XElement("PowersOfAttorney", auth ? doc.DocflowStatus.PowerOfAttorneyGeneralStatus?.Severity.ToString() : diadocFlow.PowerOfAttorneyStatus),
                      new XElement("ApplicationTags", string.Empty),
                      new XElement("DiadocDocumentMetadata", string.Empty));
                 xdoc.Add(element);
@@ -484,9 +474,9 @@ namespace QuasaNex.Upload
                 {
                     tagElement.Add(new XElement("ApplicationTag",
                                      new XAttribute("TagName", t.TagName),
-                                     new XAttribute("TagValue", t.TypeOfTag == TagType.DateTime
+                                     new XAttribute("TagValue", t.TypeOfTag == TagType.DateType
                                          ? t.TagTimestampValue.ToString()
-                                         : t.TypeOfTag == TagType.Number
+                                         : t.TypeOfTag == TagType.DecimalType
                                              ? t.TagDecimalValue.ToString()
                                              : t.TagValue)));
                 });
@@ -577,9 +567,9 @@ namespace QuasaNex.Upload
                 {
                     tagElement.Add(new XElement("ApplicationTag",
                                      new XAttribute("TagName", t.TagName),
-                                     new XAttribute("TagValue", t.TypeOfTag == TagType.DateTime
+                                     new XAttribute("TagValue", t.TypeOfTag == TagType.DateType
                                          ? t.TagTimestampValue.ToString()
-                                         : t.TypeOfTag == TagType.Number
+                                         : t.TypeOfTag == TagType.DecimalType
                                              ? t.TagDecimalValue.ToString()
                                              : t.TagValue)));
                 });

@@ -58,7 +58,7 @@ namespace RalleRo.Data.Factories.FactFlows
 					DocumentDate = diadocRow.DocumentDate,
 					Folder = diadocRow.Folder,
 					LoadDate = DateTime.Now,
-					LoadUserId = RalleRo.Data.Factories.Security.SecContext.Obj.CurrentUser.UserId,
+					LoadUserId = RalleRo.Data.Factories.Security.SecContext.Obj.CurrentUser?.UserId, // none when loaded through ClientEdoCom (no one signed in)
 					CounteragentBoxId = diadocRow.CounteragentBoxId,
 					DepartmentId = diadocRow.DepartmentId, // переносим значение из интеграции
 					EntityId = diadocRow.EntityId,

@@ -176,7 +176,9 @@ namespace RalleRo.Data.Factories.FactFlows
                 if (guid != new Guid())
                     fnsqu = fnsqu.Where(f => guid == new Guid() || f.Guid == guid || f.Guid == guid);
                 var result = new List<ExternRow>();
-                foreach (var items in fnsqu)
+                // The flows are read in full first: PostgreSQL has no multiple active result sets, so the file
+                // query of each flow below needs the connection free.
+                foreach (var items in fnsqu.ToList())
                 {
                     var fnsRow = new ExternRow
                     {
@@ -202,7 +204,7 @@ namespace RalleRo.Data.Factories.FactFlows
                     // Files are attached through the flow's InterMedia ids, which is why
                     // InterMedia is included in the query.
                     var imIds = items.InterMedia.Select(s => s.Id).ToArray();
-                    // This runs one file query per flow while the outer query is still being read.
+                    // This runs one file query per flow.
                     foreach (var file in ctx.FnsFLowFiles.Where(w => imIds.Contains(w.InterMediaId)))
                     {
                         fnsRow.ExternFLowFiles.Add(new ExternFLowFileRow

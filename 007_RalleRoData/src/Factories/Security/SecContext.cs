@@ -192,6 +192,14 @@ namespace RalleRo.Data.Factories.Security
             return _controller.IsGrantForTaxPayer(perms, id);
         }
 
+        /// <summary>
+        /// права пользователя для организаций вообще (не для одной из них)
+        /// </summary>
+        public bool IsGrantForOrg(OrgPermissions perms)
+        {
+            return _controller.IsGrantForTaxPayers((int)perms);
+        }
+
         public bool IsGrantForOrg(OrgPermissions perms, int id)
         {
             return IsGrantForOrg((int) perms, id);

@@ -48,6 +48,15 @@ namespace RalleRo.Data.Factories.Security
             return CheckIsGrantedForObj(perms, B2EntityType.Org, id);
         }
 
+        /// <summary>
+        /// The right over organisations in general: the base set and the role blocks not bound to one organisation.
+        /// </summary>
+        public bool IsGrantForTaxPayers(int perms)
+        {
+            var mask = perms | (int)OrgPermissions.See;
+            return _sc.IsAdmin || (CalcPermissions(PermItemType.Org, 0, 0) & mask) == mask;
+        }
+
         public bool IsGrantForDoc(DocPermissions perms, long id)
         {
             return CheckIsGrantedForObj((int)perms, B2EntityType.Document, id);

@@ -52,7 +52,7 @@ namespace QuasaNex.Download.Background
             Loging = new StringBuilder();
             // A zero mission id means the mission could not be created, so nothing is fetched and
             // nothing is recorded.
-            missId = BackgroundMission.CreateMission(MissionType.TimedDiadocUnload, "AppBackgroundMission");
+            missId = BackgroundMission.CreateMission(MissionType.DiadocUnloading, "AppBackgroundMission");
             if (missId == 0)
             {
                 return;
@@ -196,12 +196,12 @@ namespace QuasaNex.Download.Background
                         // A document is re-fetched for update only if its stored timestamp is
                         // older than the server's last modification; otherwise it counts as
                         // unchanged.
-                        if (documentPresence.Item1 == DiadocDocumentPresence.NotTracked)
+                        if (documentPresence.Item1 == DiadocDocumentPresence.None)
                         {
                             Document updateDocument = iDocumentsBackAction.GetDocument(doc.Item2.BoxIdGuid, doc.Item1.MessageId, doc.Item1.EntityId);
                             newDocs.Add((updateDocument, doc.Item2));
                         }
-                        else if (documentPresence.Item1 == DiadocDocumentPresence.Tracked
+                        else if (documentPresence.Item1 == DiadocDocumentPresence.Presence
                                  && documentPresence.Item2.Value < doc.Item1.LastModificationTimestamp)
                         {
                             Document updateDocument = iDocumentsBackAction.GetDocument(doc.Item2.BoxIdGuid, doc.Item1.MessageId, doc.Item1.EntityId);

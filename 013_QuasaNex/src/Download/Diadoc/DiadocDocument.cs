@@ -37,7 +37,7 @@ namespace QuasaNex.Download.Diadoc
         /// Документы
         /// </summary>
         /// <param name="stat">Параметры для статистики</param>
-        public DiadocDocument(DiadocDownloadStatistic stat)
+        public DiadocDocument(DiadocDownloadStatistic stat = null)
         {
             _stat = stat;
         }
@@ -198,12 +198,12 @@ namespace QuasaNex.Download.Diadoc
             catch (DbEntityValidationException
             dve)
             {
-                _logger.Error(EntityValidationErrorsHandler(dve), row.Title);
+                Logger.Error(EntityValidationErrorsHandler(dve), row.Title);
                 ret.error = new DiadocDownloadStatItemError(row.EntityId, row.MessageId, row.Title, $"Ошибка при сохранении в БД: {dve.Message} ({dve.TargetSite})");
             }
             catch (Exception ex)
             {
-                _logger.Error(ex, row.Title);
+                Logger.Error(ex, row.Title);
                 ret.error = new DiadocDownloadStatItemError(row.EntityId, row.MessageId, row.Title, $"Ошибка при загрузке: {ex.Message}  ({ex.TargetSite})");
             }
 
@@ -369,7 +369,7 @@ namespace QuasaNex.Download.Diadoc
             }
             catch (Exception ex)
             {
-                _logger.Error(ex, document.Title);
+                Logger.Error(ex, document.Title);
                 return null;
             }
         }
@@ -460,11 +460,11 @@ namespace QuasaNex.Download.Diadoc
                     }
                 }
                 else
-                    _logger.Info($"Пустая полка -{entityId}");
+                    Logger.Info($"Пустая полка -{entityId}");
             }
             catch (Exception e)
             {
-                _logger.Error(e);
+                Logger.Error(e);
             }
             // Returns null on an empty shelf or any failure, otherwise a list that may be empty;
             // callers must handle both.
@@ -505,7 +505,7 @@ namespace QuasaNex.Download.Diadoc
             }
             catch (Exception e)
             {
-                _logger.Error(e);
+                Logger.Error(e);
             }
             return prepareMedia;
         }
@@ -551,7 +551,7 @@ namespace QuasaNex.Download.Diadoc
             // long synchronous database call that follows.
             await Task.Delay(1);
             prog.Report("Старт.");
-            var total = DiadocFlowFactory.GetNonformalDocData();
+            var total = DiadocFlowFactory.GetNonformalDocData().Select(a => (id: a.DocumentId, messageId: a.MessageId, entityId: a.EntityId, boxId: a.BoxId)).ToList();
             var success = 0;
             await Task.Delay(1);
             prog.Report($"Найдено в БД программы {total.Count} неформализованных документов.");
@@ -776,11 +776,11 @@ namespace QuasaNex.Download.Diadoc
                     catch (DbEntityValidationException
                     dve)
                     {
-                        _logger.Error(EntityValidationErrorsHandler(dve), item.Title);
+                        Logger.Error(EntityValidationErrorsHandler(dve), item.Title);
                     }
                     catch (Exception ex)
                     {
-                        _logger.Error(ex, item.Title);
+                        Logger.Error(ex, item.Title);
                     }
 
                     return ret;
@@ -799,7 +799,7 @@ namespace QuasaNex.Download.Diadoc
                 catch (Exception ex)
                 {
                     // A statistics failure is only logged so the update loop keeps running.
-                    _logger.Error("Статистика", ex.Message);
+                    Logger.Error("Статистика", ex.Message);
                 }
 
                 allTasks.Remove(finished);
@@ -847,7 +847,7 @@ namespace QuasaNex.Download.Diadoc
                 var docFlowsCommand = new DocFlowsCommand();
                 // If the service returns no docflow, FirstOrDefault gives null, the next line
                 // throws, and the catch logs it and returns null.
-                var docflowfull = docFlowsCommand.GetDocflows(boxId, new[] { entityId }, new[] { messageId }).FirstOrDefault();
+                var docflowfull = docFlowsCommand.GetDocflows(boxId, new[] { entityId }, new[] { messageId }, false).FirstOrDefault();
                 var docflow = docflowfull.Docflow;
                 var status = docflow.DocflowStatus.PrimaryStatus.StatusText;
                 if (!doAcceptWithStatuses.Any(a => a == status))

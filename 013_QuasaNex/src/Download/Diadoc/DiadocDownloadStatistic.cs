@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using QuasaNex.Interface.Extensions;
 using System.Drawing;
 using NLog;
 using System.IO;
@@ -202,17 +201,17 @@ namespace QuasaNex.Download.Diadoc
             try
             {
                 var exist = ExistDiadocOrganization(orgId, subject.Inn, subject.Kpp);
-                // NotExists inserts a new row; success means the factory returned a positive
-                // value. MayBeOne, Exists and SubjectDivision update instead. Any other presence
+                // None inserts a new row; success means the factory returned a positive
+                // value. NonDiadoc, Presence and NeedAppendDiadoc update instead. Any other presence
                 // value leaves save as true without writing.
-                if (exist == RalleRo.Data.Factories.Subject.SubjectPresence.NotExists)
+                if (exist == RalleRo.Data.Factories.Subject.SubjectPresence.None)
                 {
                     save = new RalleRo.Data.Factories.Subject.SubjectDiadocFactory().SetDiadocSubject(subject) > 0;
                 }
                 else
-                    if (exist == RalleRo.Data.Factories.Subject.SubjectPresence.MayBeOne ||
-                        exist == RalleRo.Data.Factories.Subject.SubjectPresence.Exists ||
-                        exist == RalleRo.Data.Factories.Subject.SubjectPresence.SubjectDivision)
+                    if (exist == RalleRo.Data.Factories.Subject.SubjectPresence.NonDiadoc ||
+                        exist == RalleRo.Data.Factories.Subject.SubjectPresence.Presence ||
+                        exist == RalleRo.Data.Factories.Subject.SubjectPresence.NeedAppendDiadoc)
                 {
                     save = new RalleRo.Data.Factories.Subject.SubjectDiadocFactory().UpdateDiadocSubject(subject);
                 }
@@ -405,6 +404,9 @@ namespace QuasaNex.Download.Diadoc
     public class NodeTag
     {
         public string OrgId { get; set; }
+        /// <summary>INN and KPP of the organization of the node (the SBIS download tree).</summary>
+        public string Inn { get; set; }
+        public string Kpp { get; set; }
         /// <summary>
         /// False marks a node the user must not check: no licence, or an expired one.
         /// </summary>

@@ -1,7 +1,6 @@
 using NLog;
 using QuasaNex.Core;
 using QuasaNex.Core.Extraction;
-using QuasaNex.Core.Files;
 using QuasaNex.Core.Security;
 using QuasaNex.Domain.Items.Diadoc;
 using QuasaNex.Domain.Items.Document;
@@ -159,10 +158,10 @@ namespace QuasaNex.Download.DiskKomodo
                 // Enum.Parse throws and the catch below logs it before anything is saved.
                 var docType = (int)System.Enum.Parse(typeof(RalleRo.Data.Factories.FactDossier.DocType), xmlData.TypeNamedId);
                 // Fallback category is only reached for codes other than the three routed here.
-                var flowType = xmlData.IdEdo == "2LD" ? Domain.Items.Dossier.ScanDocumentType.UPD
-                    : xmlData.IdEdo == "2BK" ? Domain.Items.Dossier.ScanDocumentType.InvC
-                    : xmlData.IdEdo == "2IJ" ? Domain.Items.Dossier.ScanDocumentType.Inv
-                    : Domain.Items.Dossier.ScanDocumentType.UnknownDocumentCategory;
+                var flowType = xmlData.IdEdo == "2LD" ? Domain.Items.Dossier.ScanDocumentType.DocRobot
+                    : xmlData.IdEdo == "2BK" ? Domain.Items.Dossier.ScanDocumentType.SberCorus
+                    : xmlData.IdEdo == "2IJ" ? Domain.Items.Dossier.ScanDocumentType.Edisoft
+                    : Domain.Items.Dossier.ScanDocumentType.None;
 
                 var flowObject = new QuasaNex.Domain.Items.Dossier.ScanFlowRow()
                 {
@@ -176,7 +175,7 @@ namespace QuasaNex.Download.DiskKomodo
                     Note = $"Загрузка документов из папок от {DateTime.Now.ToString("dd.MM.yyyy")}",
                     ScanType = (byte)flowType,
                     DocTypeId = docType,
-                    Direction = Domain.Items.Dossier.ScanDocumentDirection.Outside,
+                    Direction = Domain.Items.Dossier.ScanDocumentDirection.Outbound,
                     ListMedia = new MediaList()
                 };
                 var factory = new RalleRo.Data.Factories.FactFlows.ScanFlowFactory();

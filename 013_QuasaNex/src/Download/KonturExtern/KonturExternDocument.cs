@@ -1,12 +1,9 @@
 using Newtonsoft.Json;
 using QuasaNex.Core.Extraction;
-using QuasaNex.Core.Files;
-using QuasaNex.Core.Generator;
 using QuasaNex.Core.Helpers.KonturExternDictionary;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Fns;
 using QuasaNex.Domain.Items.Subject;
-using QuasaNex.Enum.Constants;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,7 +36,7 @@ namespace QuasaNex.Download.KonturExtern
                 // up under its own string.
                 var orgName = orgUrl == "ФНС" ? "ФНС РФ" : orgUrl;
                 // Stays null when no subject carries that name.
-                externRow.CounteragentId = (new RalleRo.Data.Factories.Subject.SubjectFactory().GetSubjectRowByName(orgName, false))?.Id;
+                externRow.CounteragentId = (new RalleRo.Data.Factories.Subject.SubjectFactory().GetSubjectRowByName(orgName))?.Id;
 
                 // Matched by alias against the upper-cased authority; DocTypeGenId stays null when
                 // no alias matches.
@@ -91,7 +88,7 @@ namespace QuasaNex.Download.KonturExtern
             {
                 if (externFormats.Contains(file.FileType))
                 {
-                    knd = XmlFnsPfrExtract.GetFnsKnd(file.Blob);
+                    knd = XmlExtract.GetKndXmlAttribute(file.Blob);
                     file.Root = true;
                     return true;
                 }

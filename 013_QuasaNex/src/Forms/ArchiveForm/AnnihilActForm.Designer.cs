@@ -7,7 +7,6 @@ using QuasaNex.Core;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Wordprocessing;
 using DocumentFormat.OpenXml.Packaging;
-using RalleRo.Data.Factories.Archive;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.FactArchive;
 using RalleRo.Data.Factories.FactMedia;

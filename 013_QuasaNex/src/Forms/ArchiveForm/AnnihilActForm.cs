@@ -11,7 +11,6 @@ using QuasaNex.Core;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Wordprocessing;
 using DocumentFormat.OpenXml.Packaging;
-using RalleRo.Data.Factories.Archive;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.FactArchive;
 using RalleRo.Data.Factories.FactMedia;
@@ -323,7 +322,7 @@ namespace QuasaNex.Forms.ArchiveForm
             // The row just selected is assumed to become CurrentRow; flow types other than the
             // three listed open nothing.
             var rowData = (AnnihilDocInfo) dataGridViewDocs.CurrentRow.DataBoundItem;
-            if (rowData.FlowType == FlowType.InternalDoc)
+            if (rowData.FlowType == FlowType.Scan)
                 new DossierDocForm(rowData.Id, false).ShowDialog();
             else if (rowData.FlowType == FlowType.Diadoc)
                 new DiadocDocForm(rowData.Id, false).ShowDialog();
@@ -586,7 +585,7 @@ namespace QuasaNex.Forms.ArchiveForm
         {
             try
             {
-                if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.EdoArchive))
+                if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.Sign))
                 {
                     MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                         "Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -638,9 +637,9 @@ namespace QuasaNex.Forms.ArchiveForm
                     DiadocInstance.CurrentApi.AutoInitDiadoc(false);
                 }
 
-                DocumentType documentType = DocumentType.Nonformalized;
+                Diadoc.Api.Proto.DocumentType documentType = Diadoc.Api.Proto.DocumentType.Nonformalized;
 
-                var printFormFile = new ApiCommand.DocumentCommand().GetPrintFile(docBase.Stream, documentType);
+                var printFormFile = new DiadocApiAction.ApiCommand.DocumentCommand().GetPrintFile(docBase.Stream, documentType);
 
                 // An empty print form aborts the signing before anything is stored, even though a
                 // signature has already been produced in memory.

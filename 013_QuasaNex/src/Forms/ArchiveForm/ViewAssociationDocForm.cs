@@ -251,7 +251,7 @@ namespace QuasaNex.Forms.ArchiveForm
                     {
                         // The view permission is checked for the specific document before the
                         // viewer opens.
-                        if (!SecContext.Obj.IsGrantForDoc(DocPermissions.View, docFlowRow.DocFlowId))
+                        if (!SecContext.Obj.IsGrantForDoc(DocPermissions.See, docFlowRow.DocFlowId))
                         {
                             MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                                 "Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -364,7 +364,7 @@ namespace QuasaNex.Forms.ArchiveForm
                     var docFlowRow = dataGridViewLinked.CurrentRow.DataBoundItem as GridRows;
                     if (docFlowRow != null)
                     {
-                        if (!SecContext.Obj.IsGrantForDoc(DocPermissions.View, docFlowRow.DocFlowId))
+                        if (!SecContext.Obj.IsGrantForDoc(DocPermissions.See, docFlowRow.DocFlowId))
                         {
                             MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                                 "Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -78,17 +78,17 @@ namespace QuasaNex.Forms.Cabinet_CB
                 ReviewCabinetCB item = RalleRo.Data.Factories.CabinetCB.CabinetCbFlowFactory.lastDateDocReview(S.SubjectId);
 
                 ret.receiveMessage(
-                    new MessageCabinetCBR(MessageCabinetCbrType.check) { DT = item?.CreationDate });
+                    new MessageCabinetCBR(MessageCabinetCbrType.msgLastDateTime) { DT = item?.CreationDate });
 
                 return ret;
             };
 
             onSetExchamgeParamsUC = delegate (Settings S)
             {
-                var ret = new CabinetCBExchangeSettings(S);
+                var ret = new CabinetCbExchangeControl(S);
                 ReviewCabinetCB item = RalleRo.Data.Factories.CabinetCB.CabinetCbFlowFactory.lastDateDocReview(S.SubjectId);
                 ret.receiveMessage(
-                    new MessageCabinetCBR(MessageCabinetCbrType.check) { DT = item?.CreationDate });
+                    new MessageCabinetCBR(MessageCabinetCbrType.msgLastDateTime) { DT = item?.CreationDate });
 
                 return ret;
             };
@@ -111,7 +111,7 @@ namespace QuasaNex.Forms.Cabinet_CB
             ReviewCabinetCB item = RalleRo.Data.Factories.CabinetCB.CabinetCbFlowFactory.lastDateDocReview(settings.SubjectId);
 
             exchangeControl.receiveMessage(
-                new MessageCabinetCBR(MessageCabinetCbrType.check) { DT = item?.CreationDate });
+                new MessageCabinetCBR(MessageCabinetCbrType.msgLastDateTime) { DT = item?.CreationDate });
         }
         
         protected override void runDataExchange(int key, Settings settings)
@@ -140,6 +140,9 @@ namespace QuasaNex.Forms.Cabinet_CB
 
             DateTime? startDate = null, 
                     endDate = null;
+            // The period chosen on the exchange view (CabinetCbExchangeControl), its end day included.
+            CabinetCbExchangeControl ecc = exchangeControl as CabinetCbExchangeControl;
+            if (ecc != null) { startDate = ecc.dtFrom; endDate = ecc.dtTo?.AddDays(1); }
 
             r.executeReglament(startDate, endDate);
 
@@ -193,11 +196,11 @@ namespace QuasaNex.Forms.Cabinet_CB
         {
             switch (level)
             {
-                case MessageCabinetCbrLevel.ok:
+                case MessageCabinetCbrLevel.msgHint:
                     return "green";
-                case MessageCabinetCbrLevel.warning:
+                case MessageCabinetCbrLevel.msgWarning:
                     return "#FFA500";
-                case MessageCabinetCbrLevel.error:
+                case MessageCabinetCbrLevel.msgError:
                     return "red";
                 default:
                     return "black";

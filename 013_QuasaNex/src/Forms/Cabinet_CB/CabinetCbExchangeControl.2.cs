@@ -69,7 +69,7 @@ namespace QuasaNex.Forms.Cabinet_CB
             MessageCabinetCBR mesg = message as MessageCabinetCBR;
             if (mesg != null)
             {
-                if (mesg.messageType == MessageCabinetCbrType.LatestMessageDate)
+                if (mesg.messageType == MessageCabinetCbrType.msgLastDateTime)
                 {
                     dtpLatMsg.Value = mesg.DT.HasValue ? mesg.DT.Value.Date : dtpLatMsg.MinDate;
                     // The period start follows the last received message, so a period exchange

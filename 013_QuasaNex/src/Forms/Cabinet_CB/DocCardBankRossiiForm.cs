@@ -1,6 +1,5 @@
 using NLog;
 using RENBERIO.QuasaNex.CabinetCBR.Exchange;
-using RENBERIO.QuasaNex.CabinetCBR.Exchange.Model;
 using RalleRo.Data.Factories.FactMedia;
 using RalleRo.Data.Factories.Security;
 using QuasaNex.Core;
@@ -273,13 +272,13 @@ namespace QuasaNex.Forms.Cabinet_CB
             if (DesignMode) { return; }
             // Each receipt carries its own file list, so the lower grid is re-pointed whenever the
             // selected receipt changes.
-            bsReceiptFiles.DataSource = (bsReceipt.Current as ReviewReceipt).Files;
+            bsReceiptFiles.DataSource = (bsReceipt.Current as ReviewReceipt)?.Files;
         }
 
         private void bsReview_CurrentChanged(object sender, EventArgs e)
         {
             if (DesignMode) { return; }
-            bsReviewFiles.DataSource = (bsReview.Current as ReviewCabinetCB).Files;
+            bsReviewFiles.DataSource = (bsReview.Current as ReviewCabinetCB)?.Files;
         }
 
         private void gvFiles_KeyDown(object sender, KeyEventArgs e)

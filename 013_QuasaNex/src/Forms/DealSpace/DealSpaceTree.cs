@@ -25,7 +25,7 @@ namespace QuasaNex.Forms.DealSpace
             // Kept in a field so the recursive GetNodes can search the same list.
             DealSpaceRows = dealSpaceRows;
             //В этой выборке только дела - корневые узлы дерева
-            var masterNodes = DealSpaceRows.Where(w => w.ParentId == null && w.Kind == DealSpaceKind.DealSpace);
+            var masterNodes = DealSpaceRows.Where(w => w.ParentId == null && w.Kind == DealSpaceKind.DealType);
 
             var topNodes = new List<TreeNode>();
             foreach (var node in masterNodes)

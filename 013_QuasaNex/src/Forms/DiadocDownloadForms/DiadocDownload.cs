@@ -9,15 +9,12 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using RENBERIO.QuasaNex.CabinetCBR.Core.Dirctionaries;
 using RalleRo;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.General;
 using RalleRo.Data.Factories.License;
-using RalleRo.Data.Objects.License;
 using QuasaNex.Core;
 using QuasaNex.Core.Classes;
-using QuasaNex.Core.Constants;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.License;
 using QuasaNex.Domain.Items.Subject;
@@ -253,7 +250,7 @@ namespace QuasaNex.Forms.DiadocDownloadForms
 
             // Progress callbacks run on the UI thread, so labels can be changed from inside
             // Task.Run. Empty fields leave the current label text unchanged.
-            var progress1 = new Progress<ProgressInfo>(info =>
+            IProgress<ProgressInfo> progress1 = new Progress<ProgressInfo>(info =>
             {
                 if (!string.IsNullOrEmpty(info.LabelToDownload))
                 { labelToDownload.Text = info.LabelToDownload; }
@@ -291,7 +288,7 @@ namespace QuasaNex.Forms.DiadocDownloadForms
                         continue;
                     }
 
-                    UserActionLogger.Obj.Write(UserActionType.Select, "Получение документов организации " + item.ShortName);
+                    UserActionLogger.Obj.Write(UserActionType.DiadocDownload, "Получение документов организации " + item.ShortName);
 
                     ProccessMessage = $"Получение списка документов для {item.ShortName}";
                     _logger.Info(ProccessMessage);
@@ -483,14 +480,14 @@ namespace QuasaNex.Forms.DiadocDownloadForms
                     {
                         (DiadocDocumentPresence status, DateTime? TimeStamp) fromDa = diadocDocSrv.ExistsDocument(doc.Item1.EntityId, doc.Item1.CounteragentBoxId, doc.Item1.MessageId);
                         var statTmp = Statistic.Items.FirstOrDefault(f => f.BoxId == doc.Item2.BoxId);
-                        // TimeStamp is read as non-null whenever the status is Exist. An older
+                        // TimeStamp is read as non-null whenever the status is Presence. An older
                         // local timestamp means Diadoc holds a newer version.
-                        var timeSmall = fromDa.status == DiadocDocumentPresence.Exist && fromDa.TimeStamp.Value < doc.Item1.LastModificationTimestamp;
+                        var timeSmall = fromDa.status == DiadocDocumentPresence.Presence && fromDa.TimeStamp.Value < doc.Item1.LastModificationTimestamp;
 
                         // A new document goes to the add list and a stale one to the update list;
                         // both are fetched again in full. Documents already up to date are only
                         // counted.
-                        if (fromDa.status == DiadocDocumentPresence.NotExist || timeSmall)
+                        if (fromDa.status == DiadocDocumentPresence.None || timeSmall)
                         {
                             var document = docCommand.GetDocument(doc.Item2.BoxId, doc.Item1.MessageId, doc.Item1.EntityId);
                             if (timeSmall)
@@ -786,7 +783,7 @@ namespace QuasaNex.Forms.DiadocDownloadForms
         {
             if (!InProgress)
             {
-                if (new DiadocMissionFactory().AvailableActiveMission(MissionType.Diadoc))
+                if (new DiadocMissionFactory().AvailableActiveMission(MissionType.DiadocUnloading))
                 {
                     MessageBox.Show($"В настоящий момент есть активные задачи по выгрузке документов из Диадок.\nПросмотреть список заданий выгрузки может пользователь с правами администратора в меню \"Инструменты\"-\"Сервис\"-\"Задания ЭДО\"-\"Просмотр Заданий\"", "Активные выгрузки",
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -838,7 +835,7 @@ namespace QuasaNex.Forms.DiadocDownloadForms
                 try
                 {
                     Loging = new StringBuilder();
-                    missId = BackgroundMission.CreateMission(MissionType.Diadoc, "QuasaNex");
+                    missId = BackgroundMission.CreateMission(MissionType.DiadocUnloading, "QuasaNex");
                     await LoadDocumentsAsync(loadToken);
                 }
                 catch (OperationCanceledException)

@@ -196,7 +196,7 @@ namespace QuasaNex.Forms.DiadocForms
 			// Reads the inProcess field rather than the inProgress parameter; callers always pass
 			// the field's current value, so both agree.
 			diadocConnect.Enabled = !inProcess;
-			Controls.GetAllControls<Button>().ForEach(c => c.Enabled = !inProgress);
+			this.GetAllControls<Button>().ForEach(c => c.Enabled = !inProgress);
 		}
 
 		/// <summary>

@@ -210,10 +210,10 @@ namespace QuasaNex.Forms.DiadocForms
                         docflowId 
                     });
 
-            ReadOnly = !SecContext.Obj.IsGrantForDoc(QuasaNex.Domain.Items.Security.Perm.Enums.DocPermissions.ViewCard, DocflowId);
+            ReadOnly = !SecContext.Obj.IsGrantForDoc(QuasaNex.Domain.Items.Security.Perm.Enums.DocPermissions.See, DocflowId);
 
             UserActionLogger.Obj.Write(
-                QuasaNex.Domain.Items.Security.Logger.UserActionType.DiadocDocumentOpen, 
+                QuasaNex.Domain.Items.Security.Logger.UserActionType.ViewDocument, 
                 $"Открытие карточки документа из Диадок ({Current.Title})");
         }
 
@@ -647,7 +647,7 @@ namespace QuasaNex.Forms.DiadocForms
                 var cryptoProArchId = cryptoProArchFactory.GetCryptoProIdFromDb(DocflowId, docRootFile.Id);
                 if (checkCryptoProArch && cryptoProArchFactory.IsExistCpArchMedia(cryptoProArchId))
                 {
-                    var allSigns = cryptoProArchFactory.FetchCpArchSigns(cryptoProArchId);
+                    var allSigns = cryptoProArchFactory.FetchCpArchSigns(cryptoProArchId).Select(s => (fileName: s.FileName, signature: s.FileData)).ToList();
                     var sigsMatch = allSigns.Where(f => CryptoHelper.SignMatch(docRootFile?.Stream, f.signature)).ToList();
                     if (sigsMatch.Count == 1)
                     {
@@ -747,7 +747,7 @@ namespace QuasaNex.Forms.DiadocForms
                             Title = box.Title,
                         }
                     );
-                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.DiadocDocumentUpdate, $"Обновление сведений о документе из Диадок ({doc.Title})");
+                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.EditDocument, $"Обновление сведений о документе из Диадок ({doc.Title})");
 
                     LoadData(DocflowId);
                 }
@@ -1026,7 +1026,7 @@ namespace QuasaNex.Forms.DiadocForms
                 {
                     return;
                 }
-                var signs = cryptoProArchFactory.FetchCpArchSigns(cryproArchId);
+                var signs = cryptoProArchFactory.FetchCpArchSigns(cryproArchId).Select(s => (fileName: s.FileName, signature: s.FileData)).ToList();
                 signs.Add((media.DisplayFileName, media.Stream));
                 var detachedSigns = signs.Where(w => w.fileName.EndsWith(".sig")).ToList();
                 signs.RemoveAll(w => w.fileName.EndsWith(".sig"));
@@ -1423,7 +1423,7 @@ namespace QuasaNex.Forms.DiadocForms
 
                 if (new DiadocFlowFactory().UpdateDiadocDoc(docUpdate, out string description) > 0L)
                 {
-                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.DiadocDocumentUpdate, $"Корректировка документа Диадок ({Current.Title}) ID{Current.FlowId} {description}");
+                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.EditDocument, $"Корректировка документа Диадок ({Current.Title}) ID{Current.FlowId} {description}");
                 }
                 LoadData(DocflowId);
             }
@@ -1445,7 +1445,7 @@ namespace QuasaNex.Forms.DiadocForms
                 if (new DiadocFlowFactory().UpdateDiadocDoc(diadocUpdateRow, out string description) > 0L)
                 {
                     IsUpdated = true;
-                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.DiadocDocumentUpdate, $"Корректировка документа Диадок ({Current.Title}) ID{Current.FlowId} {description}");
+                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.EditDocument, $"Корректировка документа Диадок ({Current.Title}) ID{Current.FlowId} {description}");
                 }
                 LoadData(DocflowId);
             }
@@ -1488,7 +1488,7 @@ namespace QuasaNex.Forms.DiadocForms
 
                 if (new DiadocFlowFactory().UpdateDiadocDoc(docUpdate, out string description) > 0L)
                 {
-                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.DiadocDocumentUpdate, $"Корректировка документа Диадок ({Current.Title}) ID{Current.FlowId} {description}");
+                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.EditDocument, $"Корректировка документа Диадок ({Current.Title}) ID{Current.FlowId} {description}");
                 }
                 LoadData(DocflowId);
             }
@@ -1526,7 +1526,7 @@ namespace QuasaNex.Forms.DiadocForms
                         case TagType.String:
                             e.Value = tag.TagValue ?? "";
                             break;
-                        case TagType.Double:
+                        case TagType.DecimalType:
                             if (tag.TagDecimalValue.HasValue)
                             {
                                 decimal val = tag.TagDecimalValue.Value;
@@ -1535,7 +1535,7 @@ namespace QuasaNex.Forms.DiadocForms
                             else
                                 e.Value = "";
                             break;
-                        case TagType.Date:
+                        case TagType.DateType:
                             e.Value = tag.TagTimestampValue?.ToString("dd.MM.yyyy") ?? "";
                             break;
                         default:
@@ -1648,7 +1648,7 @@ namespace QuasaNex.Forms.DiadocForms
                     UpdateNomecLynx();
                     IsUpdated = true;
 
-                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.DiadocDocumentUpdate, $"Корректировка документа Диадок ({Current.Title}) ID{Current.FlowId} {description}");
+                    UserActionLogger.Obj.Write(QuasaNex.Domain.Items.Security.Logger.UserActionType.EditDocument, $"Корректировка документа Диадок ({Current.Title}) ID{Current.FlowId} {description}");
                 }
             }
             Controls.Remove(sender as Control);
@@ -1862,7 +1862,7 @@ namespace QuasaNex.Forms.DiadocForms
 
                 if (row != null)
                 {
-                    if (!SecContext.Obj.IsGrantForDoc(QuasaNex.Domain.Items.Security.Perm.Enums.DocPermissions.View, row.DocFlowId))
+                    if (!SecContext.Obj.IsGrantForDoc(QuasaNex.Domain.Items.Security.Perm.Enums.DocPermissions.See, row.DocFlowId))
                     {
                         MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\n" +
                         "Обратитесь к администратору программы Баланс-2: Архив ЭДО.",

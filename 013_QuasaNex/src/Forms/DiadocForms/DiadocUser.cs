@@ -113,9 +113,9 @@ namespace QuasaNex.Forms.DiadocForms
 
         private static bool InitDiadocApi(string localUserLogin, string diadocApiKey)
         {
-            // Any connection other than Fakeit is treated as already set up, and the dialog is
+            // Any connection other than None is treated as already set up, and the dialog is
             // skipped. The client id is set before the dialog opens, so the dialog sees it.
-            if (DiadocApiAction.DiadocInstance.CurrentApi.ConnectionBy != ConnectionMethod.Fakeit)
+            if (DiadocApiAction.DiadocInstance.CurrentApi.ConnectionBy != ConnectionMethod.None)
             {
                 return true;
             }
@@ -123,14 +123,14 @@ namespace QuasaNex.Forms.DiadocForms
             DiadocApiAction.DiadocInstance.CurrentClientId = diadocApiKey;
             DiadocInitForm diadocInitForm = new DiadocInitForm(localUserLogin, diadocApiKey);
             diadocInitForm.ShowDialog();
-            // BackLogin is copied only for an Easy connection. It is static, so it stays set after
+            // BackLogin is copied only for a connection by login. It is static, so it stays set after
             // this form closes.
-            if (DiadocApiAction.DiadocInstance.CurrentApi.ConnectionBy == ConnectionMethod.Easy)
+            if (DiadocApiAction.DiadocInstance.CurrentApi.ConnectionBy == ConnectionMethod.ByLogin)
             {
                 BackLogin = diadocInitForm.BackLogin;
             }
-            // Success means the dialog left the API in some state other than Fakeit.
-            return DiadocApiAction.DiadocInstance.CurrentApi.ConnectionBy != ConnectionMethod.Fakeit;
+            // Success means the dialog left the API in some state other than None.
+            return DiadocApiAction.DiadocInstance.CurrentApi.ConnectionBy != ConnectionMethod.None;
         }
 
         private bool SearchOn { get => searchOn; set => searchOn = value; }
@@ -143,11 +143,11 @@ namespace QuasaNex.Forms.DiadocForms
         {
             // With no connection yet, one automatic attempt is made before the status is checked
             // again below.
-            if (DiadocApiAction.DiadocInstance.CurrentApi.ConnectionBy == ConnectionMethod.Fakeit)
+            if (DiadocApiAction.DiadocInstance.CurrentApi.ConnectionBy == ConnectionMethod.None)
                 DiadocApiAction.DiadocInstance.CurrentApi.AutoInitDiadoc(false);
 
             toolStripLabelConnectStatus.Text = DiadocApiAction.DiadocInstance.CurrentApi.ConnectStatus;
-            if (DiadocApiAction.DiadocInstance.CurrentApi.ConnectionBy == ConnectionMethod.Fakeit)
+            if (DiadocApiAction.DiadocInstance.CurrentApi.ConnectionBy == ConnectionMethod.None)
             {
                 MessageBox.Show("Необходимо произвести авторизацию в системе Диадок.", "Вход в Диадок", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 // DoQuit tells the caller that login failed. The tree is left as it was.

@@ -23,8 +23,6 @@ using QuasaNex.Core.Classes;
 using QuasaNex.Domain.Items.Diadoc;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Download.Diadoc;
-using QuasaNex.Domain.Items.Log;
-using QuasaNex.Download.Diadoc.Json;
 using QuasaNex.Domain.Items.Subject;
 using QuasaNex.Domain.Items.Task;
 using QuasaNex.Services.AppReport;
@@ -111,7 +109,7 @@ namespace QuasaNex.Forms.DiadocWatcher
 
             var f = new DiadocMissionFactory();
 
-            var exb = f.WatchingBox(MissionType.Import)
+            var exb = f.WatchingBox(MissionType.DiadocUnloading)
                 .Where(w => boxes.Any(a => a.BoxId == w.BoxId))
                 .Select(s => s);
 
@@ -127,7 +125,7 @@ namespace QuasaNex.Forms.DiadocWatcher
             CurrentMission = new DiadocMissionDom()
             {
                 InAction = true,
-                MissionType = MissionType.Import,
+                MissionType = MissionType.DiadocUnloading,
                 Account = B2SysInfo.Instance.UserName,
                 Machine = B2SysInfo.Instance.MachineName,
                 BeginTime = DateTime.Now,
@@ -304,7 +302,7 @@ namespace QuasaNex.Forms.DiadocWatcher
                     var exist = diadocDocument.ExistsDocument(arg.EntityId, document.CounteragentBoxId, arg.MessageId);
                     // Documents the presence check marks as already stored are logged as possible
                     // duplicates and are not counted as skipped.
-                    if (exist.Item1 == DiadocDocumentPresence.AlreadyInDbSkipped || exist.Item1 == DiadocDocumentPresence.AlreadyInDbUpdate)
+                    if (exist.Item1 == DiadocDocumentPresence.Multi || exist.Item1 == DiadocDocumentPresence.Error)
                     {
                         Protocol.AppendLine(protocolString($"Ошибка получения. Документ {document.Title} возможно уже находится в хранилище."));
                         continue;
@@ -342,12 +340,12 @@ namespace QuasaNex.Forms.DiadocWatcher
                         // neither added nor updated.
                         switch (exist.Item1)
                         {
-                            case DiadocDocumentPresence.NoSuchDoc:
+                            case DiadocDocumentPresence.None:
                                 toAdd.Add((document, new DiadocBoxes() { BoxId = box.BoxId }));
 
                                 Protocol.AppendLine(protocolString($"Документ {document.Title} будет загружен в хранилище."));
                                 break;
-                            case DiadocDocumentPresence.DocFoundDateMatches:
+                            case DiadocDocumentPresence.Presence:
                                 // Updates only when the remote modification time is newer than the
                                 // stored one.
                                 if (exist.Item2.Value < document.LastModificationTimestamp)
@@ -456,7 +454,7 @@ namespace QuasaNex.Forms.DiadocWatcher
             };
 
             var statusDocFlow = document.DocflowStatus;
-            if (!DbGeneral.IsStatusFinished(FlowType.Income, statusDocFlow.PrimaryStatus.Severity, statusDocFlow.PrimaryStatus.StatusText) && !notAccepted.Contains(statusDocFlow.PrimaryStatus.StatusText))
+            if (!DbGeneral.IsStatusFinished(FlowType.DiadocFlow, statusDocFlow.PrimaryStatus.Severity, statusDocFlow.PrimaryStatus.StatusText) && !notAccepted.Contains(statusDocFlow.PrimaryStatus.StatusText))
             {
                 return true;
             }

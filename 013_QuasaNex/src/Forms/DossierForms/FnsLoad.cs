@@ -5,15 +5,10 @@ using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Windows.Forms;
 using QuasaNex.Core;
-using QuasaNex.Data;
-using QuasaNex.Domain.Context;
-using QuasaNex.Data.AdditionalFuncions;
 
 using QuasaNex.Core.Classes;
-using QuasaNex.Load.LoadTask;
 using QuasaNex.Core.Helpers;
 using QuasaNex.Load;
-using QuasaNex.Load.LoadTask.New;
 
 namespace QuasaNex.Forms.DossierForms {
     public partial class FnsLoad:Form {

@@ -905,7 +905,7 @@ namespace QuasaNex.Forms.DossierForms
 				int? genDocTypeIdByName = DocTypes.FirstOrDefault((GeneralDocType f) => f.Name == "Отчетность в ФНС РФ")?.Id;
 				SubjectRow subjectRowByName = new SubjectFactory().GetSubjectRowByName("ФНС РФ");
 				newScanFlow.CounteragentId = ((subjectRowByName != null) ? new int?(subjectRowByName.Id) : _counterId);
-				newScanFlow.Direction = ScanDocumentDirection.Outgoing;
+				newScanFlow.Direction = ScanDocumentDirection.Outbound;
 				newScanFlow.DocDate = (parsed ? result : DateTime.Now);
 				newScanFlow.Name = (string.IsNullOrEmpty(fnsDocData.DocName) ? newScanFlow.Name : fnsDocData.DocName);
 				newScanFlow.DocTypeId = (genDocTypeIdByName.HasValue ? genDocTypeIdByName : newScanFlow.DocTypeId);
@@ -916,7 +916,7 @@ namespace QuasaNex.Forms.DossierForms
 				int? genDocTypeIdByName2 = DocTypes.FirstOrDefault((GeneralDocType f) => f.Name == "Отчетность в СФР")?.Id;
 				SubjectRow subjectRowByName2 = new SubjectFactory().GetSubjectRowByName("СФР");
 				newScanFlow.CounteragentId = ((subjectRowByName2 != null) ? new int?(subjectRowByName2.Id) : _counterId);
-				newScanFlow.Direction = ScanDocumentDirection.Outgoing;
+				newScanFlow.Direction = ScanDocumentDirection.Outbound;
 				newScanFlow.DocDate = pfrDocData.DocDate ?? DateTime.Today;
 				newScanFlow.Name = pfrDocData.DocName;
 				newScanFlow.DocTypeId = (genDocTypeIdByName2.HasValue ? genDocTypeIdByName2 : newScanFlow.DocTypeId);
@@ -1034,7 +1034,7 @@ namespace QuasaNex.Forms.DossierForms
 			{
 				new DossierDocForm(scanId, true).ShowDialog();
 			}
-			UserActionLogger.Obj.Write(UserActionType.Addition, "Добавление скан-копии или документа с диска (" + newScanFlow.Name + " от " + ((!newScanFlow.DocDate.HasValue) ? "<дата отсутствует>" : newScanFlow.DocDate.Value.ToString("dd.MM.yyyy HH:mm:ss")) + ")");
+			UserActionLogger.Obj.Write(UserActionType.ScanLoad, "Добавление скан-копии или документа с диска (" + newScanFlow.Name + " от " + ((!newScanFlow.DocDate.HasValue) ? "<дата отсутствует>" : newScanFlow.DocDate.Value.ToString("dd.MM.yyyy HH:mm:ss")) + ")");
 			LocalSettings.Instance.LastOrgChoice = OrgId.GetValueOrDefault();
 			LocalSettings.Instance.LastCounteragentChoice = _counterId.GetValueOrDefault();
 			((BindingSource)dgvFilesToLoad.DataSource).Clear();
@@ -1220,7 +1220,7 @@ namespace QuasaNex.Forms.DossierForms
 				long num = scanFlowFactory.SetScanFlow(scanFlowRow);
 				if (num > 0)
 				{
-					UserActionLogger.Obj.Write(UserActionType.Addition, "Добавление скан-копии или документа с диска (" + fileInfo.Directory.Name + " от " + fileInfo.CreationTime.ToString("dd.MM.yyyy HH:mm:ss") + ")");
+					UserActionLogger.Obj.Write(UserActionType.ScanLoad, "Добавление скан-копии или документа с диска (" + fileInfo.Directory.Name + " от " + fileInfo.CreationTime.ToString("dd.MM.yyyy HH:mm:ss") + ")");
 					ScanFlowRow scanFlow = scanFlowFactory.GetScanFlow(num);
 					scanFlow.RootFolder = fileInfo.DirectoryName;
 					LoadScans scanLoader = new LoadScans(scanFlow);

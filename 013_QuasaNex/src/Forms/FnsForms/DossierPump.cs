@@ -87,12 +87,12 @@ namespace QuasaNex.Forms.FnsForms
             {
                 // Only sources up to Document are offered, so a combo index maps directly to a
                 // ScanDocumentType value.
-                if ((int)docType.Key <= (int)ScanDocumentType.Document)
+                if ((int)docType.Key <= (int)ScanDocumentType.DiscDocument)
                 {
                     comboBoxType.Items.Add(docType.Value);
                 }
             }
-            comboBoxType.SelectedIndex = (int)ScanDocumentType.Document;
+            comboBoxType.SelectedIndex = (int)ScanDocumentType.DiscDocument;
             checkBoxExtractInfo.Checked = LocalSettings.Instance.ExtractDocumentInfo;
             checkBoxLoadAgain.Checked = LocalSettings.Instance.AllreadyLoadedInBase;
             checkBoxRecognizeBmpText.Checked = LocalSettings.Instance.RecognizeBmpText;
@@ -331,11 +331,11 @@ namespace QuasaNex.Forms.FnsForms
             // layout is loaded as a package.
             if (checkBoxAstralEdo.Checked)
             {
-                scanType = ScanDocumentType.DocumentPackage;
+                scanType = ScanDocumentType.AstralEdo;
             }
             else if (checkBoxTaxcom.Checked)
             {
-                scanType = ScanDocumentType.Taxcom;
+                scanType = ScanDocumentType.TaxcomFiler;
             }
             PumpDossiers pump = new PumpDossiers(this._orgId.Value, this._counterId, this.Folders, scanType);
 
@@ -347,7 +347,7 @@ namespace QuasaNex.Forms.FnsForms
             });
             progress.ProgressChanged += Progress_ProgressChanged;
             string _info = string.Empty;
-            if (scanType == ScanDocumentType.Scan)
+            if (scanType == ScanDocumentType.ScanDocument)
             {
                 _info = await pump.LoadingAllScanAsync(progress);
             }
@@ -550,8 +550,8 @@ namespace QuasaNex.Forms.FnsForms
             labelHeader.Text = $"Источником документов выбран: {(comboBoxType.SelectedIndex == -1 ? "Не выбран источник документов" : type.Value)}";
             // The banner is taller only for the Document source when the Astral layout is off.
             panelBanner.Height = (combo.SelectedIndex == 1 && !checkBoxAstralEdo.Checked) ? 97 : 57;
-            labelSubHeader.Text =  combo.SelectedIndex == (int)ScanDocumentType.Scan ? 
-                bannerScan : combo.SelectedIndex == (int)ScanDocumentType.Document ? bannerDisc : string.Empty;
+            labelSubHeader.Text =  combo.SelectedIndex == (int)ScanDocumentType.ScanDocument ? 
+                bannerScan : combo.SelectedIndex == (int)ScanDocumentType.DiscDocument ? bannerDisc : string.Empty;
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace QuasaNex.Forms.FormHelper
                 DiadocDocForm form = new DiadocDocForm(docFlowId, false);
                 return form.ShowDialog() == DialogResult.OK;
             }
-            else if (type == (short)SourceDocFlowType.Dossier)
+            else if (type == (short)SourceDocFlowType.ScanFlow)
             {
                 DossierDocForm form = new DossierDocForm(docFlowId, false);
                 return form.ShowDialog() == DialogResult.OK;

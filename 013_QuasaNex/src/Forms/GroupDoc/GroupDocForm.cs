@@ -50,7 +50,7 @@ namespace QuasaNex.Forms.GroupDoc
             Icon = Application.OpenForms[0].Icon;
             _docReviews = docReviews;
             Position = null;
-            _docRoute = DocumentRoute.NoRoute;
+            _docRoute = DocumentRoute.None;
             InitAsync(docReviews);
         }
 
@@ -188,7 +188,7 @@ namespace QuasaNex.Forms.GroupDoc
                 // A missing permission is reported only when a single row is selected. With
                 // several rows, documents without the grant are dropped without a message, and the
                 // rest are still removed.
-                if (!SecContext.Obj.IsGrantForDoc(DocPermissions.IsSetStatusArchiveDoc, docReview.DocId))
+                if (!SecContext.Obj.IsGrantForDoc(DocPermissions.Edit, docReview.DocId))
                 {
                     if (isSingleDoc)
                     {
@@ -352,7 +352,7 @@ namespace QuasaNex.Forms.GroupDoc
                 }
             }
 
-            var uploadFile = new UploadFiles(fdDownload.SelectedPath, MediaFilter.Print, false, false);
+            var uploadFile = new UploadFiles(fdDownload.SelectedPath, MediaFilter.PrintForm, false, false);
             string folder = string.Empty;
             try
             {
@@ -399,7 +399,7 @@ namespace QuasaNex.Forms.GroupDoc
             // Files are placed under a path that mirrors the node selected in the main window's
             // tree. The path is empty when that tree or node cannot be found.
             string docPath = Path.Combine(fdDownload.SelectedPath, GetTreeFromParentForm());
-            var uploadFile = new UploadFiles(docPath, MediaFilter.All, false, false);
+            var uploadFile = new UploadFiles(docPath, MediaFilter.None, false, false);
             int cnt = 0;
 
             using (var wait = new WaitFormSrv())
@@ -500,21 +500,21 @@ namespace QuasaNex.Forms.GroupDoc
                             {
                                 // Position is set only when the document dialog returns OK, so the
                                 // caller can reselect that document afterwards.
-                                Position = new SavedPosition { DocumentId = doc.DocId, Reason = RefreshReason.DocumentView };
+                                Position = new SavedPosition { DocumentId = doc.DocId, Reason = RefreshReason.Refresh };
                             }
                             break;
                         case FlowType.Scan:
                             var dossierDocForm = new DossierDocForm(doc.DocId, false);
                             if (dossierDocForm.ShowDialog() == DialogResult.OK)
                             {
-                                Position = new SavedPosition { DocumentId = doc.DocId, Reason = RefreshReason.DocumentView };
+                                Position = new SavedPosition { DocumentId = doc.DocId, Reason = RefreshReason.Refresh };
                             }
                             break;
                         case FlowType.Sbis:
                             var sbisDocForm = new SbisDocForm(doc.DocId);
                             if (sbisDocForm.ShowDialog() == DialogResult.OK)
                             {
-                                Position = new SavedPosition { DocumentId = doc.DocId, Reason = RefreshReason.DocumentView };
+                                Position = new SavedPosition { DocumentId = doc.DocId, Reason = RefreshReason.Refresh };
                             }
                             break;
                     }
@@ -607,7 +607,7 @@ namespace QuasaNex.Forms.GroupDoc
             }
             if (grid.DataSource != null)
             {
-                var r = grid.DataSource as SortableBindingList<DocReview>;
+                var r = grid.DataSource as SortableBindingListExt<DocReview>;
                 var docView = r?[e.RowIndex];
                 if (e.ColumnIndex == 0)
                 {

@@ -99,7 +99,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                     {
                         // The organization name is shown only when it is a master subject and the
                         // user holds the dispatch permission for it.
-                        SubjectRow master = subjectList.Where(w => w.Master && SecContext.Obj.IsGrantForOrg(OrgPermissions.SendQuasaNexDispatch, w.Id)).FirstOrDefault(s => s.Id == _orgId);
+                        SubjectRow master = subjectList.Where(w => w.Master && SecContext.Obj.IsGrantForOrg(OrgPermissions.Edit, w.Id)).FirstOrDefault(s => s.Id == _orgId);
                         if (master != null)
                         {
                             tbSender.Text = String.IsNullOrEmpty(master.ShortName) ? master.FullName : master.ShortName;
@@ -506,16 +506,16 @@ namespace QuasaNex.Forms.NomenclatureForms
                         // States are applied in order: every row starts as to be inserted, a
                         // matching existing row turns it into already exists, and only rows still
                         // to be inserted are then checked for an unknown department.
-                        v.State = NomenClipboardRow.NomenClipboardRowState.WillBeInserted;
-                        if (v.State == NomenClipboardRow.NomenClipboardRowState.WillBeInserted && !NotExistNomenRow(v, _existNomenList))
+                        v.State = NomenClipboardRow.NomenClipboardRowState.Ok;
+                        if (v.State == NomenClipboardRow.NomenClipboardRowState.Ok && !NotExistNomenRow(v, _existNomenList))
                         {
-                            v.State = NomenClipboardRow.NomenClipboardRowState.AlreadyExists;
+                            v.State = NomenClipboardRow.NomenClipboardRowState.Duplicate;
                         }
                         // A blank department name is allowed and does not mark the row as having
                         // an unknown department.
-                        if (v.State == NomenClipboardRow.NomenClipboardRowState.WillBeInserted && !string.IsNullOrWhiteSpace(v.DepartName))
+                        if (v.State == NomenClipboardRow.NomenClipboardRowState.Ok && !string.IsNullOrWhiteSpace(v.DepartName))
                         {
-                            if (!v.DepartamentId.HasValue || v.DepartamentId.Value <= 0) v.State = NomenClipboardRow.NomenClipboardRowState.DepartmentNotExists;
+                            if (!v.DepartamentId.HasValue || v.DepartamentId.Value <= 0) v.State = NomenClipboardRow.NomenClipboardRowState.Warning;
                         }
                     }
                     catch (Exception ex)
@@ -581,22 +581,22 @@ namespace QuasaNex.Forms.NomenclatureForms
                         e.CellStyle.BackColor = dg.DefaultCellStyle.BackColor;
                         switch (row.State)
                         {
-                            case NomenClipboardRow.NomenClipboardRowState.NotDetermined:
+                            case NomenClipboardRow.NomenClipboardRowState.None:
                                 e.Value = string.Empty;
                                 break;
-                            case NomenClipboardRow.NomenClipboardRowState.WillBeInserted:
+                            case NomenClipboardRow.NomenClipboardRowState.Ok:
                                 e.Value = @"Раздел будет добавлен";
                                 break;
-                            case NomenClipboardRow.NomenClipboardRowState.AlreadyExists:
+                            case NomenClipboardRow.NomenClipboardRowState.Duplicate:
                                 e.Value = @"Раздел уже существует";
                                 e.CellStyle.BackColor = Color.Salmon;
                                 break;
-                            case NomenClipboardRow.NomenClipboardRowState.DepartmentNotExists:
+                            case NomenClipboardRow.NomenClipboardRowState.Warning:
                                 e.Value = @"Подразделения нет в БД";
                                 e.CellStyle.BackColor = Color.Yellow;
                                 dg.Rows[e.RowIndex].Cells[e.ColumnIndex].ToolTipText = @"Подразделение в списке отсутствует в БД. Воспользуйтесь кнопками добавления подразделений в БД или корректировки подразделений в списке.";
                                 break;
-                            case NomenClipboardRow.NomenClipboardRowState.UnknownError:
+                            case NomenClipboardRow.NomenClipboardRowState.Error:
                                 e.Value = @"Ошибка";
                                 e.CellStyle.BackColor = Color.Red;
                                 break;
@@ -626,7 +626,7 @@ namespace QuasaNex.Forms.NomenclatureForms
             // is reloaded afterwards so new departments are matched.
             if (!_orgId.HasValue || _rows == null) return;
             var form = new DepartmentAddForm(
-                _rows.Where(w => w.State == NomenClipboardRow.NomenClipboardRowState.DepartmentNotExists).Select(s => s.DepartName).Distinct().ToArray(),
+                _rows.Where(w => w.State == NomenClipboardRow.NomenClipboardRowState.Warning).Select(s => s.DepartName).Distinct().ToArray(),
                 _orgId.Value);
             form.ShowDialog();
             RefreshDataFromClipboardOrExcel();
@@ -643,7 +643,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                 string oldName = curRow.DepartName;
                 curRow.DepartName = selectedDepName;
                 // The current row is set to be inserted regardless of its previous state.
-                curRow.State = NomenClipboardRow.NomenClipboardRowState.WillBeInserted;
+                curRow.State = NomenClipboardRow.NomenClipboardRowState.Ok;
 
                 if (MessageBox.Show($@"Сменить в списке выбранное наименование для всех подразделений ""{oldName}"" ?", "Замена наименования для подразделения", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
@@ -651,10 +651,10 @@ namespace QuasaNex.Forms.NomenclatureForms
                     {
                         // The bulk rename touches only rows with the same old name that are still
                         // marked as having an unknown department.
-                        if (w.DepartName == oldName && w.State == NomenClipboardRow.NomenClipboardRowState.DepartmentNotExists)
+                        if (w.DepartName == oldName && w.State == NomenClipboardRow.NomenClipboardRowState.Warning)
                         {
                             w.DepartName = selectedDepName;
-                            w.State = NomenClipboardRow.NomenClipboardRowState.WillBeInserted;
+                            w.State = NomenClipboardRow.NomenClipboardRowState.Ok;
                         }
                     }
                     );

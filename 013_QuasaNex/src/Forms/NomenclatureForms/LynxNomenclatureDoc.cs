@@ -160,7 +160,7 @@ namespace QuasaNex.Forms.NomenclatureForms
 
             if (checkBoxSbis.Checked)
             {
-                criteria.Flows.Add(FlowType.Saby);
+                criteria.Flows.Add(FlowType.Sbis);
             }
 
             if (checkBoxScan.Checked)
@@ -201,7 +201,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                 var docView = new NomencDocToAdd
                 {
                     DocFlowId = a.DocFlowId,
-                    Checked = a.IncludingState != InclusiveDoc.все_правила_не_выполненны,
+                    Checked = a.IncludingState != InclusiveDoc.None,
                     DocFlowType = a.DocFlowType,
                     DocName = a.DocName,
                     CounteragentId = a.CounteragentId,
@@ -259,7 +259,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                 new QuasaNex.DossierForms.DossierDocForm(document.DocFlowId, false).ShowDialog();
             }
 
-            if (document.DocFlowType == FlowType.Saby)
+            if (document.DocFlowType == FlowType.Sbis)
             {
                 new QuasaNex.Forms.Sbis.SbisDocForm(document.DocFlowId).ShowDialog();
             }
@@ -291,14 +291,14 @@ namespace QuasaNex.Forms.NomenclatureForms
             foreach (var document in documents)
             {
                 // A ticked document that met no rule is still skipped.
-                if (document.IncludingState == InclusiveDoc.все_правила_не_выполненны)
+                if (document.IncludingState == InclusiveDoc.None)
                 {
                     continue;
                 }
 
                 // A document already in a section is removed from it before it is set into this
                 // one.
-                if (document.IncludingState == InclusiveDoc.включен)
+                if (document.IncludingState == InclusiveDoc.InOwn)
                 {
                     story.RemoveNomeclatureDoc(document.DocFlowId);
                 }

@@ -29,7 +29,7 @@ namespace QuasaNex.Forms.NomenclatureForms
         /// <summary>
         /// With editRule set, only the filing-rule tab stays visible.
         /// </summary>
-        public NomenclatureEditForm(int Id, bool editRule = false)
+        public NomenclatureEditForm(int Id = 0, bool editRule = false)
         {
             InitializeComponent();
             this.Id = Id;
@@ -126,7 +126,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                 var isChecked = fr != null && fr.Types.Any(a => a == typeAdd.Id);
                 var nodeTypeAdd = new TreeNode(typeAdd.Name)
                 {
-                    Tag = new NomenclatureTreeTag { Id = typeAdd.Id, TreeLevel = NomencTreeLevel.Level4 },
+                    Tag = new NomenclatureTreeTag { Id = typeAdd.Id, TreeLevel = NomencTreeLevel.DocType },
                     Checked = isChecked
                 };
                 treeViewTypeAdd.Nodes.Add(nodeTypeAdd);
@@ -140,7 +140,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                 var nodeSubjAdd = new TreeNode(
                     $@"{subjAdd.ShortName} {subjAdd.Inn}{(string.IsNullOrEmpty(subjAdd.Kpp) ? string.Empty : $@"/{subjAdd.Kpp}")}")
                 {
-                    Tag = new NomenclatureTreeTag { Id = subjAdd.Id, TreeLevel = NomencTreeLevel.Level5 },
+                    Tag = new NomenclatureTreeTag { Id = subjAdd.Id, TreeLevel = NomencTreeLevel.Counteragent },
                     Checked = isChecked
                 };
                 treeViewCounterAdd.Nodes.Add(nodeSubjAdd);
@@ -165,11 +165,11 @@ namespace QuasaNex.Forms.NomenclatureForms
             if (Nomenc.DisplayRules.HasValue)
             {
                 var currentRule = (NomenclatureRow.DisplayItem)Nomenc.DisplayRules.Value;
-                if (currentRule.HasFlag(NomenclatureRow.DisplayItem.DocumentType))
+                if (currentRule.HasFlag(NomenclatureRow.DisplayItem.DocType))
                 {
                     checkBoxDisplayType.Checked = true;
                 }
-                if (currentRule.HasFlag(NomenclatureRow.DisplayItem.Counterparty))
+                if (currentRule.HasFlag(NomenclatureRow.DisplayItem.Counteragent))
                 {
                     checkBoxDisplayCounter.Checked = true;
                 }
@@ -293,21 +293,21 @@ namespace QuasaNex.Forms.NomenclatureForms
 
             Nomenc.StorageMethod = (DepotMethod) comboBoxStorageMethod.SelectedIndex;
 
-            var flag = NomenclatureRow.DisplayItem.Not;
+            var flag = NomenclatureRow.DisplayItem.None;
             if (checkBoxDisplayType.Checked)
             {
-                flag |= NomenclatureRow.DisplayItem.DocumentType;
+                flag |= NomenclatureRow.DisplayItem.DocType;
             }
             if (checkBoxDisplayCounter.Checked)
             {
-                flag |= NomenclatureRow.DisplayItem.Counterparty;
+                flag |= NomenclatureRow.DisplayItem.Counteragent;
             }
             if (checkBoxDisplayQuart.Checked)
             {
                 flag |= NomenclatureRow.DisplayItem.Quarter;
             }
             // The display flags are combined bit by bit. With no box checked, the stored value is
-            // DisplayItem.Not.
+            // DisplayItem.None.
             Nomenc.DisplayRules = (short?) flag;
 
             Nomenc.FillingRules = MakeRulesJson();
@@ -336,11 +336,11 @@ namespace QuasaNex.Forms.NomenclatureForms
                 foreach (var f in treeViewType.Nodes.Descendants().Where(w => w.Checked && w.Level == 0))
                 {
                     var fTag = f.Tag as NomenclatureTreeTag;
-                    list.Add(new NomenclatureAddLinkRow { NomenclatureId = Id, LinkedId = fTag.Id.Value, AddLincVariety = AddLinkVariety.DocumentType });
+                    list.Add(new NomenclatureAddLinkRow { NomenclatureId = Id, LinkedId = fTag.Id.Value, AddLincVariety = AddLinkVariety.DocType });
                     foreach (var ct in f.Nodes.Descendants().Where(w => w.Checked).ToList())
                     {
                         var ctTag = ct.Tag as NomenclatureTreeTag;
-                        list.Add(new NomenclatureAddLinkRow { NomenclatureId = Id, LinkedId = ctTag.Id.Value, AddLincVariety = AddLinkVariety.Counterparty,ParentId = fTag.Id});
+                        list.Add(new NomenclatureAddLinkRow { NomenclatureId = Id, LinkedId = ctTag.Id.Value, AddLincVariety = AddLinkVariety.Counteragent,ParentId = fTag.Id});
                     }
                 }
                 new NomenclatureAddLinkFactory().UpdateAddLink(nr, list);
@@ -536,7 +536,7 @@ namespace QuasaNex.Forms.NomenclatureForms
         private void buttonAppendToType_Click(object sender, EventArgs e)
         {
             if (treeViewType.SelectedNode == null ||
-                (treeViewType.SelectedNode.Tag as NomenclatureTreeTag).TreeLevel != NomencTreeLevel.Level4)
+                (treeViewType.SelectedNode.Tag as NomenclatureTreeTag).TreeLevel != NomencTreeLevel.DocType)
                 return;
 
             var children = treeViewType.SelectedNode.Nodes.Descendants();
@@ -552,7 +552,7 @@ namespace QuasaNex.Forms.NomenclatureForms
         private void buttonRemoveFromType_Click(object sender, EventArgs e)
         {
             if (treeViewType.SelectedNode == null ||
-                (treeViewType.SelectedNode.Tag as NomenclatureTreeTag).TreeLevel != NomencTreeLevel.Level4) return;
+                (treeViewType.SelectedNode.Tag as NomenclatureTreeTag).TreeLevel != NomencTreeLevel.DocType) return;
             // ToArray takes a snapshot first, because nodes are removed from the same collection
             // during the loop.
             foreach (var fv in treeViewType.SelectedNode.Nodes.Descendants().Where(w => !w.Checked).ToArray())

@@ -10,7 +10,6 @@ using RalleRo.Data.Factories.Department;
 using RalleRo.Data.Factories.FactNomenclature;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.TreeView;
-using RalleRo.Data.Factories.Users;
 using QuasaNex.Core.Classes;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.DocumentType;
@@ -21,7 +20,6 @@ using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactObjFolder;
 using QuasaNex.Core;
 using QuasaNex.Domain.Items.Security.Perm.Enums;
-using QuasaNex.Domain.Items.Users;
 using QuasaNex.Forms.NomenclatureForms.Excel;
 using QuasaNex.Forms.NomenclatureForms.UserFolder;
 
@@ -116,12 +114,12 @@ namespace QuasaNex.Forms.NomenclatureForms
                 treeViewNomenc.Nodes.Clear();
                 treeViewNomenc.Nodes.Add(new TreeNode("Все номенклатуры дел")
                 {
-                    Tag = new NomenclatureTreeTag() {TreeLevel = NomencTreeLevel.Top},
+                    Tag = new NomenclatureTreeTag() {TreeLevel = NomencTreeLevel.None},
                     ImageIndex = 9, SelectedImageIndex = 9
                 }); //root
 
                 var tree = new NomenclatureTree(NomenclatureList);
-                treeViewNomenc.Nodes.AddRange(tree.BuildTreeNodes(Place.Index));
+                treeViewNomenc.Nodes.AddRange(tree.BuildTreeNodes(Place.NomenclatureForm));
                 tree.AdditiveNodes(treeViewNomenc.Nodes);
 
                 var treeNodes = treeViewNomenc.Nodes.Descendants().ToList();
@@ -199,20 +197,20 @@ namespace QuasaNex.Forms.NomenclatureForms
             // Nodes without a NomenclatureTreeTag leave the label unchanged rather than showing 0.
             if (tag == null)
                 return;
-            if (tag.TreeLevel == NomencTreeLevel.Nomenclatures)
+            if (tag.TreeLevel == NomencTreeLevel.Ordinary)
                 cnt = treeViewNomenc.SelectedNode.Parent
-                    .Nodes.Descendants().Count(n => (n.Tag as NomenclatureTreeTag).TreeLevel == NomencTreeLevel.Nomenclatures);
-            else if (tag.TreeLevel == NomencTreeLevel.Department || tag.TreeLevel == NomencTreeLevel.Org || tag.TreeLevel == NomencTreeLevel.Year)
-                cnt = treeViewNomenc.SelectedNode.Nodes.Descendants().Count(n => (n.Tag as NomenclatureTreeTag).TreeLevel == NomencTreeLevel.Nomenclatures);
-            else if (tag.TreeLevel == NomencTreeLevel.Nomenclatures)
-                cnt = treeViewNomenc.SelectedNode.Nodes.Descendants().Count(n => (n.Tag as NomenclatureTreeTag).TreeLevel == NomencTreeLevel.Nomenclatures);
+                    .Nodes.Descendants().Count(n => (n.Tag as NomenclatureTreeTag).TreeLevel == NomencTreeLevel.Ordinary);
+            else if (tag.TreeLevel == NomencTreeLevel.Department || tag.TreeLevel == NomencTreeLevel.Organization || tag.TreeLevel == NomencTreeLevel.Year)
+                cnt = treeViewNomenc.SelectedNode.Nodes.Descendants().Count(n => (n.Tag as NomenclatureTreeTag).TreeLevel == NomencTreeLevel.Ordinary);
+            else if (tag.TreeLevel == NomencTreeLevel.Ordinary)
+                cnt = treeViewNomenc.SelectedNode.Nodes.Descendants().Count(n => (n.Tag as NomenclatureTreeTag).TreeLevel == NomencTreeLevel.Ordinary);
             else if ((int)tag.TreeLevel == -1)
-                cnt = treeViewNomenc.Nodes.Descendants().Count(n => (n.Tag as NomenclatureTreeTag).TreeLevel == NomencTreeLevel.Nomenclatures);
+                cnt = treeViewNomenc.Nodes.Descendants().Count(n => (n.Tag as NomenclatureTreeTag).TreeLevel == NomencTreeLevel.Ordinary);
             else
             {
-                var node = NomenclatureTree.GetParentNode(treeViewNomenc.SelectedNode, NomencTreeLevel.Nomenclatures);
+                var node = NomenclatureTree.GetParentNode(treeViewNomenc.SelectedNode, NomencTreeLevel.Ordinary);
                 cnt = node != null
-                    ? node.Parent.Nodes.Descendants().Count(n => (n.Tag as NomenclatureTreeTag).TreeLevel == NomencTreeLevel.Nomenclatures)
+                    ? node.Parent.Nodes.Descendants().Count(n => (n.Tag as NomenclatureTreeTag).TreeLevel == NomencTreeLevel.Ordinary)
                     : 0;
             }
             labelTreeInfo.Text = $"Разделов - {cnt}";
@@ -242,13 +240,13 @@ namespace QuasaNex.Forms.NomenclatureForms
             // they are enabled whenever the binding source has a current row. The `||` joins the
             // tree condition with the grid condition; `&&` binds tighter than `||`.
             tspDelete.Enabled = tspEdit.Enabled = treeViewNomenc.SelectedNode != null &&
-                                                  (treeViewNomenc.SelectedNode.Tag as NomenclatureTreeTag)?.TreeLevel == NomencTreeLevel.Nomenclatures &&
+                                                  (treeViewNomenc.SelectedNode.Tag as NomenclatureTreeTag)?.TreeLevel == NomencTreeLevel.Ordinary &&
                                                    (treeViewNomenc.SelectedNode.Tag as NomenclatureTreeTag)?.Enabled == true || 
                                                    nomenRowBindingSource.Count > 0 && nomenRowBindingSource.Current is NomenclatureRow;     
             // Add stays enabled unless the selected node is the top "all" root while the tree
             // holds more than just that root.
             tspAdd.Enabled = (treeViewNomenc.Nodes.Count <= 1 || treeViewNomenc.SelectedNode == null ||
-                              (treeViewNomenc.SelectedNode.Tag as NomenclatureTreeTag)?.TreeLevel != NomencTreeLevel.Top);
+                              (treeViewNomenc.SelectedNode.Tag as NomenclatureTreeTag)?.TreeLevel != NomencTreeLevel.None);
             tsbUnfold.Enabled = tsbCollapse.Enabled = _viewMode == ViewMode.Tree && treeViewNomenc.SelectedNode != null;
 
             CalcNomencCount();
@@ -419,8 +417,8 @@ namespace QuasaNex.Forms.NomenclatureForms
             {
                 // Only rows that the options dialog marked New or Replacable are written. Every
                 // other state is silently skipped and not counted.
-                if (row.State == NomenClipboardRow.NomenClipboardRowState.New ||
-                    row.State == NomenClipboardRow.NomenClipboardRowState.Replacable)
+                if (row.State == NomenClipboardRow.NomenClipboardRowState.Ok ||
+                    row.State == NomenClipboardRow.NomenClipboardRowState.Duplicate)
                 {
                     var nomenRow = new NomenclatureRow()
                     {
@@ -489,7 +487,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                 });
             // Permission is checked per selected row. One row without delete rights blocks the
             // whole operation before anything is removed.
-            if (selRows.Any(a => !SecContext.Obj.IsGrantForNomenclature(NomenclaturePermissions.NomenclatureDelete, a.Id)))
+            if (selRows.Any(a => !SecContext.Obj.IsGrantForNomenclature(NomenclaturePermissions.Delete, a.Id)))
             {
                 MessageBox.Show(
                     "Недостаточно полномочий для удаления выбранных разделов номенклатуры." + '\n' +
@@ -568,13 +566,13 @@ namespace QuasaNex.Forms.NomenclatureForms
             if (selectedTag == null)
                 return;
 
-            if (selectedTag.TreeLevel != NomencTreeLevel.Nomenclatures)
+            if (selectedTag.TreeLevel != NomencTreeLevel.Ordinary)
                 return;
             
             // Delete permission is checked per section id. The tag of a section node is expected
             // to carry a non-null Id here.
             if (!SecContext.Obj
-                .IsGrantForNomenclature(NomenclaturePermissions.NomenclatureDelete, selectedTag.Id.Value))
+                .IsGrantForNomenclature(NomenclaturePermissions.Delete, selectedTag.Id.Value))
             {
                 MessageBox.Show("Недостаточно полномочий для удаления выбранного раздела номенклатуры." + '\n' +
                                 "Обратитесь к администратору программы Баланс-2: Архив ЭДО.",
@@ -653,7 +651,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                 {
                     nomencRow.DepartamentId = tag.Id;
                 }
-                else if (tag.TreeLevel == NomencTreeLevel.Org)
+                else if (tag.TreeLevel == NomencTreeLevel.Organization)
                 {
                     nomencRow.SubjectId = tag.Id.Value;
                 }
@@ -682,7 +680,7 @@ namespace QuasaNex.Forms.NomenclatureForms
             do
             {
                 var tag = (NomenclatureTreeTag) node.Tag;
-                if (tag.TreeLevel == NomencTreeLevel.Org)
+                if (tag.TreeLevel == NomencTreeLevel.Organization)
                 {
                     int? id = tag.Id;
                     return ((int?) id.Value, selected.Text);
@@ -730,7 +728,7 @@ namespace QuasaNex.Forms.NomenclatureForms
             if (selectedTag == null)
                 return;
 
-            if (selectedTag.TreeLevel != NomencTreeLevel.Nomenclatures)
+            if (selectedTag.TreeLevel != NomencTreeLevel.Ordinary)
                 return;
 
             
@@ -882,7 +880,7 @@ namespace QuasaNex.Forms.NomenclatureForms
             if (nomenRowBindingSource.Current is NomenclatureRow row)
             {
                 // Editing from the grid needs the edit permission for that section id.
-                if (!SecContext.Obj.IsGrantForNomenclature(NomenclaturePermissions.NomenclatureEdit, row.Id))
+                if (!SecContext.Obj.IsGrantForNomenclature(NomenclaturePermissions.Edit, row.Id))
                 {
                     MessageBox.Show("Недостаточно полномочий для работы с выбранным разделом номенклатуры." + '\n' +
                                     "Обратитесь к администратору программы Баланс-2: Архив ЭДО.",
@@ -917,14 +915,14 @@ namespace QuasaNex.Forms.NomenclatureForms
                     cm.Items.AddRange(new ToolStripItem[] {item});
                 }
                 else  //org, department, year
-                if (tag.TreeLevel == NomencTreeLevel.Year || tag.TreeLevel == NomencTreeLevel.Org ||
+                if (tag.TreeLevel == NomencTreeLevel.Year || tag.TreeLevel == NomencTreeLevel.Organization ||
                          tag.TreeLevel == NomencTreeLevel.Department)
                 {
                     var item = new ToolStripMenuItem("Добавить раздел номенклатуры дел");
                     item.Click += MenuItemAddNomenc_Click;
                     var itemRemoveAll = new ToolStripMenuItem("Удалить все разделы номенклатуры дел для организации")
                     {
-                        Visible = tag.TreeLevel == NomencTreeLevel.Org
+                        Visible = tag.TreeLevel == NomencTreeLevel.Organization
                     };
                     itemRemoveAll.Click += MenuItemRemoveAllNomenc_Click;
                     cm.Items.AddRange(new ToolStripItem[] {item, itemRemoveAll});
@@ -951,12 +949,12 @@ namespace QuasaNex.Forms.NomenclatureForms
                         {new ToolStripSeparator() {Visible = yp != YearPosition.Middle}, item1, item2});
                     }
                 }
-                else if (tag.TreeLevel == NomencTreeLevel.Nomenclatures)
+                else if (tag.TreeLevel == NomencTreeLevel.Ordinary)
                 {
                     // Without edit rights on the section no menu is shown at all. A warning
                     // appears instead.
                     if (!SecContext.Obj
-                        .IsGrantForNomenclature(NomenclaturePermissions.NomenclatureEdit, tag.Id.Value))
+                        .IsGrantForNomenclature(NomenclaturePermissions.Edit, tag.Id.Value))
                     {
                         MessageBox.Show(
                             "Недостаточно полномочий для работы с выбранным разделом номенклатуры." + '\n' +
@@ -979,7 +977,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                         new ToolStripMenuItem("Добавление в раздел номенклатуры дел документов из буфера обмена")
                         {
                             Enabled = HasDataInClipboad() &&
-                                      SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsEdoOperator)
+                                      SecContext.Obj.IsGrantForGlobal(GlobalPermissions.AppendDocToNomenclature)
                         };
                     itemBufAdd.Click += MenuItemAddFromBuffer_Click;
                     var itemDocs = new ToolStripMenuItem("Список документов раздела номенклатуры дел");
@@ -1005,15 +1003,15 @@ namespace QuasaNex.Forms.NomenclatureForms
                         itemBufAdd, itemDocsAdd, new ToolStripSeparator(), itemUserFolderAdd, itemUserFolderBulk
                     });
                 }
-                else if (tag.TreeLevel == NomencTreeLevel.Complex || tag.TreeLevel == NomencTreeLevel.Subler ||
-                         tag.TreeLevel == NomencTreeLevel.Volume)
+                else if (tag.TreeLevel == NomencTreeLevel.DocType || tag.TreeLevel == NomencTreeLevel.Counteragent ||
+                         tag.TreeLevel == NomencTreeLevel.Quarter)
                 {
                     var itemDocs = new ToolStripMenuItem("Список документов раздела номенклатуры дел");
                     itemDocs.Click += MenuItemViewDocs_Click;
                     // The document list under complex, subler and volume nodes is enabled only for
                     // volume nodes and only for global administrators.
-                    itemDocs.Enabled = tag.TreeLevel == NomencTreeLevel.Volume &&
-                                       SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsEdoAdmin);
+                    itemDocs.Enabled = tag.TreeLevel == NomencTreeLevel.Quarter &&
+                                       SecContext.Obj.IsGrantForGlobal(GlobalPermissions.NomenclatureWorks);
                     cm.Items.AddRange(new ToolStripItem[] {itemDocs});
                 }
                 else if (tag.TreeLevel == NomencTreeLevel.UserFolder)
@@ -1050,7 +1048,7 @@ namespace QuasaNex.Forms.NomenclatureForms
             if (selectedTag == null)
                 return;
 
-            if (selectedTag.TreeLevel != NomencTreeLevel.Org)
+            if (selectedTag.TreeLevel != NomencTreeLevel.Organization)
                 return;
 
             var name = selectedNode.Text.Length > 45 ? $"{selectedNode.Text.Substring(0, 45)}..." : selectedNode.Text;
@@ -1156,7 +1154,7 @@ namespace QuasaNex.Forms.NomenclatureForms
         private void MenuItemRemoveDocumentUserFolder_Click(object sender, EventArgs e)
         {
             var selectedNode = treeViewNomenc.SelectedNode;
-            var parentNd = LookParentNode(selectedNode, NomencTreeLevel.Nomenclatures);
+            var parentNd = LookParentNode(selectedNode, NomencTreeLevel.Ordinary);
             var nomencId = (parentNd?.Tag as NomenclatureTreeTag)?.Id;
             if (nomencId != null)
             {
@@ -1176,7 +1174,7 @@ namespace QuasaNex.Forms.NomenclatureForms
         private void MenuItemViewUserFolderDocs_Click(object sender, EventArgs e)
         {
             var selectedNode = treeViewNomenc.SelectedNode;
-            var parentNd = LookParentNode(selectedNode, NomencTreeLevel.Nomenclatures);
+            var parentNd = LookParentNode(selectedNode, NomencTreeLevel.Ordinary);
             if (parentNd == null)
                 return;
             // The folder's parent section is found by walking up to the nearest section node. The
@@ -1192,7 +1190,7 @@ namespace QuasaNex.Forms.NomenclatureForms
         private void MenuItemAddDocumentUserFolder_Click(object sender, EventArgs e)
         {
             var selectedNode = treeViewNomenc.SelectedNode;
-            var parentNd = LookParentNode(selectedNode, NomencTreeLevel.Nomenclatures);
+            var parentNd = LookParentNode(selectedNode, NomencTreeLevel.Ordinary);
             var nomencId = (parentNd?.Tag as NomenclatureTreeTag)?.Id;
             if (nomencId != null)
             {
@@ -1264,7 +1262,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                     bool removeAll = false;
                     // A period folder (quarter or month) can be deleted together with all its
                     // matching period folders. An ordinary folder is always deleted alone.
-                    if (selectedTag.Special != SpecialProps.Nope)
+                    if (selectedTag.Special != SpecialProps.None)
                     {
                         if (MessageBox.Show(
                                 "Удалить все такие же пользовательские папки за периоды?", "Удаление папки",
@@ -1328,7 +1326,7 @@ namespace QuasaNex.Forms.NomenclatureForms
             if (selectedTag == null)
                 return;
 
-            if (selectedTag.TreeLevel == NomencTreeLevel.Nomenclatures)
+            if (selectedTag.TreeLevel == NomencTreeLevel.Ordinary)
             {
                 var folder = new ObjectFolderRow()
                 {
@@ -1410,7 +1408,7 @@ namespace QuasaNex.Forms.NomenclatureForms
         private void MenuItemIncludeDocs_Click(object sender, EventArgs e)
         {
             var selectedTag = treeViewNomenc.SelectedNode.Tag as NomenclatureTreeTag;
-            if (selectedTag.TreeLevel == NomencTreeLevel.Nomenclatures)
+            if (selectedTag.TreeLevel == NomencTreeLevel.Ordinary)
             {
                 new LynxNomenclatureDoc(selectedTag.Id.Value).ShowDialog();
             }
@@ -1584,21 +1582,21 @@ namespace QuasaNex.Forms.NomenclatureForms
                 var showUser = false;
                 // Ids are taken from the ancestors by position: a complex node sits directly under
                 // its section, and a subler sits under a complex under a section.
-                if (selectedTag.TreeLevel == NomencTreeLevel.Nomenclatures)
+                if (selectedTag.TreeLevel == NomencTreeLevel.Ordinary)
                 {
                     nomencId = selectedTag.Id;
-                } else if (selectedTag.TreeLevel == NomencTreeLevel.Complex)
+                } else if (selectedTag.TreeLevel == NomencTreeLevel.DocType)
                 {
                     complexId = selectedTag.Id;
                     nomencId = (treeViewNomenc.SelectedNode.Parent.Tag as NomenclatureTreeTag)?.Id;
-                } else if (selectedTag.TreeLevel == NomencTreeLevel.Subler)
+                } else if (selectedTag.TreeLevel == NomencTreeLevel.Counteragent)
                 {
                     volumeId = selectedTag.Id;
                     complexId = (treeViewNomenc.SelectedNode.Parent.Tag as NomenclatureTreeTag)?.Id;
                     nomencId = (treeViewNomenc.SelectedNode.Parent.Parent.Tag as NomenclatureTreeTag)?.Id;
-                } else if (selectedTag.TreeLevel == NomencTreeLevel.Volume)
+                } else if (selectedTag.TreeLevel == NomencTreeLevel.Quarter)
                 {
-                    if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsEdoAdmin))
+                    if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.NomenclatureWorks))
                         return;
                     showUser = true;
                     // For a volume node its own tag id is passed as the section id, and the user
@@ -1843,8 +1841,8 @@ namespace QuasaNex.Forms.NomenclatureForms
                     var cnt = 0;
                     foreach (var row in nomenRows)
                     {
-                        if (row.State == NomenClipboardRow.NomenClipboardRowState.New
-                            || row.State == NomenClipboardRow.NomenClipboardRowState.Replacable)
+                        if (row.State == NomenClipboardRow.NomenClipboardRowState.Ok
+                            || row.State == NomenClipboardRow.NomenClipboardRowState.Duplicate)
                         {
                             var nomenRow = new NomenclatureRow()
                             {
@@ -1898,7 +1896,7 @@ namespace QuasaNex.Forms.NomenclatureForms
             // deferred query, evaluated over the nodes present when it is enumerated.
             if (savedSearchLine != toolStripTextBoxSearch.Text)
                 foundTree = treeViewNomenc.Nodes.Descendants()
-                    .Where(w => (w.Tag as NomenclatureTreeTag)?.TreeLevel == NomencTreeLevel.Nomenclatures);
+                    .Where(w => (w.Tag as NomenclatureTreeTag)?.TreeLevel == NomencTreeLevel.Ordinary);
             
             savedSearchLine = toolStripTextBoxSearch.Text;
         }
@@ -1908,7 +1906,7 @@ namespace QuasaNex.Forms.NomenclatureForms
         private void treeViewNomenc_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
             // Disabled section nodes cannot be selected, so Edit and Delete never act on them.
-            if (e.Node.Tag is NomenclatureTreeTag tag && tag.Enabled == false && tag.TreeLevel == NomencTreeLevel.Nomenclatures)
+            if (e.Node.Tag is NomenclatureTreeTag tag && tag.Enabled == false && tag.TreeLevel == NomencTreeLevel.Ordinary)
                 e.Cancel = true;
         }
 
@@ -1930,10 +1928,10 @@ namespace QuasaNex.Forms.NomenclatureForms
             // A folder may be dropped onto another user folder, or onto a section only if that
             // section is the one it already belongs to. Dropping on a section makes it a top-level
             // folder, with a null parent.
-            var nomenParent = LookParentNode(destNode, NomencTreeLevel.Nomenclatures);
-            if (!(node.Tag is NomenclatureTreeTag tag) || (tag.TreeLevel != NomencTreeLevel.Nomenclatures  && tag.TreeLevel != NomencTreeLevel.UserFolder))
+            var nomenParent = LookParentNode(destNode, NomencTreeLevel.Ordinary);
+            if (!(node.Tag is NomenclatureTreeTag tag) || (tag.TreeLevel != NomencTreeLevel.Ordinary  && tag.TreeLevel != NomencTreeLevel.UserFolder))
                 return;
-            if (!(tag == null) && tag.TreeLevel == NomencTreeLevel.Nomenclatures && !(nomenParent == node))
+            if (!(tag == null) && tag.TreeLevel == NomencTreeLevel.Ordinary && !(nomenParent == node))
                 return;
 
             // Dropping onto a direct child is refused, so a folder is not nested under one of its

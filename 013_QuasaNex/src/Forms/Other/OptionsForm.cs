@@ -1,4 +1,3 @@
-using DiadocApi;
 using GostCryptography.Cryptography;
 using NLog;
 using RalleRo.Data;
@@ -259,7 +258,7 @@ namespace QuasaNex.Forms.Other
             var updateMode = LocalSettings.Instance.UpdateMode;
             switch (updateMode)
             {
-                case AppUpdateMode.None:
+                case AppUpdateMode.NoUpdate:
                     rbNoUpdate.Checked = true;
                     break;
                 case AppUpdateMode.LocalNet:
@@ -423,7 +422,7 @@ namespace QuasaNex.Forms.Other
 
             //Тип обновления
             if (rbNoUpdate.Checked)
-                LocalSettings.Instance.UpdateMode = AppUpdateMode.None;
+                LocalSettings.Instance.UpdateMode = AppUpdateMode.NoUpdate;
             else if (rbLocalNetUpdate.Checked)
             {
                 LocalSettings.Instance.UpdateMode = AppUpdateMode.LocalNet;

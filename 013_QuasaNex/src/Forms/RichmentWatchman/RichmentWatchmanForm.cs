@@ -44,7 +44,7 @@ namespace QuasaNex.Forms.RichmentWatchman
         private void RichmentWatchmanForm_Shown(object sender, EventArgs e)
         {
             var fct = new DiadocMissionFactory();
-            bool _activeMission = fct.AvailableActiveMission(MissionType.WatcherEdo);
+            bool _activeMission = fct.AvailableActiveMission(MissionType.EnrichmentMonitoring);
 
             if (_activeMission)
             {
@@ -61,7 +61,7 @@ namespace QuasaNex.Forms.RichmentWatchman
             _missionid = fct.SetMission(new DiadocMissionDom()
             {
                 InAction = true,
-                MissionType = MissionType.WatcherEdo,
+                MissionType = MissionType.EnrichmentMonitoring,
                 Account = B2SysInfo.Instance.UserName,
                 Machine = B2SysInfo.Instance.MachineName,
                 BeginTime = DateTime.Now,

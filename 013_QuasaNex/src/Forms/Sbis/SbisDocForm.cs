@@ -4,12 +4,9 @@ using RENBERIO.QuasaNex.CryptoProArchive;
 using RENBERIO.QuasaNex.CryptoProArchive.Service;
 using RENBERIO.QuasaNex.Domain.Items.CryptoProArchive;
 using RENBERIO.QuasaNex.SbisApi;
-using RENBERIO.QuasaNex.Taxcom;
 using RalleRo.Data.Factories.CryptoProArchive;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactMedia;
-using RalleRo.Data.Factories.M4D;
-using RalleRo.Data.Factories.Media;
 using RalleRo.Data.Factories.Sbis;
 using RalleRo.Data.Factories.Security;
 using QuasaNex.Core;
@@ -136,9 +133,9 @@ namespace QuasaNex.Forms.Sbis
 
             tsbTag.Text = $"Теги – дополнительные{Environment.NewLine}атрибуты документа";
 
-            UserActionLogger.Obj.Write(UserActionType.DocumentCard,
+            UserActionLogger.Obj.Write(UserActionType.ViewDocument,
                 $"Открытие карточки документа Saby Docs ({Current.DocumentName})");
-            ReadOnly = !SecContext.Obj.IsGrantForDoc(DocPermissions.View, Current.FlowId);
+            ReadOnly = !SecContext.Obj.IsGrantForDoc(DocPermissions.See, Current.FlowId);
         }
 
         private MediaList SortFileList(MediaList list)
@@ -204,7 +201,7 @@ namespace QuasaNex.Forms.Sbis
                 var cryptoProId = cryptoProArchFactory.GetCryptoProIdFromDb(DocflowId, file.Id);
                 if (checkCryptoProArch && cryptoProArchFactory.IsExistCpArchMedia(cryptoProId))
                 {
-                    var lisSigns = cryptoProArchFactory.FetchCpArchSigns(cryptoProId).Where(f => CryptoHelper.SignMatch(file?.Stream, f.Sign)).ToList();
+                    var lisSigns = cryptoProArchFactory.FetchCpArchSigns(cryptoProId).Select(s => (Name: s.FileName, Sign: s.FileData)).Where(f => CryptoHelper.SignMatch(file?.Stream, f.Sign)).ToList();
                     if (lisSigns.Count == 1)
                     {
                         var tuple = lisSigns[0];
@@ -454,7 +451,7 @@ namespace QuasaNex.Forms.Sbis
             if (fbd.ShowDialog() != DialogResult.OK) return;
 
             var path = fbd.SelectedPath;
-            var документ = new UploadFiles(path, MediaFilter.SbisMediaFilter, false, false, false);
+            var документ = new UploadFiles(path, MediaFilter.None, false, false, false);
             var idrecord = rows.Select(s => ((MediaRow)s.DataBoundItem).Id).ToArray();
             var docname = Current.DocumentName;
             var count = документ.UploadDocument(idrecord, docname);
@@ -488,7 +485,7 @@ namespace QuasaNex.Forms.Sbis
 
         private async void buttonRefresh_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.SbisCreds))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.SbisReceive))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции." +
                                 "\nОбратитесь к администратору программы Баланс-2: Архив ЭДО."
@@ -514,7 +511,7 @@ namespace QuasaNex.Forms.Sbis
                         var result = await factory.UpdDocWithMediaAsync(Current.SbisDocId);
                         if (string.IsNullOrEmpty(result.Item2))
                         {
-                            UserActionLogger.Obj.Write(UserActionType.SbisWork,
+                            UserActionLogger.Obj.Write(UserActionType.SbisDownload,
                                 $"Обновление сведений о документе из СБИС ({Current.DocumentName})");
                             LoadData(DocflowId);
                         }
@@ -817,7 +814,7 @@ namespace QuasaNex.Forms.Sbis
                     var docCPAId = cpafactory.GetCryptoProIdFromDb(DocflowId, row.Id);
                     if (docCPAId == Guid.Empty) return;
 
-                    var lst = cpafactory.FetchCpArchSigns(docCPAId);
+                    List<(string Name, byte[] Sign)> lst = cpafactory.FetchCpArchSigns(docCPAId);
                     lst.Add((row.DisplayFileName, row.Stream));
                     var lstcades = lst.Where(w => w.Name.EndsWith(".sig")).ToList();
                     lst.RemoveAll(w => w.Name.EndsWith(".sig"));

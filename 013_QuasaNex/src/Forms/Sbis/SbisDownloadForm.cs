@@ -14,7 +14,8 @@ using RalleRo.Data.Factories.Sbis;
 using RalleRo.Data.Factories.Subject;
 using QuasaNex.Core;
 using QuasaNex.Core.Classes;
-using QuasaNex.Core.Extentions;
+using QuasaNex.Download.Diadoc;
+using QuasaNex.Forms.DiadocDownloadForms;
 using QuasaNex.Core.Licensing;
 using QuasaNex.Domain.Items.Department;
 using QuasaNex.Domain.Items.License;
@@ -148,18 +149,18 @@ namespace QuasaNex.Forms.Sbis
 			var treeNode = new TreeNode("Организации-подразделения в СБИС (Saby Docs)") { Checked = true, Tag = new NodeTag { Inn = string.Empty, Kpp = string.Empty, CanChecked = true } };
 			foreach (var item in list)
 			{
-				// Only an Actual licence makes a node checkable and checked. ActualByFilial and
-				// IncorrectLicense are highlighted with the licence description as tooltip and
+				// Only a valid licence (Licensed) makes a node checkable and checked. NoLicense and
+				// Expired are highlighted with the licence description as tooltip and
 				// stay uncheckable.
-				var tag = new NodeTag { Inn = item.Inn, Kpp = item.Kpp, CanChecked = item.Licensed == LicState.Actual };
-				var node = new TreeNode(item.Name) { Tag = tag, Checked = item.Licensed == LicState.Actual };
-				if (item.Licensed == LicState.ActualByFilial || item.Licensed == LicState.IncorrectLicense)
+				var tag = new NodeTag { Inn = item.Inn, Kpp = item.Kpp, CanChecked = item.Licensed == LicState.Licensed };
+				var node = new TreeNode(item.Name) { Tag = tag, Checked = item.Licensed == LicState.Licensed };
+				if (item.Licensed == LicState.NoLicense || item.Licensed == LicState.Expired)
 				{
 					node.BackColor = Color.PaleTurquoise;
 					node.ToolTipText = item.LicStateDesc;
 				}
 
-				if (item.Licensed == LicState.ActualByFilial)
+				if (item.Licensed == LicState.NoLicense)
 					node.Tag = new NodeTag { Inn = item.Inn, Kpp = item.Kpp, CanChecked = false };
 
 				treeNode.Nodes.Add(node);
@@ -351,7 +352,7 @@ namespace QuasaNex.Forms.Sbis
 			{
 				foreach (var selOrg in selectedOrgs)
 				{
-					UserActionLogger.Obj.Write(UserActionType.DocumentDownload, "Получение документов из СБИС для организации " + selOrg.Name);
+					UserActionLogger.Obj.Write(UserActionType.SbisDownload, "Получение документов из СБИС для организации " + selOrg.Name);
 					// The licence with the latest ValidToDate is the one whose document limit
 					// applies.
 					var maxValidTo = Licensing.GetAccessibleLicenses(selOrg.Inn).Max(s => s.ValidToDate);
@@ -401,7 +402,7 @@ namespace QuasaNex.Forms.Sbis
 
 						var (exists, mDate) = sbisFlowFact.ExistsDocument(apiDocEventEx.SbisDocId, apiDocEventEx.OrgInn, apiDocEventEx.OrgKpp);
 						// если документ есть в БД
-						var checkModifiedInDb = exists == SubjectPresence.Exists && mDate.Value < apiDocEventEx.EventDateTime;
+						var checkModifiedInDb = exists == SubjectPresence.Presence && mDate.Value < apiDocEventEx.EventDateTime;
 						if (exists == SubjectPresence.None || checkModifiedInDb) 
 						{
 							// если документ есть в БД

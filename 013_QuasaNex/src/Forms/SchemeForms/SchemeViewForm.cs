@@ -52,8 +52,8 @@ namespace QuasaNex.Forms.SchemeForms
 
             // Any deletion act found for the portfolio's documents puts the portfolio into the
             // Closed state, which later disables every item of the node context menu.
-            SchemeObj.SetShemeState = annt.Count() > 0 ? SetShemeStateEnum.Closed : SetShemeStateEnum.Free;
-            if (SchemeObj.SetShemeState == SetShemeStateEnum.Closed)
+            SchemeObj.SetShemeState = annt.Count() > 0 ? SetShemeStateEnum.KeepsAnnihilAct : SetShemeStateEnum.Normal;
+            if (SchemeObj.SetShemeState == SetShemeStateEnum.KeepsAnnihilAct)
             {
                 // Only a key document that has already been deleted reopens the portfolio; deleted
                 // non-key documents leave it Closed.
@@ -63,7 +63,7 @@ namespace QuasaNex.Forms.SchemeForms
                 {
                     // The state returns to Free here, but the menu visibility from the previous
                     // state is left as it was, so neither act item is switched on this path.
-                    SchemeObj.SetShemeState = SetShemeStateEnum.Free;
+                    SchemeObj.SetShemeState = SetShemeStateEnum.Normal;
                 }
                 else
                 {
@@ -199,7 +199,7 @@ namespace QuasaNex.Forms.SchemeForms
                 }
                 // A Closed portfolio is view-only, so every item stays visible but cannot be
                 // clicked.
-                if (SchemeObj.SetShemeState == SetShemeStateEnum.Closed)
+                if (SchemeObj.SetShemeState == SetShemeStateEnum.KeepsAnnihilAct)
                 {
                     foreach (var item in contextMenuStrip.Items)
                     {
@@ -369,7 +369,7 @@ namespace QuasaNex.Forms.SchemeForms
                         var form = new DiadocDocForm(flowId, false);
                         form.ShowDialog();
                     }
-                    else if (flowType == FlowType.Dossier) // Досье
+                    else if (flowType == FlowType.Scan) // Досье
                     {
                         var form = new DossierDocForm(flowId, false);
                         form.ShowDialog();
@@ -384,14 +384,14 @@ namespace QuasaNex.Forms.SchemeForms
                         var form = new KiasDocForm(flowId, false);
                         form.ShowDialog();
                     }
-                    else if (flowType == FlowType.ArchiveDocuments) // Акт удаления документов
+                    else if (flowType == FlowType.ArchiveFlow) // Акт удаления документов
                     {
                         var fact = new ArchiveAnnihilActFactory();
                         // Value is read without a null check; a flow with no deletion act throws
                         // here, and the outer catch reports the error.
                         var annDocId = fact.GetArchiveFlowId(flowId); //Id акта удаления
                         var annDog = fact.GetAnnihilAct(annDocId.Value);
-                        new AnnihilActForm(annDog.IsCancel ? AnnihilActFormMode.CancelReadOnly : AnnihilActFormMode.ReadOnly, annDog).ShowDialog();
+                        new AnnihilActForm(annDog.IsCancel ? AnnihilActFormMode.Annulated : AnnihilActFormMode.Kept, annDog).ShowDialog();
                     }
 
                     // обновили данные об названи узла
@@ -469,10 +469,10 @@ namespace QuasaNex.Forms.SchemeForms
             {
                 // Once the act is saved, the portfolio becomes read-only. Init is run again later
                 // so that the menu items and the form title match the new state.
-                SchemeObj.SetShemeState = SetShemeStateEnum.Closed;
+                SchemeObj.SetShemeState = SetShemeStateEnum.KeepsAnnihilAct;
 
                 var treeNode = treeViewExtra.Nodes[0];
-                UserActionLogger.Obj.Write(UserActionType.CreateAnntihilAct,
+                UserActionLogger.Obj.Write(UserActionType.MarkDocumentAsArchived,
                     $@"Составлен Акт удаления документов {row.FlowNumber} от {row.FlowDate}");
 
                 MessageBox.Show("Сформирован акт удаления документов и документы отмечены \"как удаленные\".\n" +
@@ -501,7 +501,7 @@ namespace QuasaNex.Forms.SchemeForms
 
         private void tsmiCanEdit_Click(object sender, EventArgs e)
         {
-            SchemeObj.SetShemeState = SetShemeStateEnum.Free;
+            SchemeObj.SetShemeState = SetShemeStateEnum.Normal;
         }
 
         private void tsmiActViewing_Click(object sender, EventArgs e)
@@ -560,11 +560,11 @@ namespace QuasaNex.Forms.SchemeForms
             var factAssoc = new AssociationDocFlowRelFactory();
             var res = factAssoc.CheckSetSchemeDocCount(SchemeObj.Id, ids);
 
-            if (res == SetShemeEqualDoc.Equals)
+            if (res == SetShemeEqualDoc.Equal)
                 return "Документы влючены" + Environment.NewLine + "в группу";
-            if (res == SetShemeEqualDoc.NoEqual)
+            if (res == SetShemeEqualDoc.None)
                 return "Документы не влючены" + Environment.NewLine + "в группу";
-            if (res == SetShemeEqualDoc.SomeEqual)
+            if (res == SetShemeEqualDoc.Less)
                 return "Не все документы" + Environment.NewLine + "включены в группу";
             return "Не установлено";
         }

@@ -1,4 +1,3 @@
-using RENBERIO.QuasaNex.DossierForms;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactSchemes;
 using QuasaNex.Core.Forms.Wait;
@@ -486,7 +485,7 @@ namespace QuasaNex.Forms.SchemeForms
 
             // The WithPrint filter restricts the upload to printable copies, so documents without
             // one may write nothing and are left out of the count.
-            var loadMedia = new UploadFiles(dlg.SelectedPath, RalleRo.Data.Factories.FactMedia.MediaFilter.WithPrint);
+            var loadMedia = new UploadFiles(dlg.SelectedPath, RalleRo.Data.Factories.FactMedia.MediaFilter.PrintForm);
 
             var schemeSxml = XDocument.Load(new StringReader(scheme.XmlScheme));
 

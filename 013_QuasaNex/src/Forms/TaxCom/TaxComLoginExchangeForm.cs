@@ -240,7 +240,7 @@ namespace QuasaNex.Forms.TaxCom
         {
             if (_uc is TaxComExchangeControl)
                 return;
-            if (_uc is TaxComLoginParamsControl)
+            if (_uc is CommonForms.LoginParams)
             {
                 createTaxComLoginParamsControl();
                 btData.Enabled = true;
@@ -292,9 +292,9 @@ namespace QuasaNex.Forms.TaxCom
             createTaxComLoginParamsControl();
         }
 
-        private TaxComLoginParamsControl createTaxComLoginParamsControl()
+        private CommonForms.LoginParams createTaxComLoginParamsControl()
         {
-            var paramsUC = new TaxComLoginParamsControl(getFocusedAbonentSettings())
+            var paramsUC = new CommonForms.LoginParams(getFocusedAbonentSettings())
             {
                 onAutoSaveSettings = autoSaveSettings,
                 onChangeOrgName = changeOrgName
@@ -325,8 +325,8 @@ namespace QuasaNex.Forms.TaxCom
 
         protected bool execAbonentAppend()
         {
-            var form = new NsiForms.OrganizationForm(NsiForms.OrgFormOpenMode.SelectOrg, "Выбор организации из справочника", false);
-            form.Seek(LocalSettings.Instance.LastOrgIdFinder, NsiForms.OrgFormOpenMode.SelectOrg);
+            var form = new global::QuasaNex.NsiForms.OrganizationForm(global::QuasaNex.NsiForms.OrgFormOpenMode.SelectOrg, "Выбор организации из справочника", false);
+            form.Seek(LocalSettings.Instance.LastOrgIdFinder, global::QuasaNex.NsiForms.OrgFormOpenMode.SelectOrg);
             return DialogResult.OK == form.ShowDialog() && newTaxComAbonent(form.SelectedOrgId, form.SelectedOrgName);
         }
 

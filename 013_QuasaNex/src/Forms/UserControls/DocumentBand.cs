@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using RalleRo.Data.Factories.FactArchive;
-using RalleRo.Data.Factories.FactAssigner;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactMedia;
 using RalleRo.Data.Factories.FactNomenclature;
@@ -22,7 +21,6 @@ using QuasaNex.Domain.Items.Security.Perm.Enums;
 using QuasaNex.Domain.Items.Security.User;
 using QuasaNex.UserActivity.Logger;
 using QuasaNex.ExportXml;
-using QuasaNex.Forms.ArchiveJournal;
 using QuasaNex.Forms.FormHelper;
 using QuasaNex.Forms.GroupDoc;
 using QuasaNex.Forms.NavTree;
@@ -30,12 +28,9 @@ using QuasaNex.Forms.Other;
 using QuasaNex.Forms.SchemeForms;
 using QuasaNex.MainTreeViewer;
 using QuasaNex.Scheme;
-using QuasaNex.Services.Assigner.Proxy;
-using QuasaNex.Services.Assigner.Proxy.DataContract;
 using QuasaNex.Services.Tag.Forms;
 using QuasaNex.Upload;
 using QuasaNex.Properties;
-using QuasaNex.Document.Service;
 using QuasaNex.DocumentOperation;
 using Autofac;
 using QuasaNex.Interface.DomainLogic;
@@ -257,7 +252,7 @@ namespace QuasaNex.Forms.UserControls
                                     ListSortDirection listsortdir = sortdir == SortOrder.Descending ?
                                         ListSortDirection.Descending : ListSortDirection.Ascending;
 
-                                    ((IBindingList)(BindingSourceDoc.DataSource as SortableBindingList<DocReview>)).ApplySort(pd, listsortdir);
+                                    ((IBindingList)(BindingSourceDoc.DataSource as SortableBindingListExt<DocReview>)).ApplySort(pd, listsortdir);
                                     dataGridViewBand.Sort(dataGridViewBand.Columns[property], listsortdir);
                                 }
                             }
@@ -307,8 +302,8 @@ namespace QuasaNex.Forms.UserControls
             // longer in the list, IndexOf gives -1 and the selection is left as it is.
             if (Position != null)
             {
-                var item = ((SortableBindingList<DocReview>)BindingSourceDoc.DataSource).FirstOrDefault(f => f.DocId == Position.DocumentId);
-                int itemPos = ((SortableBindingList<DocReview>)BindingSourceDoc.DataSource).IndexOf(item);
+                var item = ((SortableBindingListExt<DocReview>)BindingSourceDoc.DataSource).FirstOrDefault(f => f.DocId == Position.DocumentId);
+                int itemPos = ((SortableBindingListExt<DocReview>)BindingSourceDoc.DataSource).IndexOf(item);
                 if (itemPos != -1)
                 {
                     MatchRow(itemPos);
@@ -978,13 +973,13 @@ namespace QuasaNex.Forms.UserControls
             {
                 // The cell is looked up by the row index in the bound list, which works because
                 // the grid is bound straight to that list.
-                var current = (dv.DataSource as SortableBindingList<DocReview>)[e.RowIndex];
+                var current = (dv.DataSource as SortableBindingListExt<DocReview>)[e.RowIndex];
 
                 if (dv.Columns[e.ColumnIndex] == ColumnFlowType)
                 {
                     if ((FlowType?)current.FlowType == FlowType.NotSet)
                     {
-                        if (current.FlowSubType == (byte)FlowSubtype.Scan)
+                        if (current.FlowSubType == (byte)QuasaNex.Domain.Items.Dossier.ScanDocumentType.ScanDocument)
                         { e.CellStyle.BackColor = Constants.ScanBackColor; }
                         else { e.CellStyle.BackColor = Constants.DiscDocBackColor; }
                     }
@@ -1786,7 +1781,7 @@ namespace QuasaNex.Forms.UserControls
         {
             try
             {
-                return (this.BindingSourceDoc.DataSource as SortableBindingList<DocReview>).ToList();
+                return (this.BindingSourceDoc.DataSource as SortableBindingListExt<DocReview>).ToList();
             }
             catch (Exception)
             {
@@ -1812,7 +1807,7 @@ namespace QuasaNex.Forms.UserControls
             }
             if (e.RowIndex >= 0 && e.ColumnIndex == -1)
             {
-                var current = (dv.DataSource as SortableBindingList<DocReview>)[e.RowIndex];
+                var current = (dv.DataSource as SortableBindingListExt<DocReview>)[e.RowIndex];
                 if (current.HasRichedData)
                 {
                     PaintItCell(e, dv, Color.Gold);
@@ -1909,7 +1904,7 @@ namespace QuasaNex.Forms.UserControls
 
         private void NewMethod()
         {
-            var currBindingSource = BindingSourceDoc.DataSource as SortableBindingList<DocReview>;
+            var currBindingSource = BindingSourceDoc.DataSource as SortableBindingListExt<DocReview>;
             if (currBindingSource is not null)
             {
                 var direction = currBindingSource.SortProperty?.Name;
@@ -1961,7 +1956,7 @@ namespace QuasaNex.Forms.UserControls
             }
             if (e.RowIndex >= 0 && e.ColumnIndex == -1)
             {
-                var current = (dv.DataSource as SortableBindingList<DocReview>)[e.RowIndex];
+                var current = (dv.DataSource as SortableBindingListExt<DocReview>)[e.RowIndex];
                 if (current.HasRichedData)
                 {
                     e.ToolTipText = "Документ с обогащенными ЭЦП";
@@ -2002,7 +1997,7 @@ namespace QuasaNex.Forms.UserControls
         /// </summary>
         private void buttonColumnSortNull_Click(object sender, EventArgs e)
         {
-            var dv = BindingSourceDoc.DataSource as SortableBindingList<DocReview>;
+            var dv = BindingSourceDoc.DataSource as SortableBindingListExt<DocReview>;
             if (dv is null) { return; }
 
             if (dv is IBindingList view && view.SupportsSorting)

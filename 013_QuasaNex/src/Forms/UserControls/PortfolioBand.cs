@@ -15,10 +15,6 @@ using System.IO;
 
 using RalleRo.Data.Factories.FactSchemes;
 using RalleRo.Data.Factories.FactMedia;
-using RalleRo.Data.Factories.FactDocuments;
-using RalleRo.Data.Factories.FactEmployee;
-using RalleRo.Data.Factories.FactOrganization;
-using RalleRo.Data.Factories.FactDictionary;
 
 using QuasaNex.Forms.NavTree;
 using QuasaNex.Domain.Items.Scheme;
@@ -32,11 +28,8 @@ using QuasaNex.Forms.SchemeForms;
 using QuasaNex.DocumentOperation;
 using QuasaNex.Forms.Other;
 using QuasaNex.Core.Forms.Wait;
-using DIADOC.Api.Proto.ExternalDocflowGrid;
 
 using RalleRo.Data.Factories.TreeView;
-using QuasaNex.Print;
-using QuasaNex.Print.Models;
 using System.Collections.Generic;
 using QuasaNex.Properties;
 namespace QuasaNex.Forms.UserControls

@@ -83,22 +83,22 @@ namespace QuasaNex.Forms.DossierForms.Upload
             var returnValue = XmlExtract.GetXmlAttribute(xml);
             // OTHER and BILL documents, or XML the extractor cannot read, give null instead of a
             // result.
-            if (returnValue == null || returnValue.DocType == XmlDocType.OTHER || returnValue.DocType == XmlDocType.BILL)
+            if (returnValue == null || returnValue.DocType == XmlDocType.None || returnValue.DocType == XmlDocType.Bill)
                 return null;
 
             var types = new GeneralDocumentTypeFactory().FetchGeneralDocTypeList().ToList();
 
             // Each XML kind maps to a document type by exact name; a missing name leaves DocTypeId
             // null.
-            result.DocTypeId = returnValue.DocType == XmlDocType.UPD
+            result.DocTypeId = returnValue.DocType == XmlDocType.Upd
                 ? types.FirstOrDefault(f => f.Name == "УПД")?.Id
-                : returnValue.DocType == XmlDocType.UKD
+                : returnValue.DocType == XmlDocType.Ukd
                     ? types.FirstOrDefault(f => f.Name == "УКД")?.Id
-                    : returnValue.DocType == XmlDocType.ACT
+                    : returnValue.DocType == XmlDocType.Act
                         ? types.FirstOrDefault(f => f.Name == "Акт")?.Id
-                        : returnValue.DocType == XmlDocType.TRANS_BILL
+                        : returnValue.DocType == XmlDocType.Torg12
                             ? types.FirstOrDefault(f => f.Name == "Транспортная накладная")?.Id
-                            : returnValue.DocType == XmlDocType.BILL_FACT
+                            : returnValue.DocType == XmlDocType.Invoice
                                 ? types.FirstOrDefault(f => f.Name == "Счет-фактура")?.Id
                                 : null;
 
@@ -110,7 +110,7 @@ namespace QuasaNex.Forms.DossierForms.Upload
             // Without a name in the XML one is built from kind, number and date, e.g. "… № 15 от
             // 01.02.2023".
             result.DоcName = returnValue.DocName ??
-                             $"{returnValue.DocType.GetDescription()} № {result.DocNumber} от {result.DocDate?.ToString("dd.MM.yyyy")}";
+                             $"{EnumExtensions.GetDescription(returnValue.DocType)} № {result.DocNumber} от {result.DocDate?.ToString("dd.MM.yyyy")}";
 
             var factory = new SubjectFactory();
 
@@ -152,19 +152,19 @@ namespace QuasaNex.Forms.DossierForms.Upload
             {
                 result.OrgId = org.Id;
                 result.CounterId = contr.Id;
-                result.Direction = ScanDocumentDirection.ОУТ;
+                result.Direction = ScanDocumentDirection.Outbound;
             }
             else if (contr.Master)
             {
                 result.OrgId = contr.Id;
                 result.CounterId = org.Id;
-                result.Direction = ScanDocumentDirection.ВХД;
+                result.Direction = ScanDocumentDirection.Inbound;
             }
             else
             {
                 result.OrgId = org.Id;
                 result.CounterId = contr.Id;
-                result.Direction = ScanDocumentDirection.ОУТ;
+                result.Direction = ScanDocumentDirection.Outbound;
             }
 
             result.DocFunction = returnValue.Function;
@@ -175,7 +175,7 @@ namespace QuasaNex.Forms.DossierForms.Upload
         /// Reads a document card XML from a path, byte array or memory stream; returns the result
         /// and an empty string, or null and an error text.
         /// </summary>
-        public static (RecogDocInfo, string) GetDcInfob2lInfo(object xml)
+        public static (RecogDocInfo docInfo, string) GetDcInfob2lInfo(object xml)
         {
             XDocument doc = null;
             try
@@ -236,16 +236,16 @@ namespace QuasaNex.Forms.DossierForms.Upload
             }
 
             // Any Direction other than Outbound or Inbound maps to НЕР.
-            result.Direction = doc.Root.Element("Direction")?.Value == "Outbound" ? ScanDocumentDirection.ОУТ :
-                doc.Root.Element("Direction")?.Value == "Inbound" ? ScanDocumentDirection.ВХД :
-                ScanDocumentDirection.НЕР;
+            result.Direction = doc.Root.Element("Direction")?.Value == "Outbound" ? ScanDocumentDirection.Outbound :
+                doc.Root.Element("Direction")?.Value == "Inbound" ? ScanDocumentDirection.Inbound :
+                ScanDocumentDirection.None;
 
             if (isb2l)
             {
                 var type = doc.Root.Element("TypeNamedId")?.Value;
                 if (type != null)
                 {
-                    result.DocTypeId = GeneralDocumentTypeFactory.GetReverceLynxType(type, FlowType.ВХ);
+                    result.DocTypeId = GeneralDocumentTypeFactory.GetReverceLynxType(type, FlowType.DiadocFlow);
                     // The reverse type lookup returns 0 when there is no match, stored as null.
                     if (result.DocTypeId == 0)
                         result.DocTypeId = null;
@@ -267,7 +267,7 @@ namespace QuasaNex.Forms.DossierForms.Upload
                 if (dep != null)
                 {
                     result.DepartmentId = GeneralDepartmentFactory.GetLynxType()
-                        .FirstOrDefault(f => f.DepartmentId == dep && f.Flow == FlowType.ВХ)?.GeneralId;
+                        .FirstOrDefault(f => f.DepartmentId == dep && f.Flow == FlowType.DiadocFlow)?.GeneralId;
                 }
             }
             else

@@ -1,7 +1,5 @@
-using RalleRo.Data.Factories.FactExchangeKias;
 using RalleRo.Data.Factories.FactFlows;
 using QuasaNex.Core;
-using QuasaNex.Domain.Items.FactExchange;
 using QuasaNex.Interface;
 
 namespace QuasaNex.Forms.KiasForm.Card

@@ -6,29 +6,18 @@ using System.Linq;
 using System.Security.Policy;
 using System.Text;
 using System.Windows.Forms;
-using RalleRo.Data.Repository;
-using RalleRo.DataReader;
 using QuasaNex.Core.Classes;
-using QuasaNex.Core.Items.FlowSubjects;
-using QuasaNex.Domain.Items.Documents;
 using QuasaNex.Domain.Items.DocumentType;
 using QuasaNex.Domain.Items.Nomenclature;
 using QuasaNex.Domain.Items.Subject;
 using QuasaNex.Forms.UserControls;
 using Newtonsoft.Json;
-using RalleRo.Data.Factories.DocumentType;
 using RalleRo.Data.Factories.DocumentTypes;
 using RalleRo.Data.Factories.FactNomenclature;
 using RalleRo.Data.Factories.Subject;
-using RalleRo.Data.Repository.Classes;
-using RalleRo.Data.Repository.Predicates;
 using QuasaNex.Core;
-using QuasaNex.Core.Items.DocFlow;
 using QuasaNex.Domain.Items.DocFlow;
-using QuasaNex.Domain.Items.Employee;
 using RalleRo.Data.Factories.Department;
-using QuasaNex.Core.Classes.SafedoLayouts;
-using QuasaNex.Domain.Items.SafedoLayouts;
 using QuasaNex.Forms.CommonForms;
 using RalleRo.Data;
 using QuasaNex.Forms.NomenclatureForms.RuleCheck;
@@ -46,7 +35,7 @@ namespace QuasaNex.Forms.NomenclatureForms.DocAllocation
 		private List<NomenclatureRow> _depNomenc = new List<NomenclatureRow>();
 		private List<GeneralDocType> _allTypes;
 		private Dictionary<int, FilingRuleObject> dictRules = new Dictionary<int, FilingRuleObject>();
-		private Dictionary<long, List<int>> _resulIntersection;
+		private Dictionary<long, List<int>> _resulIntersection = new Dictionary<long, List<int>>();
 		private Dictionary<long, List<int>> ResulIntersection
 		{
 			get => _resulIntersection;
@@ -251,9 +240,9 @@ namespace QuasaNex.Forms.NomenclatureForms.DocAllocation
 			if (radio == radioButtonDiadoc)
 				_selectedDeps = _allDeps;
 			else if (radio == radioButtonKias)
-				_selectedDeps = _allDeps.Where(w => FlowType.КИАС.IsInMask((int)w.FlowAttitude)).ToList();
+				_selectedDeps = _allDeps.Where(w => FlowType.Kias.IsInMask((int)w.FlowAttitude)).ToList();
 			else if (radio == radioButtonExtern)
-				_selectedDeps = _allDeps.Where(w => FlowType.КонтурЭкстерн.IsInMask((int)w.FlowAttitude)).ToList();
+				_selectedDeps = _allDeps.Where(w => FlowType.KonturExternFlow.IsInMask((int)w.FlowAttitude)).ToList();
 			// The department tree is rebuilt for the new filter. The head-department node appears
 			// only for the Diadoc choice.
 			comboBoxOrg_SelectedIndexChanged(treeViewDepart, new EventArgs());
@@ -399,7 +388,7 @@ namespace QuasaNex.Forms.NomenclatureForms.DocAllocation
 					var dtNomenc = new DocumentProcessing();
 					int[] nom = checkNomencArray.ToArray();
 					var nomencCr = new NomencCriteria() { AllDocument = false };
-					nomencCr.Flows = new List<FlowType> { FlowType.Diadoc, FlowType.None, FlowType.Scan, FlowType.КИАС };
+					nomencCr.Flows = new List<FlowType> { FlowType.Diadoc, FlowType.NotSet, FlowType.Scan, FlowType.Kias };
 					nomencCr.BeginDate = new DateTime((int)comboBoxYear.SelectedItem, 1, 1);
 					// 31 December plus 24 hours is midnight of 1 January of the next year, so the
 					// range reaches past the whole of the last day.

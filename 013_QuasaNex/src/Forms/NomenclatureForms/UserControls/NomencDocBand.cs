@@ -88,8 +88,8 @@ namespace QuasaNex.Forms.NomenclatureForms.UserControls
             {
                 var addLincFactory = new NomenclatureAddLinkFactory();
                 var addLinc = addLincFactory.FetchAddLincList(new[] { nomencId });
-                var typeIds = addLinc.Where(w => w.AddLincVariety == AddLinkVariety.Type).Select(s => s.LinkedId).Distinct().ToArray();
-                var counterIds = addLinc.Where(w => w.AddLincVariety == AddLinkVariety.Counter).Select(s => s.LinkedId).Distinct().ToArray();
+                var typeIds = addLinc.Where(w => w.AddLincVariety == AddLinkVariety.DocType).Select(s => s.LinkedId).Distinct().ToArray();
+                var counterIds = addLinc.Where(w => w.AddLincVariety == AddLinkVariety.Counteragent).Select(s => s.LinkedId).Distinct().ToArray();
                 result.Except(result.Where(w => w.GeneralDocTypeId.HasValue && !typeIds.Contains(w.GeneralDocTypeId.Value))).ToList();
                 // Keeps only documents that have a counteragent and whose counteragent is not
                 // among the linked ones, so rows with no counteragent drop out too.
@@ -101,7 +101,7 @@ namespace QuasaNex.Forms.NomenclatureForms.UserControls
                 // temporary scope, so they cannot be picked twice.
                 var factObjFolder = new ObjectFolderFactory();
                 //Получить id всех документов, из временного раздела
-                var distrib = factObjFolder.GetObjectDocIds(nomencId, ObjectFolderScope.Temporary, SecContext.Obj.CurrentUser.UserId);
+                var distrib = factObjFolder.GetObjectDocIds(nomencId, ObjectFolderScope.Nomenclature, SecContext.Obj.CurrentUser.UserId);
                 result = result.Where(w => !distrib.Contains(w.DocId)).ToList();
             }
             else
@@ -157,7 +157,7 @@ namespace QuasaNex.Forms.NomenclatureForms.UserControls
                 // cell gets coloured.
                 if (e.ColumnIndex == 0)
                 {
-                    if (rowBound.Kind == FlowType.Disc)
+                    if (rowBound.Kind == FlowType.Scan)
                     {
                         e.CellStyle.BackColor = Constants.DiscDocBackColor;
                         e.Value = "Документ с диска";
@@ -166,7 +166,7 @@ namespace QuasaNex.Forms.NomenclatureForms.UserControls
                     {
                         e.CellStyle.BackColor = Constants.DiadocBackColor;
                     }
-                    else if (rowBound.Kind == FlowType.Fns)
+                    else if (rowBound.Kind == FlowType.KonturExternFlow)
                     {
                         e.CellStyle.BackColor = Color.LightYellow;
                     }
@@ -261,7 +261,7 @@ namespace QuasaNex.Forms.NomenclatureForms.UserControls
                 // Selects the clicked row so the highlight matches the document being shown.
                 dataGridViewDocument.Rows[(int)(menuItem.Tag)].Selected = true;
                 var rowBound = (NomenclatureDocBandRow)bindingGrid[(int)menuItem.Tag];
-                if (rowBound.Kind == FlowType.Disc)
+                if (rowBound.Kind == FlowType.Scan)
                 {
                     var docForm = new DossierDocForm(rowBound.DocId, false);
                     docForm.FocusRow(rowBound.DocId);
@@ -273,7 +273,7 @@ namespace QuasaNex.Forms.NomenclatureForms.UserControls
                     var diadocDocForm = new DiadocDocForm(flow.FlowId, false);
                     diadocDocForm.ShowDialog();
                 }
-                else if (rowBound.Kind == FlowType.Fns)
+                else if (rowBound.Kind == FlowType.KonturExternFlow)
                 {
                     var fns = new KonturExternFlowFactory().FetchFnsList(rowBound.DocId).FirstOrDefault();
                     var fnsForm = new FnsFiles(fns);
@@ -305,7 +305,7 @@ namespace QuasaNex.Forms.NomenclatureForms.UserControls
 
             var rowBound = (NomenclatureDocBandRow)bindingGrid[e.RowIndex];
 
-            if (rowBound.Kind == FlowType.Disc)
+            if (rowBound.Kind == FlowType.Scan)
             {
                 var docForm = new DossierDocForm(rowBound.DocId, false);
                 docForm.FocusRow(rowBound.DocId);
@@ -317,7 +317,7 @@ namespace QuasaNex.Forms.NomenclatureForms.UserControls
                 var diadocDocForm = new DiadocDocForm(flow.FlowId, false);
                 diadocDocForm.ShowDialog();
             }
-            else if (rowBound.Kind == FlowType.Fns)
+            else if (rowBound.Kind == FlowType.KonturExternFlow)
             {
                 var fns = new KonturExternFlowFactory().FetchFnsList(rowBound.DocId).FirstOrDefault();
                 var fnsForm = new FnsFiles(fns);

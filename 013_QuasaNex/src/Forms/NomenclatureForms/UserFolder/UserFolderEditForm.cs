@@ -223,7 +223,7 @@ namespace QuasaNex.Forms.NomenclatureForms.UserFolder
 
                 else if (radioButtonMix.Checked)
                 {
-                    if (factory.ExistsSpecialFolder(_edit.ObjectId, SpecialProps.Mix))
+                    if (factory.ExistsSpecialFolder(_edit.ObjectId, SpecialProps.Quarter | SpecialProps.Month))
                     {
                         MessageBox.Show("Для данного раздела номенклатуры уже созданы папки по периодам.", "Отмена действия", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;

@@ -1,7 +1,5 @@
 using RalleRo.Data.Factories.Department;
-using RalleRo.Data.Factories.Receivers.Egrul;
 using QuasaNex.Core.Classes;
-using QuasaNex.Core.Logging;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.DocumentType;
 using System;
@@ -55,7 +53,7 @@ namespace QuasaNex.Forms.NsiForms.Department
             FreeDiadocDeps.AddRange(DiadocDeps.Where(w => LynxDeps.FirstOrDefault(a => a.TypeStorage == FlowType.Diadoc && a.AnotherId == w.Id) == null).ToList());
             BuildDiadocTree();
 
-            FreeSbisDeps.AddRange(SbisDeps.Where(w => LynxDeps.FirstOrDefault(a => a.TypeStorage == FlowType.Saby && a.AnotherId == w.Id) == null).ToList());
+            FreeSbisDeps.AddRange(SbisDeps.Where(w => LynxDeps.FirstOrDefault(a => a.TypeStorage == FlowType.Sbis && a.AnotherId == w.Id) == null).ToList());
             BuildSbisTree();
 
             BuildGeneralTree();
@@ -88,15 +86,15 @@ namespace QuasaNex.Forms.NsiForms.Department
                     }
                 }
 
-                foreach (var item in lw.Where(w => w.TypeStorage == FlowType.Saby))
+                foreach (var item in lw.Where(w => w.TypeStorage == FlowType.Sbis))
                 {
                     var ln = node.Nodes[linkSbis] ?? node.Nodes.Add(linkSbis, linkSbis);
-                    var di = SbisDeps.FirstOrDefault(f => f.Id == item.AnotherId && item.TypeStorage == FlowType.Saby);
+                    var di = SbisDeps.FirstOrDefault(f => f.Id == item.AnotherId && item.TypeStorage == FlowType.Sbis);
                     if (di is not null)
                     {
                         ln.Nodes.Add(new TreeNode(di.Name)
                         {
-                            Tag = new TreeTag { Id = di.Id, FlowType = FlowType.Saby }
+                            Tag = new TreeTag { Id = di.Id, FlowType = FlowType.Sbis }
                         });
                     }
                 }
@@ -128,7 +126,7 @@ namespace QuasaNex.Forms.NsiForms.Department
                 treeViewSbis.Nodes[0].Nodes.Add(new TreeNode(item.Name)
                 {
                     Name = item.Name.ToString(),
-                    Tag = new TreeTag { FlowType = FlowType.Saby, Id = item.Id },
+                    Tag = new TreeTag { FlowType = FlowType.Sbis, Id = item.Id },
                 });
             }
             treeViewSbis.ExpandAll();
@@ -150,7 +148,7 @@ namespace QuasaNex.Forms.NsiForms.Department
             var draggedNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
             if (draggedNode.Tag is TreeTag ft)
             {
-                if (ft.FlowType == FlowType.General) return;
+                if (ft.FlowType == FlowType.NotSet) return;
                 else if (ft.FlowType == FlowType.Diadoc)
                 {
                     // Dropping a service department onto a general department creates its group
@@ -159,7 +157,7 @@ namespace QuasaNex.Forms.NsiForms.Department
                     if (targetNode.Level == 0 && !targetNode.Nodes.ContainsKey(linkDiadoc)) targetNode = targetNode.Nodes.Add(linkDiadoc, linkDiadoc);//Корень
                     else if (targetNode.Name != linkDiadoc) return;
                 }
-                else if (ft.FlowType == FlowType.Saby)
+                else if (ft.FlowType == FlowType.Sbis)
                 {
                     if (targetNode.Level == 0 && !targetNode.Nodes.ContainsKey(linkSbis)) targetNode = targetNode.Nodes.Add(linkSbis, linkSbis);//Корень
                     else if (targetNode.Name != linkSbis) return;
@@ -215,7 +213,7 @@ namespace QuasaNex.Forms.NsiForms.Department
                 e.Effect = DragDropEffects.None;
                 return;
             }
-            if (tree == this.treeViewSbis && ((TreeTag)draggedNode.Tag).FlowType != FlowType.Saby)
+            if (tree == this.treeViewSbis && ((TreeTag)draggedNode.Tag).FlowType != FlowType.Sbis)
             {
                 e.Effect = DragDropEffects.None;
                 return;

@@ -423,7 +423,7 @@ namespace QuasaNex.Forms.NsiForms.Department
                 var tag = treeViewMain.SelectedNode.Tag as NodeTag;
                 if (tag?.Type != NodeTag.TagType.Root)
                     return;
-                var depFromOrg = new DiadocDepartmentFactory().GetDepartments(tag.Id);
+                var depFromOrg = new DiadocDepartmentFactory().GetDepartments(new[] { tag.Id });
                 var res = MessageBox.Show("Пополнение списка подразделений аналогично уже существующему для организации в Диадоке.\nПродолжить?",
                     "Пополнение списка подразделений",
                     MessageBoxButtons.YesNo,

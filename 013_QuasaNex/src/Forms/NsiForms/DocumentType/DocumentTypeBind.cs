@@ -90,7 +90,7 @@ namespace QuasaNex.Forms.NsiForms.DocumentType
             // A Diadoc type counts as free when no stored link refers to it, and only these free
             // types are listed in the right-hand tree.
             FreeDiadocTypes.AddRange(DiadocTypes
-                .Where(w => LynxTypes.FirstOrDefault(a => a.TypeStorage == FlowType.Диадок && a.AnotherId == w.Id) == null)
+                .Where(w => LynxTypes.FirstOrDefault(a => a.TypeStorage == FlowType.Diadoc && a.AnotherId == w.Id) == null)
                 .ToList());
 
             // The tree is filled only after the free list is complete, because it draws from
@@ -99,7 +99,7 @@ namespace QuasaNex.Forms.NsiForms.DocumentType
 
             // Отбор свободных типов СБИС
             FreeSbisTypes.AddRange(SbisTypes
-                .Where(w => LynxTypes.FirstOrDefault(a => a.TypeStorage == FlowType.СБИС && a.AnotherId == w.Id) == null)
+                .Where(w => LynxTypes.FirstOrDefault(a => a.TypeStorage == FlowType.Sbis && a.AnotherId == w.Id) == null)
                 .ToList());
 
             BuildSbisTree();
@@ -131,13 +131,13 @@ namespace QuasaNex.Forms.NsiForms.DocumentType
 
                 var typeLynx = LynxTypes.Where(w => w.GeneralId == ((TreeTag)node.Tag).Id).ToList();
 
-                foreach (var item in typeLynx.Where(w => w.TypeStorage == FlowType.Диадок))
+                foreach (var item in typeLynx.Where(w => w.TypeStorage == FlowType.Diadoc))
                 {
 
                     // The link group is created the first time a link of that operator is found
                     // and reused for the rest.
                     TreeNode nodeLink = node.Nodes[linkDiadoc] ?? node.Nodes.Add(linkDiadoc, linkDiadoc);
-                    DiadocDocType diaType = DiadocTypes.FirstOrDefault(f => f.Id == item.AnotherId && item.TypeStorage == FlowType.Диадок);
+                    DiadocDocType diaType = DiadocTypes.FirstOrDefault(f => f.Id == item.AnotherId && item.TypeStorage == FlowType.Diadoc);
                     if (diaType != null)
                     {
                         // Diadoc titles can repeat; for example, when two types share the title
@@ -146,20 +146,20 @@ namespace QuasaNex.Forms.NsiForms.DocumentType
                         int cnt = DiadocTypes.Count(c => c.Title == diaType.Title);
                         nodeLink.Nodes.Add(new TreeNode(cnt > 1 ? diaType.Title + " (" + diaType.Name + ")" : diaType.Title)
                         {
-                            Tag = new TreeTag { Id = diaType.Id, FlowType = FlowType.Диадок }
+                            Tag = new TreeTag { Id = diaType.Id, FlowType = FlowType.Diadoc }
                         });
                     }
                 }
 
-                foreach (var item in typeLynx.Where(w => w.TypeStorage == FlowType.СБИС))
+                foreach (var item in typeLynx.Where(w => w.TypeStorage == FlowType.Sbis))
                 {
                     TreeNode nodeLink = node.Nodes[linkSbis] ?? node.Nodes.Add(linkSbis, linkSbis);
-                    SbisDocType sbType = SbisTypes.FirstOrDefault(f => f.Id == item.AnotherId && item.TypeStorage == FlowType.СБИС);
+                    SbisDocType sbType = SbisTypes.FirstOrDefault(f => f.Id == item.AnotherId && item.TypeStorage == FlowType.Sbis);
                     if (sbType != null)
                     {
                         nodeLink.Nodes.Add(new TreeNode(sbType.TypeName)
                         {
-                            Tag = new TreeTag { Id = sbType.Id, FlowType = FlowType.СБИС }
+                            Tag = new TreeTag { Id = sbType.Id, FlowType = FlowType.Sbis }
                         });
                     }
                 }
@@ -184,7 +184,7 @@ namespace QuasaNex.Forms.NsiForms.DocumentType
                     .Add(new TreeNode(cnt > 1 ? item.Title + " (" + item.Name + ")" : item.Title)
                     {
                         Name = item.Name,
-                        Tag = new TreeTag { FlowType = FlowType.Диадок, Id = item.Id }
+                        Tag = new TreeTag { FlowType = FlowType.Diadoc, Id = item.Id }
                     });
             }
 
@@ -204,7 +204,7 @@ namespace QuasaNex.Forms.NsiForms.DocumentType
                     .Add(new TreeNode(item.TypeName)
                     {
                         Name = item.Alias,
-                        Tag = new TreeTag { FlowType = FlowType.СБИС, Id = item.Id }
+                        Tag = new TreeTag { FlowType = FlowType.Sbis, Id = item.Id }
                     });
             }
 
@@ -238,11 +238,11 @@ namespace QuasaNex.Forms.NsiForms.DocumentType
 
             // Осуществим перетаскивание в зависимости от направления
             // Тип документов во внешней системе
-            if (((TreeTag)draggedNode.Tag).FlowType == FlowType.Unknown)
+            if (((TreeTag)draggedNode.Tag).FlowType == FlowType.NotSet)
                 return;
 
             // Диадок
-            if (((TreeTag)draggedNode.Tag).FlowType == FlowType.Диадок)
+            if (((TreeTag)draggedNode.Tag).FlowType == FlowType.Diadoc)
             {
                 // Если тип хозяина - Тип документов в программе и не содержит связного узла, то добавим его
                 if (targetNode.Level == 0 && !targetNode.Nodes.ContainsKey(linkDiadoc))
@@ -254,7 +254,7 @@ namespace QuasaNex.Forms.NsiForms.DocumentType
             }
 
             // СБИС
-            else if (((TreeTag)draggedNode.Tag).FlowType == FlowType.СБИС)
+            else if (((TreeTag)draggedNode.Tag).FlowType == FlowType.Sbis)
             {
                 // Если тип хозяина - Тип документов в программе и не содержит связного узла, то добавим его
                 if (targetNode.Level == 0 && !targetNode.Nodes.ContainsKey(linkSbis))
@@ -323,14 +323,14 @@ namespace QuasaNex.Forms.NsiForms.DocumentType
 
             // Разрешаем работать только в родном окне
             if (treeView.Name == "treeViewDiadoc" &&
-                ((TreeTag)((TreeNode)e.Data.GetData(typeof(TreeNode))).Tag).FlowType != FlowType.Диадок)
+                ((TreeTag)((TreeNode)e.Data.GetData(typeof(TreeNode))).Tag).FlowType != FlowType.Diadoc)
             {
                 e.Effect = DragDropEffects.None;
                 return;
             }
 
             if (treeView.Name == "treeViewSbis" &&
-                ((TreeTag)((TreeNode)e.Data.GetData(typeof(TreeNode))).Tag).FlowType != FlowType.СБИС)
+                ((TreeTag)((TreeNode)e.Data.GetData(typeof(TreeNode))).Tag).FlowType != FlowType.Sbis)
             {
                 e.Effect = DragDropEffects.None;
                 return;
@@ -540,7 +540,8 @@ namespace QuasaNex.Forms.NsiForms.DocumentType
             //
             // imageList1
             //
-            imageList1.ImageStream = (ImageListStreamer)resources.GetObject("imageList1.ImageStream");
+            // The image stream is missing from the first commit: its two images as placeholders.
+            imageList1.Images.AddRange(new Image[] { new Bitmap(16, 16), new Bitmap(16, 16) });
             imageList1.TransparentColor = Color.Transparent;
             imageList1.Images.SetKeyName(0, "4531686_font_style_type_icon.png");
             imageList1.Images.SetKeyName(1, "BW_mail_envelope16x16.png");

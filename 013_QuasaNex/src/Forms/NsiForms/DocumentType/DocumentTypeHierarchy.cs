@@ -240,7 +240,8 @@ namespace QuasaNex.Forms.NsiForms.DocumentType
             // 
             // imageList1
             // 
-            imageList1.ImageStream = (ImageListStreamer)resources.GetObject("imageList1.ImageStream");
+            // The image stream is missing from the first commit: its two images as placeholders.
+            imageList1.Images.AddRange(new Image[] { new Bitmap(16, 16), new Bitmap(16, 16) });
             imageList1.TransparentColor = Color.Transparent;
             imageList1.Images.SetKeyName(0, "4531686_font_style_type_icon.png");
             imageList1.Images.SetKeyName(1, "BW_mail_envelope16x16.png");

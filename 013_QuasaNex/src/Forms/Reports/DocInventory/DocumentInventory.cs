@@ -610,7 +610,7 @@ namespace QuasaNex.Forms.Reports.DocInventory
 
                     string actName = metter == 1 ? "Основной файл документа" : metter == 2 ? "Второй основной файл документа" : "Дополнительный основной файл документа";
 
-                    FileKind kind = metter == 1 ? FileKind.FirstFile : metter == 2 ? FileKind.SecondFile : FileKind.AdditionalFile;
+                    FileKind kind = metter == 1 ? FileKind.FirstFile : metter == 2 ? FileKind.SecondFile : FileKind.OtherFile;
 
                     collect.Add(new InventoryRecord
                     {
@@ -656,7 +656,7 @@ namespace QuasaNex.Forms.Reports.DocInventory
                                 Act = "Отсоединенная подпись",
                                 ActObject = fe.Item1,
                                 Result = "Корректно",
-                                Kind = metter == 1 ? cnt == 0 ? FileKind.FirstSign : FileKind.SecondSign : metter == 2 ? cnt == 0 ? FileKind.SecondFileFirstSign : FileKind.SecondFileSecondSign : FileKind.AdditionalSign
+                                Kind = metter == 1 ? cnt == 0 ? FileKind.FirstSign : FileKind.SecondSign : metter == 2 ? cnt == 0 ? FileKind.SecondFileFirstSign : FileKind.SecondFileSecondSign : FileKind.OtherSign
                             });
 
                             if (review.HasRichedData)
@@ -674,7 +674,7 @@ namespace QuasaNex.Forms.Reports.DocInventory
                                         Act = "Обогащенная подпись",
                                         ActObject = fe.Item1 + ".cadesa.sgn",
                                         Result = "Корректно",
-                                        Kind = metter == 1 ? FileKind.RichFirstSign : metter == 2 ? FileKind.RichSecondSign : FileKind.AdditionalSign
+                                        Kind = metter == 1 ? FileKind.RichFirstSign : metter == 2 ? FileKind.RichSecondSign : FileKind.OtherSign
                                     });
 
                                 }

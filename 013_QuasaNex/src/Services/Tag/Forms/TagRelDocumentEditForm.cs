@@ -36,6 +36,9 @@ namespace QuasaNex.Services.Tag.Forms
                 binding.Format += DecimalToString;
                 binding.Parse += StringToDecimal;
             }
+            // A tag without a date shows the picker's own date (Mono's binding does not skip a null
+            // the way .NET's does); ValidateEdit then takes the date shown.
+            dtpTagValue.DataBindings[0].NullValue = dtpTagValue.Value;
         }
 
         private void DecimalToString(object sender, ConvertEventArgs e)

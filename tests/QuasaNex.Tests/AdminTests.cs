@@ -1,0 +1,350 @@
+using System;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using QuasaNex.Core;
+using QuasaNex.Core.Classes;
+using QuasaNex.Core.Security;
+using QuasaNex.Domain.Items.DocumentType;
+using QuasaNex.Domain.Items.Security.Context;
+using QuasaNex.Domain.Items.Security.Logger;
+using QuasaNex.Domain.Items.Security.Perm.Enums;
+using QuasaNex.Domain.Items.Security.User;
+using QuasaNex.Domain.Items.Subject;
+using QuasaNex.Domain.Items.Task;
+using QuasaNex.Forms.NsiForms.Department;
+using QuasaNex.Forms.NsiForms.DocumentType;
+using QuasaNex.Forms.Other;
+using QuasaNex.Forms.Other.BackgroundTask;
+using QuasaNex.Forms.Other.Options;
+using QuasaNex.Forms.Statistics;
+using QuasaNex.Forms.Users;
+using QuasaNex.NsiForms;
+using QuasaNex.UserActivity.Admin;
+using RalleRo.Data;
+using RalleRo.Data.Factories.Department;
+using RalleRo.Data.Factories.DocumentTypes;
+using RalleRo.Data.Factories.Security;
+using RalleRo.Data.Factories.Subject;
+using RalleRo.Data.Factories.Tasks;
+using Xunit;
+
+namespace QuasaNex.Tests
+{
+    /// <summary>
+    /// Directories and administration: the forms as the main window opens them, their dialogs answered
+    /// the way a user would, on the test database.
+    /// </summary>
+    [Collection("main")]
+    public class AdminTests
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        static T Get<T>(object o, string name) => (T)(o.GetType().GetField(name, Any)?.GetValue(o) ?? o.GetType().GetProperty(name, Any).GetValue(o));
+        static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, Any).Invoke(o, args);
+        static void Click(object o, string handler) => Call(o, handler, o, EventArgs.Empty);
+
+        /// <summary>
+        /// Runs act on the next dialog of type T once it shows. A dialog that doesn't show within 20 s
+        /// ends the wait: the open dialogs are closed, so that the test fails instead of hanging.
+        /// </summary>
+        static void Answer<T>(Action<T> act, Func<Form, bool> which = null) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            var until = DateTime.Now.AddSeconds(20);
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which?.Invoke(f) ?? true));
+                if (form == null && DateTime.Now < until) return;
+                timer.Stop();
+                timer.Dispose();
+                if (form != null) act(form);
+                else Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Abort);
+            };
+            timer.Start();
+        }
+
+        static void AnswerMessage(DialogResult result) => Answer<Form>(f => f.DialogResult = result, f => f.GetType().Name == "MessageBoxForm");
+
+        [Fact]
+        public void Organizations_CounteragentIsCreatedEditedAndListedApartFromMyOrganizations()
+        {
+            var form = new OrganizationForm(OrgFormOpenMode.EditCounteragent, "", false);
+            Answer<OrganizationEditForm>(f =>
+            {
+                Get<TextBox>(f, "textBoxInn").Text = "7736207543";
+                Get<TextBox>(f, "textBoxKpp").Text = "770401001";
+                Get<TextBox>(f, "textBoxFullName").Text = "ООО \"Северный склад\"";
+                Get<TextBox>(f, "textBoxShortName").Text = "Северный склад";
+                Get<Button>(f, "buttonApply").PerformClick();
+            });
+            Click(form, "tsbAdd_Click");
+
+            var row = new SubjectFactory().GetSubjectRow("7736207543", "770401001");
+            Assert.Equal("Северный склад", row.ShortName);
+            Assert.False(row.Master);
+
+            var grid = Get<DataGridView>(form, "dataGridViewSubjects");
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((SubjectRow)r.DataBoundItem).Id == row.Id).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            Answer<OrganizationEditForm>(f =>
+            {
+                Get<TextBox>(f, "textBoxShortName").Text = "Северный склад №2";
+                Get<Button>(f, "buttonApply").PerformClick();
+            });
+            Click(form, "tsbEdit_Click");
+
+            Assert.Equal("Северный склад №2", new SubjectFactory().GetSubjectRow("7736207543", "770401001").ShortName);
+            Assert.Contains(Get<BindingSource>(form, "bindingSourceSubject").Cast<SubjectRow>(), r => r.ShortName == "Северный склад №2");
+            Assert.DoesNotContain(Get<BindingSource>(new OrganizationForm(OrgFormOpenMode.EditMyOrg), "bindingSourceSubject").Cast<SubjectRow>(), r => r.Id == row.Id);
+        }
+
+        [Fact]
+        public void OrganizationCard_KeepsAWrongInnOpenAndAddsNothing()
+        {
+            var form = new OrganizationForm(OrgFormOpenMode.EditCounteragent, "", false);
+            Answer<OrganizationEditForm>(f =>
+            {
+                Get<TextBox>(f, "textBoxInn").Text = "7736207544";
+                Get<TextBox>(f, "textBoxFullName").Text = "ООО \"Ошибка\"";
+                Get<Button>(f, "buttonApply").PerformClick();
+                Assert.True(f.Visible);
+                f.DialogResult = DialogResult.Cancel;
+            });
+            Click(form, "tsbAdd_Click");
+
+            Assert.Null(new SubjectFactory().GetSubjectRow("7736207544", null));
+        }
+    
+        static ToolStripItem Tool(Control container, string text) =>
+            container.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == text);
+
+        static Control Tab(Form form, int index) => form.Controls.OfType<TabControl>().Single().TabPages[index];
+
+        static void Fill(Form form, params string[] values)
+        {
+            var boxes = form.Controls.OfType<TextBox>().Where(t => !t.ReadOnly).ToList();
+            for (var i = 0; i < values.Length; i++) if (values[i] != null) boxes[i].Text = values[i];
+        }
+
+        static void Drop(TreeView tree, TreeNode dragged, TreeNode target, string handler)
+        {
+            var p = tree.PointToScreen(new Point(target.Bounds.X + 2, target.Bounds.Y + 2));
+            Call(tree.FindForm(), handler, tree, new DragEventArgs(new DataObject(dragged), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move));
+        }
+
+        static int NewCompany(string inn, string name) =>
+            new SubjectFactory().AddSubject(new SubjectRow { Inn = inn, Kpp = inn.Substring(0, 4) + "01001", ShortName = name, FullName = name, Master = true });
+
+        [Fact]
+        public void Departments_AreBoundToTheSbisDepartmentsOfTheCompany()
+        {
+            var company = NewCompany("7707083893", "Банк Север");
+            var general = new GeneralDepartmentFactory().SetDepartment(new GeneralDepart { Name = "Бухгалтерия", Alias = "Б", SubjectId = company });
+            using (var db = new SafeKeepEntities())
+            {
+                db.Subject_SbisOrg.Add(new Subject_SbisOrg { id = company });
+                db.SbisDepartment.Add(new SbisDepartment { Name = "Бухгалтерия СБИС", SubjectId = company, InnerId = "42", Code = "42" });
+                db.SaveChanges();
+            }
+
+            var form = new DepartmentBind(company);
+            form.Show();
+            var trees = new[] { "treeViewHierarchy", "treeViewSbis" }.Select(n => Get<TreeView>(form, n)).ToArray();
+            Drop(trees[0], trees[1].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Бухгалтерия СБИС"), trees[0].Nodes[0], "treeViewHierarchy_DragDrop");
+            Click(form, "buttonApply_Click");
+            form.Close();
+
+            var link = Assert.Single(new DepartmentLynxFactory().GetDepartmentLynxes(), l => l.GeneralId == general);
+            Assert.Equal(QuasaNex.Domain.Items.DocFlow.FlowType.SbisFlow, link.TypeStorage);
+            var again = new DepartmentBind(company);
+            Assert.Empty(Get<TreeView>(again, "treeViewSbis").Nodes[0].Nodes);
+            Assert.Equal("Бухгалтерия СБИС", Get<TreeView>(again, "treeViewHierarchy").Nodes[0].Nodes[0].Nodes[0].Text);
+        }
+
+        [Fact]
+        public void DocumentTypes_AreCreatedAndPutIntoAHierarchyThatPassesOnTheStoragePeriod()
+        {
+            using (var db = new SafeKeepEntities())
+                if (!db.DocTypesGeneral.Any())
+                {
+                    // Types are numbered from the highest code, so the database holds one to begin with.
+                    db.DocTypesGeneral.Add(new DocTypesGeneral { Name = "Прочие документы", Alias = "1", TypeCode = 1 });
+                    db.SaveChanges();
+                }
+            var form = new DocumentTypeForm();
+            Answer<DocTypeEdit>(f => { Fill(f, "Договоры аренды", null, null, "5"); f.AcceptButton.PerformClick(); });
+            Tool(form, "Добавить").PerformClick();
+            Answer<DocTypeEdit>(f => { Fill(f, "Допсоглашения аренды"); f.AcceptButton.PerformClick(); });
+            Tool(form, "Добавить").PerformClick();
+            var types = new GeneralDocumentTypeFactory().FetchGeneralDocTypeList();
+            var parent = types.Single(t => t.Name == "Договоры аренды");
+            Assert.Equal(60, parent.StoragePeriod);
+
+            Answer<DocumentTypeHierarchy>(f =>
+            {
+                var tree = Get<TreeView>(f, "treeViewHierarchy");
+                var nodes = tree.Nodes.Descendants().ToList();
+                AnswerMessage(DialogResult.Yes);
+                Drop(tree, nodes.Single(n => n.Text == "Допсоглашения аренды"), nodes.Single(n => n.Text == "Договоры аренды"), "treeViewHierarchy_DragDrop");
+                Click(f, "buttonApply_Click");
+            });
+            Tool(form, "Иерархия").PerformClick();
+
+            var child = new GeneralDocumentTypeFactory().FetchGeneralDocTypeList().Single(t => t.Name == "Допсоглашения аренды");
+            Assert.Equal(parent.Id, child.ParentId);
+            Assert.Equal(60, child.StoragePeriod);
+        }
+
+        [Fact]
+        public void Options_AreSavedWithANewDatabaseConnection()
+        {
+            var form = new OptionsForm();
+            Get<NumericUpDown>(form, "numericUpDownBackupTimeSpan").Value = 9;
+            Get<CheckBox>(form, "checkBoxShowStartWizard").Checked = false;
+            Answer<B2DbConnectionForm>(f =>
+            {
+                AnswerMessage(DialogResult.No);
+                Fill(f, "Архив филиала", "Host=localhost;Database=branch");
+                f.AcceptButton.PerformClick();
+            });
+            Click(form, "tsbAdd_Click");
+            Click(form, "buttonOk_Click");
+
+            Assert.Equal(9, LocalSettings.Instance.DbBackupTimespan);
+            Assert.False(LocalSettings.Instance.LaunchStartWizard);
+            Assert.Contains(LocalSettings.GetB2DbConnectionList(), c => c.Name == "Архив филиала" && c.ConnectionString == "Host=localhost;Database=branch");
+        }
+
+        [Fact]
+        public void Users_AreCreatedWithARoleAndChangeTheirPassword()
+        {
+            var users = new UserManagement();
+            Answer<RoleNameForm>(f => { Fill(f, "Бухгалтер"); f.AcceptButton.PerformClick(); });
+            Tool(Tab(users, 1), "Добавить").PerformClick();
+            var role = new RoleFactory().GetAllExplicit().Single(r => r.Name == "Бухгалтер");
+            Answer<UserEditForm>(f =>
+            {
+                Fill(f, "ivanova", "Иванова", "Анна", null, null, "зима-2024");
+                var roles = f.Controls.OfType<CheckedListBox>().Single();
+                roles.SetItemChecked(roles.Items.Cast<RoleEdit>().ToList().FindIndex(r => r.Id == role.Id), true);
+                f.AcceptButton.PerformClick();
+            });
+            Tool(Tab(users, 0), "Добавить").PerformClick();
+
+            Assert.Equal(0, new LoginFactory().Login("ivanova", "зима-2024", LoginModeEnum.Password, out var user));
+            Assert.True(user.UserRolesExt.ContainsKey(role.Id));
+
+            var admin = SecContext.Obj;
+            SecContext.InitSecContext(SecContext.Build(null, new ConcurrentDictionary<int, RoleInfo>(), user));
+            try
+            {
+                Answer<PasswordChangeForm>(f =>
+                {
+                    Fill(f, "лето", "весна-2025", "весна-2025");
+                    AnswerMessage(DialogResult.OK);
+                    f.AcceptButton.PerformClick();
+                    Assert.True(f.Visible);
+                    Fill(f, "зима-2024");
+                    f.AcceptButton.PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, new PasswordChangeForm().ShowDialog());
+            }
+            finally { SecContext.InitSecContext(admin); }
+            Assert.Equal(2, new LoginFactory().Login("ivanova", "зима-2024", LoginModeEnum.Password, out _));
+            Assert.Equal(0, new LoginFactory().Login("ivanova", "весна-2025", LoginModeEnum.Password, out _));
+        }
+
+        [Fact]
+        public void UserActionLog_ShowsTheActionsOfThePeriod()
+        {
+            var log = new UserActionLoggerFactory();
+            log.Create(new UserActionInfo { ActionType = UserActionType.BlockUser, AppUserName = "admin", Comment = "Заблокирован petrov", LogDateTime = DateTime.UtcNow });
+            log.Create(new UserActionInfo { ActionType = UserActionType.Login, AppUserName = "admin", Comment = "Вход год назад", LogDateTime = DateTime.UtcNow.AddYears(-1) });
+
+            var form = new UserActionLogForm();
+            form.LoadData();
+
+            var shown = ((System.Collections.Generic.List<UserActionInfo>)Get<DataGridView>(form, "_grid").DataSource).Select(r => r.Comment).ToList();
+            Assert.Contains("Заблокирован petrov", shown);
+            Assert.DoesNotContain("Вход год назад", shown);
+        }
+
+        [Fact]
+        public void BackgroundTasks_AreCreatedForTheBackgroundProgramAndListed()
+        {
+            var form = new BackgroundTaskListForm();
+            Answer<TaskForm>(f =>
+            {
+                Fill(f, "night-diadoc", "1", null, "robot", "secret");
+                f.Controls.OfType<DataGridView>().Single().Rows.Add("box-1@diadoc.ru", "Банк Север");
+                f.AcceptButton.PerformClick();
+            });
+            Tool(form, "Добавить").PerformClick();
+
+            var task = new BackgroundTaskFactory().GetTaskList().Single(t => t.TaskName == "night-diadoc");
+            var boxes = System.Xml.Linq.XDocument.Parse(task.TaskXml).Root.Element("Unloading").Element("Diadoc").Element("Boxes");
+            Assert.Equal(new[] { "1", "robot", "secret" }, new[] { "InitType", "Login", "Password" }.Select(a => boxes.Attribute(a).Value));
+            Assert.Equal("box-1@diadoc.ru", boxes.Element("Box").Attribute("Id").Value);
+            Assert.Contains(task.Id, ((System.Collections.Generic.List<BackgroundTaskDom>)form.Controls.OfType<DataGridView>().Single().DataSource).Select(t => t.Id));
+        }
+    
+        [Fact]
+        public void Statistics_ReportCountsTheCompanyDocumentsOfThePeriod()
+        {
+            var company = NewCompany("7728168971", "Альфа Север");
+            foreach (var date in new[] { new DateTime(2024, 3, 15), new DateTime(2024, 4, 2), new DateTime(2023, 5, 5) })
+                new RalleRo.Data.Factories.FactFlows.ScanFlowFactory().SetScanFlow(new QuasaNex.Domain.Items.Dossier.ScanFlowRow { Name = "Акт", DocDate = date, OrganizationId = company });
+            // The report page is read from the program folder's Statistics; scripts and styles are left empty here.
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "stat" + Guid.NewGuid().ToString("N"))).FullName;
+            var src = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(src, "013_QuasaNex"))) src = Path.GetDirectoryName(src);
+            Directory.CreateDirectory(Path.Combine(dir, "Statistics", "html"));
+            File.Copy(Path.Combine(src, "013_QuasaNex", "src", "Statistics", "html", "B2ClientEdoStat.html"), Path.Combine(dir, "Statistics", "html", "B2ClientEdoStat.html"));
+            foreach (var f in new[] { "scripts/Chart.js", "scripts/bootstrap.bundle.min.js", "css/bootstrap.min.css" })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, "Statistics", f)));
+                File.WriteAllText(Path.Combine(dir, "Statistics", f), "");
+            }
+            var form = new StatForm();
+            typeof(StatForm).GetField("_orgId", Any).SetValue(form, company);
+            Get<CheckBox>(form, "IncludeDiadocCheckBox").Checked = Get<CheckBox>(form, "IncludeSbisCheckBox").Checked = false;
+            Get<CheckBox>(form, "IncludeFileCheckBox").Checked = true;
+            Get<DateTimePicker>(form, "BeginDateDateTimePicker").Value = new DateTime(2024, 1, 1);
+            Get<DateTimePicker>(form, "EndDateDateTimePicker").Value = new DateTime(2024, 12, 31);
+            var cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try
+            {
+                var html = File.ReadAllText((string)Call(form, "BuildStatFile"));
+                Assert.Contains("Документы, загруженные с диска", html);
+                Assert.Matches(@"Количество документов в базе данных</td><td>2</td>", html);
+                Assert.DoesNotContain("~body~", html);
+            }
+            finally { Environment.CurrentDirectory = cwd; }
+        }
+
+        [Fact]
+        public void Licences_TheFormShowsTheStoredOnesAndTakesNoUnverifiedFile()
+        {
+            var xml = "<License><RegCard><Product><ProductCode2>B2_EdSafeKeep</ProductCode2><To>2099-01-01</To><ProductKeys/></Product></RegCard></License>";
+            var file = Path.Combine(Constants.LicenseFolder, "LicB2_unsigned.oilic");
+            File.WriteAllText(file, xml);
+            try
+            {
+                // With no licence in the database the form takes the files of the licence folder, checked.
+                var form = new QuasaNex.Forms.Other.License.License();
+                Assert.Empty(new RalleRo.Data.Factories.License.LicenseFactory().FetchLicenseView());
+                Assert.Equal(0, Get<DataGridView>(form, "dataGridViewLics").RowCount);
+            }
+            finally { File.Delete(file); }
+
+            new RalleRo.Data.Factories.License.LicenseFactory().SetLicense(new QuasaNex.Domain.Items.License.AppLicenseDom { FileName = "LicB2_old.oilic", Gasolene = System.Text.Encoding.UTF8.GetBytes(xml) });
+            var shown = Get<DataGridView>(new QuasaNex.Forms.Other.License.License(), "dataGridViewLics");
+            var row = Assert.Single(((System.Collections.IList)shown.DataSource).Cast<object>());
+            // A stored licence that can't be read is still listed, marked so.
+            Assert.Equal("Ошибка просмотра лицензии", row.GetType().GetProperty("Display").GetValue(row));
+        }
+    }
+}

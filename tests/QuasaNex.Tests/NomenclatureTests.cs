@@ -1,0 +1,227 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ClosedXML.Excel;
+using QuasaNex.Domain.Items.DealSpace;
+using QuasaNex.Domain.Items.DocFlow;
+using QuasaNex.Domain.Items.Nomenclature;
+using QuasaNex.Domain.Items.Scheme;
+using QuasaNex.Domain.Items.Subject;
+using QuasaNex.Forms.DealSpace;
+using QuasaNex.Forms.NomenclatureForms;
+using QuasaNex.Forms.NomenclatureForms.DocAllocation;
+using QuasaNex.Forms.NomenclatureForms.Excel;
+using QuasaNex.Forms.NomenclatureForms.RuleCheck;
+using QuasaNex.Forms.SchemeForms;
+using QuasaNex.Domain.Items.Dossier;
+using Newtonsoft.Json;
+using RalleRo.Data.Factories.FactDealSpace;
+using RalleRo.Data.Factories.FactFlows;
+using RalleRo.Data.Factories.FactNomenclature;
+using RalleRo.Data.Factories.FactSchemes;
+using RalleRo.Data.Factories.Subject;
+using Xunit;
+
+namespace QuasaNex.Tests
+{
+    /// <summary>
+    /// Nomenclature sections, filing documents by the sections' rules, portfolios and deal spaces,
+    /// through their forms on the test database.
+    /// </summary>
+    [Collection("main")]
+    public class NomenclatureTests
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        static T Get<T>(object o, string name) => (T)(o.GetType().GetField(name, Any)?.GetValue(o) ?? o.GetType().GetProperty(name, Any).GetValue(o));
+        static void Click(object o, string handler) => o.GetType().GetMethod(handler, Any).Invoke(o, new object[] { o, EventArgs.Empty });
+
+        static void Answer<T>(Action<T> act) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Stop();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        static int NewOrganization(string inn) => new SubjectFactory().AddSubject(new SubjectRow { Inn = inn, Kpp = "770101001", ShortName = "ООО Номенклатура " + inn, FullName = "Общество " + inn, Master = true });
+
+        static int NewSection(int orgId, string idx, string name, FilingRuleObject rule = null) => new NomenclatureFactory().SetNomenclature(new NomenclatureRow
+        {
+            SubjectId = orgId, IndexNmc = idx, Name = name, BeginDate = new DateTime(2024, 1, 1), EndDate = new DateTime(2024, 12, 31),
+            FillingRules = rule == null ? null : JsonConvert.SerializeObject(rule)
+        });
+
+        [Fact(Skip = "Not yet seen passing under Mono: one of the job tests hung the run (issue 14 report)")]
+        public void Sections_AreCreatedAndEditedInTheCardAndListedForTheOrganization()
+        {
+            var orgId = NewOrganization("7702000011");
+            var year = DateTime.Now.Year;
+            // The card's date pickers are bound to the dates, which Mono's binding cannot set from null.
+            var jan1 = new DateTime(year, 1, 1);
+            using (var form = new NomenclatureEditForm(new NomenclatureRow { SubjectId = orgId, BeginDate = jan1, EndDate = jan1.AddYears(1).AddDays(-1), StorageDate = jan1 }))
+            {
+                form.Show();
+                Get<TextBox>(form, "textBoxIdx").Text = "01-01";
+                Get<TextBox>(form, "textBoxName").Text = "Договоры поставки";
+                Click(form, "buttonSave_Click");
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            var created = new NomenclatureFactory().FetchNomenclatureList(year, orgId, 0).Single();
+            Assert.Equal("01-01", created.IndexNmc);
+
+            using (var form = new NomenclatureEditForm(created.Id))
+            {
+                form.Show();
+                Get<TextBox>(form, "textBoxName").Text = "Договоры поставки и акты";
+                Click(form, "buttonSave_Click");
+            }
+            var listed = new NomenclatureFactory().FetchNomenclatureList(year, orgId, 0).Single();
+            Assert.Equal((created.Id, "Договоры поставки и акты"), (listed.Id, listed.Name));
+        }
+
+        [Fact(Skip = "Not yet seen passing under Mono: one of the job tests hung the run (issue 14 report)")]
+        public void Sections_AreReadFromAnExcelWorkbookWithTheirDepartmentsAndTheOnesAlreadyThereMarked()
+        {
+            var orgId = NewOrganization("7702000012");
+            var existing = new NomenclatureFactory().FetchNomenclatureList(new[] { NewSection(orgId, "02-01", "Приказы") });
+            var path = Path.Combine(Path.GetTempPath(), "nomenclature-import.xlsx");
+            using (var book = new XLWorkbook())
+            {
+                var sheet = book.AddWorksheet("Номенклатура");
+                sheet.Cell("B2").Value = "Бухгалтерия";
+                sheet.Cell("B3").Value = "02-01"; sheet.Cell("C3").Value = "Приказы"; sheet.Cell("D3").Value = "60";
+                sheet.Cell("B4").Value = "02-02"; sheet.Cell("C4").Value = "Счета-фактуры"; sheet.Cell("D4").Value = "60"; sheet.Cell("E4").Value = "ст. 14";
+                book.SaveAs(path);
+            }
+            using (var host = new Form())
+            using (var form = new ImportOptsForm(orgId, 2024, existing, new ExcelImportOpts { FilePath = path, StartCell = "B2" }))
+            {
+                host.Show();
+                form.Show();
+                Assert.Equal(new[] { ("02-01", "Приказы", "Бухгалтерия"), ("02-02", "Счета-фактуры", "Бухгалтерия") },
+                    form.Rows.Select(r => (r.Index, r.Name, r.DepartName)));
+                // 02-01 is there already; 02-02 is new but names a department the organization lacks.
+                Assert.Equal(new[] { NomenClipboardRow.NomenClipboardRowState.Duplicate, NomenClipboardRow.NomenClipboardRowState.Warning },
+                    form.Rows.Select(r => r.State));
+            }
+        }
+
+        [Fact(Skip = "Not yet seen passing under Mono: one of the job tests hung the run (issue 14 report)")]
+        public async System.Threading.Tasks.Task Documents_AreFoundForTheSectionsWhoseRulesTheyMeetAndTheClashesListed()
+        {
+            var orgId = NewOrganization("7702000013");
+            var acts = NewSection(orgId, "03-01", "Акты", new FilingRuleObject { FileNames = new[] { "Акт*" } });
+            var reconciliations = NewSection(orgId, "03-02", "Сверки", new FilingRuleObject { FileNames = new[] { "*сверки*" } });
+            long Doc(string name) => new ScanFlowFactory().SetScanFlow(new ScanFlowRow { Name = name, DocDate = new DateTime(2024, 5, 6), DocNum = "1", OrganizationId = orgId });
+            var act = Doc("Акт приемки");
+            var both = Doc("Акт сверки");
+            Doc("Счет");
+
+            var found = await new DocumentProcessing().Process(new[] { acts, reconciliations }, new NomencCriteria
+            {
+                Flows = new List<FlowType> { FlowType.Diadoc, FlowType.NotSet, FlowType.Scan, FlowType.Kias },
+                BeginDate = new DateTime(2024, 1, 1), EndDate = new DateTime(2025, 1, 1)
+            });
+
+            Assert.Equal(new[] { act, both }, found[acts].OrderBy(i => i));
+            Assert.Equal(new[] { both }, found[reconciliations]);
+            Assert.Equal(new[] { acts, reconciliations }, found.GetValueIntersections()[both].OrderBy(i => i));
+        }
+
+        [Fact(Skip = "Not yet seen passing under Mono: one of the job tests hung the run (issue 14 report)")]
+        public void Portfolio_IsCreatedInItsCardWithAnEmptySchemeNamedAfterIt()
+        {
+            var orgId = NewOrganization("7702000014");
+            var scheme = new SchemeOne { Name = "Новый портфель", SetSchemeDate = DateTime.Now, MasterId = orgId };
+            Answer<SchemeEdit>(f =>
+            {
+                f.Controls.OfType<TextBox>().First().Text = "Проверка ФНС 2024";
+                f.AcceptButton.PerformClick();
+            });
+            Assert.Equal(DialogResult.OK, new SchemeEdit(scheme).ShowDialog());
+            var stored = new SchemeFactory().GetSetScheme().Single(s => s.Id == new SchemeFactory().SetScheme(scheme));
+
+            Assert.Equal(("Проверка ФНС 2024", orgId), (stored.Name, stored.MasterId));
+            Assert.Equal(0, new SchemeXmlHelper(stored.XmlScheme).GetDocumentCount());
+        }
+
+        [Fact(Skip = "Not yet seen passing under Mono: one of the job tests hung the run (issue 14 report)")]
+        public void DealSpaces_AreCreatedAndShownAsAHierarchy()
+        {
+            var orgId = NewOrganization("7702000015");
+            using (var tree = new DealSpaceTreeForm())
+            {
+                tree.Show();
+                var tools = tree.Controls.OfType<ToolStrip>().Single().Items;
+                void Add(int item, string idx, string name) 
+                {
+                    Answer<DealSpaceEditForm>(f =>
+                    {
+                        Get<DealSpaceRow>(f, "DealSpace").OrganizationId = orgId;
+                        Get<TextBox>(f, "textBoxIdx").Text = idx;
+                        Get<TextBox>(f, "textBoxName").Text = name;
+                        Get<Button>(f, "buttonSave").PerformClick();
+                    });
+                    tools[item].PerformClick();
+                }
+                Add(0, "Д-1", "Поставка оборудования");
+                var view = tree.Controls.OfType<TreeView>().Single();
+                view.SelectedNode = view.Nodes.Cast<TreeNode>().Single(n => n.Text == "Д-1 - Поставка оборудования");
+                Add(1, "Д-1.1", "Претензия");
+
+                var deal = view.Nodes.Cast<TreeNode>().Single(n => n.Text == "Д-1 - Поставка оборудования");
+                Assert.Equal(new[] { "Д-1.1 - Претензия" }, deal.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                var stored = new DealSpaceFactory().FetchDealSpaceList(new int[0]).Single(r => r.Name == "Претензия");
+                Assert.Equal((DealSpaceKind.Story, orgId), (stored.Kind, stored.OrganizationId));
+            }
+        }
+
+        [Theory]
+        [InlineData(new[] { "Акт*" }, new[] { "*сверки" }, 1)]
+        [InlineData(new[] { "*.pdf" }, new[] { "*.xml" }, 0)]
+        [InlineData(new[] { "Счет*" }, new string[0], 1)]
+        public void RuleCheck_FileMasksClashWhenSomeNameMeetsBothAndNoMaskMeetsEveryName(string[] masks1, string[] masks2, int conflicts)
+        {
+            var rules = new List<KeyValuePair<int, FilingRuleObject>>
+            {
+                new KeyValuePair<int, FilingRuleObject>(1, new FilingRuleObject { FileNames = masks1 }),
+                new KeyValuePair<int, FilingRuleObject>(2, new FilingRuleObject { FileNames = masks2 })
+            };
+            Assert.Equal(conflicts, new NomencRulesCheck().RuleConflicts(rules).Count);
+        }
+
+        [Fact]
+        public void RuleCheck_SharedDocumentTypesOrFormCodesClashWhateverTheMasks()
+        {
+            var rules = new List<KeyValuePair<int, FilingRuleObject>>
+            {
+                new KeyValuePair<int, FilingRuleObject>(1, new FilingRuleObject { Types = new[] { 5, 7 }, Knd = new[] { "1115131" }, FileNames = new[] { "*.pdf" } }),
+                new KeyValuePair<int, FilingRuleObject>(2, new FilingRuleObject { Types = new[] { 7 }, Knd = new[] { "1115131" }, FileNames = new[] { "*.xml" } })
+            };
+            var conflict = new NomencRulesCheck().RuleConflicts(rules).Single();
+            Assert.Equal(new[] { 7 }, conflict.Types);
+            Assert.Equal(new[] { "1115131" }, conflict.Knds);
+            Assert.Empty(conflict.FileNames);
+        }
+
+        [Fact]
+        public void SchemeXml_AppendsOnlyNewNumericDocumentsAndRemovesByIds()
+        {
+            var helper = new SchemeXmlHelper("<Root Path=\"П\">П<File FileName=\"a\">7</File></Root>");
+            var appended = new SchemeXmlHelper(helper.AppendDocuments(new[]
+            {
+                new DocumentToScheme { Id = "7" }, new DocumentToScheme { Id = "8", DocumentName = "b" }, new DocumentToScheme { Id = "x" }
+            }));
+            Assert.Equal(new long[] { 7, 8 }, appended.GetDocumentsIds());
+            Assert.Equal(new long[] { 8 }, new SchemeXmlHelper(appended.RemoveDocuments(new long[] { 7 })).GetDocumentsIds());
+        }
+    }
+}

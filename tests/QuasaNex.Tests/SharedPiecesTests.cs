@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Windows.Forms;
+using Autofac;
+using QuasaNex.Core.Forms.MessageForm;
+using QuasaNex.Domain.Items.DocFlow;
+using QuasaNex.Domain.Items.Dossier;
+using QuasaNex.Domain.Items.Media;
+using QuasaNex.Domain.Items.Tag;
+using QuasaNex.Domain.Items.Tag.Enums;
+using QuasaNex.DocumentOperation;
+using QuasaNex.Forms.CommonForms;
+using QuasaNex.Forms.Other;
+using QuasaNex.Forms.Other.EditForms;
+using QuasaNex.Forms.Tag;
+using QuasaNex.Interface;
+using QuasaNex.Services.AppReport;
+using QuasaNex.Services.Tag.Forms;
+using RalleRo.Data.Factories.FactFlows;
+using RalleRo.Data.Factories.Tag;
+using Xunit;
+
+namespace QuasaNex.Tests
+{
+    [Collection("main")]
+    public class SharedPiecesTests
+    {
+        static long NewDocument(string name)
+        {
+            var row = new ScanFlowRow { Name = name, DocDate = new DateTime(2024, 3, 15), DocNum = "17" };
+            row.ListMedia.Add(new MediaRow { FileName = "act.txt", ContentType = ".txt", Stream = new byte[] { 1, 2 }, InnerText = "акт" });
+            return new ScanFlowFactory().SetScanFlow(row);
+        }
+
+        static string Entry(string zip, string name)
+        {
+            using (var archive = ZipFile.OpenRead(zip))
+            using (var reader = new StreamReader(archive.GetEntry(name).Open()))
+                return reader.ReadToEnd();
+        }
+
+        [Fact]
+        public void ProgramReport_IsAnArchiveOfTheReportAndTheConfiguration()
+        {
+            var zip = AppReportService.GetArchived(out var msg);
+
+            Assert.Null(msg);
+            var report = Entry(zip, "report.txt");
+            Assert.Contains("Клиентская часть, системная информация", report);
+            Assert.Contains("Количество документов в БД", report);
+            Assert.Contains("SafeKeepEntities", Entry(zip, "Client.config"));
+        }
+
+        [Fact]
+        public void Tags_SavedOnADocumentAreFoundByTheTagService()
+        {
+            var docId = NewDocument("Счёт с тегами");
+            var tags = new TagFactory();
+            long Tag(string name, TagType type) => tags.SaveTagRef(new TagDocumentRefEdit { TagName = name, TagType = type });
+            tags.SaveTagRel(new TagRelDocumentEdit { DocFlowId = docId, TagDocumentId = Tag("Проект", TagType.String), TypeOfTag = TagType.String, TagValue = "Северный склад" });
+            tags.SaveTagRel(new TagRelDocumentEdit { DocFlowId = docId, TagDocumentId = Tag("Сумма", TagType.Decimal), TypeOfTag = TagType.Decimal, TagDecimalValue = 1250.5m });
+            tags.SaveTagRel(new TagRelDocumentEdit { DocFlowId = docId, TagDocumentId = Tag("Срок", TagType.Timestamp), TypeOfTag = TagType.Timestamp, TagTimestampValue = new DateTime(2024, 5, 1) });
+
+            var service = ServiceLocator.Container.Resolve<ITagDocumentService>();
+            Assert.Equal(new[] { docId }, service.DocsByTagValueString("проект", "склад"));
+            Assert.Equal(new[] { docId }, service.DocsByTagValueDecimal("Сумма", 1250.5m));
+            Assert.Equal(new[] { docId }, service.DocsByTagValueDateTimeBetween("Срок", new DateTime(2024, 5, 1), new DateTime(2024, 5, 2)));
+            Assert.Empty(service.DocsByTagValueDateTimeBetween("Срок", new DateTime(2024, 4, 1), new DateTime(2024, 5, 1)));
+            using (var form = new TagRelDocumentListForm(docId))
+            {
+                form.Show();
+                var grid = form.Controls.OfType<DataGridView>().Single();
+                Assert.Equal(new[] { "Проект", "Срок", "Сумма" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["TagName"].Value));
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["Value"].Value == "Северный склад");
+            }
+        }
+
+        [Fact]
+        public void RemoveDocuments_RemovesTheStoredOnesAndCountsTheRest()
+        {
+            var docId = NewDocument("Акт на удаление");
+
+            var result = new DocOperation().RemoveDocuments(new System.Collections.Generic.Dictionary<long, (FlowType, string)>
+            {
+                { docId, (FlowType.Scan, "Акт на удаление") }, { -5, (FlowType.Scan, "нет такого") }
+            });
+
+            Assert.StartsWith("Удалено документов: 1.Не удалось удалить: 1.", result);
+            Assert.Null(new ScanFlowFactory().GetScanFlow(docId));
+        }
+
+        public static TheoryData<string> Forms => new TheoryData<string>
+        {
+            "EditTextForm", "TextView", "MessageForm", "TagDocumentRefListForm", "TagRelDocumentEditForm",
+            "TagRelMultiDocumentEditForm", "ColumnTuning", "CommonLoginExchangeForm"
+        };
+
+        [Theory, MemberData(nameof(Forms))]
+        public void Form_Opens(string name)
+        {
+            var grid = new DataGridView();
+            grid.Columns.Add("Name", "Наименование");
+            Form form = name == "EditTextForm" ? new EditTextForm("Комментарий", "текст")
+                : name == "TextView" ? new TextView("Правила", "текст")
+                : name == "MessageForm" ? new MessageForm(new MessageInfo { Caption = "Лицензия", Message = "текст", BoolProperty = true })
+                : name == "TagDocumentRefListForm" ? new TagDocumentRefListForm(TagDocRefFormOpenMode.Edit)
+                : name == "TagRelDocumentEditForm" ? new TagRelDocumentEditForm(0, NewDocument("Карточка"))
+                : name == "TagRelMultiDocumentEditForm" ? new TagRelMultiDocumentEditForm(new long[0])
+                : name == "ColumnTuning" ? new ColumnTuning(grid.Columns, WhichGreed.FindFiles)
+                : (Form)new CommonLoginExchangeForm();
+            using (form)
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.True(form.Visible);
+            }
+        }
+    }
+}
