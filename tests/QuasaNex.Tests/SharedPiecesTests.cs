@@ -88,7 +88,7 @@ namespace QuasaNex.Tests
             });
 
             Assert.StartsWith("Удалено документов: 1.Не удалось удалить: 1.", result);
-            Assert.Null(new ScanFlowFactory().GetScanFlow(docId));
+            Assert.Equal(0L, new ScanFlowFactory().GetScanFlow(docId).Id);
         }
 
         public static TheoryData<string> Forms => new TheoryData<string>
