@@ -405,7 +405,7 @@ namespace QuasaNex
 
         private void ToolStripMenuItemKomodo_Click(object sender, EventArgs e)
         {
-            new PumperForm().Show();
+            new Forms.DiadocWatcherForm.DiadocWatcherForm().Show();
 
         }
 

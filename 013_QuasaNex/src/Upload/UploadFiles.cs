@@ -53,7 +53,7 @@ namespace QuasaNex.Upload
 
         public string CreatedFolder { get; private set; }
 
-        public int UploadDocument(long docId, string folder = null, string prefix = null, bool needCadesA = false)
+        public int UploadDocument(long docId, string folder = null, string depFolderName = null, bool hasRichedData = false)
         {
             MediaList media = new MediaFactory().FetchMediaList(docId, MediaFilter);
 
@@ -123,7 +123,7 @@ namespace QuasaNex.Upload
 
             // Any exception while fetching archival signatures is swallowed, and the export
             // continues with whatever rows were already added.
-            if (needCadesA)
+            if (hasRichedData)
             {
                 try
                 {
@@ -229,7 +229,7 @@ namespace QuasaNex.Upload
                 {
                     try
                     {
-                        var fileNm = (string.IsNullOrEmpty(prefix) ? "" : prefix + '_') + mediaRow.DisplayFileName;
+                        var fileNm = (string.IsNullOrEmpty(depFolderName) ? "" : depFolderName + '_') + mediaRow.DisplayFileName;
 
                         // Invalid file-name characters become spaces rather than being removed, so
                         // names keep their length and spacing.

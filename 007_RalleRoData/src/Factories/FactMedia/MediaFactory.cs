@@ -403,6 +403,8 @@ namespace RalleRo.Data.Factories.FactMedia
                 // on data already in memory.
                 dto = query.ToList();
             }
+            if (dto.Count == 0 && mediaFilter.HasFlag(MediaFilter.XdocOrAll))
+                return FetchMediaList(docFlowId, MediaFilter.None);
 
             foreach (var item in dto)
             {

@@ -28,5 +28,15 @@ namespace RalleRo.Data.Factories.FactMedia
         /// Показывать файлы без встроенной подписи
         /// </summary>
         NoNativeSignature = 3,
+
+        /// <summary>
+        /// Печатная форма документа
+        /// </summary>
+        QuasaNexDocumentView = PrintForm,
+
+        /// <summary>
+        /// Печатная форма, а без неё все файлы документа
+        /// </summary>
+        XdocOrAll = 1 << 3 | PrintForm,
     }
 }

@@ -1580,9 +1580,8 @@ namespace QuasaNex.Forms.UserControls
                                     MessageBoxIcon.Information);
 
                 }
-                // Printouts for a request portfolio use XdocOrAll, and each one goes into a folder
-                // named after its number on the list, plus "_INN" when the counterparty INN is
-                // set. Other views use the standard printed view.
+                // Printouts for a request portfolio use XdocOrAll, and each file name begins with
+                // its number on the list, plus "_INN" when the counterparty INN is set. Other views use the standard printed view.
                 var upload = new UploadFiles(Path.Combine(fbdEx.SelectedPath), thisPortfolioForRequest ? MediaFilter.XdocOrAll : MediaFilter.QuasaNexDocumentView,
                                              false, false); // выгружаем печатную форму
                 string folder = string.Empty;
