@@ -15,7 +15,7 @@ using Xunit;
 namespace QuasaNex.Tests
 {
     /// <summary>
-    /// The main program's start as far as these pieces need it: a new database (App.config:
+    /// The main program's start as far as these pieces need it: new user settings, a new database (App.config:
     /// safekeep_main_tests) made and seeded anew, the default admin signed in, and the services
     /// registered as Program.Main registers them.
     /// </summary>
@@ -23,6 +23,10 @@ namespace QuasaNex.Tests
     {
         public MainFixture()
         {
+            // The user's settings file (LocalSettings) goes to a folder of the tests' own, made anew.
+            var settings = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "safekeep_main_tests_settings");
+            if (System.IO.Directory.Exists(settings)) System.IO.Directory.Delete(settings, true);
+            System.Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", settings);
             using (var db = new SafeKeepEntities())
                 if (db.Database.Exists()) db.Database.Delete();
             DbInfoFactory.GetDbVersion();
