@@ -767,9 +767,8 @@ namespace QuasaNex
                             BoolProperty = LocalSettings.Instance.LastBackupMessage
                         };
                         new MessageForm(messageInfo).ShowDialog();
-                        // The dialog's checkbox means "do not show again", so its value is stored
-                        // inverted.
-                        LocalSettings.Instance.LastBackupMessage = !messageInfo.BoolProperty;
+                        // BoolProperty comes back as "show again" (the box's "do not show again" unticked).
+                        LocalSettings.Instance.LastBackupMessage = messageInfo.BoolProperty;
                     }
 
                     // The date is stored whether or not a message was shown, so the check does not

@@ -17,6 +17,8 @@ using QuasaNex.Domain.Items.Subject;
 using QuasaNex.Domain.Items.Task;
 using QuasaNex.Forms.NsiForms.Department;
 using QuasaNex.Forms.NsiForms.DocumentType;
+using QuasaNex.Domain.Items.ArchiveData;
+using QuasaNex.Forms.ArchiveForm;
 using QuasaNex.Forms.Other;
 using QuasaNex.Forms.Other.BackgroundTask;
 using QuasaNex.Forms.Other.Options;
@@ -27,6 +29,7 @@ using QuasaNex.UserActivity.Admin;
 using RalleRo.Data;
 using RalleRo.Data.Factories.Department;
 using RalleRo.Data.Factories.DocumentTypes;
+using RalleRo.Data.Factories.FactArchive;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.Subject;
 using RalleRo.Data.Factories.Tasks;
@@ -220,7 +223,7 @@ namespace QuasaNex.Tests
         [Fact]
         public void Users_AreCreatedWithARoleAndChangeTheirPassword()
         {
-            var users = new UserManagement();
+            var users = new PermAdminForm();
             Answer<RoleNameForm>(f => { Fill(f, "Бухгалтер"); f.AcceptButton.PerformClick(); });
             Tool(Tab(users, 1), "Добавить").PerformClick();
             var role = new RoleFactory().GetAllExplicit().Single(r => r.Name == "Бухгалтер");
@@ -235,6 +238,7 @@ namespace QuasaNex.Tests
 
             Assert.Equal(0, new LoginFactory().Login("ivanova", "зима-2024", LoginModeEnum.Password, out var user));
             Assert.True(user.UserRolesExt.ContainsKey(role.Id));
+            Assert.Contains(new UserFactory().GetUsers(), u => u.UserName == "ivanova" && u.UserRoles.Any(r => r.Id == role.Id));
 
             var admin = SecContext.Obj;
             SecContext.InitSecContext(SecContext.Build(null, new ConcurrentDictionary<int, RoleInfo>(), user));
@@ -296,17 +300,6 @@ namespace QuasaNex.Tests
             var company = NewCompany("7728168971", "Альфа Север");
             foreach (var date in new[] { new DateTime(2024, 3, 15), new DateTime(2024, 4, 2), new DateTime(2023, 5, 5) })
                 new RalleRo.Data.Factories.FactFlows.ScanFlowFactory().SetScanFlow(new QuasaNex.Domain.Items.Dossier.ScanFlowRow { Name = "Акт", DocDate = date, OrganizationId = company });
-            // The report page is read from the program folder's Statistics; scripts and styles are left empty here.
-            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "stat" + Guid.NewGuid().ToString("N"))).FullName;
-            var src = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(src, "013_QuasaNex"))) src = Path.GetDirectoryName(src);
-            Directory.CreateDirectory(Path.Combine(dir, "Statistics", "html"));
-            File.Copy(Path.Combine(src, "013_QuasaNex", "src", "Statistics", "html", "B2ClientEdoStat.html"), Path.Combine(dir, "Statistics", "html", "B2ClientEdoStat.html"));
-            foreach (var f in new[] { "scripts/Chart.js", "scripts/bootstrap.bundle.min.js", "css/bootstrap.min.css" })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, "Statistics", f)));
-                File.WriteAllText(Path.Combine(dir, "Statistics", f), "");
-            }
             var form = new StatForm();
             typeof(StatForm).GetField("_orgId", Any).SetValue(form, company);
             Get<CheckBox>(form, "IncludeDiadocCheckBox").Checked = Get<CheckBox>(form, "IncludeSbisCheckBox").Checked = false;
@@ -314,15 +307,54 @@ namespace QuasaNex.Tests
             Get<DateTimePicker>(form, "BeginDateDateTimePicker").Value = new DateTime(2024, 1, 1);
             Get<DateTimePicker>(form, "EndDateDateTimePicker").Value = new DateTime(2024, 12, 31);
             var cwd = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = dir;
+            // The report page and its scripts are read from the program folder's Statistics, as the program starts there.
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             try
             {
                 var html = File.ReadAllText((string)Call(form, "BuildStatFile"));
                 Assert.Contains("Документы, загруженные с диска", html);
+                Assert.Contains("new Chart(", html);
+                Assert.DoesNotContain("~Chart.js~", html);
                 Assert.Matches(@"Количество документов в базе данных</td><td>2</td>", html);
                 Assert.DoesNotContain("~body~", html);
             }
             finally { Environment.CurrentDirectory = cwd; }
+        }
+
+        [Fact]
+        public void AnnihilationAct_IsMadeForDocumentsPastTheirStorageDateAndViewed()
+        {
+            var company = NewCompany("7702070139", "Банк Восток");
+            var dates = new[] { new DateTime(2014, 2, 10), new DateTime(2015, 6, 1) };
+            var ids = dates.Select(d => new RalleRo.Data.Factories.FactFlows.ScanFlowFactory().SetScanFlow(new QuasaNex.Domain.Items.Dossier.ScanFlowRow
+                { Name = "Накладная", DocNum = "Н-" + d.Year, DocDate = d, OrganizationId = company, StorageDate = d.AddYears(5) })).ToArray();
+            // The act as the search form's menu makes it for the selected documents.
+            var row = new ArchiveAnnihilActRow { FlowDocIds = ids, OrgId = company };
+            Answer<AnnihilActForm>(f =>
+            {
+                Get<TextBox>(f, "textBoxNumber").Text = "7";
+                Get<TextBox>(f, "textBoxDescrption").Text = "Истек срок хранения";
+                AnswerMessage(DialogResult.Yes);
+                Click(f, "buttonAccept_Click");
+            });
+            Assert.Equal(DialogResult.OK, new AnnihilActForm(AnnihilActFormMode.New, row).ShowDialog());
+            Assert.True(ArchiveAnnihilActFactory.IsAnnihilated(ids));
+            Assert.All(ArchiveAnnihilActFactory.ArchiveStateDoc(ids), d => Assert.True(d.Item2));
+
+            var acts = new ViewAnnihilActForm();
+            acts.LoadData();
+            var grid = Get<DataGridView>(acts, "_grid");
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((ViewArchiveAnnihilActRow)r.DataBoundItem).Id == row.Id).Cells[0];
+            System.Collections.Generic.List<AnnihilDocInfo> docs = null;
+            Answer<AnnihilActForm>(f =>
+            {
+                docs = (System.Collections.Generic.List<AnnihilDocInfo>)Get<DataGridView>(f, "dataGridViewDocs").DataSource;
+                f.DialogResult = DialogResult.Cancel;
+            });
+            Call(acts, "OpenAct");
+            // The act lists each document with its own date.
+            Assert.Equal(dates.Select(d => d.ToString("d")), docs.OrderBy(d => d.Id).Select(d => d.DocDate));
+            Assert.Equal("7", new ArchiveAnnihilActFactory().GetAnnihilAct(row.Id).FlowNumber);
         }
 
         [Fact]

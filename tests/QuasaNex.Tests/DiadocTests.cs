@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -72,6 +73,22 @@ namespace QuasaNex.Tests
 
         public static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext hands every continuation to the thread that made the first one, in a
+        /// full run an earlier test's thread, so a form's async handlers never resumed. Until disposed, continuations and
+        /// progress reports wait in a queue that Pump runs on the test's own thread.
+        /// </summary>
+        public sealed class UiQueue : System.Threading.SynchronizationContext, IDisposable
+        {
+            private readonly ConcurrentQueue<Action> queue = new ConcurrentQueue<Action>();
+            private readonly System.Threading.SynchronizationContext before = Current;
+            public UiQueue() { WindowsFormsSynchronizationContext.AutoInstall = false; SetSynchronizationContext(this); }
+            public override void Post(System.Threading.SendOrPostCallback d, object state) => queue.Enqueue(() => d(state));
+            public override System.Threading.SynchronizationContext CreateCopy() => this;
+            public void Run() { while (queue.TryDequeue(out var a)) a(); }
+            public void Dispose() { SetSynchronizationContext(before); WindowsFormsSynchronizationContext.AutoInstall = true; }
+        }
+
         /// <summary>Pumps messages until done() or the time is out, closing each message box with this caption.</summary>
         public static List<string> Pump(Func<bool> done, string caption = null, int seconds = 60)
         {
@@ -79,6 +96,7 @@ namespace QuasaNex.Tests
             var until = DateTime.Now.AddSeconds(seconds);
             while (!done() && DateTime.Now < until)
             {
+                (System.Threading.SynchronizationContext.Current as UiQueue)?.Run();
                 Application.DoEvents();
                 foreach (var box in Application.OpenForms.Cast<Form>().Where(f => caption != null && f.Text == caption).ToList())
                 {
@@ -114,6 +132,18 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void Download_OffersTheOrganizationsWithCheckBoxes_AndRefusesTheOneWithoutLicence()
+        {
+            using (var form = new DiadocDownload())
+            {
+                form.Show();
+                var tree = DiadocStoreFixture.Find<TreeView>(form, "treeViewOrg");
+                var org = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "ООО Альфа");
+                Assert.Equal((true, "Отсутствует действующая лицензия", false), (tree.CheckBoxes, org.ToolTipText, DiadocStoreFixture.Find<Button>(form, "buttonLoad").Enabled));
+            }
+        }
+
+        [Fact]
         public void StateCheck_RefetchesTheFilesOfADocumentStoredWithoutThem()
         {
             var doc = fx.Send("счёт без архива.txt");
@@ -122,18 +152,18 @@ namespace QuasaNex.Tests
             new DiadocFlowFactory().DiadocMediaRewrite(id, new QuasaNex.Domain.Items.Media.MediaList());
             Assert.Contains(id, new DiadocFlowFactory().ExamineComplectFiles());
 
+            using (new DiadocStoreFixture.UiQueue())
             using (var form = new CompleteDocuments())
             {
                 form.Show();
-                var run = form.Controls.Find("buttonRun", true).Single();
-                ((Button)run).PerformClick();
+                DiadocStoreFixture.Find<Button>(form, "buttonRun").PerformClick();
                 var shown = new List<string>();
                 using (var timer = new Timer { Interval = 200 })
                 {
                     // The closing message box runs its own loop: the timer closes it from there.
-                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => { shown.Add(f.Text); f.Close(); });
+                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => { shown.Add(f.Text); f.Close(); });
                     timer.Start();
-                    DiadocStoreFixture.Pump(() => shown.Count > 0);
+                    DiadocStoreFixture.Pump(() => shown.Count > 0, null, 120);
                 }
                 Assert.Equal("Обновление документов", shown.FirstOrDefault());
             }
@@ -145,12 +175,38 @@ namespace QuasaNex.Tests
         public void Registry_GathersTheDocumentsOfBothDirections()
         {
             var doc = fx.Send("реестр.txt");
+            using (new DiadocStoreFixture.UiQueue())
             using (var form = new DiadocDocRegistry())
             {
                 form.Show();
                 DiadocStoreFixture.Find<Button>(form, "buttonGetDocs").PerformClick();
                 DiadocStoreFixture.Pump(() => DiadocStoreFixture.Find<Button>(form, "buttonRegistry").Enabled, null, 120);
                 Assert.Contains(form.PumpDocs, p => p.doc.EntityId == doc.EntityId && p.org.Inn == "7700000001");
+
+                // The folder dialog opens at the saved download folder and is answered OK; the closing questions No.
+                var folder = Directory.CreateDirectory(Path.Combine(fx.Root, "registries")).FullName;
+                var saved = QuasaNex.Core.LocalSettings.Instance.DownloadFilesPath;
+                QuasaNex.Core.LocalSettings.Instance.DownloadFilesPath = folder;
+                var asked = new List<string>();
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList().ForEach(f =>
+                    {
+                        asked.Add(f.Text);
+                        if (f.GetType().Name == "MessageBoxForm") f.DialogResult = DialogResult.No;
+                        else f.AcceptButton?.PerformClick();
+                    });
+                    timer.Start();
+                    try
+                    {
+                        DiadocStoreFixture.Find<Button>(form, "buttonRegistry").PerformClick();
+                        form.Close();
+                    }
+                    finally { QuasaNex.Core.LocalSettings.Instance.DownloadFilesPath = saved; }
+                }
+                var csv = Directory.GetFiles(folder, "Реестр_7700000001_*.csv").Single();
+                Assert.Contains("ООО Бета,Исходящий,", File.ReadAllText(csv));
+                Assert.Equal(3, asked.Count);
             }
         }
 
@@ -169,6 +225,69 @@ namespace QuasaNex.Tests
             Assert.True(box.LastTime > before);
             Assert.Equal(0, box.Added);
             Assert.Null(Flow(doc));
+        }
+
+        [Fact]
+        public void Send_TheFileNamedWithTheCounteragentInnReachesItsBox()
+        {
+            var file = Path.Combine(Directory.CreateDirectory(Path.Combine(fx.Root, "send")).FullName, "договор_7700000002.txt");
+            File.WriteAllText(file, "Договор поставки");
+            using (new DiadocStoreFixture.UiQueue())
+            using (var form = new DiadocSenderForm())
+            {
+                form.Show();
+                var panel = new SenderFilesControl(new OrganizationCommand().GetMyOrganizations().Organizations.Single());
+                form.Controls.Add(panel);
+                var load = (Task)typeof(SenderFilesControl).GetMethod("LoadFilesAsync", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(panel, new object[] { new List<string> { file }, Path.GetDirectoryName(file), DiadocSenderThree.FileProccecing.ModeTransfer.ChoiceMode });
+                DiadocStoreFixture.Pump(() => load.IsCompleted);
+                Assert.Equal(("7700000002", true), (panel.Files.Single().AgentInn, panel.Files.Single().IsChecked));
+
+                typeof(SenderFilesControl).GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(panel, new object[] { Delegate.CreateDelegate(typeof(Func<Task>), panel, "SendAsync") });
+                var shown = new List<string>();
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()
+                        .ForEach(f => { shown.Add(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string); f.Close(); });
+                    timer.Start();
+                    DiadocStoreFixture.Pump(() => shown.Count > 0);
+                }
+                Assert.Equal("Отправлено файлов: 1, неудач: 0.", shown.Single());
+            }
+            Assert.Contains(new DocumentCommand().GetDocuments(DiadocStoreFixture.BoxA, "Any.Outbound"), d => d.FileName == "договор_7700000002.txt" && d.CounteragentBoxId == DiadocStoreFixture.BoxB);
+        }
+
+        [Fact]
+        public void Employees_OfTheConnectionOrganizationsAreListed()
+        {
+            using (var form = new DiadocUser())
+            {
+                var texts = QuasaNex.Core.Classes.ClassExtentions.Descendants(DiadocStoreFixture.Find<TreeView>(form, "treeViewEmployees").Nodes).Select(n => n.Text).ToList();
+                Assert.Contains(texts, t => t.StartsWith("(ivanov@alfa.ru) Иванов Иван"));
+                Assert.Contains(texts, t => t.StartsWith("(petrov@alfa.ru) Петров Пётр"));
+            }
+        }
+
+        [Fact]
+        public void BookCollation_SetsTheSalesBookAgainstThePortfolioOfDiadocDocuments()
+        {
+            var doc = fx.Send("счёт-фактура 1.txt");
+            DiadocDownloadSingleDoc.LoadDiadocDocument(DiadocStoreFixture.Url(doc));
+            var master = new RalleRo.Data.Factories.Subject.SubjectFactory().GetSubjectRow("7700000001", "770001001").Id;
+            var id = new RalleRo.Data.Factories.FactSchemes.SchemeFactory().SetScheme(new QuasaNex.Domain.Items.Scheme.SchemeOne
+                { Name = "Продажи", XmlScheme = $"<Root><File>{Flow(doc).FlowId}</File></Root>", MasterId = master, SetSchemeDate = DateTime.Now });
+            var book = Path.Combine(fx.Root, "книга продаж.xml");
+            File.WriteAllText(book, $"<Файл><Документ КНД=\"1115103\"><СвПродаж НомСчФ=\"1\" ДатаСчФ=\"{DateTime.Today:dd.MM.yyyy}\" НаимОрг=\"ООО Бета\" ИННЮЛ=\"7700000002\" КПП=\"770201001\"/></Документ></Файл>");
+
+            using (var form = new QuasaNex.Forms.DiadocCollation.BookCollation { Scheme = new RalleRo.Data.Factories.FactSchemes.SchemeFactory().GetSetScheme().First(s => s.Id == id) })
+            {
+                form.Show();
+                form.FileName = book;
+                var status = DiadocStoreFixture.Find<StatusStrip>(form, "statusStrip1").Items;
+                Assert.Equal(("1", "1"), (status["statusXlCount"].Text, status["statusDbPresent"].Text));
+                Assert.Equal(2, ((BindingSource)DiadocStoreFixture.Find<DataGridView>(form, "G").DataSource).Count);
+            }
         }
 
         [Fact]

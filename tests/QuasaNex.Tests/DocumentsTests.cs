@@ -4,27 +4,45 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using ClosedXML.Excel;
 using QuasaNex.Core;
+using QuasaNex.DossierForms;
+using QuasaNex.Domain.Items;
 using QuasaNex.Domain.Items.Dossier;
 using QuasaNex.Domain.Items.FindFile;
+using QuasaNex.Domain.Items.Media;
 using QuasaNex.Domain.Items.MainTreeView;
 using QuasaNex.Domain.Items.Subject;
 using QuasaNex.Forms.DossierForms;
+using QuasaNex.Forms.Crypto;
 using QuasaNex.Forms.DossierForms.Upload;
+using QuasaNex.Forms.GroupDoc;
 using QuasaNex.Forms.Reports.DocInventory;
 using QuasaNex.Load;
 using RalleRo.Data;
 using RalleRo.Data.Factories.DocumentTypes;
 using RalleRo.Data.Factories.FactFindFile;
+using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactMedia;
 using RalleRo.Data.Factories.Subject;
 using RalleRo.Data.Factories.TreeView;
 using Xunit;
+using Org.BouncyCastle.Asn1.CryptoPro;
+using Org.BouncyCastle.Asn1.X509;
+using Org.BouncyCastle.Cms;
+using Org.BouncyCastle.Crypto.Generators;
+using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Crypto.Parameters;
+using Org.BouncyCastle.Math;
+using Org.BouncyCastle.Security;
+using Org.BouncyCastle.X509;
+using Org.BouncyCastle.X509.Store;
+using Timer = System.Windows.Forms.Timer;
 
 namespace QuasaNex.Tests
 {
-    /// <summary>Documents: upload from folders, the search, the inventory report, on the test database.</summary>
+    /// <summary>Documents: upload from folders, the card, the search, signatures, group documents, the inventory report, on the test database.</summary>
     [Collection("main")]
     public class DocumentsTests
     {
@@ -40,19 +58,39 @@ namespace QuasaNex.Tests
         static int Organization(string inn) => new SubjectFactory().GetSubjectRow(inn, "770101001", false)?.Id
             ?? new SubjectFactory().AddSubject(new SubjectRow { Inn = inn, Kpp = "770101001", ShortName = "Орг " + inn, FullName = "ООО Орг " + inn, Master = true });
 
-        static int DocTypeId
+        /// <summary>The "other" type the uploads fall back on: the new database carries it (alias "31").</summary>
+        static int DocTypeId => GeneralDocumentTypeFactory.GetSpecificTypeId("31");
+
+        /// <summary>
+        /// Runs act on the next visible form of type T (a message box: "MessageBoxForm") while the caller's message
+        /// loop runs; after 20 s without it the modal forms are closed, so that the test fails instead of hanging.
+        /// </summary>
+        static void Answer<T>(Action<T> act, string name = null) where T : Form
         {
-            get
+            var timer = new Timer { Interval = 50 };
+            var until = DateTime.Now.AddSeconds(20);
+            timer.Tick += (s, e) =>
             {
-                var type = new GeneralDocumentTypeFactory().FetchGeneralDocTypeList().FirstOrDefault(t => t.Alias == "31");
-                if (type != null) return type.Id;
-                using (var db = new SafeKeepEntities())
-                {
-                    var row = db.DocTypesGeneral.Add(new DocTypesGeneral { Name = "Прочие", Alias = "31", TypeCode = 31 });
-                    db.SaveChanges();
-                    return row.Id;
-                }
-            }
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (name == null || f.GetType().Name == name));
+                if (form == null && DateTime.Now < until) return;
+                timer.Stop();
+                if (form != null) act(form);
+                else Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Abort);
+            };
+            timer.Start();
+        }
+
+        /// <summary>The search form's query over the scans and documents (its "Скан-копии и документы" source).</summary>
+        static List<FindFileRow> Find(Search search)
+        {
+            search.KindDocFlow.Add(DocFlowKind.Dossier);
+            search.SearchAll = (true, false, false, false, false);
+            return new FindFileFactory(search).FindMe();
+        }
+
+        static void Pump(Func<bool> until)
+        {
+            for (var end = DateTime.Now.AddSeconds(30); !until() && DateTime.Now < end;) Application.DoEvents();
         }
 
         /// <summary>Files of a folder uploaded as the upload form does it: one document each, with the file's text.</summary>
@@ -80,15 +118,110 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
-        public void Search_FindsAnUploadedDocumentByItsTextAndByItsFileName()
+        public void UploadFromSeveralFolders_EachSubfolderBecomesADocumentOfTheOtherType()
+        {
+            var orgId = Organization("7701000016");
+            var root = Folder();
+            File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(root, "a")).FullName, "pump-a.txt"), "Служебная записка, яшма");
+            File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(root, "b")).FullName, "pump-b.txt"), "Служебная записка, опал");
+            var pump = new PumpDossiers(orgId, null, Directory.GetDirectories(root), ScanDocumentType.DiscDocument);
+
+            var info = pump.LoadingAllFolderAsync(new Progress<(int, int)>()).Result;
+
+            Assert.Contains("Добавлено в БД 2 документов, ошибок обработки 0", info);
+            var found = Find(new Search { MediaFileName = "pump-" }).Select(f => f.DocFlowId).Distinct().ToList();
+            Assert.Equal(2, found.Count);
+            Assert.All(found, id => Assert.Equal(DocTypeId, new ScanFlowFactory().GetScanFlow(id).DocTypeId));
+        }
+
+        [Fact]
+        public void Card_ShowsTheDocumentSavesOutItsFilesAndChecksItsGostSignature()
+        {
+            var docs = Upload(Organization("7701000020"), Folder(("order.txt", "Приказ о проведении инвентаризации")));
+            var id = docs.Keys.Single();
+            var sig = Path.Combine(Folder(), "order.txt.sig");
+            File.WriteAllBytes(sig, GostSignature(File.ReadAllBytes(docs[id].FullName)));
+            new LoadScans(new ScanFlowFactory().GetScanFlow(id)).LoadingLonely(sig, false);
+
+            using (var card = new DossierDocForm(id))
+            {
+                card.Show();
+                var files = (BindingSource)card.GetType().GetField("mediaListBindingSource", Any).GetValue(card);
+                Assert.Equal(2, files.Count);
+                Assert.Equal("order.txt", ((TextBox)card.GetType().GetField("textBoxName", Any).GetValue(card)).Text);
+
+                // "Выгрузить": the files go to the chosen folder; the document has no portfolio scheme.
+                var target = Folder();
+                var download = new DownloadFiles(null, (MediaList)card.GetType().GetField("mediaList", Any).GetValue(card));
+                typeof(DownloadFiles).GetProperty("TargetDirectory", Any).SetValue(download, target);
+                var answered = false;
+                Answer<Form>(f => { f.DialogResult = DialogResult.No; answered = true; }, "MessageBoxForm");
+                typeof(DownloadFiles).GetMethod("ButtonAction_Click", Any).Invoke(download, new object[] { null, EventArgs.Empty });
+                Pump(() => answered);
+                Assert.Equal(File.ReadAllBytes(docs[id].FullName), File.ReadAllBytes(Path.Combine(target, "order.txt")));
+
+                string report = null;
+                Answer<VerifSignForm>(f => { report = f.Controls.OfType<TextBox>().Single().Text; f.Close(); });
+                files.Position = files.Cast<MediaRow>().ToList().FindIndex(m => m.FileName.EndsWith(".sig"));
+                card.GetType().GetMethod("VerifSign", Any).Invoke(card, new object[] { false });
+                Assert.Contains("Подпись верна", report);
+                Assert.Contains("ООО Тест", report);
+            }
+        }
+
+        /// <summary>A detached GOST R 34.10-2001 CMS signature with its self-signed certificate, as CryptoPro makes them.</summary>
+        static byte[] GostSignature(byte[] content)
+        {
+            var generator = new ECKeyPairGenerator("ECGOST3410");
+            generator.Init(new ECKeyGenerationParameters(CryptoProObjectIdentifiers.GostR3410x2001CryptoProA, new SecureRandom()));
+            var keys = generator.GenerateKeyPair();
+            var cg = new X509V3CertificateGenerator();
+            cg.SetSerialNumber(BigInteger.ValueOf(DateTime.Now.Ticks));
+            cg.SetIssuerDN(new X509Name("CN=ООО Тест"));
+            cg.SetSubjectDN(new X509Name("CN=ООО Тест"));
+            cg.SetNotBefore(DateTime.UtcNow.AddDays(-1));
+            cg.SetNotAfter(DateTime.UtcNow.AddYears(1));
+            cg.SetPublicKey(keys.Public);
+            var cert = cg.Generate(new Asn1SignatureFactory("GOST3411WITHECGOST3410", keys.Private));
+            var cms = new CmsSignedDataGenerator();
+            cms.AddSigner(keys.Private, cert, CryptoProObjectIdentifiers.GostR3410x2001.Id, CryptoProObjectIdentifiers.GostR3411.Id);
+            cms.AddCertificates(X509StoreFactory.Create("Certificate/Collection", new X509CollectionStoreParameters(new System.Collections.ArrayList { cert })));
+            return cms.Generate(new CmsProcessableByteArray(content), false).GetEncoded();
+        }
+
+        [Fact]
+        public void GroupDocuments_SelectedDocumentsAreMarkedAsRemoved()
+        {
+            var docs = Upload(Organization("7701000021"), Folder(("g1.txt", "Первый"), ("g2.txt", "Второй")));
+            using (var main = new Form())
+            {
+                main.Show();
+                using (var group = new GroupDocForm(TreeViewFactory.GetDocumentsByIds(docs.Keys.ToList()), "Группа"))
+                {
+                    group.Show();
+                    var grid = (DataGridView)typeof(GroupDocForm).GetField("dataGridViewBand", Any).GetValue(group);
+                    grid.SelectAll();
+                    var answered = false;
+                    Answer<Form>(f => { f.DialogResult = DialogResult.Yes; answered = true; }, "MessageBoxForm");
+                    typeof(GroupDocForm).GetMethod("MenuItemMarkToRemove_Click", Any).Invoke(group, new object[] { null, EventArgs.Empty });
+                    Assert.True(answered);
+                }
+            }
+            Assert.All(TreeViewFactory.GetDocumentsByIds(docs.Keys.ToList()), d => Assert.True(d.IsArchive));
+        }
+
+        [Fact]
+        public void Search_FindsAnUploadedDocumentByItsTextItsFileNameAndItsRequisites()
         {
             var docs = Upload(Organization("7701000017"), Folder(("invoice-17.txt", "Счет на оплату, аквамарин")));
 
-            var byText = new FindFileFactory(new Search { MediaInnerText = "аквамарин", MediaInnerTextType = FileTextSearchType.Like }).FindMe();
-            var byName = new FindFileFactory(new Search { MediaFileName = "invoice-17" }).FindMe();
+            var byText = Find(new Search { MediaInnerText = "аквамарин", MediaInnerTextType = FileTextSearchType.Like });
+            var byName = Find(new Search { MediaFileName = "invoice-17" });
+            var byRequisites = Find(new Search { DossierName = "invoice-17", DossierNote = "Пакетная загрузка" });
 
             Assert.Equal(docs.Keys.Single(), Assert.Single(byText).DocFlowId);
             Assert.Equal(docs.Keys.Single(), Assert.Single(byName).DocFlowId);
+            Assert.Equal(docs.Keys.Single(), Assert.Single(byRequisites).DocFlowId);
         }
 
         [Fact]
@@ -99,6 +232,7 @@ namespace QuasaNex.Tests
             var inventory = new DocumentInventory();
             var records = ((int, List<InventoryRecord>))typeof(DocumentInventory).GetMethod("TypeDocDataXlsx", Any).Invoke(inventory, new object[] { review, 0 });
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            Answer<Form>(f => f.DialogResult = DialogResult.No, "MessageBoxForm");
             typeof(DocumentInventory).GetMethod("CreateLandscapeBook", Any).Invoke(inventory,
                 new object[] { new Dictionary<int, List<InventoryRecord>> { [0] = records.Item2 }, "тест", path });
 
@@ -112,13 +246,16 @@ namespace QuasaNex.Tests
         }
 
         [Theory]
-        [InlineData("Счет-фактура № 123/4 от 15 марта 2024 г. ИНН/КПП продавца 7701000019/770101001", "123/4", "2024-03-15")]
-        [InlineData("Документ без реквизитов", null, null)]
-        public void Upload_RecognisesNumberAndDateInTheText(string text, string number, string date)
+        [InlineData("Счет-фактура № 123/4 от 15 марта 2024 г. ИНН/КПП продавца 7701000019/770101001", "123/4", "2024-03-15", "Счет-фактура")]
+        [InlineData("Акт сверки взаиморасчетов № 2 от 12 февраля 2024 г.", "2", "2024-02-12", "Акт сверки")]
+        [InlineData("Приказ № 31", "31", null, null)]
+        [InlineData("Документ без реквизитов", null, null, null)]
+        public void Upload_RecognisesTypeNumberAndDateInTheText(string text, string number, string date, string type)
         {
             var info = UploadFileHelper.DocumentInfo(0, text);
             Assert.Equal(number, info.DocNumber);
             Assert.Equal(date == null ? (DateTime?)null : DateTime.Parse(date), info.DocDate);
+            Assert.Equal(type, new GeneralDocumentTypeFactory().FetchGeneralDocTypeList().FirstOrDefault(t => t.Id == info.DocTypeId)?.Name);
         }
     }
 }

@@ -1,11 +1,17 @@
 using System;
 using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using QuasaNex.Core;
+using QuasaNex.DossierForms;
+using QuasaNex.Forms.FormHelper;
+using QuasaNex.Domain.Items.Media;
 using QuasaNex.Domain.Items.DocumentType;
 using QuasaNex.Domain.Items.KIAS;
 using QuasaNex.Domain.Items.Nomenclature;
@@ -77,26 +83,66 @@ namespace QuasaNex.Tests
 
         static bool InSection(long flowId, int sectionId) => new NomenclatureFactory().GetNomenclatureList(flowId).Any(n => n.Id == sectionId);
 
+        static readonly string Data = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "Kias"));
+
+        /// <summary>Does act on the first visible form of type T as soon as the code under test shows it.</summary>
+        static void Answer<T>(Action<T> act) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (typeof(T) != typeof(Form) || f.GetType().Name == "MessageBoxForm"));
+                if (form == null) return;
+                timer.Stop();
+                act(form);
+            };
+            timer.Start();
+        }
+
         [Fact]
-        public void List_ShowsTheStoredDocumentsAndFiltersThemByWholeCreationDays()
+        public void List_LoadsTheNewDocumentsFromKiasFiltersThemAndOpensOneInItsCard()
         {
             // The form's day bounds are cut from the date's text as the Russian Windows it was written for prints it.
             Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
-            NewDocument("КИАС-23-1.pdf", new DateTime(2023, 2, 10, 18, 45, 0));
-            NewDocument("КИАС-23-2.pdf", new DateTime(2023, 6, 20, 9, 0, 0));
+            Insurer();
+            var store = Path.Combine(Path.GetTempPath(), "kias-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(store);
+            foreach (var f in Directory.GetFiles(Data, "*.json")) File.Copy(f, Path.Combine(store, Path.GetFileName(f)));
+            var port = ((Func<int>)(() => { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); try { return ((IPEndPoint)l.LocalEndpoint).Port; } finally { l.Stop(); } }))();
+            var (test, mode) = (LocalSettings.Instance.Kias_Connect_String_Test, LocalSettings.Instance.Kias_Connect_Type_Test);
             string[] Shown(Kias1 f) => Get<DataGridView>(f, "Grid_Docs").Rows.Cast<DataGridViewRow>()
-                .Select(r => (string)r.Cells[1].Value).Where(n => n.StartsWith("КИАС-23")).OrderBy(n => n).ToArray();
-
-            using (var form = new Kias1())
+                .Select(r => (string)r.Cells[1].Value).Where(n => n.StartsWith("КИАС-19")).OrderBy(n => n).ToArray();
+            try
             {
-                form.Show();
-                Assert.Equal(new[] { "КИАС-23-1.pdf", "КИАС-23-2.pdf" }, Shown(form));
+                LocalSettings.Instance.Kias_Connect_String_Test = "http://localhost:" + port;
+                LocalSettings.Instance.Kias_Connect_Type_Test = true;
+                using (var server = new KiasService.KiasServer(store, port))
+                using (var form = new Kias1())
+                {
+                    server.Start();
+                    form.Show();
+                    Answer<Form>(m => m.DialogResult = DialogResult.OK); // "Получено новых документов: 2."
+                    Click(form, "btn_get_new_docs_Click");
+                    // The third document's signature does not match its file: it is refused.
+                    Assert.Equal(new[] { "КИАС-19-1.txt", "КИАС-19-2.txt" }, Shown(form));
 
-                Get<DateTimePicker>(form, "date_from_create").Value = new DateTime(2023, 2, 10, 23, 0, 0);
-                Get<DateTimePicker>(form, "date_to_create").Value = new DateTime(2023, 2, 10, 0, 0, 0);
-                Get<CheckBox>(form, "chk_date_create").Checked = true;
-                Assert.Equal(new[] { "КИАС-23-1.pdf" }, Shown(form));
+                    Get<DateTimePicker>(form, "date_from_create").Value = new DateTime(2019, 2, 11, 23, 0, 0);
+                    Get<DateTimePicker>(form, "date_to_create").Value = new DateTime(2019, 2, 11, 0, 0, 0);
+                    Get<CheckBox>(form, "chk_date_create").Checked = true;
+                    Assert.Equal(new[] { "КИАС-19-1.txt" }, Shown(form));
+                }
             }
+            finally
+            {
+                (LocalSettings.Instance.Kias_Connect_String_Test, LocalSettings.Instance.Kias_Connect_Type_Test) = (test, mode);
+            }
+
+            var doc = FactoryKiasDocuments.getKiasDocuments().Single(d => d.DocNo == "КИАС-19-1.txt");
+            string[] card = null;
+            Answer<KiasDocForm>(f => { card = new[] { Get<TextBox>(f, "tbDocNum").Text, Get<TextBox>(f, "tbKiasType").Text,
+                string.Join(",", Get<BindingSource>(f, "mediaListBindingSource").Cast<MediaRow>().Select(m => m.FileName)) }; f.Close(); });
+            ViewDocumentHelper.ShowDocForm(doc.FlowId, 100);
+            Assert.Equal(new[] { "А-1", "Страховой акт", "КИАС-19-1.txt,КИАС-19-1.txt.sig" }, card);
         }
 
         [Fact]

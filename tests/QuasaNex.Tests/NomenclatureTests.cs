@@ -59,18 +59,18 @@ namespace QuasaNex.Tests
             FillingRules = rule == null ? null : JsonConvert.SerializeObject(rule)
         });
 
-        [Fact(Skip = "Not yet seen passing under Mono: one of the job tests hung the run (issue 14 report)")]
+        [Fact]
         public void Sections_AreCreatedAndEditedInTheCardAndListedForTheOrganization()
         {
             var orgId = NewOrganization("7702000011");
             var year = DateTime.Now.Year;
-            // The card's date pickers are bound to the dates, which Mono's binding cannot set from null.
-            var jan1 = new DateTime(year, 1, 1);
-            using (var form = new NomenclatureEditForm(new NomenclatureRow { SubjectId = orgId, BeginDate = jan1, EndDate = jan1.AddYears(1).AddDays(-1), StorageDate = jan1 }))
+            // As the tree's "add" hands it on: organization and year from the nodes, no storage date.
+            using (var form = new NomenclatureEditForm(new NomenclatureRow { SubjectId = orgId, BeginDate = new DateTime(year, 1, 1), EndDate = new DateTime(year, 12, 31) }))
             {
                 form.Show();
                 Get<TextBox>(form, "textBoxIdx").Text = "01-01";
                 Get<TextBox>(form, "textBoxName").Text = "Договоры поставки";
+                form.ValidateChildren();
                 Click(form, "buttonSave_Click");
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
@@ -81,13 +81,14 @@ namespace QuasaNex.Tests
             {
                 form.Show();
                 Get<TextBox>(form, "textBoxName").Text = "Договоры поставки и акты";
+                form.ValidateChildren();
                 Click(form, "buttonSave_Click");
             }
             var listed = new NomenclatureFactory().FetchNomenclatureList(year, orgId, 0).Single();
             Assert.Equal((created.Id, "Договоры поставки и акты"), (listed.Id, listed.Name));
         }
 
-        [Fact(Skip = "Not yet seen passing under Mono: one of the job tests hung the run (issue 14 report)")]
+        [Fact]
         public void Sections_AreReadFromAnExcelWorkbookWithTheirDepartmentsAndTheOnesAlreadyThereMarked()
         {
             var orgId = NewOrganization("7702000012");
@@ -97,24 +98,26 @@ namespace QuasaNex.Tests
             {
                 var sheet = book.AddWorksheet("Номенклатура");
                 sheet.Cell("B2").Value = "Бухгалтерия";
-                sheet.Cell("B3").Value = "02-01"; sheet.Cell("C3").Value = "Приказы"; sheet.Cell("D3").Value = "60";
-                sheet.Cell("B4").Value = "02-02"; sheet.Cell("C4").Value = "Счета-фактуры"; sheet.Cell("D4").Value = "60"; sheet.Cell("E4").Value = "ст. 14";
+                sheet.Cell("B3").SetValue("02-01"); sheet.Cell("C3").Value = "Приказы"; sheet.Cell("D3").Value = "60";
+                sheet.Cell("B4").SetValue("02-02"); sheet.Cell("C4").Value = "Счета-фактуры"; sheet.Cell("D4").Value = "60"; sheet.Cell("E4").Value = "ст. 14";
                 book.SaveAs(path);
             }
-            using (var host = new Form())
-            using (var form = new ImportOptsForm(orgId, 2024, existing, new ExcelImportOpts { FilePath = path, StartCell = "B2" }))
+            using (var host = new Form()) // the main window, whose icon the form takes
             {
                 host.Show();
-                form.Show();
-                Assert.Equal(new[] { ("02-01", "Приказы", "Бухгалтерия"), ("02-02", "Счета-фактуры", "Бухгалтерия") },
-                    form.Rows.Select(r => (r.Index, r.Name, r.DepartName)));
-                // 02-01 is there already; 02-02 is new but names a department the organization lacks.
-                Assert.Equal(new[] { NomenClipboardRow.NomenClipboardRowState.Duplicate, NomenClipboardRow.NomenClipboardRowState.Warning },
-                    form.Rows.Select(r => r.State));
+                using (var form = new ImportOptsForm(orgId, 2024, existing, new ExcelImportOpts { FilePath = path, StartCell = "B2" }))
+                {
+                    form.Show();
+                    Assert.Equal(new[] { ("02-01", "Приказы", "Бухгалтерия"), ("02-02", "Счета-фактуры", "Бухгалтерия") },
+                        form.Rows.Select(r => (r.Index, r.Name, r.DepartName)));
+                    // 02-01 is there already; 02-02 is new but names a department the organization lacks.
+                    Assert.Equal(new[] { NomenClipboardRow.NomenClipboardRowState.Duplicate, NomenClipboardRow.NomenClipboardRowState.Warning },
+                        form.Rows.Select(r => r.State));
+                }
             }
         }
 
-        [Fact(Skip = "Not yet seen passing under Mono: one of the job tests hung the run (issue 14 report)")]
+        [Fact]
         public async System.Threading.Tasks.Task Documents_AreFoundForTheSectionsWhoseRulesTheyMeetAndTheClashesListed()
         {
             var orgId = NewOrganization("7702000013");
@@ -136,24 +139,31 @@ namespace QuasaNex.Tests
             Assert.Equal(new[] { acts, reconciliations }, found.GetValueIntersections()[both].OrderBy(i => i));
         }
 
-        [Fact(Skip = "Not yet seen passing under Mono: one of the job tests hung the run (issue 14 report)")]
-        public void Portfolio_IsCreatedInItsCardWithAnEmptySchemeNamedAfterIt()
+        [Fact]
+        public void Portfolio_IsCreatedInTheListAndViewedAsAnEmptyTreeNamedAfterIt()
         {
             var orgId = NewOrganization("7702000014");
-            var scheme = new SchemeOne { Name = "Новый портфель", SetSchemeDate = DateTime.Now, MasterId = orgId };
-            Answer<SchemeEdit>(f =>
+            using (var list = new SetSchemeForm(orgId))
             {
-                f.Controls.OfType<TextBox>().First().Text = "Проверка ФНС 2024";
-                f.AcceptButton.PerformClick();
-            });
-            Assert.Equal(DialogResult.OK, new SchemeEdit(scheme).ShowDialog());
-            var stored = new SchemeFactory().GetSetScheme().Single(s => s.Id == new SchemeFactory().SetScheme(scheme));
+                list.Show();
+                Answer<SchemeEdit>(f =>
+                {
+                    f.Controls.OfType<TextBox>().First().Text = "Проверка ФНС 2024";
+                    f.Controls.OfType<ComboBox>().Single().SelectedValue = orgId;
+                    f.AcceptButton.PerformClick();
+                });
+                Click(list, "ToolStripMenuItemNew_Click");
+                var stored = (SchemeOne)Get<BindingSource>(list, "bindingSourceMain").Current;
+                Assert.Equal(("Проверка ФНС 2024", orgId, 0), (stored.Name, stored.MasterId, new SchemeXmlHelper(stored.XmlScheme).GetDocumentCount()));
 
-            Assert.Equal(("Проверка ФНС 2024", orgId), (stored.Name, stored.MasterId));
-            Assert.Equal(0, new SchemeXmlHelper(stored.XmlScheme).GetDocumentCount());
+                var shown = "";
+                Answer<SchemeViewForm>(f => { shown = Get<TreeView>(f, "treeViewExtra").Nodes[0].Text; f.Close(); });
+                list.GetType().GetMethod("OpenForm", Any).Invoke(list, null);
+                Assert.Equal("Проверка ФНС 2024", shown);
+            }
         }
 
-        [Fact(Skip = "Not yet seen passing under Mono: one of the job tests hung the run (issue 14 report)")]
+        [Fact]
         public void DealSpaces_AreCreatedAndShownAsAHierarchy()
         {
             var orgId = NewOrganization("7702000015");
@@ -168,6 +178,7 @@ namespace QuasaNex.Tests
                         Get<DealSpaceRow>(f, "DealSpace").OrganizationId = orgId;
                         Get<TextBox>(f, "textBoxIdx").Text = idx;
                         Get<TextBox>(f, "textBoxName").Text = name;
+                        f.ValidateChildren();
                         Get<Button>(f, "buttonSave").PerformClick();
                     });
                     tools[item].PerformClick();

@@ -1,6 +1,7 @@
-// Issue 17: the operators' forms of the main program (SBIS, TaxCom, Bank of Russia cabinet) run against their parts'
-// stand-ins (stubs/SbisService, stubs/TaxcomService, stubs/CabinetCbrService), started in-process over the test data
-// of tests/CryptoProArchive.Tests/data/sbis, tests/Taxcom.Tests/store and tests/CabinetCBR.Tests/store.
+// Issue 17: the operators' forms of the main program (SBIS, TaxCom, Bank of Russia cabinet, CryptoPro archive items) run
+// against their parts' stand-ins (stubs/SbisService, stubs/TaxcomService, stubs/CabinetCbrService in-process,
+// stubs/CryptoProArchiveService as its program) over the test data of tests/CryptoProArchive.Tests/data/sbis,
+// tests/Taxcom.Tests/store and tests/CabinetCBR.Tests/store.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -11,7 +12,13 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
+using QuasaNex.Core;
+using QuasaNex.Domain.Items.CabinetCB;
+using QuasaNex.Domain.Items.DocumentBand;
 using QuasaNex.Domain.Items.HttpExchange;
+using QuasaNex.Forms.Cabinet_CB;
+using QuasaNex.Forms.NavTree;
+using QuasaNex.Forms.UserControls;
 using QuasaNex.Forms.Sbis;
 using QuasaNex.Forms.TaxCom;
 using RalleRo.Data;
@@ -20,7 +27,9 @@ using RalleRo.Data.Factories.Values;
 using QuasaNex.Domain.Items.Sbis;
 using QuasaNex.Domain.Items.Sbis.Api;
 using RENBERIO.QuasaNex.SbisApi;
+using RENBERIO.QuasaNex.CryptoProArchive;
 using RENBERIO.QuasaNex.Taxcom.Engine;
+using System.Security.Cryptography.X509Certificates;
 using Xunit;
 
 namespace QuasaNex.Tests
@@ -45,8 +54,25 @@ namespace QuasaNex.Tests
         static void WaitFor(Func<bool> done)
         {
             var sw = Stopwatch.StartNew();
-            while (!done() && sw.Elapsed < TimeSpan.FromSeconds(30)) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            while (!done() && sw.Elapsed < TimeSpan.FromSeconds(30))
+            { (System.Threading.SynchronizationContext.Current as DiadocStoreFixture.UiQueue)?.Run(); Application.DoEvents(); System.Threading.Thread.Sleep(20); }
             Assert.True(done());
+        }
+
+        /// <summary>Runs act on the next shown form of type T that which accepts (as AdminTests' Answer); none in 20 s aborts the modal ones.</summary>
+        static void Answer<T>(Action<T> act, Func<Form, bool> which = null) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            var until = DateTime.Now.AddSeconds(20);
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which?.Invoke(f) ?? true));
+                if (form == null && DateTime.Now < until) return;
+                timer.Stop();
+                if (form != null) act(form);
+                else Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Abort);
+            };
+            timer.Start();
         }
 
         static int Organization(string inn, string kpp, string name)
@@ -92,7 +118,7 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
-        public void Sbis_connects_by_login_and_a_document_opens_in_its_card()
+        public void Sbis_connects_by_login_the_download_stops_at_the_licence_and_a_document_card_sends_to_CryptoPro_archive()
         {
             var store = Path.Combine(Temp, "sbis");
             var data = Path.Combine(Tests, "CryptoProArchive.Tests", "data", "sbis");
@@ -104,6 +130,7 @@ namespace QuasaNex.Tests
             }
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Temp, "home"));
             int port = FreePort();
+            using (new DiadocStoreFixture.UiQueue())
             using (var server = new SbisService.SbisServer(store, port))
             {
                 server.Start();
@@ -122,6 +149,16 @@ namespace QuasaNex.Tests
                     WaitFor(() => login.IsDisposed);  // signed in, the window closes itself
                     Assert.True(SbisApiFactory.Obj.IsConnect);
                 }
+                // The download lists the organization but, with no licence for it, it can't be chosen.
+                using (var download = new SbisDownloadForm())
+                {
+                    download.Show();
+                    var tree = Get<TreeView>(download, "OrgTreeView");
+                    WaitFor(() => tree.Nodes.Count > 0 && tree.Nodes[0].Nodes.Count > 0);
+                    tree.Nodes[0].Nodes[0].Checked = true;
+                    Assert.False(tree.Nodes[0].Nodes[0].Checked);
+                    Assert.False(Get<Button>(download, "buttonLoad").Enabled);
+                }
                 // A SBIS document stored by the download's factory (what the download does for a licensed organization) opens in its card.
                 var orgs = System.Threading.Tasks.Task.Run(() => SbisApiFactory.Obj.GetOrganizations()).Result.Item1;
                 foreach (var org in SbisApiOrganization.ToSubjectSbisRowList(orgs)) { org.Master = true; SbisSubjectFactory.Save(org); }
@@ -135,7 +172,71 @@ namespace QuasaNex.Tests
                     card.Show();
                     Assert.Equal("158", Get<TextBox>(card, "textBoxNum").Text);
                     Assert.Equal(2, Get<DataGridView>(card, "dataGridViewFiles").Rows.Count);
+                    // "Отправить в КриптоПро Архив" on the first file, against the archive's stand-in and a client certificate of the user's store.
+                    var cpa = Path.Combine(Temp, "cpa");
+                    Directory.CreateDirectory(Path.Combine(cpa, "storages", "main"));
+                    using (var p = Process.Start(new ProcessStartInfo("makecert", $"-r -a sha256 -n \"CN=Operators tests\" -sv \"{cpa}/c.pvk\" \"{cpa}/c.cer\"") { UseShellExecute = false, RedirectStandardOutput = true }))
+                    { p.StandardOutput.ReadToEnd(); p.WaitForExit(); }
+                    var cert = new X509Certificate2(Path.Combine(cpa, "c.cer"));
+                    var my = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+                    my.Open(OpenFlags.ReadWrite); my.Add(cert); my.Close();
+                    int cpaPort = FreePort();
+                    var (url, serial) = (LocalSettings.Instance.CryptoProArchApiUrl, LocalSettings.Instance.CryptoProArchApiCertSerial);
+                    var archive = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(Tests, "..", "stubs", "CryptoProArchiveService", "bin", "Debug", "net48", "CryptoProArchiveService.exe")}\" {cpaPort} \"{cpa}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+                    try
+                    {
+                        archive.StandardOutput.ReadLine();  // listening
+                        LocalSettings.Instance.CryptoProArchApiUrl = $"http://127.0.0.1:{cpaPort}/api";
+                        LocalSettings.Instance.CryptoProArchApiCertSerial = cert.SerialNumber;
+                        Answer<SendForm>(f => f.AcceptButton.PerformClick(), f => ((Button)f.AcceptButton).Enabled);
+                        Answer<Form>(f => f.DialogResult = DialogResult.OK, f => f.GetType().Name == "MessageBoxForm");
+                        typeof(SbisDocForm).GetMethod("SendToCpArchiveHandler", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(card, new object[] { card, EventArgs.Empty });
+                        WaitFor(() => { using (var db = DbContextBuilder.Build()) return db.CpArchDocFlow.Any(l => l.DocFlowId == flowId); });
+                        Assert.Single(Directory.GetDirectories(Path.Combine(cpa, "containers")));
+                    }
+                    finally
+                    {
+                        archive.Kill();
+                        (LocalSettings.Instance.CryptoProArchApiUrl, LocalSettings.Instance.CryptoProArchApiCertSerial) = (url, serial);
+                    }
                 }
+            }
+        }
+
+        [Fact]
+        public void Cabinet_CB_logs_in_exchanges_and_a_message_lists_in_its_band_and_opens_in_its_card()
+        {
+            int port = FreePort();
+            int subjectId = Organization("7703000003", "770301001", "АО Банк");
+            using (var server = new CabinetCbrService.CabinetServer(Path.Combine(Tests, "CabinetCBR.Tests", "store"), port, "cabinet", "secret"))
+            {
+                server.Start();
+                // No subscriber yet: the window opens empty.
+                using (var empty = new CabinetCbLoginExchange { AllSettings = new Dictionary<int, Settings>() })
+                    empty.Show();
+                var s = new Settings { WebServerURL = $"http://localhost:{port}/back/rapi2/", Login = "cabinet", Password = "secret", PasswordSave = true,
+                    OrgName = "АО Банк", SubjectId = subjectId };
+                int id = RalleRo.Data.Factories.Values.ValuesFactory.assignCabinetCbOrgSettings(-1, s.toDictionary());
+                using (var form = new CabinetCbLoginExchange { AllSettings = new Dictionary<int, Settings> { [id] = s } })
+                {
+                    form.Show();
+                    Get<Button>(form, "btData").PerformClick();
+                }
+            }
+            // The main window's band of the Bank of Russia node lists the message; its card shows its files.
+            ReviewCabinetCB message;
+            using (new DiadocStoreFixture.UiQueue())
+            using (var band = new DocumentBandBR(string.Empty, 0, new BandViewFilter()))
+            {
+                band.Activate(new BankRossiiTreeContext { SubjectId = subjectId });
+                var grid = Get<DataGridView>(band, "dataGridViewBand");
+                WaitFor(() => grid.Rows.Count > 0);
+                message = Assert.IsAssignableFrom<ReviewCabinetCB>(grid.Rows[0].DataBoundItem);
+            }
+            using (var card = new DocCardBankRossiiForm(message.DocId))
+            {
+                card.Show();
+                Assert.NotEqual(0, Get<DataGridView>(card, "gvFiles").Rows.Count);
             }
         }
     }

@@ -6,19 +6,24 @@ using System.Windows.Forms;
 using Autofac;
 using QuasaNex.Core.Forms.MessageForm;
 using QuasaNex.Domain.Items.DocFlow;
+using QuasaNex.Domain.Items.DocumentBand;
 using QuasaNex.Domain.Items.Dossier;
 using QuasaNex.Domain.Items.Media;
+using QuasaNex.Domain.Items.Subject;
 using QuasaNex.Domain.Items.Tag;
 using QuasaNex.Domain.Items.Tag.Enums;
 using QuasaNex.DocumentOperation;
 using QuasaNex.Forms.CommonForms;
+using QuasaNex.Forms.NavTree;
 using QuasaNex.Forms.Other;
 using QuasaNex.Forms.Other.EditForms;
 using QuasaNex.Forms.Tag;
+using QuasaNex.Forms.UserControls;
 using QuasaNex.Interface;
 using QuasaNex.Services.AppReport;
 using QuasaNex.Services.Tag.Forms;
 using RalleRo.Data.Factories.FactFlows;
+using RalleRo.Data.Factories.Subject;
 using RalleRo.Data.Factories.Tag;
 using Xunit;
 
@@ -39,6 +44,30 @@ namespace QuasaNex.Tests
             using (var archive = ZipFile.OpenRead(zip))
             using (var reader = new StreamReader(archive.GetEntry(name).Open()))
                 return reader.ReadToEnd();
+        }
+
+        [Fact]
+        public void DocumentBand_ListsTheDocumentsOfItsTreeNode()
+        {
+            var subjects = new SubjectFactory();
+            var org = subjects.AddSubject(new SubjectRow { Inn = "7707000019", Kpp = "770701001", ShortName = "ООО Лента", FullName = "ООО Лента", Master = true });
+            int Counteragent(string inn) => subjects.AddSubject(new SubjectRow { Inn = inn, Kpp = "770801001", ShortName = "ООО " + inn, FullName = "ООО " + inn });
+            var counteragent = Counteragent("7708000019");
+            long Doc(string name, DateTime date, int other) => new ScanFlowFactory().SetScanFlow(new ScanFlowRow { Name = name, DocDate = date, OrganizationId = org, CounteragentId = other });
+            var docs = new[] { Doc("Счёт 1", new DateTime(2022, 4, 5), counteragent), Doc("Акт 2", new DateTime(2022, 6, 30), counteragent) };
+            Doc("Другой квартал", new DateTime(2022, 7, 1), counteragent);
+            Doc("Другой контрагент", new DateTime(2022, 5, 5), Counteragent("7709000019"));
+
+            using (var form = new Form())
+            {
+                var band = new DocumentBand(string.Empty, 0, new BandViewFilter { RouteFilter = { ViewAll = true }, FlowFilter = { ViewAll = true }, DocStateFilter = { ViewAll = true } }, new SavedPosition()) { Dock = DockStyle.Fill };
+                form.Controls.Add(band);
+                form.Show();
+                band.Activate(new NavTreeContext { CurrNodeType = NavTreeNodeType.CounterAgent, OrgId = org.ToString(), CounteragentId = counteragent.ToString(), Year = "2022", Quarter = "2" });
+                for (var until = DateTime.Now.AddSeconds(30); band.GetDocReview().Count == 0 && DateTime.Now < until;) Application.DoEvents();
+
+                Assert.Equal(docs.OrderBy(d => d), band.GetDocumentIds().OrderBy(d => d));
+            }
         }
 
         [Fact]

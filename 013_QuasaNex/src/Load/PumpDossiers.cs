@@ -247,9 +247,10 @@ namespace QuasaNex.Load
                 }
 
 
+                // MainDoc may be a full path (TasteFiles): its name follows the last separator of either kind.
                 var bodyDoc = File.ReadAllBytes(filesInfo
-                    .FirstOrDefault(f => f.Name == docInfo.MainDoc.Split('\\').LastOrDefault()).FullName);
-                var docName = docInfo.MainDoc.Split(new[] { '\\' }).LastOrDefault();
+                    .FirstOrDefault(f => f.Name == docInfo.MainDoc.Split('\\', '/').LastOrDefault()).FullName);
+                var docName = docInfo.MainDoc.Split(new[] { '\\', '/' }).LastOrDefault();
 
                 // The DCInfo main file replaces the body only for УПД/УКД/Invoice folders that
                 // have no FNS or PFR file. Otherwise the FNS file, then the PFR file, takes

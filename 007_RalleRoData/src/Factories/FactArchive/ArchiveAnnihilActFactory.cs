@@ -297,7 +297,7 @@ namespace RalleRo.Data.Factories.FactArchive
                             DocName = fe.DocName,
                             FlowType = fe.FlowType,
                             DocNumber = fe.DocNumber,
-                            DocDate = fe.FlowType == FlowType.ScanFlow
+                            DocDate = fe.FlowType == FlowType.DiadocFlow
                                 ? string.IsNullOrEmpty(fe.DocDateString) ? "нет" : fe.DocDateString : (fe.DocDate.HasValue ? fe.DocDate.Value.ToString("d") : "нет")
                         });
                     });

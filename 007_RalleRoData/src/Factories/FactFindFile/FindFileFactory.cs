@@ -281,6 +281,8 @@ namespace RalleRo.Data.Factories.FactFindFile
                         // Every dossier row is tagged Inbound regardless of the flow's direction.
                         Kind = FlowType.ScanFlow,
                         DossierId = scan.Id,
+                        // The search form opens and exports the found rows by DocFlowId.
+                        DocFlowId = scan.Id,
                         DossierName = scan.Name,
                         DocumentName = scan.Name,
                         MediaId = m.MediaMember.Id,

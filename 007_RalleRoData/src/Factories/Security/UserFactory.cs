@@ -410,7 +410,8 @@ namespace RalleRo.Data.Factories.Security
                 {
                     var ce = Ids.Length == 0 ? context.User : context.User.Where(w => Ids.Contains(w.ID));
                     var ue = Ids.Length != 0 ? context.UserRole.Include(i => i.Role).Where(w => Ids.Contains(w.UserId)) : context.UserRole.Include(i => i.Role);
-                    foreach (var item in ce)
+                    // Read whole before the roles are queried per user: PostgreSQL keeps one open reader per connection.
+                    foreach (var item in ce.ToList())
                     {
                         var ui = new UserIdentity()
                         {

@@ -66,8 +66,6 @@ namespace QuasaNex.Forms.ArchiveForm
         /// </summary>
         private void InitData() //Инициализация формы
         {
-            BindingData();
-
             dataGridViewDocs.AutoGenerateColumns = false;
 
             if (formMode == AnnihilActFormMode.New)
@@ -99,6 +97,8 @@ namespace QuasaNex.Forms.ArchiveForm
                 dataGridViewDocs.DataSource = ArchiveAnnihilActFactory.FetchDocInfo((AnnihilActRow.Id, null));
                 buttonAccept.Text = "Сохранить";
             }
+            // Bound once the new act has its date: Mono pushes a binding at once, and a null date fails the picker.
+            BindingData();
 
             // UserId must be set here; in New mode it is taken from the current user, otherwise it
             // comes from the stored row.

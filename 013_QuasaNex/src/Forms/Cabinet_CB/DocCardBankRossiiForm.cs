@@ -271,14 +271,15 @@ namespace QuasaNex.Forms.Cabinet_CB
         {
             if (DesignMode) { return; }
             // Each receipt carries its own file list, so the lower grid is re-pointed whenever the
-            // selected receipt changes.
-            bsReceiptFiles.DataSource = (bsReceipt.Current as ReviewReceipt)?.Files;
+            // selected receipt changes. While a new list is bound the position can still be -1,
+            // where Mono's Current throws instead of giving null.
+            bsReceiptFiles.DataSource = bsReceipt.Position < 0 ? null : (bsReceipt.Current as ReviewReceipt)?.Files;
         }
 
         private void bsReview_CurrentChanged(object sender, EventArgs e)
         {
             if (DesignMode) { return; }
-            bsReviewFiles.DataSource = (bsReview.Current as ReviewCabinetCB)?.Files;
+            bsReviewFiles.DataSource = bsReview.Position < 0 ? null : (bsReview.Current as ReviewCabinetCB)?.Files;
         }
 
         private void gvFiles_KeyDown(object sender, KeyEventArgs e)

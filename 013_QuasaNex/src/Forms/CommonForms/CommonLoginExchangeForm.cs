@@ -46,7 +46,7 @@ namespace QuasaNex.Forms.CommonForms
         public CommonLoginExchangeForm()
         {
             pnMain = new Panel { Dock = DockStyle.Fill };
-            pnButtons = new Panel { Dock = DockStyle.Bottom, Height = 44 };
+            pnButtons = new Panel { Dock = DockStyle.Bottom, Size = new Size(841, 44) };  // the form's width, so the right-anchored buttons keep their places
             panel1 = new Panel { Dock = DockStyle.Left, Width = 200 };
             groupBox1 = new GroupBox { Dock = DockStyle.Fill, Text = "Абоненты:" };
             lbAbonents = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
@@ -57,7 +57,7 @@ namespace QuasaNex.Forms.CommonForms
             btData = new Button { Text = "Данные", Size = new Size(123, 23), Location = new Point(550, 10), Anchor = AnchorStyles.Right | AnchorStyles.Top };
             btClose = new Button { Text = "Закрыть", Size = new Size(123, 23), Location = new Point(680, 10), Anchor = AnchorStyles.Right | AnchorStyles.Top, DialogResult = DialogResult.Cancel };
             btData.Click += (s, e) => GetData();
-            lbAbonents.SelectedIndexChanged += (s, e) => { setAbonentSettings(); if (ControlState == enControlState.stLoginParams) showLoginParams(); };
+            lbAbonents.SelectedIndexChanged += (s, e) => { if (SelectedAbonentIdOrgName != null) setAbonentSettings(); if (ControlState == enControlState.stLoginParams) showLoginParams(); };
             lbAbonents.MouseDoubleClick += (s, e) => showLoginParams();
             groupBox1.Controls.Add(lbAbonents);
             groupBox1.Controls.Add(toolStrip1);
@@ -141,7 +141,7 @@ namespace QuasaNex.Forms.CommonForms
 
         private void showDataExchange()
         {
-            setAbonentSettings();
+            if (SelectedAbonentIdOrgName != null) setAbonentSettings();
             var abonent = SelectedAbonentIdOrgName;
             if (abonent != null && onGetDataExchageUC != null) newUC(onGetDataExchageUC(abonent.settings), enControlState.stDataExchange);
             btData.Text = "Получить данные";
@@ -149,7 +149,7 @@ namespace QuasaNex.Forms.CommonForms
 
         private void showLoginParams()
         {
-            setAbonentSettings();
+            if (SelectedAbonentIdOrgName != null) setAbonentSettings();
             var abonent = SelectedAbonentIdOrgName;
             if (abonent != null && onGetLoginParamsUC != null) newUC(onGetLoginParamsUC(abonent.settings), enControlState.stLoginParams);
             btData.Text = "Данные";

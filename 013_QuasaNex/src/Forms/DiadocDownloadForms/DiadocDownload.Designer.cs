@@ -535,6 +535,7 @@ namespace QuasaNex.Forms.DiadocDownloadForms
             // 
             // treeViewOrg
             // 
+            this.treeViewOrg.CheckBoxes = true;
             this.treeViewOrg.Dock = System.Windows.Forms.DockStyle.Fill;
             this.treeViewOrg.ImageIndex = 0;
             this.treeViewOrg.ImageList = this.treeViewImageList;

@@ -63,7 +63,8 @@ namespace QuasaNex.Forms.DossierForms
             {
                 labelProgress.Text = $"Выгружено файлов: {per} из {Files.Count}.";
             });
-            XDocument xDoc = XDocument.Load(new StringReader(Scheme));
+            // A document without a portfolio scheme (Scheme null) puts every file in the target folder itself.
+            XDocument xDoc = string.IsNullOrEmpty(Scheme) ? new XDocument(new XElement("Scheme")) : XDocument.Load(new StringReader(Scheme));
             DounloadAll(progress, xDoc);
 
 

@@ -73,6 +73,7 @@ namespace QuasaNex.Forms.KiasForm
                     }
                     allBytesList.Add((byte)b);
                 }
+                allBytes.Close(); // frees the connection for the next request
 
                 byte_array = new byte[allBytesList.Count];
                 long ii = 0;

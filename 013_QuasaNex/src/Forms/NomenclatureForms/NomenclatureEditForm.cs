@@ -69,6 +69,10 @@ namespace QuasaNex.Forms.NomenclatureForms
             labelOrg.Text = orgText;
 
 
+            // A null date shows as the picker's own (blank) value and an untouched picker stores null
+            // again; without this Mono hands the picker DateTime.MinValue, which it refuses.
+            foreach (var picker in new[] { dateTimePickerClientEdoStorage, dateTimePickerClientEdoEnd, dateTimePickerClientEdoBegin })
+                picker.DataBindings[0].NullValue = picker.Value;
             this.bindingSourceNomen.DataSource = Nomenc;
             comboBoxKind.Items.AddRange(NomenclatureRow.KindDict.Values.ToArray());
             comboBoxKind.SelectedIndex = Nomenc.Kind ?? -1;

@@ -130,7 +130,7 @@ namespace QuasaNex.Forms.UserControls
         /// </summary>
         public void Activate<T>(T treeContext)
         {
-            if (treeContext is NavTreeContext)
+            if (treeContext is NavTreeContext && !(treeContext is BankRossiiTreeContext))  // a Bank of Russia context is a NavTreeContext too
             {
                 _navtreeCtx = treeContext as NavTreeContext;
 

@@ -1,9 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using QuasaNex.Domain.Items.Security.Logger;
-using QuasaNex.Domain.Items.Security.Perm;
 using QuasaNex.Domain.Items.Security.Perm.Enums;
-using QuasaNex.Domain.Items.Security.User;
 using QuasaNex.UserActivity.Admin;
 using QuasaNex.UserActivity.Logger;
 using RalleRo.Data.Factories.Security;
@@ -11,31 +9,27 @@ using RalleRo.Data.Factories.Security;
 namespace QuasaNex.Forms.Users
 {
     /// <summary>
-    /// The permissions every user has (the global block of the base role, made when the database has none
-    /// yet), edited in part 008's PermBlockEditForm and saved with the role when accepted.
+    /// The access rights administration the main window opens (miAdminPerm, where UserManagement was opened
+    /// before): the users and roles of UserManagement, and on the roles page the permissions every user has
+    /// (the global block of the base role, made when the database has none yet), saved with the role when accepted.
     /// </summary>
-    public class PermAdminForm : PermBlockEditForm
+    public class PermAdminForm : UserManagement
     {
-        private readonly RoleEdit _role;
-
-        public PermAdminForm() : this(BaseRole()) { }
-
-        private PermAdminForm(RoleEdit role) : base(role.RolePermBlocks.First(f => f.BlockType == PermBlockType.GlobalRoot))
+        public PermAdminForm()
         {
-            _role = role;
-            FormClosed += (s, e) =>
-            {
-                if (DialogResult != DialogResult.OK) return;
-                new RoleFactory().Save(_role);
-                UserActionLogger.Obj.Write(UserActionType.EditUserPermission, "Изменены права базовой роли");
-            };
+            Text = "Администрирование прав доступа";
+            Controls.OfType<TabControl>().Single().TabPages[1].Controls.OfType<ToolStrip>().Single()
+                .Items.Add("Права всех пользователей", null, (s, e) => EditBasePermissions());
         }
 
-        private static RoleEdit BaseRole()
+        private void EditBasePermissions()
         {
             var factory = new RoleFactory();
             factory.CreateBasePermissions();
-            return factory.GetBaseRole();
+            var role = factory.GetBaseRole();
+            if (new PermBlockEditForm(role.RolePermBlocks.First(f => f.BlockType == PermBlockType.GlobalRoot)).ShowDialog(this) != DialogResult.OK) return;
+            factory.Save(role);
+            UserActionLogger.Obj.Write(UserActionType.EditUserPermission, "Изменены права базовой роли");
         }
     }
 }

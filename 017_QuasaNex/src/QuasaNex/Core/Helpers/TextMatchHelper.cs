@@ -13,17 +13,19 @@ namespace QuasaNex.Core.Helpers
 	{
 		/// <summary>
 		/// The type whose name or alias (aliases separated by ';' or ',') stands earliest in the text,
-		/// case-insensitive and as a whole word; null when none is found.
+		/// case-insensitive and as a whole word; null when none is found. Numeric aliases (the type codes
+		/// "1", "31", ...) are no words of a text and are skipped; of two at one place the longer wins
+		/// ("Акт сверки" over "Акт").
 		/// </summary>
 		public static int? GetDocTypeId(string text, List<(int Id, string Name, string Alias)> types)
 		{
 			if (string.IsNullOrEmpty(text)) return null;
-			int? id = null; var best = int.MaxValue;
+			int? id = null; var best = int.MaxValue; var length = 0;
 			foreach (var t in types)
-				foreach (var word in new[] { t.Name }.Concat((t.Alias ?? "").Split(';', ',')).Select(s => s?.Trim()).Where(s => !string.IsNullOrEmpty(s)))
+				foreach (var word in new[] { t.Name }.Concat((t.Alias ?? "").Split(';', ',')).Select(s => s?.Trim()).Where(s => !string.IsNullOrEmpty(s) && !s.All(char.IsDigit)))
 				{
 					var m = Regex.Match(text, @"(?<!\w)" + Regex.Escape(word) + @"(?!\w)", RegexOptions.IgnoreCase);
-					if (m.Success && m.Index < best) { best = m.Index; id = t.Id; }
+					if (m.Success && (m.Index < best || m.Index == best && m.Length > length)) { best = m.Index; length = m.Length; id = t.Id; }
 				}
 			return id;
 		}
