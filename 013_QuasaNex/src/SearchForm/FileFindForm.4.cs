@@ -133,6 +133,7 @@ namespace QuasaNex.SearchForm
                                             menuItemAdd,
                                             menuItemMarkToRemove,
                                             mnuDelemeter,
+                                            menuItemAnihilate,
                                             menuItemDownload,
                                             menuItemDownloadPrint,
                                             new ToolStripSeparator(),
