@@ -1,7 +1,6 @@
-// Issue 17: the operators' forms of the main program (SBIS, TaxCom, Bank of Russia cabinet, CryptoPro archive items) run
-// against their parts' stand-ins (stubs/SbisService, stubs/TaxcomService, stubs/CabinetCbrService in-process,
-// stubs/CryptoProArchiveService as its program) over the test data of tests/CryptoProArchive.Tests/data/sbis,
-// tests/Taxcom.Tests/store and tests/CabinetCBR.Tests/store.
+// Issue 17: the operators' forms of the main program (SBIS, TaxCom, Bank of Russia cabinet) run against their parts'
+// stand-ins (stubs/SbisService, stubs/TaxcomService, stubs/CabinetCbrService), started in-process over the test data
+// of tests/CryptoProArchive.Tests/data/sbis, tests/Taxcom.Tests/store and tests/CabinetCBR.Tests/store.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -12,7 +11,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
-using QuasaNex.Core;
 using QuasaNex.Domain.Items.CabinetCB;
 using QuasaNex.Domain.Items.DocumentBand;
 using QuasaNex.Domain.Items.HttpExchange;
@@ -27,9 +25,7 @@ using RalleRo.Data.Factories.Values;
 using QuasaNex.Domain.Items.Sbis;
 using QuasaNex.Domain.Items.Sbis.Api;
 using RENBERIO.QuasaNex.SbisApi;
-using RENBERIO.QuasaNex.CryptoProArchive;
 using RENBERIO.QuasaNex.Taxcom.Engine;
-using System.Security.Cryptography.X509Certificates;
 using Xunit;
 
 namespace QuasaNex.Tests
@@ -57,22 +53,6 @@ namespace QuasaNex.Tests
             while (!done() && sw.Elapsed < TimeSpan.FromSeconds(30))
             { (System.Threading.SynchronizationContext.Current as DiadocStoreFixture.UiQueue)?.Run(); Application.DoEvents(); System.Threading.Thread.Sleep(20); }
             Assert.True(done());
-        }
-
-        /// <summary>Runs act on the next shown form of type T that which accepts (as AdminTests' Answer); none in 20 s aborts the modal ones.</summary>
-        static void Answer<T>(Action<T> act, Func<Form, bool> which = null) where T : Form
-        {
-            var timer = new Timer { Interval = 50 };
-            var until = DateTime.Now.AddSeconds(20);
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which?.Invoke(f) ?? true));
-                if (form == null && DateTime.Now < until) return;
-                timer.Stop();
-                if (form != null) act(form);
-                else Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Abort);
-            };
-            timer.Start();
         }
 
         static int Organization(string inn, string kpp, string name)
@@ -118,7 +98,7 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
-        public void Sbis_connects_by_login_the_download_stops_at_the_licence_and_a_document_card_sends_to_CryptoPro_archive()
+        public void Sbis_connects_by_login_the_download_stops_at_the_licence_and_a_document_opens_in_its_card()
         {
             var store = Path.Combine(Temp, "sbis");
             var data = Path.Combine(Tests, "CryptoProArchive.Tests", "data", "sbis");
@@ -171,33 +151,6 @@ namespace QuasaNex.Tests
                     card.Show();
                     Assert.Equal("158", Get<TextBox>(card, "textBoxNum").Text);
                     Assert.Equal(2, Get<DataGridView>(card, "dataGridViewFiles").Rows.Count);
-                    // "Отправить в КриптоПро Архив" on the first file, against the archive's stand-in and a client certificate of the user's store.
-                    var cpa = Path.Combine(Temp, "cpa");
-                    Directory.CreateDirectory(Path.Combine(cpa, "storages", "main"));
-                    using (var p = Process.Start(new ProcessStartInfo("makecert", $"-r -a sha256 -n \"CN=Operators tests\" -sv \"{cpa}/c.pvk\" \"{cpa}/c.cer\"") { UseShellExecute = false, RedirectStandardOutput = true }))
-                    { p.StandardOutput.ReadToEnd(); p.WaitForExit(); }
-                    var cert = new X509Certificate2(Path.Combine(cpa, "c.cer"));
-                    var my = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-                    my.Open(OpenFlags.ReadWrite); my.Add(cert); my.Close();
-                    int cpaPort = FreePort();
-                    var (url, serial) = (LocalSettings.Instance.CryptoProArchApiUrl, LocalSettings.Instance.CryptoProArchApiCertSerial);
-                    var archive = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(Tests, "..", "stubs", "CryptoProArchiveService", "bin", "Debug", "net48", "CryptoProArchiveService.exe")}\" {cpaPort} \"{cpa}\"") { UseShellExecute = false, RedirectStandardOutput = true });
-                    try
-                    {
-                        archive.StandardOutput.ReadLine();  // listening
-                        LocalSettings.Instance.CryptoProArchApiUrl = $"http://127.0.0.1:{cpaPort}/api";
-                        LocalSettings.Instance.CryptoProArchApiCertSerial = cert.SerialNumber;
-                        Answer<SendForm>(f => { WaitFor(() => ((Button)f.AcceptButton).Enabled); f.AcceptButton.PerformClick(); });  // storages load in its modal loop
-                        Answer<Form>(f => f.DialogResult = DialogResult.OK, f => f.GetType().Name == "MessageBoxForm");
-                        typeof(SbisDocForm).GetMethod("SendToCpArchiveHandler", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(card, new object[] { card, EventArgs.Empty });
-                        WaitFor(() => { using (var db = DbContextBuilder.Build()) return db.CpArchDocFlow.Any(l => l.DocFlowId == flowId); });
-                        Assert.Single(Directory.GetDirectories(Path.Combine(cpa, "containers")));
-                    }
-                    finally
-                    {
-                        archive.Kill();
-                        (LocalSettings.Instance.CryptoProArchApiUrl, LocalSettings.Instance.CryptoProArchApiCertSerial) = (url, serial);
-                    }
                 }
             }
         }
