@@ -20,35 +20,18 @@ using System.Threading;
 
 namespace CabinetCbrService
 {
-    public class CabinetServer : IDisposable
+    public class CabinetServer : StandIns.ListenerServer
     {
         readonly string store, login, password;
-        readonly HttpListener listener = new HttpListener();
 
-        public CabinetServer(string store, int port, string login = null, string password = null)
+        public CabinetServer(string store, int port, string login = null, string password = null) : base(port)
         {
             this.store = Path.GetFullPath(store);
             this.login = login;
             this.password = password;
-            foreach (var host in new[] { "127.0.0.1", "localhost" })
-                listener.Prefixes.Add(string.Format("http://{0}:{1}/", host, port));
         }
 
-        public void Start()
-        {
-            listener.Start();
-            new Thread(() =>
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext ctx;
-                    try { ctx = listener.GetContext(); } catch { return; }
-                    ThreadPool.QueueUserWorkItem(_ => Serve(ctx));
-                }
-            }) { IsBackground = true }.Start();
-        }
-
-        void Serve(HttpListenerContext ctx)
+        protected override void Serve(HttpListenerContext ctx)
         {
             int status = 500;
             try
@@ -136,11 +119,6 @@ namespace CabinetCbrService
         {
             string file = Path.GetFullPath(Path.Combine(store, relative.Replace('/', Path.DirectorySeparatorChar)));
             return file.StartsWith(store) && File.Exists(file) ? File.ReadAllBytes(file) : null;
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
         }
     }
 }

@@ -25,36 +25,18 @@ using Newtonsoft.Json.Linq;
 
 namespace CryptoProArchiveService
 {
-    public class ArchiveServer : IDisposable
+    public class ArchiveServer : StandIns.ListenerServer
     {
         const int Prepared = 1, Deleted = 3;
         readonly string store;
-        readonly HttpListener listener = new HttpListener();
         readonly object sync = new object();
 
-        public ArchiveServer(string store, int port)
+        public ArchiveServer(string store, int port) : base(port, "127.0.0.1")
         {
             this.store = Path.GetFullPath(store);
-            listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
         }
 
-        public void Start()
-        {
-            listener.Start();
-            new Thread(() =>
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext ctx;
-                    try { ctx = listener.GetContext(); } catch { return; }
-                    ThreadPool.QueueUserWorkItem(_ => Serve(ctx));
-                }
-            }) { IsBackground = true }.Start();
-        }
-
-        public void Dispose() { listener.Close(); }
-
-        void Serve(HttpListenerContext ctx)
+        protected override void Serve(HttpListenerContext ctx)
         {
             var res = ctx.Response;
             try

@@ -18,35 +18,18 @@ using Newtonsoft.Json.Linq;
 
 namespace KiasService
 {
-    public class KiasServer : IDisposable
+    public class KiasServer : StandIns.ListenerServer
     {
         public readonly string Store;
-        readonly HttpListener listener = new HttpListener();
         readonly object sync = new object();
 
-        public KiasServer(string store, int port)
+        public KiasServer(string store, int port) : base(port)
         {
             Store = Path.GetFullPath(store);
             Directory.CreateDirectory(Store);
-            foreach (var host in new[] { "127.0.0.1", "localhost" })
-                listener.Prefixes.Add(string.Format("http://{0}:{1}/", host, port));
         }
 
-        public void Start()
-        {
-            listener.Start();
-            new Thread(() =>
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext ctx;
-                    try { ctx = listener.GetContext(); } catch { return; }
-                    ThreadPool.QueueUserWorkItem(_ => Serve(ctx));
-                }
-            }) { IsBackground = true }.Start();
-        }
-
-        void Serve(HttpListenerContext ctx)
+        protected override void Serve(HttpListenerContext ctx)
         {
             var rq = ctx.Request;
             int status = 200;
@@ -93,11 +76,5 @@ namespace KiasService
         string Ids(Func<string, bool> status) => JsonConvert.SerializeObject(Directory.GetFiles(Store, "*.json").OrderBy(f => f)
             .Select(f => JObject.Parse(File.ReadAllText(f, Encoding.UTF8))).Where(j => status((string)j["docStatus"] ?? ""))
             .Select(j => (string)j["docId"]).ToArray());
-
-        public void Dispose()
-        {
-            if (listener.IsListening) listener.Stop();
-            listener.Close();
-        }
     }
 }

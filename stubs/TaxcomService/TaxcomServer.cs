@@ -23,40 +23,23 @@ using System.Xml.Linq;
 
 namespace TaxcomService
 {
-    public class TaxcomServer : IDisposable
+    public class TaxcomServer : StandIns.ListenerServer
     {
         const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
         public readonly string Store;
         readonly string login, password;
         readonly int pageSize;
-        readonly HttpListener listener = new HttpListener();
         readonly ConcurrentDictionary<string, bool> tokens = new ConcurrentDictionary<string, bool>();
 
-        public TaxcomServer(string store, int port, string login = null, string password = null, int pageSize = 100)
+        public TaxcomServer(string store, int port, string login = null, string password = null, int pageSize = 100) : base(port)
         {
             Store = Path.GetFullPath(store);
             this.login = login;
             this.password = password;
             this.pageSize = pageSize;
-            foreach (var host in new[] { "127.0.0.1", "localhost" })
-                listener.Prefixes.Add(string.Format("http://{0}:{1}/", host, port));
         }
 
-        public void Start()
-        {
-            listener.Start();
-            new Thread(() =>
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext ctx;
-                    try { ctx = listener.GetContext(); } catch { return; }
-                    ThreadPool.QueueUserWorkItem(_ => Serve(ctx));
-                }
-            }) { IsBackground = true }.Start();
-        }
-
-        void Serve(HttpListenerContext ctx)
+        protected override void Serve(HttpListenerContext ctx)
         {
             var rq = ctx.Request;
             int status = 200;
@@ -177,12 +160,6 @@ namespace TaxcomService
                             new XElement("Identifiers", new XAttribute("InternalId", c.InternalId)),
                             new XElement("Type", new XAttribute("Name", c.TypeName ?? ""), new XAttribute("ResignRequired", c.ResignRequired ?? ""))))))));
             return new XDocument(new XDeclaration("1.0", "utf-8", null), root).ToString();
-        }
-
-        public void Dispose()
-        {
-            if (listener.IsListening) listener.Stop();
-            listener.Close();
         }
     }
 }

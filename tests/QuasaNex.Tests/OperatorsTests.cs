@@ -182,9 +182,25 @@ namespace QuasaNex.Tests
                 band.Activate(new BankRossiiTreeContext { SubjectId = subjectId });
                 var grid = Get<DataGridView>(band, "dataGridViewBand");
                 WaitFor(() => grid.Rows.Count > 0);
-                Assert.IsAssignableFrom<ReviewCabinetCB>(grid.Rows[0].DataBoundItem);
+                var row = Assert.IsAssignableFrom<ReviewCabinetCB>(grid.Rows[0].DataBoundItem);
+                // A double-click opens the message's card as a dialog: it is read and closed once it shows.
+                string title = null;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (o, e) =>
+                {
+                    var card = Application.OpenForms.OfType<DocCardBankRossiiForm>().FirstOrDefault(f => f.Visible);
+                    if (card == null) return;
+                    timer.Stop();
+                    title = Get<TextBox>(card, "tbDocTitle").Text;
+                    card.Close();
+                };
+                timer.Start();
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                band.GetType().GetMethod("OpenDocForm", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(band, null);
+                timer.Dispose();
+                Assert.False(string.IsNullOrEmpty(row.Title));
+                Assert.Equal(row.Title, title);
             }
-            // Its card (DocCardBankRossiiForm) is left out here: it stops Mono with a segmentation fault while it loads.
         }
     }
 }

@@ -491,14 +491,16 @@ namespace QuasaNex.Forms.Cabinet_CB
             }
         }
 
+        // Selected after the Enter: Mono marks the page active only once its Enter handlers return, so a
+        // Select inside them entered the page again, endlessly, until the stack overflowed.
         private void pgFiles_Enter(object sender, EventArgs e)
         {
-            gvFiles.Select();
+            BeginInvoke((MethodInvoker)(() => gvFiles.Select()));
         }
 
         private void pgReceipts_Enter(object sender, EventArgs e)
         {
-            gvReceipts.Select();
+            BeginInvoke((MethodInvoker)(() => gvReceipts.Select()));
         }
 
         private void DocCardBankRossiiForm_KeyDown(object sender, KeyEventArgs e)
