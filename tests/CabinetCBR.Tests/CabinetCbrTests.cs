@@ -88,6 +88,7 @@ public class CabinetCbrTests : IClassFixture<CabinetFixture>
         long flowId = CabinetCbFlowFactory.flowIdByDocFlowId(B);
         var review = new ControllerReviewCabinetCB(flowId);
         Assert.Equal(("Отчёт 0409101", "success", "receipt.xml"), (review.reviewCabinetCB.Title, review.Receipts.Single().Status, review.Receipts.Single().Files.Single().Name));
+        Assert.DoesNotContain(review.reviewCabinetCB.Files, f => f.Name == "receipt.xml");
         Assert.Empty(new ControllerReviewCabinetCB(CabinetCbFlowFactory.flowIdByDocFlowId(A)).Receipts);
         review.saveConfidential(true);
         Assert.True(new ControllerReviewCabinetCB(flowId).reviewCabinetCB.Confidential);

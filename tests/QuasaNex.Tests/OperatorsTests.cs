@@ -184,22 +184,24 @@ namespace QuasaNex.Tests
                 WaitFor(() => grid.Rows.Count > 0);
                 var row = Assert.IsAssignableFrom<ReviewCabinetCB>(grid.Rows[0].DataBoundItem);
                 // A double-click opens the message's card as a dialog: it is read and closed once it shows.
-                string title = null;
+                string shown = null, file = null;
                 var timer = new Timer { Interval = 50 };
                 timer.Tick += (o, e) =>
                 {
                     var card = Application.OpenForms.OfType<DocCardBankRossiiForm>().FirstOrDefault(f => f.Visible);
                     if (card == null) return;
                     timer.Stop();
-                    title = Get<TextBox>(card, "tbDocTitle").Text;
+                    shown = Get<TextBox>(card, "tbDocID").Text;
+                    file = Get<DataGridView>(card, "gvFiles").Rows.Cast<DataGridViewRow>().FirstOrDefault()?.Cells[1].FormattedValue as string;
                     card.Close();
                 };
                 timer.Start();
                 grid.CurrentCell = grid.Rows[0].Cells[0];
                 band.GetType().GetMethod("OpenDocForm", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(band, null);
                 timer.Dispose();
-                Assert.False(string.IsNullOrEmpty(row.Title));
-                Assert.Equal(row.Title, title);
+                Assert.False(string.IsNullOrEmpty(row.LK_CB_DocFlowId));
+                Assert.Equal(row.LK_CB_DocFlowId, shown);
+                Assert.False(string.IsNullOrEmpty(file));
             }
         }
     }

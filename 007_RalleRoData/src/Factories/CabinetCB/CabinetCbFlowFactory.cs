@@ -478,7 +478,7 @@ namespace RalleRo.Data.Factories.CabinetCB
 
             // Files of the exchange and of each receipt are kept in separate lists; each receipt
             // file goes into its own receipt's Files.
-            foreach (var rfile in df.CabinetCB_Files)
+            foreach (var rfile in df.CabinetCB_Files.Where(f => f.Receipts_Id == null))
             {
                 var rfi = new ReviewFileInfo(flow, null);
                 updateReviewFileInfo(rfile, rfi);

@@ -1072,6 +1072,8 @@ namespace QuasaNex.Forms.Cabinet_CB
             this.Column3,
             this.colSize});
             this.gvFiles.ContextMenuStrip = this.localMenu;
+            // Typed from the start: Mono's grid maps its columns only once, when the source is first bound.
+            this.bsReviewFiles.DataSource = typeof(ReviewFileInfo);
             this.gvFiles.DataSource = this.bsReviewFiles;
             this.gvFiles.Dock = DockStyle.Fill;
             this.gvFiles.Location = new Point(0, 0);
