@@ -34,6 +34,7 @@ using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.Subject;
 using RalleRo.Data.Factories.Tasks;
 using Xunit;
+using static QuasaNex.Tests.Ui;
 
 namespace QuasaNex.Tests
 {
@@ -45,31 +46,7 @@ namespace QuasaNex.Tests
     public class AdminTests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        static T Get<T>(object o, string name) => (T)(o.GetType().GetField(name, Any)?.GetValue(o) ?? o.GetType().GetProperty(name, Any).GetValue(o));
-        static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, Any).Invoke(o, args);
-        static void Click(object o, string handler) => Call(o, handler, o, EventArgs.Empty);
 
-        /// <summary>
-        /// Runs act on the next dialog of type T once it shows. A dialog that doesn't show within 20 s
-        /// ends the wait: the open dialogs are closed, so that the test fails instead of hanging.
-        /// </summary>
-        static void Answer<T>(Action<T> act, Func<Form, bool> which = null) where T : Form
-        {
-            var timer = new Timer { Interval = 50 };
-            var until = DateTime.Now.AddSeconds(20);
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which?.Invoke(f) ?? true));
-                if (form == null && DateTime.Now < until) return;
-                timer.Stop();
-                timer.Dispose();
-                if (form != null) act(form);
-                else Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Abort);
-            };
-            timer.Start();
-        }
-
-        static void AnswerMessage(DialogResult result) => Answer<Form>(f => f.DialogResult = result, f => f.GetType().Name == "MessageBoxForm");
 
         [Fact]
         public void Organizations_CounteragentIsCreatedEditedAndListedApartFromMyOrganizations()

@@ -26,6 +26,7 @@ using QuasaNex.Services.Tag;
 using RalleRo;
 using RalleRo.Data.Factories.FactFlows;
 using Xunit;
+using static QuasaNex.Tests.Ui;
 
 namespace QuasaNex.Tests
 {
@@ -72,41 +73,6 @@ namespace QuasaNex.Tests
         public static string Url(Document d) => $"https://diadoc.kontur.ru/{BoxA}/Document/Show?letterId={d.MessageId}&documentId={d.EntityId}";
 
         public static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
-
-        /// <summary>
-        /// Mono's WindowsFormsSynchronizationContext hands every continuation to the thread that made the first one, in a
-        /// full run an earlier test's thread, so a form's async handlers never resumed. Until disposed, continuations and
-        /// progress reports wait in a queue that Pump runs on the test's own thread.
-        /// </summary>
-        public sealed class UiQueue : System.Threading.SynchronizationContext, IDisposable
-        {
-            private readonly ConcurrentQueue<Action> queue = new ConcurrentQueue<Action>();
-            private readonly System.Threading.SynchronizationContext before = Current;
-            public UiQueue() { WindowsFormsSynchronizationContext.AutoInstall = false; SetSynchronizationContext(this); }
-            public override void Post(System.Threading.SendOrPostCallback d, object state) => queue.Enqueue(() => d(state));
-            public override System.Threading.SynchronizationContext CreateCopy() => this;
-            public void Run() { while (queue.TryDequeue(out var a)) a(); }
-            public void Dispose() { SetSynchronizationContext(before); WindowsFormsSynchronizationContext.AutoInstall = true; }
-        }
-
-        /// <summary>Pumps messages until done() or the time is out, closing each message box with this caption.</summary>
-        public static List<string> Pump(Func<bool> done, string caption = null, int seconds = 60)
-        {
-            var texts = new List<string>();
-            var until = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < until)
-            {
-                (System.Threading.SynchronizationContext.Current as UiQueue)?.Run();
-                Application.DoEvents();
-                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => caption != null && f.Text == caption).ToList())
-                {
-                    texts.Add(string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)));
-                    box.Close();
-                }
-                System.Threading.Thread.Sleep(20);
-            }
-            return texts;
-        }
     }
 
     [Collection("main")]
@@ -152,7 +118,7 @@ namespace QuasaNex.Tests
             new DiadocFlowFactory().DiadocMediaRewrite(id, new QuasaNex.Domain.Items.Media.MediaList());
             Assert.Contains(id, new DiadocFlowFactory().ExamineComplectFiles());
 
-            using (new DiadocStoreFixture.UiQueue())
+            using (new UiQueue())
             using (var form = new CompleteDocuments())
             {
                 form.Show();
@@ -163,7 +129,7 @@ namespace QuasaNex.Tests
                     // The closing message box runs its own loop: the timer closes it from there.
                     timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => { shown.Add(f.Text); f.Close(); });
                     timer.Start();
-                    DiadocStoreFixture.Pump(() => shown.Count > 0, null, 120);
+                    Pump(() => shown.Count > 0, null, 120);
                 }
                 Assert.Equal("Обновление документов", shown.FirstOrDefault());
             }
@@ -175,12 +141,12 @@ namespace QuasaNex.Tests
         public void Registry_GathersTheDocumentsOfBothDirections()
         {
             var doc = fx.Send("реестр.txt");
-            using (new DiadocStoreFixture.UiQueue())
+            using (new UiQueue())
             using (var form = new DiadocDocRegistry())
             {
                 form.Show();
                 DiadocStoreFixture.Find<Button>(form, "buttonGetDocs").PerformClick();
-                DiadocStoreFixture.Pump(() => DiadocStoreFixture.Find<Button>(form, "buttonRegistry").Enabled, null, 120);
+                Pump(() => DiadocStoreFixture.Find<Button>(form, "buttonRegistry").Enabled, null, 120);
                 Assert.Contains(form.PumpDocs, p => p.doc.EntityId == doc.EntityId && p.org.Inn == "7700000001");
 
                 // The folder dialog opens at the saved download folder and is answered OK; the closing questions No.
@@ -232,7 +198,7 @@ namespace QuasaNex.Tests
         {
             var file = Path.Combine(Directory.CreateDirectory(Path.Combine(fx.Root, "send")).FullName, "договор_7700000002.txt");
             File.WriteAllText(file, "Договор поставки");
-            using (new DiadocStoreFixture.UiQueue())
+            using (new UiQueue())
             using (var form = new DiadocSenderForm())
             {
                 form.Show();
@@ -240,7 +206,7 @@ namespace QuasaNex.Tests
                 form.Controls.Add(panel);
                 var load = (Task)typeof(SenderFilesControl).GetMethod("LoadFilesAsync", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(panel, new object[] { new List<string> { file }, Path.GetDirectoryName(file), DiadocSenderThree.FileProccecing.ModeTransfer.ChoiceMode });
-                DiadocStoreFixture.Pump(() => load.IsCompleted);
+                Pump(() => load.IsCompleted);
                 Assert.Equal(("7700000002", true), (panel.Files.Single().AgentInn, panel.Files.Single().IsChecked));
 
                 typeof(SenderFilesControl).GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Instance)
@@ -251,7 +217,7 @@ namespace QuasaNex.Tests
                     timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()
                         .ForEach(f => { shown.Add(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string); f.Close(); });
                     timer.Start();
-                    DiadocStoreFixture.Pump(() => shown.Count > 0);
+                    Pump(() => shown.Count > 0);
                 }
                 Assert.Equal("Отправлено файлов: 1, неудач: 0.", shown.Single());
             }

@@ -28,6 +28,7 @@ using RalleRo.Data.Factories.FactMedia;
 using RalleRo.Data.Factories.Subject;
 using RalleRo.Data.Factories.TreeView;
 using Xunit;
+using static QuasaNex.Tests.Ui;
 using Org.BouncyCastle.Asn1.CryptoPro;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Cms;
@@ -61,24 +62,6 @@ namespace QuasaNex.Tests
         /// <summary>The "other" type the uploads fall back on: the new database carries it (alias "31").</summary>
         static int DocTypeId => GeneralDocumentTypeFactory.GetSpecificTypeId("31");
 
-        /// <summary>
-        /// Runs act on the next visible form of type T (a message box: "MessageBoxForm") while the caller's message
-        /// loop runs; after 20 s without it the modal forms are closed, so that the test fails instead of hanging.
-        /// </summary>
-        static void Answer<T>(Action<T> act, string name = null) where T : Form
-        {
-            var timer = new Timer { Interval = 50 };
-            var until = DateTime.Now.AddSeconds(20);
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (name == null || f.GetType().Name == name));
-                if (form == null && DateTime.Now < until) return;
-                timer.Stop();
-                if (form != null) act(form);
-                else Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Abort);
-            };
-            timer.Start();
-        }
 
         /// <summary>The search form's query over the scans and documents (its "Скан-копии и документы" source).</summary>
         static List<FindFileRow> Find(Search search)
@@ -88,10 +71,6 @@ namespace QuasaNex.Tests
             return new FindFileFactory(search).FindMe();
         }
 
-        static void Pump(Func<bool> until)
-        {
-            for (var end = DateTime.Now.AddSeconds(30); !until() && DateTime.Now < end;) Application.DoEvents();
-        }
 
         /// <summary>Files of a folder uploaded as the upload form does it: one document each, with the file's text.</summary>
         static Dictionary<long, FileInfo> Upload(int orgId, string dir)
@@ -157,7 +136,7 @@ namespace QuasaNex.Tests
                 var answered = false;
                 Answer<Form>(f => { f.DialogResult = DialogResult.No; answered = true; }, "MessageBoxForm");
                 typeof(DownloadFiles).GetMethod("ButtonAction_Click", Any).Invoke(download, new object[] { null, EventArgs.Empty });
-                Pump(() => answered);
+                Pump(() => answered, seconds: 30);
                 Assert.Equal(File.ReadAllBytes(docs[id].FullName), File.ReadAllBytes(Path.Combine(target, "order.txt")));
 
                 string report = null;

@@ -24,6 +24,7 @@ using RalleRo.Data.Factories.FactNomenclature;
 using RalleRo.Data.Factories.KIAS;
 using RalleRo.Data.Factories.Subject;
 using Xunit;
+using static QuasaNex.Tests.Ui;
 
 namespace QuasaNex.Tests
 {
@@ -36,9 +37,6 @@ namespace QuasaNex.Tests
     public class KiasTests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-        static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
-        static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, Any).Invoke(o, args);
-        static void Click(object o, string handler) => Call(o, handler, o, EventArgs.Empty);
 
         const string Claims = "Управление урегулирования убытков";
 
@@ -85,19 +83,6 @@ namespace QuasaNex.Tests
 
         static readonly string Data = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "Kias"));
 
-        /// <summary>Does act on the first visible form of type T as soon as the code under test shows it.</summary>
-        static void Answer<T>(Action<T> act) where T : Form
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (typeof(T) != typeof(Form) || f.GetType().Name == "MessageBoxForm"));
-                if (form == null) return;
-                timer.Stop();
-                act(form);
-            };
-            timer.Start();
-        }
 
         [Fact]
         public void List_LoadsTheNewDocumentsFromKiasFiltersThemAndOpensOneInItsCard()
@@ -121,7 +106,7 @@ namespace QuasaNex.Tests
                 {
                     server.Start();
                     form.Show();
-                    Answer<Form>(m => m.DialogResult = DialogResult.OK); // "Получено новых документов: 2."
+                    AnswerMessage(DialogResult.OK); // "Получено новых документов: 2."
                     Click(form, "btn_get_new_docs_Click");
                     // The third document's signature does not match its file: it is refused.
                     Assert.Equal(new[] { "КИАС-19-1.txt", "КИАС-19-2.txt" }, Shown(form));

@@ -24,6 +24,7 @@ using RalleRo.Data.Factories.FactNomenclature;
 using RalleRo.Data.Factories.FactSchemes;
 using RalleRo.Data.Factories.Subject;
 using Xunit;
+using static QuasaNex.Tests.Ui;
 
 namespace QuasaNex.Tests
 {
@@ -35,21 +36,7 @@ namespace QuasaNex.Tests
     public class NomenclatureTests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        static T Get<T>(object o, string name) => (T)(o.GetType().GetField(name, Any)?.GetValue(o) ?? o.GetType().GetProperty(name, Any).GetValue(o));
-        static void Click(object o, string handler) => o.GetType().GetMethod(handler, Any).Invoke(o, new object[] { o, EventArgs.Empty });
 
-        static void Answer<T>(Action<T> act) where T : Form
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null) return;
-                timer.Stop();
-                act(form);
-            };
-            timer.Start();
-        }
 
         static int NewOrganization(string inn) => new SubjectFactory().AddSubject(new SubjectRow { Inn = inn, Kpp = "770101001", ShortName = "ООО Номенклатура " + inn, FullName = "Общество " + inn, Master = true });
 

@@ -27,6 +27,7 @@ using QuasaNex.Domain.Items.Sbis.Api;
 using RENBERIO.QuasaNex.SbisApi;
 using RENBERIO.QuasaNex.Taxcom.Engine;
 using Xunit;
+using static QuasaNex.Tests.Ui;
 
 namespace QuasaNex.Tests
 {
@@ -43,15 +44,11 @@ namespace QuasaNex.Tests
             try { return ((IPEndPoint)probe.LocalEndpoint).Port; } finally { probe.Stop(); }
         }
 
-        static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
         static void WaitFor(Func<bool> done)
         {
-            var sw = Stopwatch.StartNew();
-            while (!done() && sw.Elapsed < TimeSpan.FromSeconds(30))
-            { (System.Threading.SynchronizationContext.Current as DiadocStoreFixture.UiQueue)?.Run(); Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            Pump(done, seconds: 30);
             Assert.True(done());
         }
 
@@ -110,7 +107,7 @@ namespace QuasaNex.Tests
             }
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Temp, "home"));
             int port = FreePort();
-            using (new DiadocStoreFixture.UiQueue())
+            using (new UiQueue())
             using (var server = new SbisService.SbisServer(store, port))
             {
                 server.Start();
@@ -176,7 +173,7 @@ namespace QuasaNex.Tests
                 }
             }
             // The main window's band of the Bank of Russia node lists the messages.
-            using (new DiadocStoreFixture.UiQueue())
+            using (new UiQueue())
             using (var band = new DocumentBandBR(string.Empty, 0, new BandViewFilter()))
             {
                 band.Activate(new BankRossiiTreeContext { SubjectId = subjectId });

@@ -26,6 +26,7 @@ using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.Subject;
 using RalleRo.Data.Factories.Tag;
 using Xunit;
+using static QuasaNex.Tests.Ui;
 
 namespace QuasaNex.Tests
 {
@@ -58,14 +59,14 @@ namespace QuasaNex.Tests
             Doc("Другой квартал", new DateTime(2022, 7, 1), counteragent);
             Doc("Другой контрагент", new DateTime(2022, 5, 5), Counteragent("7709000019"));
 
-            using (new DiadocStoreFixture.UiQueue())
+            using (new UiQueue())
             using (var form = new Form())
             {
                 var band = new DocumentBand(string.Empty, 0, new BandViewFilter { RouteFilter = { ViewAll = true }, FlowFilter = { ViewAll = true }, DocStateFilter = { ViewAll = true } }, new SavedPosition()) { Dock = DockStyle.Fill };
                 form.Controls.Add(band);
                 form.Show();
                 band.Activate(new NavTreeContext { CurrNodeType = NavTreeNodeType.CounterAgent, OrgId = org.ToString(), CounteragentId = counteragent.ToString(), Year = "2022", Quarter = "2" });
-                DiadocStoreFixture.Pump(() => band.GetDocReview().Count > 0, seconds: 30);
+                Pump(() => band.GetDocReview().Count > 0, seconds: 30);
 
                 Assert.Equal(docs.OrderBy(d => d), band.GetDocumentIds().OrderBy(d => d));
             }
