@@ -197,16 +197,17 @@ namespace QuasaNex.Forms.NomenclatureForms
 
             DocumentToAdd = documents.Aggregate(new BindingList<NomencDocToAdd>(), (o, a) =>
             {
-                // Rows start ticked unless the document met none of the rules.
+                // Every found row starts ticked.
                 var docView = new NomencDocToAdd
                 {
                     DocFlowId = a.DocFlowId,
-                    Checked = a.IncludingState != InclusiveDoc.None,
+                    Checked = true,
                     DocFlowType = a.DocFlowType,
                     DocName = a.DocName,
                     CounteragentId = a.CounteragentId,
                     CounteragentName = subjects.FirstOrDefault(f => f.Id == a.CounteragentId)?.ShortName
                         .TrimOrgPrefix(),
+                    IncludingState = a.IncludingState,
                     InclidingStateName = a.IncludingState.GetDescription(),
                     GeneralDocTypeName = types.FirstOrDefault(f => f.Id == a.GeneralDocTypeId)?.Name,
                     Direction = a.Direction
@@ -290,15 +291,9 @@ namespace QuasaNex.Forms.NomenclatureForms
 
             foreach (var document in documents)
             {
-                // A ticked document that met no rule is still skipped.
-                if (document.IncludingState == InclusiveDoc.None)
-                {
-                    continue;
-                }
-
                 // A document already in a section is removed from it before it is set into this
                 // one.
-                if (document.IncludingState == InclusiveDoc.InOwn)
+                if (document.IncludingState != InclusiveDoc.None)
                 {
                     story.RemoveNomeclatureDoc(document.DocFlowId);
                 }
