@@ -5,9 +5,11 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ClosedXML.Excel;
+using QuasaNex.Core.Classes;
 using QuasaNex.Domain.Items.DealSpace;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Nomenclature;
+using QuasaNex.Domain.Items.ObjectFolders;
 using QuasaNex.Domain.Items.Scheme;
 using QuasaNex.Domain.Items.Subject;
 using QuasaNex.Forms.DealSpace;
@@ -21,6 +23,7 @@ using Newtonsoft.Json;
 using RalleRo.Data.Factories.FactDealSpace;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactNomenclature;
+using RalleRo.Data.Factories.FactObjFolder;
 using RalleRo.Data.Factories.FactSchemes;
 using RalleRo.Data.Factories.Subject;
 using Xunit;
@@ -124,6 +127,46 @@ namespace QuasaNex.Tests
             Assert.Equal(new[] { act, both }, found[acts].OrderBy(i => i));
             Assert.Equal(new[] { both }, found[reconciliations]);
             Assert.Equal(new[] { acts, reconciliations }, found.GetValueIntersections()[both].OrderBy(i => i));
+        }
+
+        [Fact]
+        public void Documents_FoundByTheSectionsRuleAreAddedToItAndMovedFromAnother()
+        {
+            var orgId = NewOrganization("7702000016");
+            var acts = NewSection(orgId, "04-01", "Акты", new FilingRuleObject { FileNames = new[] { "Акт*" } });
+            var other = NewSection(orgId, "04-02", "Прочие");
+            long Doc(string name) => new ScanFlowFactory().SetScanFlow(new ScanFlowRow { Name = name, DocDate = new DateTime(2024, 5, 6), DocNum = "1", OrganizationId = orgId });
+            var act = Doc("Акт приемки");
+            var moved = Doc("Акт сверки");
+            Doc("Счет");
+            Doc("Договор");
+            var stories = new NomenclatureStoryFactory();
+            stories.SetNomenclature(new NomenclatureStoryRow { DocFlowId = moved, NomenclatureId = other, InDate = DateTime.Now });
+            var folder = new ObjectFolderFactory().SetObjectFolder(new ObjectFolderRow { Name = "Папка", ObjectId = other, ObjectScope = ObjectFolderScope.Nomenclature });
+            new ObjectDocsFactory().SetObjectDocs(new List<ObjectDocsRow> { new ObjectDocsRow { DocFlowId = moved, ObjectFolderId = folder, InDate = DateTime.Now } });
+
+            using (var host = new Form()) // the main window, whose icon the form takes
+            {
+                host.Show();
+                using (var tree = new NomenclatureTreeForm())
+                {
+                    tree.Show();
+                    var view = Get<TreeView>(tree, "treeViewNomenc");
+                    view.SelectedNode = view.Nodes.Descendants().Single(n => n.Tag is NomenclatureTreeTag t && t.TreeLevel == NomencTreeLevel.Ordinary && t.Id == acts);
+                    Answer<LynxNomenclatureDoc>(f =>
+                    {
+                        Get<CheckBox>(f, "checkBoxAllDoc").Checked = true; // documents already in a section are listed too
+                        Click(f, "button1_Click");
+                        Answer<Form>(q => { Answer<Form>(m => m.DialogResult = DialogResult.OK, m => m.GetType().Name == "MessageBoxForm" && m != q); q.DialogResult = DialogResult.Yes; }, "MessageBoxForm");
+                        Click(f, "buttonApply_Click");
+                        f.Close();
+                    });
+                    Click(tree, "MenuItemIncludeDocs_Click");
+                }
+            }
+            Assert.Equal(new[] { act, moved }, stories.FetchNomencDocIds(acts).OrderBy(i => i));
+            Assert.Empty(stories.FetchNomencDocIds(other));
+            Assert.Empty(new ObjectDocsFactory().FetchObjectDocBand(folder));
         }
 
         [Fact]
