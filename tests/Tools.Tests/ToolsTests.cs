@@ -1,5 +1,11 @@
+using System.Data.Entity.Infrastructure;
+using System.IO;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Linq;
+using RalleRo.Data;
 using RENBERIO.QuasaNex.Backup;
 using SqlServerManager;
 using Xunit;
@@ -42,5 +48,26 @@ public class ToolsTests
     public void Versions_compare_part_by_part_as_numbers(string v1, string v2, int result)
     {
         Assert.Equal(result, SqlDbManager.VersionComparer.Compare(v1, v2));
+    }
+
+    [Fact]
+    public void Setup_carries_its_scripts_and_creates_a_table_for_every_entity_set()
+    {
+        var setup = typeof(SqlDbManager).Assembly;
+        var names = setup.GetManifestResourceNames();
+        Assert.All(new[] { "Database", "CreateDbTables", "CreateFullText", "Permissions" }, n => Assert.Contains($"SqlServerManager.Script.{n}.sql", names));
+        Assert.Contains(names, n => n.StartsWith("SqlServerManager.Script.Init."));
+        string script;
+        using (var reader = new StreamReader(setup.GetManifestResourceStream("SqlServerManager.Script.CreateDbTables.sql")))
+            script = reader.ReadToEnd();
+
+        // The store side of the model that EF builds for SQL Server, without a server.
+        var edmx = new StringBuilder();
+        using (var db = new DbContextInfo(typeof(SafeKeepEntities), new DbProviderInfo("System.Data.SqlClient", "2012")).CreateInstance())
+        using (var writer = XmlWriter.Create(edmx))
+            EdmxWriter.WriteEdmx(db, writer);
+        var tables = XDocument.Parse(edmx.ToString()).Descendants().Where(e => e.Name.LocalName == "EntitySet" && e.Attribute("Schema") != null)
+            .Select(e => $"create table [{e.Attribute("Schema").Value}].[{(e.Attribute("Table") ?? e.Attribute("Name")).Value}] (");
+        Assert.Equal(tables.OrderBy(t => t), script.Split('\n').Where(l => l.StartsWith("create table ")).OrderBy(t => t));
     }
 }
