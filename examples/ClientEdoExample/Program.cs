@@ -17,8 +17,13 @@ internal static class Program
         IClientEdo edo = new ClientEdo();
         if (Directory.Exists(args[0]))
             Console.WriteLine("Загружено документов: " + edo.LoadDocuments(args[0], true));
-        else
+        else if (File.Exists(args[0]))
             Console.WriteLine(edo.ReadText(File.ReadAllBytes(args[0]), Path.GetExtension(args[0])));
+        else
+        {
+            Console.WriteLine("Нет такой папки или файла: " + args[0]);
+            return 1;
+        }
         return 0;
     }
 }
