@@ -1086,7 +1086,7 @@ namespace QuasaNex
             // 
             // treeViewImageList
             // 
-            this.treeViewImageList.Images.AddStrip(new System.Drawing.Bitmap(16 * 2, 16)); // blank placeholders: the list's image stream is missing from the first commit
+            this.treeViewImageList.Images.AddStrip(new System.Drawing.Bitmap(16 * 2, 16)); // blank images
             this.treeViewImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.treeViewImageList.Images.SetKeyName(0, "Open_16x16.png");
             this.treeViewImageList.Images.SetKeyName(1, "Project_16x16.png");

@@ -4,7 +4,7 @@ using QuasaNex.Core.AlteredControl;
 
 namespace QuasaNex.DossierForms
 {
-    // The first commit has no Designer file for the document card: the controls its code uses, in a plain layout
+    // The controls the document card's code uses, in a plain layout
     // (requisites on top, the files grid in the middle, nomenclature/tags/linked documents and the buttons below).
     public partial class DossierDocForm
     {

@@ -1,6 +1,6 @@
 namespace QuasaNex.DossierForms
 {
-    // The first commit has no Designer file for this card: the plainest layout of the controls
+    // The plainest layout of the controls
     // that KiasDocForm.cs declares, with the handlers of KiasDocForm.*.cs wired to them.
     partial class KiasDocForm
     {

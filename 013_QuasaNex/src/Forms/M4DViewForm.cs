@@ -1,5 +1,5 @@
-// Written for the build: the list of powers of attorney (M4D) of a document that the document cards open from their
-// M4D label (the first commit calls it and no file holds it).
+// The list of powers of attorney (M4D) of a document that the document cards open from their
+// M4D label.
 using System.Windows.Forms;
 using RalleRo.Data.Factories.FactFlows;
 

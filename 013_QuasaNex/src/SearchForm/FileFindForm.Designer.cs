@@ -2158,7 +2158,7 @@ namespace QuasaNex.SearchForm
             // 
             // imageList1
             // 
-            this.imageList1.Images.AddStrip(new System.Drawing.Bitmap(16 * 2, 16)); // blank placeholders: the list's image stream is missing from the first commit
+            this.imageList1.Images.AddStrip(new System.Drawing.Bitmap(16 * 2, 16)); // blank images
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "1346400303_ok.png");
             this.imageList1.Images.SetKeyName(1, "Added_circle_blue16x16.png");

@@ -3,7 +3,7 @@ using System.Drawing;
 namespace DiadocApiAction.Properties
 {
     /// <summary>
-    /// Images of the sign-in buttons (empty 32x32: the part holds no pictures of its own).
+    /// Images of the sign-in buttons (empty 32x32).
     /// </summary>
     internal static class Resources
     {

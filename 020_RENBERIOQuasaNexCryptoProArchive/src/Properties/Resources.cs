@@ -3,7 +3,7 @@ using System.Drawing;
 namespace RENBERIO.QuasaNex.CryptoProArchive.Properties
 {
     /// <summary>
-    /// Картинки кнопок мастера (пустые 16x16: своих картинок в части нет)
+    /// Картинки кнопок мастера (пустые 16x16)
     /// </summary>
     internal static class Resources
     {

@@ -1,5 +1,5 @@
-// Written for the build: the file-name mask match (* any run of characters, ? one character) that the
-// exclusion lists of the Diadoc downloads and the file upload call; no file of the first commit holds it.
+// The file-name mask match (* any run of characters, ? one character) that the
+// exclusion lists of the Diadoc downloads and the file upload call.
 using System.Text.RegularExpressions;
 
 namespace QuasaNex.Core

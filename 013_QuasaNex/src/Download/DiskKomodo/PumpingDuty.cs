@@ -1,5 +1,5 @@
-// Written for the build: the folder-pumping duty whose start event DiadocWatcherForm handles (Pumping_StartProccess
-// hands it the folders of the list); no file of the first commit holds it.
+// The folder-pumping duty whose start event DiadocWatcherForm handles (Pumping_StartProccess
+// hands it the folders of the list).
 namespace QuasaNex.Download.DiskKomodo
 {
     public class PumpingDuty

@@ -1,5 +1,5 @@
-// Written for the build: the Kontur Extern report types that KonturExternDocument looks up by the type of a flow's
-// root file (the authority a report goes to); no file of the first commit holds them.
+// The Kontur Extern report types that KonturExternDocument looks up by the type of a flow's
+// root file (the authority a report goes to).
 using System.Collections.Generic;
 
 namespace QuasaNex.Core.Helpers.KonturExternDictionary

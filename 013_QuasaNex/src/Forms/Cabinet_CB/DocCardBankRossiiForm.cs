@@ -492,7 +492,7 @@ namespace QuasaNex.Forms.Cabinet_CB
         }
 
         // Selected after the Enter: Mono marks the page active only once its Enter handlers return, so a
-        // Select inside them entered the page again, endlessly, until the stack overflowed.
+        // Select inside them would enter the page again, endlessly, until the stack overflows.
         private void pgFiles_Enter(object sender, EventArgs e)
         {
             BeginInvoke((MethodInvoker)(() => gvFiles.Select()));

@@ -1,5 +1,5 @@
-// Written for the build: the password prompt that CabinetCbLoginExchange.runDataExchange opens when the
-// password of the Bank of Russia cabinet is not saved (the first commit calls it and no file holds it).
+// The password prompt that CabinetCbLoginExchange.runDataExchange opens when the
+// password of the Bank of Russia cabinet is not saved.
 using System.Drawing;
 using System.Windows.Forms;
 

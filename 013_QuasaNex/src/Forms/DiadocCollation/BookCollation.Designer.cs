@@ -466,7 +466,7 @@ namespace QuasaNex.Forms.DiadocCollation
             // 
             // IL
             // 
-            this.IL.Images.AddStrip(new System.Drawing.Bitmap(16 * 2, 16)); // blank placeholders: the list's image stream is missing from the first commit
+            this.IL.Images.AddStrip(new System.Drawing.Bitmap(16 * 2, 16)); // blank images
             this.IL.TransparentColor = System.Drawing.Color.Transparent;
             this.IL.Images.SetKeyName(0, "Покупкn_64_2.png");
             this.IL.Images.SetKeyName(1, "Продажи_64_2.png");

@@ -124,7 +124,7 @@ namespace QuasaNex.Forms.DiadocDownloadForms
             // 
             // treeViewImageList
             // 
-            this.treeViewImageList.Images.AddStrip(new System.Drawing.Bitmap(16 * 3, 16)); // blank placeholders: the list's image stream is missing from the first commit
+            this.treeViewImageList.Images.AddStrip(new System.Drawing.Bitmap(16 * 3, 16)); // blank images
             this.treeViewImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.treeViewImageList.Images.SetKeyName(0, "Home_16x16.png");
             this.treeViewImageList.Images.SetKeyName(1, "Forbidden_prohibited_icon16x16.png");

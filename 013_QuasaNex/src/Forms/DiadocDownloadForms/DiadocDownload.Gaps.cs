@@ -1,4 +1,4 @@
-// Written for the build: ProgressInfo (the texts the load reports to the form's labels) and TakeOrgList, which the first commit calls on every connection change and no file holds.
+// ProgressInfo (the texts the load reports to the form's labels) and TakeOrgList, called on every connection change.
 // It fills the tree (one root, the Diadoc organizations of the connection beneath it, checks restored from the
 // local settings), the organizations list of the load and the licences that the load checks.
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
-// Written for the build: the main window's "Получение документа из Диадок по ссылке" and the collation form's
-// loading of a selected document, which no file of the first commit holds. A Diadoc document link
+// The main window's "Получение документа из Диадок по ссылке" and the collation form's
+// loading of a selected document. A Diadoc document link
 // (https://diadoc.kontur.ru/<box>/Document/Show?letterId=<message>&documentId=<entity>) is loaded into the archive,
 // or updated there, through DiadocDocument as the download forms do.
 using System;

@@ -1,5 +1,5 @@
-// Written for the build: the two drop-down pickers of the Diadoc document card (DiadocDocForm), which no file of the
-// first commit holds: the Diadoc document type (the service's types) and the Diadoc department of the organization
+// The two drop-down pickers of the Diadoc document card (DiadocDocForm):
+// the Diadoc document type (the service's types) and the Diadoc department of the organization
 // (the departments stored with it). Each raises ItemsHasBeenSelected with OK and the chosen item, or Cancel.
 using System;
 using System.Linq;

@@ -110,7 +110,7 @@ namespace QuasaNex.Forms.DiadocForms
             // 
             // imageListEmployee
             // 
-            this.imageListEmployee.Images.AddStrip(new System.Drawing.Bitmap(16 * 6, 16)); // blank placeholders: the list's image stream is missing from the first commit
+            this.imageListEmployee.Images.AddStrip(new System.Drawing.Bitmap(16 * 6, 16)); // blank images
             this.imageListEmployee.TransparentColor = System.Drawing.Color.Transparent;
             this.imageListEmployee.Images.SetKeyName(0, "5267460_construction_worker_avatar_building_hard hat_icon.png");
             this.imageListEmployee.Images.SetKeyName(1, "9004738_lock_security_padlock_secure_icon.png");

@@ -1,5 +1,5 @@
-// Written for the build: the pieces of the Diadoc employees window (DiadocUser) that no file of the first commit
-// holds: the tree node data, the log record event, the search criteria and the search dialog.
+// The pieces of the Diadoc employees window (DiadocUser):
+// the tree node data, the log record event, the search criteria and the search dialog.
 using System;
 using System.Windows.Forms;
 

@@ -1,5 +1,5 @@
-// Written for the build: the main window's "Обработка входящих счетов-фактур", which no file of the first commit
-// holds. It lists the incoming invoices of a Diadoc box and answers the selected ones through DiadocApiAction's
+// The main window's "Обработка входящих счетов-фактур".
+// It lists the incoming invoices of a Diadoc box and answers the selected ones through DiadocApiAction's
 // TransferCommand: a receipt notice (SendInvoiceReceipt) or a correction request (SendInvoiceCorrectionRequest).
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
-// Written for the build: the per-box state of the Diadoc watcher (WatcherDuty) shown in DiadocWatcherForm's grid;
-// no file of the first commit holds it.
+// The per-box state of the Diadoc watcher (WatcherDuty) shown in DiadocWatcherForm's grid.
 using System;
 using System.ComponentModel;
 

@@ -111,7 +111,7 @@ namespace QuasaNex.Forms.DiadocWatcherForm
             // 
             // treeViewImageList
             // 
-            this.treeViewImageList.Images.AddStrip(new System.Drawing.Bitmap(16 * 3, 16)); // blank placeholders: the list's image stream is missing from the first commit
+            this.treeViewImageList.Images.AddStrip(new System.Drawing.Bitmap(16 * 3, 16)); // blank images
             this.treeViewImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.treeViewImageList.Images.SetKeyName(0, "Home_16x16.png");
             this.treeViewImageList.Images.SetKeyName(1, "Forbidden_prohibited_icon16x16.png");
@@ -336,7 +336,7 @@ namespace QuasaNex.Forms.DiadocWatcherForm
             // 
             // imageList1
             // 
-            this.imageList1.Images.AddStrip(new System.Drawing.Bitmap(16 * 2, 16)); // blank placeholders: the list's image stream is missing from the first commit
+            this.imageList1.Images.AddStrip(new System.Drawing.Bitmap(16 * 2, 16)); // blank images
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "Speed_fast_stopwatch_timer_icon32x32 (2).png");
             this.imageList1.Images.SetKeyName(1, "Check_money_order_payment_sign_icon_32x32.png");

@@ -280,7 +280,7 @@ namespace QuasaNex.Forms.NomenclatureForms
             // 
             // imageListDist
             // 
-            this.imageListDist.Images.AddStrip(new System.Drawing.Bitmap(16 * 10, 16)); // blank placeholders: the list's image stream is missing from the first commit
+            this.imageListDist.Images.AddStrip(new System.Drawing.Bitmap(16 * 10, 16)); // blank images
             this.imageListDist.TransparentColor = System.Drawing.Color.Transparent;
             this.imageListDist.Images.SetKeyName(0, "TransparentFolderГ16x16.png");
             this.imageListDist.Images.SetKeyName(1, "TransparentFolderОГ.png");

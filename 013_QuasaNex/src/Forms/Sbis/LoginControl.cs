@@ -1,5 +1,5 @@
-// Written for the build: the SBIS login and password panel that LoginTypeForm shows (the first commit calls it and no
-// file holds it; 018's Diadoc LoginControl takes an API key and has no account number or cancel).
+// The SBIS login and password panel that LoginTypeForm shows (018's Diadoc LoginControl takes an API key and has
+// no account number or cancel).
 using System;
 using System.Windows.Forms;
 

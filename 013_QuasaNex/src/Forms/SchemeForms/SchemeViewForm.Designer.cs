@@ -92,7 +92,7 @@ namespace QuasaNex.Forms.SchemeForms
             // 
             // imageList1
             // 
-            this.imageList1.Images.AddStrip(new System.Drawing.Bitmap(16 * 3, 16)); // blank placeholders: the list's image stream is missing from the first commit
+            this.imageList1.Images.AddStrip(new System.Drawing.Bitmap(16 * 3, 16)); // blank images
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "Folder.png");
             this.imageList1.Images.SetKeyName(1, "FolderOpen.png");

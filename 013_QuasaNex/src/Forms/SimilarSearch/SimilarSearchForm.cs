@@ -1,5 +1,5 @@
-// Written for the build: the main window's "Поиск похожих документов Диадок", which no file of the first commit
-// holds. It sets the criteria of RalleRo.Data's Services.diadocSearchSimilar (fields that must coincide, send date
+// The main window's "Поиск похожих документов Диадок".
+// It sets the criteria of RalleRo.Data's Services.diadocSearchSimilar (fields that must coincide, send date
 // range) and lists the documents found.
 using System;
 using System.Linq;

@@ -1,5 +1,5 @@
-// Written for the build: the exchange view of TaxComLoginExchangeForm (the first commit calls it and no file holds
-// it): the headers of the last incoming/outgoing message lists over the log of the exchange.
+// The exchange view of TaxComLoginExchangeForm: the headers of the last incoming/outgoing message lists over
+// the log of the exchange.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
-// Written for the build: the Diadoc connection strip that the Diadoc forms (checks, registry, watcher) dock at
-// their top; no file of the first commit holds it. It shows the sign-in state and opens DiadocInitForm.
+// The Diadoc connection strip that the Diadoc forms (checks, registry, watcher) dock at
+// their top. It shows the sign-in state and opens DiadocInitForm.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

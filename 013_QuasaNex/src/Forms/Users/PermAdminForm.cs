@@ -9,8 +9,8 @@ using RalleRo.Data.Factories.Security;
 namespace QuasaNex.Forms.Users
 {
     /// <summary>
-    /// The access rights administration the main window opens (miAdminPerm, where UserManagement was opened
-    /// before): the users and roles of UserManagement, and on the roles page the permissions every user has
+    /// The access rights administration the main window opens (miAdminPerm):
+    /// the users and roles of UserManagement, and on the roles page the permissions every user has
     /// (the global block of the base role, made when the database has none yet), saved with the role when accepted.
     /// </summary>
     public class PermAdminForm : UserManagement

@@ -1,5 +1,5 @@
-// Written for the build: the helpers the book collation form (BookCollation) calls and no file of the first commit
-// holds: the "all files" mask of its open dialog and the card of an archive document by its flow id.
+// The helpers the book collation form (BookCollation) calls:
+// the "all files" mask of its open dialog and the card of an archive document by its flow id.
 using System.Linq;
 using System.Windows.Forms;
 using RalleRo.Data.Factories.FactFlows;

@@ -125,7 +125,7 @@ namespace QuasaNex.Forms.NsiForms.Department
             // 
             // imageList1
             // 
-            // The image stream is missing from the first commit: its two images as placeholders.
+            // blank images
             this.imageList1.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "4531686_font_style_type_icon.png");

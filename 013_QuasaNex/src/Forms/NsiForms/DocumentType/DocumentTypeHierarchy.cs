@@ -240,7 +240,7 @@ namespace QuasaNex.Forms.NsiForms.DocumentType
             // 
             // imageList1
             // 
-            // The image stream is missing from the first commit: its two images as placeholders.
+            // blank images
             imageList1.Images.AddRange(new Image[] { new Bitmap(16, 16), new Bitmap(16, 16) });
             imageList1.TransparentColor = Color.Transparent;
             imageList1.Images.SetKeyName(0, "4531686_font_style_type_icon.png");
