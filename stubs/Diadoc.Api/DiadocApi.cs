@@ -248,9 +248,6 @@ namespace Diadoc.Api
             store.Documents(store.MyBox(authToken, boxId).box.BoxId).FirstOrDefault(d => d.MessageId == messageId && d.EntityId == entityId)
             ?? throw new HttpClientException("NotFound", $"document {messageId}/{entityId}");
 
-        public byte[] GetEntityContent(string authToken, string boxId, string messageId, string entityId) =>
-            (GetMessageV6(authToken, boxId, messageId).Entities.FirstOrDefault(e => e.EntityId == entityId) ?? throw new HttpClientException("NotFound", "entity " + entityId)).Content?.Data;
-
         /// <summary>The message with the entities of all its patches.</summary>
         public Message GetMessageV6(string authToken, string boxId, string messageId, string entityId = null, bool originalSignature = false, bool injectEntityContent = false)
         {
