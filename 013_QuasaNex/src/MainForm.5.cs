@@ -133,7 +133,7 @@ namespace QuasaNex
         {
             // This dialog and the following dialogs open only for users with the named global
             // permission; everyone else gets a warning and nothing opens.
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.DiadocRecieve))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsAdminSys))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                     @"Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -148,7 +148,7 @@ namespace QuasaNex
 
         private void toolStripMenuSbisDownload_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.SbisReceive))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsAddDocumentAccountingNote))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                     @"Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -165,7 +165,7 @@ namespace QuasaNex
 
         private void ToolStripMenuItemViewBack_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.DiadocRecieve))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsAdminSys))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                     @"Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -374,7 +374,7 @@ namespace QuasaNex
 
         private void ToolStripMenuItemDossierPump_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.ScanLoad))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsTaxExportFof))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                     @"Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -690,7 +690,7 @@ namespace QuasaNex
 
         private void toolStripMenuItemWatchDiadoc_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.DiadocRecieve))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsAdminSys))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                     @"Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -702,7 +702,7 @@ namespace QuasaNex
 
         private void toolStripMenuItemNomenc_Click(object sender, EventArgs e)
         {
-            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.NomenclatureWorks))
+            if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsAdminValueNomenclature))
             {
                 MessageBox.Show("Недостаточно полномочий для выполнения данной операции.\nОбратитесь к администратору программы Баланс-2: Архив ЭДО.",
                     @"Баланс-2: Архив ЭДО. Проверка полномочий", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -270,6 +270,35 @@ namespace QuasaNex.Tests
             Assert.Equal("box-1@diadoc.ru", boxes.Element("Box").Attribute("Id").Value);
             Assert.Contains(task.Id, ((System.Collections.Generic.List<BackgroundTaskDom>)form.Controls.OfType<DataGridView>().Single().DataSource).Select(t => t.Id));
         }
+
+        /// <summary>The main window's "Фоновые задачи по расписанию" is the administrator's: a user whose role grants only receiving from Diadoc is refused.</summary>
+        [Fact]
+        public void BackgroundTasks_AreRefusedToAUserWithOnlyTheDiadocRightAndOpenForTheAdmin()
+        {
+            var admin = SecContext.Obj;
+            var role = new RoleInfo { Id = 1, BlockDict = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<PermBlockInfo>>
+                { [PermBlockInfo.GetKey(PermBlockType.GlobalRoot, 0)] = new System.Collections.Generic.List<PermBlockInfo> { new PermBlockInfo { V1 = (int)GlobalPermissions.DiadocRecieve, M1 = -1 } } } };
+            var user = new B2UserPrincipal { UserName = "diadoc", UserType = QuasaNex.Domain.Items.Security.User.Enums.UserType.User, UserRolesExt = { [role.Id] = "Получение из Диадок" } };
+            using (var main = new MainForm())
+            {
+                var item = Get<ToolStripMenuItem>(main, "ToolStripMenuItemBackground");
+                string refusal = null;
+                SecContext.InitSecContext(SecContext.Build(new PermBlockInfo(), new ConcurrentDictionary<int, RoleInfo> { [role.Id] = role }, user));
+                try
+                {
+                    Assert.True(SecContext.Obj.IsGrantForGlobal(GlobalPermissions.DiadocRecieve));
+                    Answer<Form>(f => { refusal = f.Text; f.DialogResult = DialogResult.OK; }, "MessageBoxForm");
+                    item.PerformClick();
+                }
+                finally { SecContext.InitSecContext(admin); }
+                Assert.Equal("Баланс-2: Архив ЭДО. Проверка полномочий", refusal);
+
+                var opened = false;
+                Answer<BackgroundTaskListForm>(f => { opened = true; f.Close(); });
+                item.PerformClick();
+                Assert.True(opened);
+            }
+        }
     
         [Fact]
         public void Statistics_ReportCountsTheCompanyDocumentsOfThePeriod()

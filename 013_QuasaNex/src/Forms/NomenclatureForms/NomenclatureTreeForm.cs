@@ -977,7 +977,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                         new ToolStripMenuItem("Добавление в раздел номенклатуры дел документов из буфера обмена")
                         {
                             Enabled = HasDataInClipboad() &&
-                                      SecContext.Obj.IsGrantForGlobal(GlobalPermissions.AppendDocToNomenclature)
+                                      SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsEdoOperator)
                         };
                     itemBufAdd.Click += MenuItemAddFromBuffer_Click;
                     var itemDocs = new ToolStripMenuItem("Список документов раздела номенклатуры дел");
@@ -1011,7 +1011,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                     // The document list under complex, subler and volume nodes is enabled only for
                     // volume nodes and only for global administrators.
                     itemDocs.Enabled = tag.TreeLevel == NomencTreeLevel.Quarter &&
-                                       SecContext.Obj.IsGrantForGlobal(GlobalPermissions.NomenclatureWorks);
+                                       SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsEdoAdmin);
                     cm.Items.AddRange(new ToolStripItem[] {itemDocs});
                 }
                 else if (tag.TreeLevel == NomencTreeLevel.UserFolder)
@@ -1596,7 +1596,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                     nomencId = (treeViewNomenc.SelectedNode.Parent.Parent.Tag as NomenclatureTreeTag)?.Id;
                 } else if (selectedTag.TreeLevel == NomencTreeLevel.Quarter)
                 {
-                    if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.NomenclatureWorks))
+                    if (!SecContext.Obj.IsGrantForGlobal(GlobalPermissions.IsEdoAdmin))
                         return;
                     showUser = true;
                     // For a volume node its own tag id is passed as the section id, and the user

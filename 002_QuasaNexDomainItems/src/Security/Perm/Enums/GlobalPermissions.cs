@@ -79,6 +79,36 @@ namespace QuasaNex.Domain.Items.Security.Perm.Enums
 		AppendDocToNomenclature = 2048,
 
 		/// <summary>
+		/// Администрирование системы (фоновые задачи, задания по обработке документов, мониторинг Диадок)
+		/// </summary>
+		IsAdminSys = 4096,
+
+		/// <summary>
+		/// Получение документов учёта из СБИС (Saby Docs)
+		/// </summary>
+		IsAddDocumentAccountingNote = 8192,
+
+		/// <summary>
+		/// Загрузка документов из нескольких папок на диске
+		/// </summary>
+		IsTaxExportFof = 16384,
+
+		/// <summary>
+		/// Администрирование разделов номенклатуры дел
+		/// </summary>
+		IsAdminValueNomenclature = 32768,
+
+		/// <summary>
+		/// Оператор ЭДО (добавление документов в раздел номенклатуры из буфера обмена)
+		/// </summary>
+		IsEdoOperator = 65536,
+
+		/// <summary>
+		/// Администратор ЭДО (документы томов номенклатуры дел)
+		/// </summary>
+		IsEdoAdmin = 131072,
+
+		/// <summary>
 		/// Все глобальные действия/права
 		/// </summary>
 		All = AddDelOrg | AddDelProfile | DiadocRecieve | DiadocSend | SbisReceive | SbisSend | ScanLoad | Sign
