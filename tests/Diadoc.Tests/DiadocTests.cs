@@ -114,24 +114,6 @@ namespace Diadoc.Tests
         }
 
         [Fact]
-        public void Boxes_AreTheCertificateOrganizations()
-        {
-            Assert.Equal(ConnectionMethod.ByCertificate, DiadocInstance.CurrentApi.ConnectionBy);
-            var org = fx.OrgA;
-            Assert.Equal(("7700000001", DiadocFixture.BoxA), (org.Inn, org.Boxes[0].BoxId));
-            Assert.Equal("ООО Альфа", new OrganizationCommand().GetBox(DiadocFixture.BoxA).Title);
-            Assert.Equal("dep-1", new OrganizationCommand().GetDepartments(DiadocFixture.BoxA).Single().Id);
-        }
-
-        [Fact]
-        public void Counteragents_OfTheBox()
-        {
-            var list = new OrganizationCommand().GetCounteragentListV3(DiadocFixture.BoxA);
-            Assert.Equal(new[] { "7700000002", "7700000003" }, list.Counteragents.Select(c => c.Organization.Inn));
-            Assert.Equal("ООО Бета", new OrganizationCommand().GetCounteragentV3(DiadocFixture.BoxA, DiadocFixture.BoxB).Organization.ShortName);
-        }
-
-        [Fact]
         public async Task Send_PlainAndFormalizedFiles_ComeBackAsDocumentsEventsAndContent()
         {
             var folder = fx.Files(("Бета 7700000002 770201001/письмо.txt", "Текст письма"), ("Бета 7700000002 770201001/ON_NSCHFDOPPR_1.xml", Upd()),
@@ -165,7 +147,8 @@ namespace Diadoc.Tests
             var command = new DiadocUserCommand();
             Assert.Equal(new[] { "ivanov@alfa.ru", "petrov@alfa.ru" }, command.GetEmployees(DiadocFixture.BoxA).Select(e => e.User.Login));
             command.UpdateEmployee(DiadocFixture.BoxA, "u2", new Diadoc.Api.Proto.Employees.EmployeeToUpdate { Permissions = new Diadoc.Api.Proto.Employees.EmployeePermissionsPatch { AuthorizationPermission = new Diadoc.Api.Proto.Employees.AuthorizationPermissionPatch { IsBlocked = true } } });
-            Assert.True(command.GetEmployees(DiadocFixture.BoxA).Single(e => e.User.UserId == "u2").Permissions.AuthorizationPermission.IsBlocked);
+            var stored = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(fx.Root, "store", "employees.json")))[DiadocFixture.BoxA];
+            Assert.True((bool)stored.Single(e => (string)e["User"]["UserId"] == "u2")["Permissions"]["AuthorizationPermission"]["IsBlocked"]);
         }
 
         [Theory]

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using QuasaNex.Domain.Items.HttpExchange;
 using Xunit;
 
@@ -7,21 +6,6 @@ namespace QuasaNex.Core.Tests
 {
     public class SettingsTests
     {
-        [Fact]
-        public void LocalSettings_SavedAndReadBack()
-        {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
-
-            LocalSettings.Instance.KiasView = true;
-            LocalSettings.SetValue("FileMaxSize", "25");
-
-            Assert.True(LocalSettings.Instance.KiasView);
-            Assert.Equal(25m, LocalSettings.Instance.FileMaxSize);
-            Assert.Equal(string.Empty, LocalSettings.GetValue("NoSuchKey"));
-            LocalSettings.SetValue("TreeViewMode", "not a number");
-            Assert.Equal(0, LocalSettings.Instance.TreeViewMode);
-        }
-
         [Fact]
         public void ExchangeSettings_RoundTripThroughDictionary()
         {

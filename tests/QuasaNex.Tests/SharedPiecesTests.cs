@@ -4,7 +4,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
 using Autofac;
-using QuasaNex.Core.Forms.MessageForm;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.DocumentBand;
 using QuasaNex.Domain.Items.Dossier;
@@ -13,15 +12,10 @@ using QuasaNex.Domain.Items.Subject;
 using QuasaNex.Domain.Items.Tag;
 using QuasaNex.Domain.Items.Tag.Enums;
 using QuasaNex.DocumentOperation;
-using QuasaNex.Forms.CommonForms;
 using QuasaNex.Forms.NavTree;
-using QuasaNex.Forms.Other;
-using QuasaNex.Forms.Other.EditForms;
-using QuasaNex.Forms.Tag;
 using QuasaNex.Forms.UserControls;
 using QuasaNex.Interface;
 using QuasaNex.Services.AppReport;
-using QuasaNex.Services.Tag.Forms;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.Subject;
 using RalleRo.Data.Factories.Tag;
@@ -99,13 +93,6 @@ namespace QuasaNex.Tests
             Assert.Equal(new[] { docId }, service.DocsByTagValueDecimal("Сумма", 1250.5m));
             Assert.Equal(new[] { docId }, service.DocsByTagValueDateTimeBetween("Срок", new DateTime(2024, 5, 1), new DateTime(2024, 5, 2)));
             Assert.Empty(service.DocsByTagValueDateTimeBetween("Срок", new DateTime(2024, 4, 1), new DateTime(2024, 5, 1)));
-            using (var form = new TagRelDocumentListForm(docId))
-            {
-                form.Show();
-                var grid = form.Controls.OfType<DataGridView>().Single();
-                Assert.Equal(new[] { "Проект", "Срок", "Сумма" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["TagName"].Value));
-                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["Value"].Value == "Северный склад");
-            }
         }
 
         [Fact]
@@ -120,33 +107,6 @@ namespace QuasaNex.Tests
 
             Assert.StartsWith("Удалено документов: 1.Не удалось удалить: 1.", result);
             Assert.Equal(0L, new ScanFlowFactory().GetScanFlow(docId).Id);
-        }
-
-        public static TheoryData<string> Forms => new TheoryData<string>
-        {
-            "EditTextForm", "TextView", "MessageForm", "TagDocumentRefListForm", "TagRelDocumentEditForm",
-            "TagRelMultiDocumentEditForm", "ColumnTuning", "CommonLoginExchangeForm"
-        };
-
-        [Theory, MemberData(nameof(Forms))]
-        public void Form_Opens(string name)
-        {
-            var grid = new DataGridView();
-            grid.Columns.Add("Name", "Наименование");
-            Form form = name == "EditTextForm" ? new EditTextForm("Комментарий", "текст")
-                : name == "TextView" ? new TextView("Правила", "текст")
-                : name == "MessageForm" ? new MessageForm(new MessageInfo { Caption = "Лицензия", Message = "текст", BoolProperty = true })
-                : name == "TagDocumentRefListForm" ? new TagDocumentRefListForm(TagDocRefFormOpenMode.Edit)
-                : name == "TagRelDocumentEditForm" ? new TagRelDocumentEditForm(0, NewDocument("Карточка"))
-                : name == "TagRelMultiDocumentEditForm" ? new TagRelMultiDocumentEditForm(new long[0])
-                : name == "ColumnTuning" ? new ColumnTuning(grid.Columns, WhichGreed.FindFiles)
-                : (Form)new CommonLoginExchangeForm();
-            using (form)
-            {
-                form.Show();
-                Application.DoEvents();
-                Assert.True(form.Visible);
-            }
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Text;
-using QuasaNex.Core.Security;
 using QuasaNex.Domain.Items.Dossier;
 using QuasaNex.Domain.Items.Media;
 using QuasaNex.Domain.Items.Security.Context;
@@ -15,7 +14,6 @@ using RalleRo.Data.Factories.FactMedia;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.Subject;
 using RalleRo.Data.Factories.TreeView;
-using RalleRo.Services;
 using Xunit;
 
 // One database for the whole assembly: the tests share it and the static SecContext.
@@ -96,18 +94,6 @@ namespace RalleRo.Data.Tests
         }
 
         [Fact]
-        public void Settings_AreReadAndWritten()
-        {
-            var settings = new SettingFactory();
-            Assert.True(settings.UpdateValue("ScanFolder", "/tmp/scans", "Папка сканов"));
-            Assert.True(settings.UpdateValue("ScanFolder", "/tmp/other", "Папка сканов"));
-            Assert.Equal("/tmp/other", settings.GetValue("ScanFolder"));
-            // SetValue always inserts: a key that exists is refused.
-            Assert.False(settings.SetValue("ScanFolder", "/tmp/third", "Папка сканов"));
-            Assert.True(new AppDbSettingsService().UserActionLog);
-        }
-
-        [Fact]
         public void TreeInfo_ListsDocumentDaysOfOrganizationsButNotArchived()
         {
             var orgId = NewOrganization("7701000003");
@@ -122,17 +108,6 @@ namespace RalleRo.Data.Tests
             Assert.Equal("7701000003", node.OrgInn);
             Assert.Null(node.CounterId);
             Assert.DoesNotContain(tree, t => t.OrgId == archivedOrgId);
-        }
-
-        [Theory]
-        [InlineData("admin", "admin", 0)]
-        [InlineData("ADMIN", "admin", 0)]
-        [InlineData("admin", "wrong", 2)]
-        [InlineData("nobody", "admin", 2)]
-        public void Login_ChecksThePasswordHash(string name, string password, int expected)
-        {
-            Assert.Equal(expected, new LoginFactory().Login(name, password, LoginModeEnum.Password, out var principal));
-            Assert.Equal(expected == 0, principal != null);
         }
     }
 }

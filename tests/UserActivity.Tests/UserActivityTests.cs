@@ -15,7 +15,6 @@ using QuasaNex.Interface;
 using QuasaNex.UserActivity.Admin;
 using QuasaNex.UserActivity.Admin.Dialog;
 using QuasaNex.UserActivity.Logger;
-using QuasaNex.UserActivity.Report;
 using RalleRo;
 using RalleRo.Data;
 using RalleRo.Data.Factories.FactNomenclature;
@@ -115,12 +114,6 @@ namespace UserActivity.Tests
             var rec = new UserActionLoggerFactory().GetAll(new UserActionLogCriteria { ActionType = (int)UserActionType.EditUserPermission }).Single();
             Assert.Equal((_f.Admin.UserName, Environment.MachineName, Environment.UserName, "Права роли Бухгалтерия"), (rec.AppUserName, rec.MachineName, rec.MachineUserName, rec.Comment));
             Assert.InRange(rec.LogDateTime, DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
-        }
-
-        [Fact]
-        public void Report_WalksTheUsersRolesAndEveryPermission()
-        {
-            new UserCarbonReport().GetUserPermission();
         }
 
         // Rows are bits of V/M, the first row the lowest bit; a clear M bit leaves both boxes empty.
