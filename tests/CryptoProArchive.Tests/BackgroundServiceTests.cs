@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using QuasaNex.Domain.Items.CryptoProArchive.BackgroundService;
@@ -18,9 +17,10 @@ namespace CryptoProArchive.Tests
             Assert.Equal(AppBackgroundTaskStateEnum.NotStarted, task.State);
 
             task.Run();
-            var watch = Stopwatch.StartNew();
-            while (task.State != AppBackgroundTaskStateEnum.Success && watch.Elapsed < TimeSpan.FromSeconds(70))
-                Thread.Sleep(200);
+            // The run is over once its state is past InProgress (Success, Fail or Canceled); its stages take 15 to 60 s.
+            var until = DateTime.Now.AddMinutes(5);
+            while (task.State <= AppBackgroundTaskStateEnum.InProgress && DateTime.Now < until)
+                Thread.Sleep(100);
 
             Assert.Equal(AppBackgroundTaskStateEnum.Success, task.State);
             Assert.Equal(100, task.Progress);

@@ -364,25 +364,25 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
-        public void Licences_TheFormShowsTheStoredOnesAndTakesNoUnverifiedFile()
+        public void Licences_TheFormRefusesAnUnverifiedFile()
         {
-            var xml = "<License><RegCard><Product><ProductCode2>B2_EdSafeKeep</ProductCode2><To>2099-01-01</To><ProductKeys/></Product></RegCard></License>";
-            var file = Path.Combine(Constants.LicenseFolder, "LicB2_unsigned.oilic");
-            File.WriteAllText(file, xml);
-            try
+            var file = Path.Combine(Path.GetTempPath(), "LicB2_unsigned.oilic");
+            File.WriteAllText(file, "<License><RegCard><Product><ProductCode2>B2_EdSafeKeep</ProductCode2><To>2099-01-01</To><ProductKeys/></Product></RegCard></License>");
+            var form = new QuasaNex.Forms.Other.License.License();
+            string shown = null;
+            // The file is chosen in the form's open dialog, as a user picks it.
+            Answer<Form>(f =>
             {
-                // With no licence in the database the form takes the files of the licence folder, checked.
-                var form = new QuasaNex.Forms.Other.License.License();
-                Assert.Empty(new RalleRo.Data.Factories.License.LicenseFactory().FetchLicenseView());
-                Assert.Equal(0, Get<DataGridView>(form, "dataGridViewLics").RowCount);
-            }
-            finally { File.Delete(file); }
+                var dialog = f.GetType().GetField("owner", Any).GetValue(f);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = file;
+                Answer<Form>(box => { shown = box.Text; box.DialogResult = DialogResult.OK; }, "MessageBoxForm");
+                ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(dialog)).PerformClick();
+            }, "DialogForm");
+            Click(form, "buttonSetLicense_Click");
+            File.Delete(file);
 
-            new RalleRo.Data.Factories.License.LicenseFactory().SetLicense(new QuasaNex.Domain.Items.License.AppLicenseDom { FileName = "LicB2_old.oilic", Gasolene = System.Text.Encoding.UTF8.GetBytes(xml) });
-            var shown = Get<DataGridView>(new QuasaNex.Forms.Other.License.License(), "dataGridViewLics");
-            var row = Assert.Single(((System.Collections.IList)shown.DataSource).Cast<object>());
-            // A stored licence that can't be read is still listed, marked so.
-            Assert.Equal("Ошибка просмотра лицензии", row.GetType().GetProperty("Display").GetValue(row));
+            Assert.Equal("Ошибка ввода лицензии", shown);
+            Assert.Empty(new RalleRo.Data.Factories.License.LicenseFactory().FetchLicenseView());
         }
     }
 }

@@ -17,21 +17,24 @@ namespace QuasaNex.Tests
     [Collection("main")]
     public class StartTests
     {
+        /// <summary>The login form as the start shows it when the database asks for authorization, answered as a user would.</summary>
         [Fact]
         public void Login_RefusesAWrongPassword_AndSignsInWithTheRightOne()
         {
             using (var form = new LoginForm())
             {
+                form.Show();
                 var boxes = form.Controls.OfType<TextBox>().ToArray();
                 form.Controls.OfType<RadioButton>().First(r => r.Text == "По паролю").Checked = true;
-                boxes[0].Text = "admin";
+                boxes[0].Text = "ADMIN";
                 boxes[1].Text = "не тот";
-                form.TryLogin();
-                Assert.False(form.IsSuccess);
-                Assert.Equal("Неверное имя пользователя или пароль.", form.Error);
+                form.AcceptButton.PerformClick();
+                Assert.True(form.Visible);
+                Assert.Contains(form.Controls.OfType<Label>(), l => l.Text == "Неверное имя пользователя или пароль.");
 
                 boxes[1].Text = "admin";
-                form.TryLogin();
+                form.AcceptButton.PerformClick();
+                Assert.False(form.Visible);
                 Assert.True(form.IsSuccess);
                 Assert.Equal("admin", SecContext.Obj.CurrentUser.UserName);
             }
