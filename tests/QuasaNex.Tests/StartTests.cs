@@ -56,8 +56,7 @@ namespace QuasaNex.Tests
             var domain = AppDomain.CreateDomain("QuasaNex", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
-                domain.DoCallBack(AnswerTheStart);
-                domain.ExecuteAssembly(typeof(MainForm).Assembly.Location);
+                Ui.RunProgram(domain, AnswerTheStart);
                 var dialogs = (string[])domain.GetData("dialogs");
                 var tree = (string[])domain.GetData("tree");
 

@@ -74,5 +74,24 @@ namespace QuasaNex.Tests
             }
             return texts;
         }
+
+        /// <summary>
+        /// Runs answer (which sets the timers that answer the program's windows) and then QuasaNex.exe's Main in the domain,
+        /// on a thread of their own: under Mono the program's named mutex stays taken while the thread that ran Main lives,
+        /// and a second start in the same process would find the program running.
+        /// </summary>
+        public static void RunProgram(AppDomain domain, CrossAppDomainDelegate answer)
+        {
+            Exception error = null;
+            var thread = new System.Threading.Thread(() =>
+            {
+                try { domain.DoCallBack(answer); domain.ExecuteAssembly(typeof(MainForm).Assembly.Location); }
+                catch (Exception e) { error = e; }
+            });
+            thread.SetApartmentState(System.Threading.ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (error != null) throw error;
+        }
     }
 }
