@@ -129,14 +129,19 @@ namespace QuasaNex.Tests
                 Assert.Equal(2, files.Count);
                 Assert.Equal("order.txt", ((TextBox)card.GetType().GetField("textBoxName", Any).GetValue(card)).Text);
 
-                // "Выгрузить": the files go to the chosen folder; the document has no portfolio scheme.
+                // "Выгрузить" → "Выделенные файлы": the selected file goes to the chosen folder; the document has no portfolio scheme.
                 var target = Folder();
-                var download = new DownloadFiles(null, (MediaList)card.GetType().GetField("mediaList", Any).GetValue(card));
-                typeof(DownloadFiles).GetProperty("TargetDirectory", Any).SetValue(download, target);
-                var answered = false;
-                Answer<Form>(f => { f.DialogResult = DialogResult.No; answered = true; }, "MessageBoxForm");
-                typeof(DownloadFiles).GetMethod("ButtonAction_Click", Any).Invoke(download, new object[] { null, EventArgs.Empty });
-                Pump(() => answered, seconds: 30);
+                var grid = Get<DataGridView>(card, "dataGridViewFiles");
+                grid.ClearSelection();
+                grid.Rows[files.Cast<MediaRow>().ToList().FindIndex(m => m.FileName == "order.txt")].Selected = true;
+                Answer<DownloadFiles>(d =>
+                {
+                    typeof(DownloadFiles).GetProperty("TargetDirectory", Any).SetValue(d, target);
+                    Answer<Form>(f => { f.DialogResult = DialogResult.No; d.Close(); }, "MessageBoxForm");
+                    Click(d, "ButtonAction_Click");
+                });
+                Get<ToolStripMenuItem>(card, "toolStripMenuItemSelected").PerformClick();
+                Assert.Equal(new[] { "order.txt" }, Directory.GetFiles(target).Select(Path.GetFileName));
                 Assert.Equal(File.ReadAllBytes(docs[id].FullName), File.ReadAllBytes(Path.Combine(target, "order.txt")));
 
                 string report = null;

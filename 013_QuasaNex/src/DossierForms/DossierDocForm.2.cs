@@ -412,6 +412,7 @@ namespace QuasaNex.DossierForms
                     itemsForPrint.Add((MediaRow)mediaListBindingSource[item.Index]);
                 }
             }
+            new DownloadFiles(DossierRow.Scheme, itemsForPrint).ShowDialog();
         }
 
         private void dateTimePickerEnd_KeyDown(object sender, KeyEventArgs e)
