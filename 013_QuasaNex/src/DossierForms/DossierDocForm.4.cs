@@ -649,6 +649,7 @@ namespace QuasaNex.DossierForms
             try
             {
                 ServiceLocator.Container.Resolve<ITagDocumentService>().ShowTagsForm(DossierRow.Id);
+                GetTagData();
             }
             catch (Exception ex)
             {

@@ -657,8 +657,8 @@ namespace QuasaNex.DossierForms
         private void GetTagData()
         {
             // The empty string is passed through to GetAllTagRelDoc unchanged. Rows are sorted by
-            // tag name.
-            bindingSourceTag.DataSource =  new TagFactory().GetAllTagRelDoc(DossierRow.Id, "").OrderBy(o=>o.TagName);
+            // tag name into a list, which the binding can read again (a sorted query can't be reset).
+            bindingSourceTag.DataSource =  new TagFactory().GetAllTagRelDoc(DossierRow.Id, "").OrderBy(o=>o.TagName).ToList();
         }
 
        
