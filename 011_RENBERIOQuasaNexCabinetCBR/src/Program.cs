@@ -10,8 +10,8 @@ namespace RENBERIO.QuasaNex.CabinetCBR
         [STAThread]
         static void Main()
         {
-            // No onSendMessage is set here, so getAllMessages output is dropped.
             Reglament reglament = new Reglament(Utils.dbgGetSettings());
+            reglament.onSendMessage = Console.WriteLine;
             reglament.getAllMessages();
         }
     }

@@ -60,10 +60,12 @@ public class CabinetCbrTests : IClassFixture<CabinetFixture>
     [Fact]
     public void Program_lists_all_messages_of_the_cabinet()
     {
-        typeof(Reglament).Assembly.EntryPoint.Invoke(null, null);
-        var lines = new List<object>();
-        new Reglament(Utils.dbgGetSettings()) { onSendMessage = lines.Add }.getAllMessages();
-        Assert.Equal(new object[] { A, "  № 16-2-4-2/31 Письмо", B, "  Отчёт 0409101" }, lines);
+        // The built program, started as the README shows, with the tests' settings (its config copied by the project).
+        var program = Process.Start(new ProcessStartInfo("mono", "RENBERIO.QuasaNex.CabinetCBR.exe")
+            { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory });
+        var lines = program.StandardOutput.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        program.WaitForExit();
+        Assert.Equal(new[] { A, "  № 16-2-4-2/31 Письмо", B, "  Отчёт 0409101" }, lines);
     }
 
     [Fact]
