@@ -84,17 +84,23 @@ namespace QuasaNex.Tests
         public void OrganizationCard_KeepsAWrongInnOpenAndAddsNothing()
         {
             var form = new OrganizationForm(OrgFormOpenMode.EditCounteragent, "", false);
+            string error = null;
             Answer<OrganizationEditForm>(f =>
             {
-                Get<TextBox>(f, "textBoxInn").Text = "7736207544";
+                Get<TextBox>(f, "textBoxInn").Text = "1234567890";
                 Get<TextBox>(f, "textBoxFullName").Text = "ООО \"Ошибка\"";
+                // The card still open once the click is done shows the INN's error; then the user cancels.
+                Answer<OrganizationEditForm>(open =>
+                {
+                    error = Get<ErrorProvider>(open, "errorProvider1").GetError(Get<TextBox>(open, "textBoxInn"));
+                    Get<Button>(open, "buttonCancel").PerformClick();
+                });
                 Get<Button>(f, "buttonApply").PerformClick();
-                Assert.True(f.Visible);
-                f.DialogResult = DialogResult.Cancel;
             });
             Click(form, "tsbAdd_Click");
 
-            Assert.Null(new SubjectFactory().GetSubjectRow("7736207544", null));
+            Assert.Equal("Некорректный ИНН", error);
+            Assert.Null(new SubjectFactory().GetSubjectRow("1234567890", null));
         }
     
         static ToolStripItem Tool(Control container, string text) =>

@@ -255,7 +255,6 @@ namespace QuasaNex.NsiForms
       // 
       // buttonApply
       // 
-      this.buttonApply.DialogResult = System.Windows.Forms.DialogResult.OK;
       this.buttonApply.Location = new System.Drawing.Point(558, 8);
       this.buttonApply.Name = "buttonApply";
       this.buttonApply.Size = new System.Drawing.Size(75, 23);

@@ -119,8 +119,8 @@ namespace QuasaNex.NsiForms
 
     private void buttonApply_Click(object sender, EventArgs e)
     {
-      // buttonApply has DialogResult.OK, so the dialog would close on click. Setting None keeps it
-      // open when any field fails validation.
+      // The dialog closes with OK only here, once the fields pass validation, so a field that
+      // fails keeps it open with its error shown.
       if (!ValidateChildren())
       {
         DialogResult = DialogResult.None;
@@ -131,8 +131,9 @@ namespace QuasaNex.NsiForms
       if (string.IsNullOrEmpty(Row.Inn) && string.IsNullOrEmpty(Row.Kpp))
       {
         if (MessageBox.Show("Не указаны ИНН и КПП добавляемой организации / ИП. Продолжить сохранение в справочник?", "Не указаны сведения", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
-          DialogResult = DialogResult.None;
+          return;
       }
+      DialogResult = DialogResult.OK;
     }
 
     /// <summary>Заполнение карточки сведениями из ЕГРЮЛ</summary>
