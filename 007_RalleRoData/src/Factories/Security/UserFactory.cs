@@ -246,6 +246,7 @@ namespace RalleRo.Data.Factories.Security
                 var item = new UserInfo();
                 item.UserId = userDto.ID;
                 item.UserName = userDto.UserName;
+                item.Type = (UserType)userDto.UserType;
                 item.Fio = (userDto.LastName + " " + userDto.FirstName + " "
                              + userDto.PatrName).Trim();
                 item.Comment = userDto.Comment;
