@@ -369,6 +369,7 @@ namespace QuasaNex.DossierForms
                 else
                     return;
             }
+            new DownloadFiles(KiasRow.Scheme, selectedMedia).ShowDialog();
         }
 
         private void dateTimePickerEnd_ValueChanged(object sender, EventArgs e)

@@ -345,7 +345,7 @@ namespace QuasaNex.DossierForms
 
         private void GetTagData()
         {
-            bindingSourceTag.DataSource = new TagFactory().GetAllTagRelDoc(KiasRow.FlowId, "").OrderBy(o => o.TagName);
+            bindingSourceTag.DataSource = new TagFactory().GetAllTagRelDoc(KiasRow.FlowId, "").OrderBy(o => o.TagName).ToList();
         }
 
 
