@@ -705,9 +705,9 @@ namespace SqlServerManager
             }
             catch (Exception ex)
             {
-                // An exception with this HResult is taken as "no version recorded", so the upgrade
+                // A SQL "invalid object name" error is taken as "no version recorded", so the upgrade
                 // starts from 1.0.0.0. Any other error is rethrown.
-                if (ex.HResult == -2146232060)
+                if ((ex as SqlException)?.Number == 208)
                 {
                     verFrom = "1.0.0.0";
                 }
@@ -881,7 +881,7 @@ namespace SqlServerManager
         {
             // Matches the database itself and any database named "<name>_…". The '!' escape makes
             // '_' literal, so "Arch" matches "Arch" and "Arch_FT" but not "ArchX".
-            String sqlGetDbList = "select name from sys.databases where name = @db_name or name like @db_name + '!_%' escape '!'";
+            String sqlGetDbList = "select name from sys.databases where name = @db_name or name like REPLACE(REPLACE(REPLACE(REPLACE(@db_name, '!', '!!'), '%', '!%'), '_', '!_'), '[', '![') + '!_%' escape '!'";
             try
             {
                 SqlCommand cmdDbList = new SqlCommand(sqlGetDbList, _connection);
