@@ -100,7 +100,13 @@ namespace TextReader
                     Excel.Range range = worksheet.UsedRange;  //Получить коллекцию ячеек
                     // Value2 of a multi-cell range is a 1-based object[,], so both loops start at
                     // 1.
-                    object[,] datas = (object[,])range.Value2;
+                    object value2 = range.Value2;
+                    object[,] datas = value2 as object[,];
+                    if (datas == null)
+                    {
+                        excelSrt += Convert.ToString(value2) + " ";
+                        continue;
+                    }
                     int num_row = range.Rows.Count;
                     int num_column = range.Columns.Count;
                     for (int i = 1; i <= num_row; i++)
@@ -130,6 +136,14 @@ namespace TextReader
             {
                 // Partial text from sheets read before the failure is still returned.
                 _logger.Error(ex);
+                if (workBook != null)
+                {
+                    workBook.Close(false, Type.Missing, Type.Missing);
+                }
+                if (excelApp != null)
+                {
+                    excelApp.Quit();
+                }
             }
             return excelSrt;
         }
@@ -145,46 +159,53 @@ namespace TextReader
             Word.WdSaveFormat format = Word.WdSaveFormat.wdFormatXMLDocument;
 
             DirectoryInfo dirInfo = new DirectoryInfo(folder);
-            foreach (FileInfo fileInfo in dirInfo.GetFiles("*.doc", SearchOption.AllDirectories))
+            try
             {
-                // On Windows a three-letter pattern such as "*.doc" also matches ".docx", so the
-                // extension is checked again.
-                if (fileInfo.Extension.ToLower() == ".doc")
+                foreach (FileInfo fileInfo in dirInfo.GetFiles("*.doc", SearchOption.AllDirectories))
                 {
-                    string FileName = fileInfo.FullName;
-                    string outFileName = fileInfo.FullName.ToLower().Replace(".doc", ".docx");
+                    // On Windows a three-letter pattern such as "*.doc" also matches ".docx", so the
+                    // extension is checked again.
+                    if (fileInfo.Extension.ToLower() == ".doc")
+                    {
+                        string FileName = fileInfo.FullName;
+                        string outFileName = fileInfo.FullName.ToLower().Replace(".doc", ".docx");
 
-                    object missingValue = Type.Missing;
+                        object missingValue = Type.Missing;
 
-                    object file = FileName;
-                    //通过文档对象打开文档
-                    Word._Document document = app.Documents.Open(ref file, ref missingValue, ref missingValue,
-                        ref missingValue, ref missingValue, ref missingValue,
-                        ref missingValue, ref missingValue, ref missingValue, ref missingValue,
-                        ref missingValue, ref missingValue, ref missingValue, ref missingValue,
-                        ref missingValue, ref missingValue);
+                        object file = FileName;
+                        //通过文档对象打开文档
+                        Word._Document document = app.Documents.Open(ref file, ref missingValue, ref missingValue,
+                            ref missingValue, ref missingValue, ref missingValue,
+                            ref missingValue, ref missingValue, ref missingValue, ref missingValue,
+                            ref missingValue, ref missingValue, ref missingValue, ref missingValue,
+                            ref missingValue, ref missingValue);
 
-                    // Upgrades the document out of compatibility mode before saving in the newer
-                    // format.
-                    document.Convert();
+                        // Upgrades the document out of compatibility mode before saving in the newer
+                        // format.
+                        document.Convert();
 
-                    //A document / wordPad转化格式
+                        //A document / wordPad转化格式
 
-                    object outFile = outFileName;
-                    object saveFormat = format;
-                    document.SaveAs(ref outFile, ref saveFormat, ref missingValue, ref missingValue,
-                        ref missingValue, ref missingValue, ref missingValue, ref missingValue,
-                        ref missingValue, ref missingValue, ref missingValue, ref missingValue,
-                        ref missingValue, ref missingValue, ref missingValue, ref missingValue);
-                    object savechanges = missingValue;
-                    document.Close(ref savechanges, ref missingValue, ref missingValue);
+                        object outFile = outFileName;
+                        object saveFormat = format;
+                        document.SaveAs(ref outFile, ref saveFormat, ref missingValue, ref missingValue,
+                            ref missingValue, ref missingValue, ref missingValue, ref missingValue,
+                            ref missingValue, ref missingValue, ref missingValue, ref missingValue,
+                            ref missingValue, ref missingValue, ref missingValue, ref missingValue);
+                        object savechanges = missingValue;
+                        document.Close(ref savechanges, ref missingValue, ref missingValue);
+                    }
                 }
             }
-
-            //结束Word进程
-            object quitMissing = Type.Missing;
-            app.Quit(ref quitMissing, ref quitMissing, ref quitMissing);
-            app = null;
+            finally
+            {
+                //结束Word进程
+                // Documents left open by a failure are closed unsaved.
+                object doNotSaveChanges = false;
+                object quitMissing = Type.Missing;
+                app.Quit(ref doNotSaveChanges, ref quitMissing, ref quitMissing);
+                app = null;
+            }
         }
     }
 }
