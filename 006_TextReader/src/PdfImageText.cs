@@ -208,11 +208,10 @@ namespace TextReader
         {
             try
             {
-                // Runs recognition on Проверка.jpg beside the assembly and discards the recognized
-                // text.
+                // Runs recognition on Проверка.jpg beside the assembly and treats an empty
+                // result as a failure.
                 string file = System.IO.Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Проверка.jpg");
-                ReadOcr(file);
-                return true;
+                return !string.IsNullOrEmpty(ReadOcr(file));
             }
             catch (Exception ex)
             {
