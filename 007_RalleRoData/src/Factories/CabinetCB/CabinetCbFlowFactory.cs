@@ -243,6 +243,8 @@ namespace RalleRo.Data.Factories.CabinetCB
             var f = findCabinetCBFileByParentId(ParentIdFile, docFlowId, ReceiptId);
             if (f != null)
             {
+                var review = getReviewCabinetCB(docFlowId);
+                nfo = new ReviewFileInfo(review, f.Receipts_Id.HasValue ? new ReviewReceipt(review) { Id = f.Receipts_Id.Value } : null);
                 updateReviewFileInfo(f, nfo);
             }
             return nfo;
@@ -521,6 +523,8 @@ namespace RalleRo.Data.Factories.CabinetCB
             using (var dbCtx = DbContextBuilder.Build())
             {
                 var docFlow = dbCtx.DocFlow.OfType<DocFlow_CabinetCB>().FirstOrDefault(f => flowId == f.Id);
+                if (docFlow == null)
+                    return false;
                 if (docFlow != null)
                 {
                     // Exchanges whose CorrelationId equals this exchange's LK_CB_DocFlowId are
