@@ -61,13 +61,13 @@ namespace RalleRo.Data.Factories.Db
             {
                 using (var context = DbContextBuilder.Build())
                 {
-                    // The fourth column reuses the alias Collation, and only the first three are
+                    // The fourth column has its own alias, and only the first three are
                     // mapped onto SQlServerInstance.
                     string query = @"SELECT
                                         SERVERPROPERTY('Edition')           as Edition,
                                         SERVERPROPERTY('ProductVersion')    as ProductVersion,
                                         SERVERPROPERTY('Collation')         as Collation,
-                                        SERVERPROPERTY('InstanceDefaultDataPath')         as Collation;";
+                                        SERVERPROPERTY('InstanceDefaultDataPath')         as InstanceDefaultDataPath;";
 
                     var result = context.Database.SqlQuery<SQlServerInstance>(query).FirstOrDefault();
 
