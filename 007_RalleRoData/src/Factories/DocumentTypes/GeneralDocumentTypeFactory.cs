@@ -85,7 +85,7 @@ namespace RalleRo.Data.Factories.DocumentTypes
                         return false;
                     }
 
-                    var docref = db.DocTypesGeneral.Any(a => a.ParentId == id || !string.IsNullOrEmpty(a.OuterHandbook));
+                    var docref = db.DocTypesGeneral.Any(a => a.ParentId == id || (a.Id == id && !string.IsNullOrEmpty(a.OuterHandbook)));
                     if (docref)
                     {
                         errorText = "На указанный тип документов есть ссылки со стороны других типов.";
