@@ -62,10 +62,12 @@ namespace RalleRo.Data.Factories.FactAssociationDocFlow
             {
                 try
                 {
-                    // The association is found by its base DocFlowId, not by assoc.Id; only the
-                    // first match is used if several share it.
-                    var row = context.AssociationDocFlow.Include(x => x.AssociationDocFlowRel)
-                        .FirstOrDefault(w => w.DocFlowId == assoc.DocFlowId);
+                    // The association is found by its base DocFlowId, or by assoc.Id when it has no
+                    // base document; only the first match is used if several share a DocFlowId.
+                    var query = context.AssociationDocFlow.Include(x => x.AssociationDocFlowRel);
+                    var row = assoc.DocFlowId == null
+                        ? query.FirstOrDefault(w => w.Id == assoc.Id)
+                        : query.FirstOrDefault(w => w.DocFlowId == assoc.DocFlowId);
                     if (row == null) return false;
                     // Links are only appended: existing links are kept and duplicates of an
                     // already linked DocFlowId are added again, not merged.
