@@ -113,10 +113,12 @@ namespace RalleRo.Data.Factories.FactAssociationDocFlow
             {
                 using (var db = DbContextBuilder.Build())
                 {
-                    // Removing the given links is independent of baseDocId: links of those
-                    // documents are removed from every association, not just this one.
+                    // Only the links of those documents under the association of baseDocId are
+                    // removed; links in other associations stay.
                     var assoc = db.AssociationDocFlow.Include(x => x.AssociationDocFlowRel).FirstOrDefault(f => f.DocFlowId == baseDocId);
-                    var assocDocFlowRel = db.AssociationDocFlowRel.Where(w => assocDocIds.Contains(w.DocFlowId));
+                    var assocDocFlowRel = assoc == null
+                        ? new List<AssociationDocFlowRel>()
+                        : assoc.AssociationDocFlowRel.Where(w => assocDocIds.Contains(w.DocFlowId)).ToList();
                     db.AssociationDocFlowRel.RemoveRange(assocDocFlowRel);
                     // The count uses the links loaded before the removal, so an association whose
                     // links were all just removed is kept until a later call.
