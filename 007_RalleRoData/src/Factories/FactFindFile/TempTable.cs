@@ -82,9 +82,9 @@ namespace RalleRo.Data.Factories.FactFindFile
                     table.Rows.Add(i);
                 }
         
-                // Built from the connection string, the bulk copy opens a new session, and a #
-                // temp table made on the first connection is local to that session.
-                using (var bulkCopy = new SqlBulkCopy(db.Database.Connection.ConnectionString))
+                // Built on the open connection, the bulk copy shares its session, and a #
+                // temp table made on that connection is local to that session.
+                using (var bulkCopy = new SqlBulkCopy((SqlConnection)db.Database.Connection))
                 {
                     bulkCopy.DestinationTableName = tempTableName;
                     bulkCopy.WriteToServer(table);
