@@ -33,11 +33,10 @@ namespace RalleRo.Data.Factories.FactFlows
                 using (SafeKeepEntities db = DbContextBuilder.Build())
                 {
 
-                    // Intersect keeps a name only when the same id is both a DiadocFlow whose
-                    // Title equals a ScanFlow Name. An id belongs to a single subtype, so docName
-                    // is normally null here.
+                    // Concat takes the DiadocFlow Title or the ScanFlow Name for the id. An id
+                    // belongs to a single subtype, so at most one name is found.
                     string docName = (from f in db.DocFlow.OfType<DiadocFlow>().Where(f => f.Id == id) select f.Title)
-                                 .Intersect(from f in db.DocFlow.OfType<ScanFlow>().Where(f => f.Id == id) select f.Name).FirstOrDefault();
+                                 .Concat(from f in db.DocFlow.OfType<ScanFlow>().Where(f => f.Id == id) select f.Name).FirstOrDefault();
                     
 
                     UploadData res = new UploadData() 
@@ -139,11 +138,10 @@ namespace RalleRo.Data.Factories.FactFlows
                    .Include(i => i.Subjects1)
                    .Select(doc => new { doc.Id, doc.DocFlowDate, doc.FlowType, doc.OrganiztionId, doc.CounteragentId, type = doc.DocType, typeInt = 0, dep = doc.DepartmentId, depId = 0, counterName = doc.Subjects1.Short_Name });
 
-                // DocTypeGenId.Value is read inside the SQL projection. A null type id here can
-                // fail when the results are materialised, rather than giving 0.
+                // DocTypeGenId is read inside the SQL projection. A null type id here gives 0.
                 var query3 = db.DocFlow.OfType<ScanFlow>()
                    .Include(i => i.Subjects1)
-                   .Select(doc => new { doc.Id, doc.DocFlowDate, doc.FlowType, doc.OrganiztionId, doc.CounteragentId, type = "0", typeInt = doc.DocTypeGenId.Value, dep = "0", depId = doc.DepartamentId ?? 0, counterName = doc.Subjects1.Short_Name });
+                   .Select(doc => new { doc.Id, doc.DocFlowDate, doc.FlowType, doc.OrganiztionId, doc.CounteragentId, type = "0", typeInt = doc.DocTypeGenId ?? 0, dep = "0", depId = doc.DepartamentId ?? 0, counterName = doc.Subjects1.Short_Name });
 
                 var query4 = db.DocFlow.OfType<KiasDocument>()
                   .Include(i => i.Subjects1)
