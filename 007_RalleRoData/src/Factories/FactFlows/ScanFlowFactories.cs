@@ -64,7 +64,10 @@ namespace RalleRo.Data.Factories.FactFlows
 						// The file is saved through a separate context after the record is
 						// committed, so a failure here leaves the record without its file, and the
 						// caught error still leaves the result at 0.
-						CreateScanFlowMedia(flow.Id, media);
+						if (CreateScanFlowMedia(flow.Id, media) == 0)
+						{
+							return result;
+						}
 					}
 
 					result = flow.Id;
