@@ -257,7 +257,7 @@ namespace RalleRo.Data.Factories.FactFlows
                         DocDate = doc.DocDate,
                         DocTypeId = doc.DocTypeGenId,
                         DocTypeName = doc.DocTypesGeneral.Name,
-                        Direction = (ScanDocumentDirection)Enum.Parse(typeof(ScanDocumentDirection), doc.Direction),
+                        Direction = (ScanDocumentDirection)Enum.Parse(typeof(ScanDocumentDirection), doc.Direction ?? "None"),
                         Verification = doc.Verification,
                         StorageDate = doc.StorageDate,
                         LoadDate = doc.LoadDate.Value,
