@@ -471,8 +471,8 @@ namespace RalleRo.Data.Factories.FactMedia
 
                 if (!String.IsNullOrEmpty(parseKnd?.Knd))
                 {
-                    // If the Knd code is not in KndDocument, the default pair gives a null Value,
-                    // and reading Item1 from it throws here.
+                    // If the Knd code is not in KndDocument, the default pair's tuple Item1 is null,
+                    // so the name part is null.
                     result = FnsDocData.KndDocument.FirstOrDefault(f => f.Key == parseKnd.Knd).Value.Item1;
                     if (!String.IsNullOrEmpty(parseKnd.Period))
                     {
