@@ -27,7 +27,7 @@ namespace RalleRo.Data.Factories.FactMedia
         /// <summary>
         /// Показывать файлы без встроенной подписи
         /// </summary>
-        NoNativeSignature = 3,
+        NoNativeSignature = 1 << 2,
 
         /// <summary>
         /// Печатная форма документа
