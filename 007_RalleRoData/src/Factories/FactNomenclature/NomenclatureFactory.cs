@@ -655,7 +655,7 @@ namespace RalleRo.Data.Factories.FactNomenclature
         }
 
         /// <summary>
-        /// Errors are swallowed, and an unknown id does nothing. The caller gets no sign of either.
+        /// Errors are logged, not thrown, and an unknown id does nothing. The caller gets no sign of either.
         /// </summary>
         public void SetFillingRules(int nomencId, string rules)
         {
@@ -672,8 +672,9 @@ namespace RalleRo.Data.Factories.FactNomenclature
 
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Logger.Error(e);
             }
         }
 
