@@ -225,12 +225,12 @@ namespace RalleRo.Data.Factories.FactNomenclature
         {
             using (var db = RalleRo.Data.DbContextBuilder.Build())
             {
-                // Only the first filing found for this entry is removed, even when several
+                // Every filing found for this entry is removed, even when several
                 // documents are filed under it.
-                var story = db.NomenclatureStory.FirstOrDefault(f => f.NomenclatureId == nomencId);
+                var story = db.NomenclatureStory.Where(f => f.NomenclatureId == nomencId);
                 if (story != null)
                 {
-                    db.NomenclatureStory.Remove(story);
+                    db.NomenclatureStory.RemoveRange(story);
                 }
 
                 var objfolders = db.ObjectFolders.Include(i => i.ObjectDocs)
