@@ -200,10 +200,10 @@ namespace RalleRo.Data.Factories.FactSchemes
                 var subjToSh = new SubjectFactory();
                 foreach (var node in nodes)
                 {
-                    // The rights check uses node.Value, so it needs MasterId to be non-null.
+                    // A null MasterId is checked as organisation 0.
                     if (!SecContext.Obj.IsGrantForOrg(
-                        QuasaNex.Domain.Items.Security.Perm.Enums.OrgPermissions.SchemeView, node.Value)) continue;
-                    retValue.Add((node.Value, subjToSh.SubjectInfo(node.Value).TrimOrgPrefix()));
+                        QuasaNex.Domain.Items.Security.Perm.Enums.OrgPermissions.SchemeView, node ?? 0)) continue;
+                    retValue.Add((node ?? 0, subjToSh.SubjectInfo(node ?? 0).TrimOrgPrefix()));
                 }
             }
             return retValue;
