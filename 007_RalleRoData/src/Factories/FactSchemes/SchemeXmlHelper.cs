@@ -20,8 +20,8 @@ namespace RalleRo.Data.Factories.FactSchemes
         public SchemeXmlHelper(string scheme)
         {
             Scheme = scheme;
-            // A parse failure leaves xDoc null; the count, ids and remove methods then return
-            // their empty result instead of throwing.
+            // A parse failure leaves xDoc null; the count and ids methods then return their
+            // empty result and the remove method the scheme unchanged, instead of throwing.
             InitXml();
         }
 
@@ -81,7 +81,7 @@ namespace RalleRo.Data.Factories.FactSchemes
                 // makes long.Parse throw here.
                 xDoc.Root.Descendants("File").Where(w => ids.Contains(long.Parse(w.Value))).Remove();
             }
-            return xDoc.ToString();
+            return xDoc?.ToString() ?? Scheme;
         }
 
         private static void setAttribValue(XElement xe, string name, string value, bool required = false)
