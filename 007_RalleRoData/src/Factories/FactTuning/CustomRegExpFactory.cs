@@ -78,13 +78,13 @@ namespace RalleRo.Data.Factories.FactTuning
             {
                 db.CustomRegExps.ToList().ForEach(f =>
                 {
-                    // IsDefault is not copied into the row, so it is left at the default value of
-                    // its type.
+                    // IsDefault is copied into the row along with the other columns.
                     result.Add(new CustomRegExpRow()
                     {
                         Id = f.Id,
                         Name = f.Name,
                         RegExp = f.RegExp,
+                        IsDefault = f.IsDefault,
                         Target = (TargetCase)f.Target,
                         UserId = f.UserId,
                         AdditionalTerms = f.AdditionalTerms
