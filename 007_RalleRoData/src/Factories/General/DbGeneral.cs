@@ -131,12 +131,10 @@ namespace RalleRo.Data.Factories.General
             }
             catch (Exception ex)
             {
-                // On failure an empty GrantedEntity with null arrays and false flags is returned
-                // and then cached for the full 10 minutes.
+                // On failure the error is logged and rethrown, so nothing is cached.
                 LogManager.GetCurrentClassLogger().Error(ex);
+                throw;
             }
-
-            return new GrantedEntity();
         }
     }
 
