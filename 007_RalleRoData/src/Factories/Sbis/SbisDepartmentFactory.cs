@@ -24,7 +24,7 @@ namespace RalleRo.Data.Factories.Sbis
             try
             {
                 // Presence is decided by the SubjectId and InnerId pair, not by Id; the update
-                // step then looks the row up by Id instead.
+                // step looks the row up by the same pair.
                 var res = ExistsSbisDepartment(dep);
 
                 // Only the two known presence values lead to a write; any other value leaves
@@ -69,7 +69,7 @@ namespace RalleRo.Data.Factories.Sbis
                 // A missing row yields false with no change; SaveChanges returns 0 when Name and
                 // Code already equal the stored values, so an unchanged department also reports
                 // false.
-                var depReal = _db.SbisDepartment.FirstOrDefault(p => p.Id == dep.Id);
+                var depReal = _db.SbisDepartment.FirstOrDefault(p => p.SubjectId == dep.SubjectId && p.InnerId == dep.InnerId);
                 if (depReal != null)
                 {
                     depReal.Name = dep.Name;
