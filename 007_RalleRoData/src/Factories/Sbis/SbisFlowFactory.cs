@@ -165,6 +165,8 @@ namespace RalleRo.Data.Factories.Sbis
                         var tagRelDocs = db.TagRelDocument.Where(t => t.DocFlowId == dflowId);//actions documents
 
                         db.TagRelDocument.RemoveRange(tagRelDocs); // clear actions
+                        db.DocFlowMetadata.RemoveRange(db.DocFlowMetadata.Where(w => w.FlowDocId == dflowId)); // clear flow metadatas
+                        db.AssociationDocFlowRel.RemoveRange(db.AssociationDocFlowRel.Where(w => w.DocFlowId == dflowId));
                         db.SbisMediaMetadata.RemoveRange(mediainfos);
                         db.Media.RemoveRange(medias);
                         db.InterMedia.RemoveRange(intermedia);
@@ -681,7 +683,7 @@ namespace RalleRo.Data.Factories.Sbis
                             DocRoot = item.DocRoot
                         });
 
-                        db.InterMedia.Add(new InterMedia { DocFlowId = docId, MediaId = med.Id });
+                        db.InterMedia.Add(new InterMedia { DocFlowId = docId, Media = med });
                         db.SaveChanges();
                     }
 
@@ -844,13 +846,16 @@ namespace RalleRo.Data.Factories.Sbis
                                                .Where(im => im.DocFlowId == docDb.Id)
                                                .SelectMany(im => im.Media.SbisMediaMetadata);
 
-                    db.InterMedia.RemoveRange(intermediaToRemove);
-                    db.SbisMediaMetadata.RemoveRange(mediainfos);
-                    db.Media.RemoveRange(medias);
+                    if (doc.ListMedia != null && doc.ListMedia.Any())
+                    {
+                        db.InterMedia.RemoveRange(intermediaToRemove);
+                        db.SbisMediaMetadata.RemoveRange(mediainfos);
+                        db.Media.RemoveRange(medias);
 
-                    // Old files are committed as deleted before new ones are added, so a failure
-                    // later leaves the flow without its former files.
-                    db.SaveChanges();
+                        // Old files are committed as deleted before new ones are added, so a failure
+                        // later leaves the flow without its former files.
+                        db.SaveChanges();
+                    }
 
                     // Only link, term date, event and state are refreshed; name, number, sums and
                     // powers of attorney keep their stored values.
