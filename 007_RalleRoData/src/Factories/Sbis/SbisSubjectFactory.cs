@@ -124,10 +124,9 @@ namespace RalleRo.Data.Factories.Sbis
             bool result = false;
             using (SafeKeepEntities db = DbContextBuilder.Build())
             {
-                // Unlike the existence check, this matches KPP exactly. If the incoming KPP is
-                // empty, a subject with a non-empty KPP is not found, and the method returns
-                // false.
-                Subjects subj = db.Subjects.FirstOrDefault(f => f.Inn == row.Inn && f.Kpp == row.Kpp);
+                // Like the existence check, this filters on INN only when the incoming KPP is
+                // null or empty, so the same subject is found.
+                Subjects subj = db.Subjects.FirstOrDefault(f => f.Inn == row.Inn && (string.IsNullOrEmpty(row.Kpp) || f.Kpp == row.Kpp));
                 if (subj == null)
                 {
                     return false;
