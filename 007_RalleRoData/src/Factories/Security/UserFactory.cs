@@ -44,7 +44,8 @@ namespace RalleRo.Data.Factories.Security
                         context.UserRole.Add(new UserRole()
                         {
                             RoleId = roleId.Value,
-                            UserId = cUser.ID
+                            UserId = cUser.ID,
+                            OrderNum = item.Order
                         });
                     }
 
@@ -313,7 +314,8 @@ namespace RalleRo.Data.Factories.Security
                         context.UserRole.Add(new UserRole()
                         {
                             RoleId = roleId.Value,
-                            UserId = cUser.ID
+                            UserId = cUser.ID,
+                            OrderNum = item.Order
                         });
                     }
                     return context.SaveChanges() > 0;
