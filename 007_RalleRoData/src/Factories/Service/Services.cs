@@ -238,11 +238,11 @@ namespace RalleRo.Data.Factories.Service
 @"  join Subjects s on f.CounteragentId = s.Id  where 1 = 1    " +
 @"  and SendTimestamp between @d1 and @d2   " +
                     W("  and  @CounteragentId = CounteragentId ", C.byCounteragentId) +
-                    W("  and  @Type  = Type ", C.byType) +
-                    W("  and  @Title = Title ", C.byTitle) +
-                    W("  and  @DocumentNumber = DocumentNumber  ", C.byDocumentNumber) +
-                    W("  and  @DocumentDate   = DocumentDate   ", C.byDocumentDate) +
-                    W("  and  @FileName   = FileName   ", C.byFileName) +
+                    W("  and  (@Type  = Type or (@Type is NULL and Type is NULL)) ", C.byType) +
+                    W("  and  (@Title = Title or (@Title is NULL and Title is NULL)) ", C.byTitle) +
+                    W("  and  (@DocumentNumber = DocumentNumber or (@DocumentNumber is NULL and DocumentNumber is NULL))  ", C.byDocumentNumber) +
+                    W("  and  (@DocumentDate   = DocumentDate or (@DocumentDate is NULL and DocumentDate is NULL))   ", C.byDocumentDate) +
+                    W("  and  (@FileName   = FileName or (@FileName is NULL and FileName is NULL))   ", C.byFileName) +
                     W("  and ( @SendTimestamp is NULL or  @SendTimestamp = SendTimestamp )  ", C.bySendTimestamp) +
                     @"  ";
                 }
@@ -291,11 +291,11 @@ namespace RalleRo.Data.Factories.Service
                         new SqlParameter("d1", SqlDbType.DateTime2) { SqlValue = C.dateFrom},
                         new SqlParameter("d2", SqlDbType.DateTime2) { SqlValue = C.dateTo},
                         C.byCounteragentId ? new SqlParameter("CounteragentId", row.CounteragentId) : null,
-                        C.byType ? new SqlParameter("Type", row.Type) : null,
-                        C.byTitle ? new SqlParameter("Title", row.Title) : null,
-                        C.byDocumentNumber ? new SqlParameter("DocumentNumber", row.DocumentNumber) : null,
-                        C.byDocumentDate ? new SqlParameter("DocumentDate", row.DocumentDate) : null,
-                        C.byFileName ? new SqlParameter("FileName", row.FileName) : null,
+                        C.byType ? new SqlParameter("Type", (object)row.Type ?? DBNull.Value) : null,
+                        C.byTitle ? new SqlParameter("Title", (object)row.Title ?? DBNull.Value) : null,
+                        C.byDocumentNumber ? new SqlParameter("DocumentNumber", (object)row.DocumentNumber ?? DBNull.Value) : null,
+                        C.byDocumentDate ? new SqlParameter("DocumentDate", (object)row.DocumentDate ?? DBNull.Value) : null,
+                        C.byFileName ? new SqlParameter("FileName", (object)row.FileName ?? DBNull.Value) : null,
                         C.bySendTimestamp ? new SqlParameter("SendTimestamp", SqlDbType.DateTime2) {IsNullable = true, SqlValue = (object)row.SendTimestamp ?? DBNull.Value } : null
                     }.Where(w => w != null).ToArray();
                     
