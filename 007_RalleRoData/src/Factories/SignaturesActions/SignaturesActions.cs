@@ -95,6 +95,7 @@ namespace RalleRo.Data.Factories.SignaturesActions
             while (allTasks.Any())
             {
                 var finishedTask = await Task.WhenAny(allTasks);
+                await finishedTask;
                 // Stops reporting once cancellation is requested even if some tasks are still
                 // running.
                 cancellationToken.ThrowIfCancellationRequested();
