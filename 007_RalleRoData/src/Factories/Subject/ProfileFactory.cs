@@ -170,8 +170,7 @@ namespace RalleRo.Data.Factories.Subject
             using (var context = DbContextBuilder.Build())
             {
                 var list = (from spr in context.SubjectProfile
-                            join certinn in context.CertificateInn on spr.Id equals certinn.ProfileId
-                            where string.IsNullOrEmpty(inn) || certinn.Inn == inn
+                            where context.CertificateInn.Any(certinn => certinn.ProfileId == spr.Id && (string.IsNullOrEmpty(inn) || certinn.Inn == inn))
                             select spr).ToList();
                 // An empty match returns an empty list, never null.
                 if (list.Count == 0)
