@@ -223,7 +223,7 @@ namespace RalleRo.Data.Factories.Subject
           catch (DbUpdateException)
           {
             Thread.Sleep(100);
-            val = this.GetSubject(row);
+            val = this.GetSubject(row, false);
             ++num;
           }
           catch (Exception ex)
