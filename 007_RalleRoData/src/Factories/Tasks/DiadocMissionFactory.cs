@@ -171,7 +171,8 @@ namespace RalleRo.Data.Factories.Tasks {
                 var remMission = entity.DiadocMission.Where(w => ids.Contains(w.Id));
 
                 // The job ids are materialized here and then used as a filter on the mailbox rows.
-                var unloading = entity.DiadocUnloading.Where(w => remMission.Select(s => s.Id).ToList().Contains(w.MissionId));
+                var missionIds = remMission.Select(s => s.Id).ToList();
+                var unloading = entity.DiadocUnloading.Where(w => missionIds.Contains(w.MissionId));
 
                 entity.DiadocUnloading.RemoveRange(unloading);
                 entity.DiadocMission.RemoveRange(remMission);
