@@ -112,10 +112,10 @@ namespace RalleRo.Data.Factories.TaxCom
                 foreach (var item in mediaFiles)
                 {
                     MediaRow row = createMediaRow(item.Key, item.Value);
-                    // saveMedia returns 0 when validation fails, so a link may still be added with
-                    // MediaId 0.
+                    // saveMedia returns 0 when validation fails; no link is added for that file.
                     long mid = saveMedia(retVal, row, dbCtx);
-                    dbCtx.TaxComContainerMediaLinks.Add(new TaxComContainerMediaLink() { MediaId = mid, ContainerId = cont.Id });
+                    if (mid != 0)
+                        dbCtx.TaxComContainerMediaLinks.Add(new TaxComContainerMediaLink() { MediaId = mid, ContainerId = cont.Id });
                 }
                 // Saves all container-media links in one call after the loop.
                 dbCtx.SaveChanges();
@@ -146,9 +146,11 @@ namespace RalleRo.Data.Factories.TaxCom
         public long saveMedia(long flowId, MediaRow row, SafeKeepEntities dbCtx)
         {
             long retVal = 0;
+            Media media = null;
+            InterMedia link = null;
             try
             {
-                Media media =
+                media =
                 new Media()
                 {
                     guides = Guid.NewGuid(),
@@ -161,7 +163,7 @@ namespace RalleRo.Data.Factories.TaxCom
 
                 Media tmpMedia = dbCtx.Media.Add(media);
 
-                InterMedia link = new InterMedia()
+                link = new InterMedia()
                 {
                     Media = tmpMedia,
                     DocFlowId = flowId
@@ -173,8 +175,13 @@ namespace RalleRo.Data.Factories.TaxCom
                     retVal = media.Id;
                 }
             }
-            catch (System.Data.Entity.Validation.DbEntityValidationException)
+            catch (System.Data.Entity.Validation.DbEntityValidationException e)
             {
+                NLog.LogManager.GetCurrentClassLogger().Error(e);
+                if (link != null)
+                    dbCtx.Entry(link).State = System.Data.Entity.EntityState.Detached;
+                if (media != null)
+                    dbCtx.Entry(media).State = System.Data.Entity.EntityState.Detached;
             }
             catch (System.Exception)
             {
