@@ -274,7 +274,8 @@ namespace RalleRo.Data.Factories.TreeView
 
             // The head-department node is added before the named departments so that it is always
             // listed first.
-            if (NomenclatureList.Any(a => !a.DepartamentId.HasValue || a.DepartamentId == 0))
+            if (NomenclatureList.Any(a => a.SubjectId == orgId && (a.BeginDate.HasValue ? a.BeginDate.Value.Year : DateTime.Now.Year) == year &&
+                                    (!a.DepartamentId.HasValue || a.DepartamentId == 0)))
             {
                 retNodes.Add(new TreeNode
                 {
