@@ -36,8 +36,8 @@ namespace RalleRo.Data.Factories.Values {
         public static int saveValue(ValueBox box) {
 
             using (SafeKeepEntities SafeKeepEntities = DbContextBuilder.Build()) {
-                // A non-positive Id always inserts a new row. The returned Id is the box's own, so
-                // after an insert the caller still sees its original value, not the generated key.
+                // A non-positive Id always inserts a new row. The returned Id is the stored row's,
+                // so after an insert the caller receives the generated key.
                 RalleRo.Data.Values val = box.Id > 0
                      ? SafeKeepEntities.Values.Where(w => w.Id == box.Id).FirstOrDefault()
                      : null;
@@ -51,8 +51,8 @@ namespace RalleRo.Data.Factories.Values {
                 }
 
                 SafeKeepEntities.SaveChanges();
+                return val.Id;
             }
-            return box.Id;
         }
 
         public static Dictionary<int, Dictionary<string, string>> getCabinetCBSettings() =>
