@@ -120,6 +120,7 @@ namespace RalleRo
    				  // at offsets 16 and 17 of a read buffer, with a 750 ms limit each.
    				  if (ReadACK_OR_CTSDataViaCan(0xef, 0x00) == false)
 				  {
+					  Disconnect();
 					  throw new System.Exception("Unable to read CTS");
 				  }
 				  // The byte count equals ciViopByteSize, more than 6, so SendMessageViaCan splits
@@ -129,11 +130,11 @@ namespace RalleRo
 
 				  if (ReadACK_OR_CTSDataViaCan(0xef, 0x00) == false)
 				  {
+					  Disconnect();
 					  throw new System.Exception("Unable to read ACK");
 				  }
 				}
-				// Only reached on success; when a throw above happens m_tmpConn stays connected
-				// until the next Disconnect call.
+				// Only reached on success; each throw above disconnects m_tmpConn before leaving.
 				Disconnect();
 			}
 		}
@@ -186,6 +187,7 @@ namespace RalleRo
                 SendMessage(0xEC, 1, 0xF9, gECU, ciCustByteSize, 18, pCTSData, 6);
                 if (ReadACK_OR_CTSDataViaCan(0xef, 0x00) == false)
                 {
+                    Disconnect();
                     throw new System.Exception("Unable to read CTS");
                 }
                 // 16 data bytes go out as one 5-byte frame and then 7 + 4 (the last frame padded
@@ -193,6 +195,7 @@ namespace RalleRo
                 SendMessage(0xEB, 1, 0xF9, 0xE8, 53, ciCustByteSize, pConstDATA, ciCustByteSize);
                 if (ReadACK_OR_CTSDataViaCan(0xef, 0x00) == false)
                 {
+                    Disconnect();
                     throw new System.Exception("Unable to read ACK");
                 }  
                 Disconnect();
@@ -509,6 +512,7 @@ namespace RalleRo
 
 				if (ReadRTSData(ciPgnByte1, 0x00) == false)
 				{
+					Disconnect();
 					throw new System.Exception("Unable to read RTS");
 				}
 				
@@ -1141,6 +1145,7 @@ namespace RalleRo
 			RP1210ErrorCode errorCode = m_tmpConn.Command(pCommand,pCommandData);
 			if (errorCode != 0)
 			{
+				Disconnect();
 				throw new System.Exception("Cannot secure address");
 			}
 		}
