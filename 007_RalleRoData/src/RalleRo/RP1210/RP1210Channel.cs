@@ -555,6 +555,7 @@ namespace RalleRo.RP1210
             int testTimeout = timeout;
             int k = 0;
             int j = 0;
+            int best = int.MaxValue;
             byte[] pTimeOut = new byte[2];
             RP1210ErrorCode result = RP1210ErrorCode.ERR_SUCCESS;
 
@@ -572,23 +573,25 @@ namespace RalleRo.RP1210
                 testTimeout = 32767;
             }
 
-            /* Start checking at 255 and work downwards until a divisor
-            * gives a multiplier that fits in one byte.
+            /* Start checking at 255 and work downwards, keeping the divisor
+            * whose one-byte multiplier gives the product closest to the timeout.
             */
             for (j = 255; j > 0; j--)
             {
-                // Try divisors from 255 down to 1 and keep the first one whose quotient k lies in
-                // 1..255. Because the timeout is clamped to 1..32767, some divisor always fits, so
-                // both bytes are always set. For 1000, j=255 gives k=3, sent as {3, 255}. Integer
-                // division drops the remainder, so the pair stands for 765, not 1000. For 100,
-                // every j above 100 gives k=0, so the loop stops at j=100 with {1, 100}. For
-                // 32767, j=255 gives {128, 255}, which is 32640.
+                // Try divisors from 255 down to 1 and keep the one whose quotient k lies in
+                // 1..255 and leaves the smallest remainder, stopping early on an exact product.
+                // Because the timeout is clamped to 1..32767, some divisor always fits, so
+                // both bytes are always set. For 1000, j=250 gives {4, 250}, exactly 1000.
                 k = testTimeout / j;
-                if ((k < 256) && (k > 0))
+                if ((k < 256) && (k > 0) && (testTimeout - k * j < best))
                 {
+                    best = testTimeout - k * j;
                     pTimeOut[0] = (byte)k;
                     pTimeOut[1] = (byte)j;
-                    break;
+                    if (best == 0)
+                    {
+                        break;
+                    }
                 }
             }
 
