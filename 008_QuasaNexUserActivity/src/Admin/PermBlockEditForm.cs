@@ -337,6 +337,7 @@ namespace QuasaNex.UserActivity.Admin
 		private void gvPermMultiBlock_CellClick(object sender, DataGridViewCellEventArgs e)
 		{
 			FocusedRowChanged();
+			RefreshOrderNumButtons();
 		}
 
 		/// <summary>
@@ -626,7 +627,7 @@ namespace QuasaNex.UserActivity.Admin
 	            if (permissionMakeupRow != null)
 	            {
 	                // Up is disabled on the top row and down on the bottom row. This is refreshed
-	                // only after a move.
+	                // after a move or a click on a rule.
 	                int index = bsPermMultiBlock.IndexOf(permissionMakeupRow);
 	                btnIncOrderNum.Enabled = index > 0;
 	                btnDecOrderNum.Enabled = index < bsPermMultiBlock.Count - 1;
