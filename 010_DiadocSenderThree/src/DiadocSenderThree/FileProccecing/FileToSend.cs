@@ -115,6 +115,8 @@ namespace DiadocSenderThree.FileProccecing
 				// the two in step.
 				_status = value;
 				StatusName = GetStatus(value);
+				OnPropertyChanged();
+				OnPropertyChanged(nameof(StatusName));
 			}
 		}
 
