@@ -28,7 +28,7 @@ namespace DiadocSenderThree.Transfer
                 var content = System.IO.File.ReadAllBytes((Path.DirectorySeparatorChar == '\\' ? @"\\?\" : "") + FileOper.FullName);
                 // Parsing and generation both use AuthToken and run against the
                 // sender box with document version 0.
-                var parsedContent = DiadocInstance.CurrentApi.Api.ParseTitleXml(DiadocInstance.CurrentApi.AuthToken, orgBoxId, @"UniversalCorrectionDocument", function, @"uсd736_05_01_01", 0, content);
+                var parsedContent = DiadocInstance.CurrentApi.Api.ParseTitleXml(DiadocInstance.CurrentApi.AuthToken, orgBoxId, @"UniversalCorrectionDocument", function, @"ucd736_05_01_01", 0, content);
                 result = DiadocInstance.CurrentApi.Api.GenerateTitleXml(DiadocInstance.CurrentApi.AuthToken, orgBoxId, @"UniversalCorrectionDocument", function, @"ucd736_05_01_02", 0, parsedContent);
             }
             catch (Exception ex)
