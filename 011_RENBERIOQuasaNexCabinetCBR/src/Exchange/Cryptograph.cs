@@ -21,12 +21,20 @@ namespace RENBERIO.QuasaNex.CabinetCBR.Exchange
 
             public static byte[] Encript(string S)
             {
-                return Encoding.UTF8.GetBytes(S);
+                return ProtectedData.Protect(Encoding.UTF8.GetBytes(S), null, cDataProtectionScope);
             }
 
             public static string Decript(byte[] encrypted)
             {
-                var decrypted = encrypted;
+                byte[] decrypted;
+                try
+                {
+                    decrypted = ProtectedData.Unprotect(encrypted, null, cDataProtectionScope);
+                }
+                catch (CryptographicException)
+                {
+                    decrypted = encrypted;
+                }
                 return Encoding.UTF8.GetString(decrypted);
             }
         }
