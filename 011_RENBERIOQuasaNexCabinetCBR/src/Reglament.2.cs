@@ -582,10 +582,9 @@ namespace RENBERIO.QuasaNex.CabinetCBR
                 }
                 try
                 {
-                    // MinDateTime is inclusive, so the previous last message comes back again and
-                    // is removed by id. Without this the loop would never end. Other messages that
-                    // share that exact timestamp are kept.
-                    list = getMessageList(bContent).Where(w => lastMsg == null || w.Id != lastMsg.Id).ToList();
+                    // MinDateTime is inclusive, so messages already fetched come back again and
+                    // are removed by id. Without this the loop would never end.
+                    list = getMessageList(bContent).Where(w => !msgList.Any(x => x.Id == w.Id)).ToList();
                     lastMsg = list.LastOrDefault();
                 }
                 catch
