@@ -55,8 +55,7 @@ namespace QuasaNex
                 ApplicationProperty.CryptoProArchiveEnabled = true;
                 var sv = new SettingFactory();
                 // NeedAuthorization must parse as a bool ("true"/"false", any case). Anything
-                // else, or a read error, calls ExitThread, but the constructor continues with the
-                // SecContext.IsNeedAuth value that was already set.
+                // else, or a read error, ends the process.
                 var needAuth = sv.GetValue("NeedAuthorization");
                 var isNeedAuth = false;
                 var convOk = bool.TryParse(needAuth, out isNeedAuth);
@@ -67,13 +66,15 @@ namespace QuasaNex
                 else
                 {
                     _logger.Error($@"Ошибка: некорректное значение параметра NeedAuthorization в БД ({needAuth}). Программа будет закрыта.");
-                    ExitThread();
+                    Environment.Exit(1);
+                    return;
                 }
             }
             catch (Exception ex)
             {
                 _logger.Error(ex, @"Ошибка при чтении параметра NeedAuthorization в БД.");
-                ExitThread();
+                Environment.Exit(1);
+                return;
             }
 
             if (SecContext.IsNeedAuth)
