@@ -61,7 +61,7 @@ namespace QuasaNex.DiadocForms
                 : LocalSettings.GetValue("FolderPath");
         }
 
-        private void ButtonLoadDisk_Click(object sender, EventArgs e)
+        private async void ButtonLoadDisk_Click(object sender, EventArgs e)
         {
             if (Directory.Exists(FolderPath))
             {
@@ -82,10 +82,15 @@ namespace QuasaNex.DiadocForms
                 });
                 new Configuratity().GetConnectionString();
                 _logger.Info($"Начало загрузки {VirtualDiadoc} документов Диадок.");
-                // The call is not awaited, so the next line re-enables the buttons right away,
-                // before loading completes.
-                diadocLoad.LoadingAsync(progress);
-                this.GetAllControls<Button>().ForEach(p => p.Enabled = true);
+                // The call is awaited, so the buttons are re-enabled only after loading completes.
+                try
+                {
+                    await diadocLoad.LoadingAsync(progress);
+                }
+                finally
+                {
+                    this.GetAllControls<Button>().ForEach(p => p.Enabled = true);
+                }
             }
         }
 
@@ -106,15 +111,47 @@ namespace QuasaNex.DiadocForms
         /// </summary>
         private void AnalizeFolders()
         {
+            if (!Directory.Exists(FolderPath))
+            {
+                this.VirtualDiadoc = 0;
+                this.labelInfo.Text = string.Empty;
+                return;
+            }
             var info = new DirectoryInfo(FolderPath);
             var allFolderList = new List<DirectoryInfo> { info };
             if (this.checkBoxSubDir.Checked)
-                allFolderList.AddRange(info.GetDirectories("*", SearchOption.AllDirectories).ToList());
+                AddSubDirectories(info, allFolderList);
 
             this.VirtualDiadoc = (from subDirList in allFolderList
                                     where subDirList.GetFiles("DCinfo.b2l").Count() > 0
                                    select subDirList).Count();
             this.labelInfo.Text = $"В папке{(this.checkBoxSubDir.Checked ? " (с подпапками) " : " " )}\"{new DirectoryInfo(this.FolderPath).Name}\" содержится документов Диадок: {this.VirtualDiadoc} ";
+        }
+
+        private static void AddSubDirectories(DirectoryInfo dir, List<DirectoryInfo> list)
+        {
+            DirectoryInfo[] subDirs;
+            try
+            {
+                subDirs = dir.GetDirectories();
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return;
+            }
+            foreach (var sub in subDirs)
+            {
+                try
+                {
+                    sub.GetFiles("DCinfo.b2l");
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    continue;
+                }
+                list.Add(sub);
+                AddSubDirectories(sub, list);
+            }
         }
 
         /// <summary>

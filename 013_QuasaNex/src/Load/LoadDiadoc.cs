@@ -34,10 +34,10 @@ namespace QuasaNex.Load
         private string ConnectionString { get; set; }
 
         /// <summary>
-        /// async void: exceptions and completion are invisible to the caller. Only successful
-        /// folders advance the count.
+        /// The task completes when every folder has been handled. Only successful folders advance
+        /// the count.
         /// </summary>
-        public async void LoadingAsync(IProgress<int> prog)
+        public async Task LoadingAsync(IProgress<int> prog)
         {
             var directories = GetDirectoriesList();
             if (directories == null)
