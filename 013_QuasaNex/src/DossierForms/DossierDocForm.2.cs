@@ -120,12 +120,12 @@ namespace QuasaNex.DossierForms
             }
 
             //Проходим по файлам без подписей и добавляем их в otbor
-            otbor.AddRange(izv.Where(w => !usedother.Contains(w)));
+            otbor.AddRange(izv.Where(w => !usedother.Contains(w) && !otbor.Contains(w)));
             //Проходим по подписям и добавляем их в otbor, чтобы не найденные подписи также вывести в список.
             otbor.AddRange(signs.Where(w => !usedsig.Contains(w)));
 
             otbor.AddRange(addons.Where(w => !usedother.Contains(w)));
-            otbor.AddRange(pdf);
+            otbor.AddRange(pdf.Where(w => !otbor.Contains(w)));
 
             mediaList.Clear();
             foreach (var item2 in otbor)
