@@ -323,7 +323,7 @@ namespace QuasaNex.DossierForms
             }
             try
             {
-                string arguments = Path.Combine(selectedPath, directoryName, "Files.b2t");
+                string arguments = "\"" + Path.Combine(selectedPath, directoryName, "Files.b2t") + "\"";
                 System.Diagnostics.Process.Start(text2, arguments);
             }
             catch (Exception ex)
