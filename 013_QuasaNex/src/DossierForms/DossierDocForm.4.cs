@@ -200,10 +200,10 @@ namespace QuasaNex.DossierForms
             MediaList medias = mediaListBindingSource.DataSource as MediaList; //добавленные файлы в текущее досье
             char[] spliter = { '/', '\\' };
             // Name up to the first dot, so "act.v2.xml" gives "act"; any signature starting with
-            // that prefix counts, which can also match "act2.sgn".
+            // that name followed by a dot counts, so "act2.sgn" does not match.
             var pureName = currentRow.FileName.Split(spliter).LastOrDefault()?.Split('.').FirstOrDefault(); //имя файла без расширения
             var isSigned = medias.Any(a =>
-               (a.FileName.Split(spliter).LastOrDefault().StartsWith(pureName) && Constants.DigSignatureExtention.Contains(a.ContentType.TrimStart('.'))));
+               (a.FileName.Split(spliter).LastOrDefault().StartsWith(pureName + ".") && Constants.DigSignatureExtention.Contains(a.ContentType.TrimStart('.'))));
             // The name test is cheap; only when it fails is every signature file checked against
             // the content.
             if (!isSigned)
@@ -592,9 +592,10 @@ namespace QuasaNex.DossierForms
             var signeds = mediaList.Where(w => Constants.DigSignatureExtention.Contains(w.ContentType.TrimStart('.')));
             foreach (var signIt in signeds)
             {
-                // Only signatures over the main file count; a dossier without a main file makes
-                // this lookup throw.
-                if (!CryptoHelper.SignMatch((mediaList.FirstOrDefault(f => f.DocRoot)).Stream, signIt.Stream)) continue;
+                // Only signatures over the main file count; a dossier without a main file records
+                // no signature dates.
+                var rootFile = mediaList.FirstOrDefault(f => f.DocRoot);
+                if (rootFile == null || !CryptoHelper.SignMatch(rootFile.Stream, signIt.Stream)) continue;
                 // The last signer's certificate end date is stored, one row per signature file,
                 // keyed by that file's id.
                 SignatureInfo ssig = CryptoHelper.GetSignatureInfo(CryptoHelper.GetCms(signIt.Stream))?.LastOrDefault();
