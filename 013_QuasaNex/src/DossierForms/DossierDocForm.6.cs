@@ -127,7 +127,8 @@ namespace QuasaNex.DossierForms
 					{
 						ass.RelRows.Add(new AssociationDocFlowRelRow { DocFlowId = item });
 					}
-					ass.RelRows.Add(new AssociationDocFlowRelRow { DocFlowId = DossierRow.Id });
+					if (!uniqIds.Contains(DossierRow.Id))
+						ass.RelRows.Add(new AssociationDocFlowRelRow { DocFlowId = DossierRow.Id });
 					assDosFactory.SetAssociation(ass);
 					GetAssocDocData();
 				}
