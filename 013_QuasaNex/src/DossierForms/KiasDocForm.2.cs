@@ -60,7 +60,7 @@ namespace QuasaNex.DossierForms
             var sorted = new List<MediaRow>();
             var usedsig = new List<MediaRow>();
             var usedother = new List<MediaRow>();
-            foreach (var item in main)
+            foreach (var item in main.Where(x => !pdf.Contains(x) && !officeFiles.Contains(x) && !kvit.Contains(x) && !izv.Contains(x)))
             {
                 sorted.Add(item);
                 foreach (var osig in signs.Where(x => x.DisplayFileName.EndsWith(".sig")))
@@ -94,8 +94,8 @@ namespace QuasaNex.DossierForms
                     usedother.Add(item);
                     usedsig.Add(s);
                 }
-                var izvloc = nsorders.FirstOrDefault(x => item.DisplayFileName.ToUpper().Equals(x + ".xml"))?.Replace("_", string.Empty);
-                foreach (var izvfor in izv.Where(x => x.DisplayFileName.Contains(izvloc)))
+                var izvloc = nsorders.FirstOrDefault(x => item.DisplayFileName.ToUpper().Equals(x + ".XML"))?.Replace("_", string.Empty);
+                foreach (var izvfor in izv.Where(x => izvloc != null && x.DisplayFileName.Contains(izvloc)))
                 {
                     var ss = XmlFnsPfrExtract.ParseFnsDoc(izvfor.Stream);
                     var si = signs.FirstOrDefault(o => o.DisplayFileName.Contains(izvfor.DisplayFileName.Replace("_", string.Empty)));
@@ -120,6 +120,7 @@ namespace QuasaNex.DossierForms
             }
 
             sorted.AddRange(izv.Where(x => !usedother.Contains(x)));
+            sorted.AddRange(kvit.Where(x => main.Contains(x) && !pdf.Contains(x) && !officeFiles.Contains(x) && !usedother.Contains(x)));
             sorted.AddRange(signs.Where(x => !usedsig.Contains(x)));
             sorted.AddRange(officeFiles.Where(x => !usedother.Contains(x)));
 
