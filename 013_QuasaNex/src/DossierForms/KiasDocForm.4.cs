@@ -332,7 +332,8 @@ namespace QuasaNex.DossierForms
                 .Where(w => Constants.DigSignatureExtention.Contains(w.ContentType.TrimStart('.')));
             foreach (var sig in signValidMedia)
             {
-                var doc = mediaList.FirstOrDefault(f => f.DocRoot).Stream;
+                var doc = mediaList.FirstOrDefault(f => f.DocRoot)?.Stream;
+                if (doc == null) continue;
                 // Only signatures covering the root file produce a validity date. Signatures of
                 // other attachments are ignored.
                 if (!CryptoHelper.SignMatch(doc, sig.Stream)) continue;
