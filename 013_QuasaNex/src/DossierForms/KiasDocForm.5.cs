@@ -478,7 +478,7 @@ namespace QuasaNex.DossierForms
                 {
                     msMain.Items.Add(new ToolStripSeparator());
                     msMain.Items.Add(new ToolStripMenuItem("Объединить выбранный из списка документ с открытым в карточке", null,
-                        UnionAssocDos_Click));
+                        UnionAssocDos_Click) { Tag = dataGridViewAssocDoc.Rows[e.RowIndex].DataBoundItem });
                 }
                 msMain.Items.Add(new ToolStripSeparator());
 
@@ -491,8 +491,8 @@ namespace QuasaNex.DossierForms
 
         private void UnionAssocDos_Click(object sender, EventArgs e)
         {
-            // Acts on the grid's current row, which the context menu handler selected.
-            if (!(dataGridViewAssocDoc.CurrentRow.DataBoundItem is DocFlowBriefDataExp row))
+            // Acts on the right-clicked row, which the context menu handler stored in the item's Tag.
+            if (!((sender as ToolStripMenuItem)?.Tag is DocFlowBriefDataExp row))
             {
                 return;
             }
