@@ -58,7 +58,7 @@ namespace QuasaNex.DossierForms
             var checkIns = new AssociationDocFlowRelFactory().CheckIncluding(iDs);
             // An empty result means every chosen document already belongs to another group, so
             // nothing is added.
-            if (checkIns != null && checkIns.Length == 0)
+            if (checkIns == null || checkIns.Length == 0)
             {
                 MessageBox.Show(@"Выбранные документы уже привязаны к другим документам.",
                     @"Связанные документы", MessageBoxButtons.OK, MessageBoxIcon.Information);
