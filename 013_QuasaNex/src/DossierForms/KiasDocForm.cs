@@ -196,12 +196,12 @@ namespace QuasaNex.DossierForms
                 ? new DateTime(1753, 1, 1)
                 : KiasRow.DocDate.Value;
             
-            // OrganizationId.Value here and DepartmentId.Value below throw when null, unlike the
-            // null-tolerant subject lookup above.
-            comboBoxDepart.DataSource = new GeneralDepartmentFactory().FetchGeneralDepartmentsList(new[] { KiasRow.OrganizationId.Value });
+            // A missing OrganizationId is looked up as id 0 and a missing DepartmentId selects
+            // nothing, like the null-tolerant subject lookup above.
+            comboBoxDepart.DataSource = new GeneralDepartmentFactory().FetchGeneralDepartmentsList(new[] { KiasRow.OrganizationId ?? 0 });
             comboBoxDepart.DisplayMember = "Name";
             comboBoxDepart.ValueMember = "Id";
-            comboBoxDepart.SelectedItem = (comboBoxDepart.DataSource as List<GeneralDepart>)?.FirstOrDefault(f => f.Id == KiasRow.DepartmentId.Value);
+            comboBoxDepart.SelectedItem = (comboBoxDepart.DataSource as List<GeneralDepart>)?.FirstOrDefault(f => f.Id == KiasRow.DepartmentId);
 
             // The initial panel height is saved once the fields are filled in.
             TopPanelHeigt = panelDossier.Height;
@@ -274,17 +274,18 @@ namespace QuasaNex.DossierForms
             }
             // Second pass: signatures left over from the first pass are paired with non-PDF files
             // from the rest, and each match adds the file and then its signature. The inner loop
-            // does not stop after a match, so one signature that matches two files adds both of
-            // them, each followed by the same signature.
+            // skips files already paired and stops after a match, so each signature and each
+            // file is added only once.
             foreach (var sigRow in sign.Where(w => !usedsig.Any(a => a.Id == w.Id)))
             {
-                foreach (var medRow in sourseNotPdf)
+                foreach (var medRow in sourseNotPdf.Where(w => !usedother.Any(a => a.Id == w.Id)))
                 {
                     if (SignFilesHelper.SignMatch(medRow.Stream, sigRow.Stream))
                     {
                         result.AddRange(new List<MediaRow>{medRow,sigRow});
                         usedother.Add(medRow);
                         usedsig.Add(sigRow);
+                        break;
                     }
                 }
             }
