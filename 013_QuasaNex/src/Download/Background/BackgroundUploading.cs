@@ -111,10 +111,11 @@ namespace QuasaNex.Download.Background
                     DiadocBoxes currentBox = new DiadocBoxes { BoxId = diadocBox.BoxId, BoxIdGuid = diadocBox.BoxIdGuid, Title = diadocBox.Title };
                     DiadocUnloadingDom lastUnloading = new DiadocUnloadingFactory().GetMaxUnloading(box.BoxId, "AppBackgroundMission");
 
-                    // The window starts from the day the previous run finished, or today when
-                    // there was none, minus the configured shift. For example, a finish on the
-                    // 10th with a shift of 2 gives a start of the 8th.
-                    DateTime baseDate = lastUnloading.FinishTime != default(DateTime) ? lastUnloading.FinishTime.Date : DateTime.Today;
+                    // The window starts from the last day covered by the previous run (the day
+                    // before its exclusive finish), or today when there was none, minus the
+                    // configured shift. For example, a finish at midnight of the 10th with a
+                    // shift of 2 gives a start of the 7th.
+                    DateTime baseDate = lastUnloading.FinishTime != default(DateTime) ? lastUnloading.FinishTime.AddDays(-1).Date : DateTime.Today;
                     DateTime startDate = baseDate.AddDays(-LocalSettings.Instance.BackgroundShiftStart);
                     // With BackgroundShiftFinish 0 the end is tomorrow's midnight, so today's
                     // documents are included. A value of 1 stops at today's midnight.
