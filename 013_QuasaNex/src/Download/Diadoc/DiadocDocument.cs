@@ -247,15 +247,17 @@ namespace QuasaNex.Download.Diadoc
         public void UpdateOneDocument(global::Diadoc.Api.Proto.Documents.Document document, DiadocBoxes orgbox)
         {
             // PrepareDocument returns null when the counterparty cannot be resolved or preparation
-            // fails; the next lines then use row without a check.
+            // fails; such a document is skipped.
             var row = PrepareDocument(document, orgbox);
+            if (row == null)
+                return;
 
             var diFlow = new DiadocFlowFactory();
             var res = diFlow.UpdateDiadocFlow(row);
             var listMedia = PrepareAttachedFiles(row.OrganizationBoxId, row.MessageId, row.EntityId, row.Filename);
             // PrepareAttachedFiles returns null when the download or unpacking throws, so Count
-            // here is reached only when the archive step worked.
-            if (listMedia.Count > 0)
+            // is read only when a list was returned.
+            if (listMedia != null && listMedia.Count > 0)
             {
                 diFlow.DiadocMediaRewrite(res, listMedia);
             }
