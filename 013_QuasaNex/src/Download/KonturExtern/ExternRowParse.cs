@@ -142,7 +142,7 @@ namespace QuasaNex.Download.KonturExtern
                     ExternDocFlowId = ParseGuid((string)item["id"]),
                     ExternUserAccountId = ParseGuid((string)item["extern-user-id"]),
 
-                    Type = ((string)type).Split(':').LastOrDefault().Substring(0, 10),
+                    Type = type == null ? null : new string(((string)type).Split(':').LastOrDefault().Take(10).ToArray()),
                     Knd = (string)formVersion?["knd"],
                     Regulator = regulator,
                     Reciever = (string)(description?["final-recipient"] ?? description?["recipient"]),
