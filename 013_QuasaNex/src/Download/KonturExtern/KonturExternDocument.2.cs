@@ -22,7 +22,7 @@ namespace QuasaNex.Download.KonturExtern
             bool fnsFile = TryParseFns(externRow.ExternFLowFiles);
             bool pfrFile = TryParsePfr(externRow.ExternFLowFiles);
             if (fnsFile)
-                externRow.Type = "ФТС";
+                externRow.Type = "ФНС";
             else if (pfrFile)
                 externRow.Type = "СФР";
             var factory = new KonturExternFlowFactory();
