@@ -352,9 +352,9 @@ namespace QuasaNex.Forms.ArchiveForm
 
                 if (pdf != null)
                 {
-                    // The stored file name is used as is, so opening the same act twice overwrites
-                    // the same temporary file.
-                    string fileNamePdf = Path.Combine(Path.GetTempPath(), pdf.FileName);
+                    // The stored file name is used with invalid characters replaced, so opening the
+                    // same act twice overwrites the same temporary file.
+                    string fileNamePdf = Path.Combine(Path.GetTempPath(), string.Join("_", pdf.FileName.Split(Path.GetInvalidFileNameChars())));
                     File.WriteAllBytes(fileNamePdf, pdf.Stream);
                     Process.Start(fileNamePdf);
                 }
@@ -505,7 +505,6 @@ namespace QuasaNex.Forms.ArchiveForm
                                    new InsideHorizontalBorder { Val = new EnumValue<DocumentFormat.OpenXml.Wordprocessing.BorderValues>(DocumentFormat.OpenXml.Wordprocessing.BorderValues.Sawtooth), Size = 4 },
                                    new InsideVerticalBorder { Val = new EnumValue<DocumentFormat.OpenXml.Wordprocessing.BorderValues>(DocumentFormat.OpenXml.Wordprocessing.BorderValues.Sawtooth), Size = 4 }
                                ),
-                               new TableHeader() { Val = OnOffOnlyValues.On },
                                new TableStyle() { Val = "TableGrid" },
                                new TableWidth() { Width = "5000", Type = TableWidthUnitValues.Pct }));
 
@@ -514,7 +513,7 @@ namespace QuasaNex.Forms.ArchiveForm
                      new GridColumn(),
                      new GridColumn() { Width = "100" },
                      new GridColumn() { Width = "100" }));
-                TableRow trow = new TableRow();
+                TableRow trow = new TableRow(new TableRowProperties(new TableHeader() { Val = OnOffOnlyValues.On }));
                 TableCell tcell1 = new TableCell(
                     new Paragraph(
                         new Run(
