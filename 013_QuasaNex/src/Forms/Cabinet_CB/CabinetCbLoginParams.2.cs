@@ -95,9 +95,11 @@ namespace QuasaNex.Forms.Cabinet_CB
         protected override void modifyOrgName()
         {
             string cOrgName = string.Empty;
+            int orgId;
             //Выберем организацию работающей в ЛКЮЛ
-            if (getSubjectInfo(out cOrgName, out SubjectId))
+            if (getSubjectInfo(out cOrgName, out orgId))
             {
+                SubjectId = orgId;
                 setOrgName(cOrgName);
             }
         }
