@@ -64,8 +64,10 @@ namespace QuasaNex.Forms.Cabinet_CB
         protected override void modifyOrgName()
         {
             string name = string.Empty;
-            if (getSubjectInfo(out name, out SubjectId))
+            int subjectId;
+            if (getSubjectInfo(out name, out subjectId))
             {
+                SubjectId = subjectId;
                 setOrgName(name);
             }
         }
@@ -120,7 +122,11 @@ namespace QuasaNex.Forms.Cabinet_CB
             {
                 fd.SelectedPath = _settings.DefaultDownloadFolder;
             }
-            fd.ShowDialog();
+            if (fd.ShowDialog() == DialogResult.OK)
+            {
+                _settings.DefaultDownloadFolder = fd.SelectedPath;
+                _SettingsAreEdited = true;
+            }
 
         }
 
