@@ -312,6 +312,7 @@ namespace QuasaNex.Forms.Cabinet_CB
         {
             DataGridView gv = gvFromSender((sender as ToolStripMenuItem).Owner as ContextMenuStrip);
             ReviewFileInfo rci = rfiOrNullFromGV(gv);
+            if (null == rci) { return; }
             ReviewFileInfo dfi;
             // On success the decrypted copy is appended to the same grid's binding source, so it
             // shows up next to the encrypted file.
@@ -441,7 +442,17 @@ namespace QuasaNex.Forms.Cabinet_CB
                 }
 
                 // Overwrites without further prompt once the user has agreed above.
-                File.WriteAllBytes(filePath, fileData);
+                try
+                {
+                    File.WriteAllBytes(filePath, fileData);
+                }
+                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+                {
+                    msg = $"Файл \"{r.Name}\" не удалось записать в папку \"{folder}\"";
+                    _logger.Warn(msg);
+                    MessageBox.Show(msg, "Баланс-2: Архив ЭДО", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
                 msg = $"Файл \"{r.Name}\" скопирован в папку \"{folder}\".\nОткрыть её?";
                 if (DialogResult.Yes == MessageBox.Show(msg, "Баланс-2: Архив ЭДО", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                 {
