@@ -84,9 +84,11 @@ namespace QuasaNex.Forms.Certificate
                 // leaves it hidden.
                 lblBreak.Visible = true;
             }
-            catch
+            catch (Exception ex)
             {
+                _logger.Error(ex, "Ошибка при загрузке сведений о сертификатах.");
                 lblBreak.Visible = false;
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             // Runs after success and after both catches, so the dialog always returns to its idle
