@@ -66,6 +66,10 @@ namespace QuasaNex.Forms.DealSpace
             {
                 DealSpace = new DealSpaceFactory().FetchDealSpaceList(new[] { id }).FirstOrDefault();
             }
+            else if (DealSpace == null)
+            {
+                DealSpace = new DealSpaceRow { Kind = DealSpaceKind };
+            }
 
             // When id is nonzero, the row is reloaded from storage, so the edit constructor's row
             // is replaced by the fetched copy before binding.
