@@ -847,6 +847,15 @@ namespace QuasaNex.Forms.DiadocDownloadForms
                         Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     Loging.AppendLine("---" + mess);
                 }
+                catch (Exception ex)
+                {
+                    _logger.Error(ex);
+                    InProgress = false;
+                    ProccessMessage = ex.Message;
+                    MessageBox.Show(ex.Message,
+                        Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Loging.AppendLine("---" + ex.Message);
+                }
                 finally
                 {
                     BackgroundMission.FixMission(missId, Loging.ToString());
