@@ -163,11 +163,24 @@ namespace QuasaNex.Forms.DiadocForms
 			});
 
 			var maxRequestDiadocZipFiles = LocalSettings.Instance.MaxRequestDiadocZipFiles;
-			// The zip request limit is forced to 10 for this run and restored afterwards; if
-			// UpdateAsync throws, the restore line is skipped and 10 stays in the shared settings.
+			// The zip request limit is forced to 10 for this run and restored afterwards, also
+			// when UpdateAsync throws.
 			LocalSettings.Instance.MaxRequestDiadocZipFiles = 10;
-			await upddoc.UpdateAsync(progress, items, true);
-			LocalSettings.Instance.MaxRequestDiadocZipFiles = maxRequestDiadocZipFiles;
+			try
+			{
+				await upddoc.UpdateAsync(progress, items, true);
+			}
+			catch (Exception ex)
+			{
+				_logger.Error(ex);
+				InProcess = false;
+				Cursor = Cursors.Default;
+				return;
+			}
+			finally
+			{
+				LocalSettings.Instance.MaxRequestDiadocZipFiles = maxRequestDiadocZipFiles;
+			}
 
 			var strBuilder = new StringBuilder();
 			// request counts only rows PrepareDocument returned, so it can be lower than the total
@@ -213,38 +226,43 @@ namespace QuasaNex.Forms.DiadocForms
 
 		private async void ProcessRecognize()
 		{
-			NonInnerList = new MediaFactory().FetchListMediaNonInnerText();
-			var progress = new Progress<int>((pre) =>
+			try
 			{
-				labelRecognize.Text = $@"Извлечено текстовое содержимое для документов: {pre} из {nonInnerList.Count}";
-			});
+				NonInnerList = new MediaFactory().FetchListMediaNonInnerText();
+				var progress = new Progress<int>((pre) =>
+				{
+					labelRecognize.Text = $@"Извлечено текстовое содержимое для документов: {pre} из {nonInnerList.Count}";
+				});
 
-			var recognize = new DiadocDocument(null);
-			await recognize.WriteInnerTextsAsync(progress, NonInnerList);
+				var recognize = new DiadocDocument(null);
+				await recognize.WriteInnerTextsAsync(progress, NonInnerList);
+			}
+			finally
+			{
+				InProcess = false;
+			}
 		}
 
 		/// <summary>
-		/// ProcessRecognize is async void and is not awaited, so InProcess returns to false as soon
-		/// as the first await yields; the buttons are re-enabled while extraction is still running.
+		/// ProcessRecognize is async void and is not awaited; it returns InProcess to false itself
+		/// when extraction has finished.
 		/// </summary>
 		private void buttonRecognize_Click(object sender, EventArgs e)
 		{
 			if (InProcess) return;
 			InProcess = true;
 			ProcessRecognize();
-			InProcess = false;
 		}
 
 		/// <summary>
-		/// As with text extraction, the date fill runs without being awaited, so InProcess only
-		/// covers its synchronous start.
+		/// As with text extraction, the date fill runs without being awaited and returns InProcess
+		/// to false itself when it has finished.
 		/// </summary>
 		private void buttonGetDocDate_Click(object sender, EventArgs e)
 		{
 			if (InProcess) return;
 			InProcess = true;
 			ProcessUpdateDocDateAsync();
-			InProcess = false;
 		}
 
 		private async void ProcessUpdateDocDateAsync()
@@ -256,7 +274,14 @@ namespace QuasaNex.Forms.DiadocForms
 			});
 
 			var upddoc = new DiadocDocument(null);
-			await upddoc.WriteEmptyDocDateAsync(progress);
+			try
+			{
+				await upddoc.WriteEmptyDocDateAsync(progress);
+			}
+			finally
+			{
+				InProcess = false;
+			}
 		}
 	}
 }
