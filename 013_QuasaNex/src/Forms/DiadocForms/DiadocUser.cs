@@ -424,9 +424,8 @@ namespace QuasaNex.Forms.DiadocForms
             {
                 return;
             }
-            // Matching uses Paramushire.LastName, not the text box, while the text box only
-            // decides whether the cycle restarts. A null LastName throws here.
-            IEnumerable<TreeNode> collectionWithText = treeViewEmployees.Nodes.Descendants().Where(w => w.Level > 0 && w.Text.ToLower().Contains(Paramushire.LastName.ToLower().Trim()));
+            // Matching uses the text box, which also decides whether the cycle restarts.
+            IEnumerable<TreeNode> collectionWithText = treeViewEmployees.Nodes.Descendants().Where(w => w.Level > 0 && w.Text.ToLower().Contains(toolStripTextBoxSearch.Text.ToLower().Trim()));
             if (collectionWithText.Count() == 0)
             {
                 return;
@@ -546,15 +545,22 @@ namespace QuasaNex.Forms.DiadocForms
                 string selectedEmplUserId = selectedEmpl.User.UserId;
                 try
                 {
-                    // The same user is updated in every organization in turn. An exception stops
-                    // the loop, leaves the earlier changes in place and skips the log record.
+                    // The same user is updated in every organization in turn. An organization that
+                    // fails, or has no box, is logged and skipped.
                     foreach (var org in MyOrganizations.Organizations)
                     {
-                        string selectedOrgBox = org.Boxes.First().BoxId;
-                        Employee updatedEmpl = BlockActionPerson(selectedOrgBox, selectedEmplUserId, !isUnblock);
-                        // Each update overwrites the same selected node, so it shows the result
-                        // from the last organization.
-                        UpdateEmployeeNode(selected, updatedEmpl);
+                        try
+                        {
+                            string selectedOrgBox = org.Boxes.First().BoxId;
+                            Employee updatedEmpl = BlockActionPerson(selectedOrgBox, selectedEmplUserId, !isUnblock);
+                            // Only the selected node's own organization updates that node.
+                            if (org.OrgId == ((OrgNodeItem)selected.Parent.Tag).OrgId)
+                                UpdateEmployeeNode(selected, updatedEmpl);
+                        }
+                        catch (Exception orgEx)
+                        {
+                            _logger.Error(orgEx.Message);
+                        }
                     }
                     CanBlock = isUnblock;
                     WriteLogRecord(string.Format("Cотрудник {0} {1} в нескольких организациях: {2}.", GetEmployeeInfo(selectedEmpl), isUnblock ? "разблокирован" : "заблокирован", MyOrganizations.Organizations.Count()));
