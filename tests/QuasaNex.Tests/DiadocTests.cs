@@ -188,7 +188,8 @@ namespace QuasaNex.Tests
             duty.StopDuty();
 
             var box = duty.InWatchig.Single();
-            Assert.True(box.LastTime > before);
+            // The pass stopped at the licence, so the cursor stays and the next pass reads the events again.
+            Assert.Equal(before, box.LastTime);
             Assert.Equal(0, box.Added);
             Assert.Null(Flow(doc));
         }

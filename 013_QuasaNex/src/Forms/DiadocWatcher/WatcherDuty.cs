@@ -186,7 +186,7 @@ namespace QuasaNex.Forms.DiadocWatcher
                     LastTimestamp = box.LastTime
                 });
 
-                Protocol.AppendLine(protocolString($"Мониторинг {box.OrgName} прекращен. Получено: {box.Added}, Обновлено: {box.Updated}, Пропущено: {box.Skiped}, Ошибок: {box.Errored}."));
+                appendProtocol($"Мониторинг {box.OrgName} прекращен. Получено: {box.Added}, Обновлено: {box.Updated}, Пропущено: {box.Skiped}, Ошибок: {box.Errored}.");
             }
 
             ElapsedTime = "Мониторинг остановлен";
@@ -197,6 +197,14 @@ namespace QuasaNex.Forms.DiadocWatcher
         private string protocolString(string input)
         {
             return $"{DateTime.Now.ToString("G")} {input}";
+        }
+
+        private void appendProtocol(string input)
+        {
+            lock (Protocol)
+            {
+                Protocol.AppendLine(protocolString(input));
+            }
         }
 
 
@@ -230,6 +238,7 @@ namespace QuasaNex.Forms.DiadocWatcher
                 {
                     var finished = await Task.WhenAny(allTasks);
                     allTasks.Remove(finished);
+                    if (finished.IsFaulted) _logger.Error(finished.Exception);
 
                     // Refreshes bound controls after each box finishes, not only when all are
                     // done.
@@ -277,11 +286,6 @@ namespace QuasaNex.Forms.DiadocWatcher
 
             var docflowEventV5 = diadocEventCommand.GetDocflowEventsV5(box.BoxId, fromTimestampTicks, null, null, false, true);
 
-            // Moves the cursor one tick past the last event so it is not fetched again. With no
-            // events the cursor stays put, and the next poll repeats the same window.
-            if (docflowEventV5.Count() > 0)
-                box.LastTime = docflowEventV5.Last().Timestamp.DateTime.AddTicks(1);
-
             List<(Document, DiadocBoxes)> toAdd = new List<(Document, DiadocBoxes)>();
             List<(Document, DiadocBoxes)> toUpdate = new List<(Document, DiadocBoxes)>();
             // Several events can belong to one document, so each document is fetched and checked
@@ -304,7 +308,7 @@ namespace QuasaNex.Forms.DiadocWatcher
                     // duplicates and are not counted as skipped.
                     if (exist.Item1 == DiadocDocumentPresence.Multi || exist.Item1 == DiadocDocumentPresence.Error)
                     {
-                        Protocol.AppendLine(protocolString($"Ошибка получения. Документ {document.Title} возможно уже находится в хранилище."));
+                        appendProtocol($"Ошибка получения. Документ {document.Title} возможно уже находится в хранилище.");
                         continue;
                     }
 
@@ -318,21 +322,21 @@ namespace QuasaNex.Forms.DiadocWatcher
                         {
                             skiped3++;
 
-                            Protocol.AppendLine(protocolString($"Документ {document.Title} пропущен. Тип документа указан в списке исключений."));
+                            appendProtocol($"Документ {document.Title} пропущен. Тип документа указан в списке исключений.");
                             continue;
                         }
                         else if (LocalSettings.Instance.LoadOnlyFinishedDocs && IsFlowNonComplete(document))
                         {
                             skiped1++;
 
-                            Protocol.AppendLine(protocolString($"Документ {document.Title} пропущен. Не завершен документооборот."));
+                            appendProtocol($"Документ {document.Title} пропущен. Не завершен документооборот.");
                             continue;
                         }
                         else if (CheckExclusion(document))
                         {
                             skiped2++;
 
-                            Protocol.AppendLine(protocolString($"Документ {document.Title} пропущен. Совпадение имени файла со списком исключений."));
+                            appendProtocol($"Документ {document.Title} пропущен. Совпадение имени файла со списком исключений.");
                             continue;
                         }
 
@@ -343,7 +347,7 @@ namespace QuasaNex.Forms.DiadocWatcher
                             case DiadocDocumentPresence.None:
                                 toAdd.Add((document, new DiadocBoxes() { BoxId = box.BoxId }));
 
-                                Protocol.AppendLine(protocolString($"Документ {document.Title} будет загружен в хранилище."));
+                                appendProtocol($"Документ {document.Title} будет загружен в хранилище.");
                                 break;
                             case DiadocDocumentPresence.Presence:
                                 // Updates only when the remote modification time is newer than the
@@ -351,7 +355,7 @@ namespace QuasaNex.Forms.DiadocWatcher
                                 if (exist.Item2.Value < document.LastModificationTimestamp)
                                 {
                                     toUpdate.Add((document, new DiadocBoxes() { BoxId = box.BoxId }));
-                                    Protocol.AppendLine(protocolString($"Документ {document.Title} будет обновлен."));
+                                    appendProtocol($"Документ {document.Title} будет обновлен.");
                                 }
                                 break;
                         }
@@ -363,20 +367,24 @@ namespace QuasaNex.Forms.DiadocWatcher
 
 
             // Every toAdd entry carries this box's own BoxId, so the loop adds at most one key.
-            // Add throws on a duplicate key, for example if a key from an earlier pass was never
-            // removed.
+            // A key left by an earlier pass that was never removed is overwritten.
             foreach (var bb in toAdd.Select(s => s.Item2.BoxId).Distinct().ToArray())
             {
                 lock (counterOrg)
                 {
-                    counterOrg.Add(bb, box.BoxId);
+                    counterOrg[bb] = box.BoxId;
                 }
 
             }
 
-            // Reads counterOrg.Keys outside the lock while other box tasks may be changing the
+            // Reads counterOrg.Keys under the lock while other box tasks may be changing the
             // dictionary.
-            var organizations = new OrganizationCommand().GetOrganizationsByBoxId(counterOrg.Keys.ToArray());
+            string[] orgKeys;
+            lock (counterOrg)
+            {
+                orgKeys = counterOrg.Keys.ToArray();
+            }
+            var organizations = new OrganizationCommand().GetOrganizationsByBoxId(orgKeys);
 
             _logger.Info("Cохранение контрагентов в БД ...");
             var diadocOrganization = new DiadocOrganization();
@@ -422,7 +430,7 @@ namespace QuasaNex.Forms.DiadocWatcher
 
                 _lockBox.Add(box.BoxId);
 
-                Protocol.AppendLine(protocolString($"Загрузка документов для {box.OrgName} прекращена. количество документов в БД составляет ({info.CountDocument}). Добавление {rowsNew.Count()} превысит лимит по условиям лицензии ({info.MaxDocument})"));
+                appendProtocol($"Загрузка документов для {box.OrgName} прекращена. количество документов в БД составляет ({info.CountDocument}). Добавление {rowsNew.Count()} превысит лимит по условиям лицензии ({info.MaxDocument})");
 
             }
 
@@ -435,7 +443,19 @@ namespace QuasaNex.Forms.DiadocWatcher
 
             // Removes this box's key so the next pass can add it again without a duplicate-key
             // error.
-            counterOrg.Remove(box.BoxId);
+            lock (counterOrg)
+            {
+                counterOrg.Remove(box.BoxId);
+            }
+
+            // Moves the cursor one tick past the last event so it is not fetched again, once the
+            // pass has completed. With no events the cursor stays put, and the next poll repeats
+            // the same window.
+            if (docflowEventV5.Count() > 0)
+            {
+                box.LastTime = docflowEventV5.Last().Timestamp.DateTime.AddTicks(1);
+                box.EventId = null;
+            }
 
             return box;
         }
