@@ -255,7 +255,7 @@ namespace QuasaNex.Forms.DiadocWatcherForm
         private void buttonStart_Click(object sender, EventArgs e)
         {
             //Если не выбрана ни одна организация, то нет смысла продолжать работу потока
-            if (treeViewOrg.Nodes.Descendants().Count(c => c.Checked) == 0)
+            if (!InProgress && treeViewOrg.Nodes.Descendants().Count(c => c.Checked) == 0)
             {
                 MessageBox.Show("Не выбраны организации для мониторинга документов.", "Список организаций", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
