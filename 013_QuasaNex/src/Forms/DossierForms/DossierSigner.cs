@@ -186,7 +186,7 @@ namespace QuasaNex.Forms.DossierForms
                 }
                 else
                 {
-                    var data = File.ReadAllBytes(InFile);
+                    var data = fileBytes ?? File.ReadAllBytes(InFile);
                     ByteResult = SignLocal.SignByCertificate(data, Cert);
 
                     // An empty signature leaves the result label hidden, since it was hidden at
