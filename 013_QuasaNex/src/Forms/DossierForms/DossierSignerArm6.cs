@@ -4,6 +4,7 @@ using QuasaNex.Core.Certificates;
 using QuasaNex.Core.Crypto;
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
@@ -39,6 +40,8 @@ namespace QuasaNex.Forms.DossierForms
         {
             InitializeComponent();
             this.fileBytes = fileBytes;
+            InFile = Path.GetTempFileName();
+            File.WriteAllBytes(InFile, fileBytes);
             InitUi();
         }
 
