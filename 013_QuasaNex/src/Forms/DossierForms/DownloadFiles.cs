@@ -110,13 +110,17 @@ namespace QuasaNex.Forms.DossierForms
                         continue;
                     if (!Directory.Exists(fPath))
                         Directory.CreateDirectory(fPath);
+                    if (dict.Where(c => c.Value == fileName).Count() > 0)
+                    {
+                        fileName = UniqueFileName(fileName);
+                    }
                 }
                 else if (radioButtonNotree.Checked)
                 {
                     fileName = Path.Combine(TargetDirectory, item.FileName);
                     if (!IsInsideDirectory(TargetDirectory, fileName))
                         continue;
-                    // Only flat mode renames clashing names. In flat mode every file shares one
+                    // Both modes rename clashing names. In flat mode every file shares one
                     // folder.
                     if (dict.Where(c => c.Value == fileName).Count() > 0)
                     {
@@ -139,12 +143,22 @@ namespace QuasaNex.Forms.DossierForms
             }
             // WhenAny is used so that progress advances as each write finishes, whatever the
             // order.
+            int failed = 0;
+            string error = null;
             while (tasks.Any())
             {
                 var finishedTask = await Task.WhenAny(tasks);
-                progress.Report(++counter);
                 tasks.Remove(finishedTask);
+                if (finishedTask.IsFaulted)
+                {
+                    failed++;
+                    error = finishedTask.Exception.GetBaseException().Message;
+                    continue;
+                }
+                progress.Report(++counter);
             }
+            if (failed > 0)
+                MessageBox.Show($"Не удалось выгрузить файлов: {failed}. {error}", "Баланс-2: Архив ЭДО", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             if (MessageBox.Show("Выгрузка завершена. Перейти в папку с файлами?", "Баланс-2: Архив ЭДО", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
