@@ -34,10 +34,10 @@ namespace QuasaNex.Load
         private int Counter { get; set; }
 
         /// <summary>
-        /// async void: the caller cannot await completion or catch exceptions; progress reports are
-        /// the only signal.
+        /// Completes when every folder has been handled; progress reports count the documents
+        /// loaded so far.
         /// </summary>
-        public async void LoadingAsync(IProgress<int> prog)
+        public async Task LoadingAsync(IProgress<int> prog)
         {
             var directories = GetDirectoriesList();
             if (directories == null)

@@ -49,7 +49,7 @@ namespace QuasaNex.Forms.DossierForms {
             }
         }
 
-        private void ButtonLoadDisk_Click(object sender, EventArgs e) {
+        private async void ButtonLoadDisk_Click(object sender, EventArgs e) {
             LoadFns loadFns;
             textBoxLoadInfo.Text = string.Empty;
             if(Directory.Exists(FolderPath)) {
@@ -70,10 +70,14 @@ namespace QuasaNex.Forms.DossierForms {
                     GetConnectionString();
 
                 _logger.Info($"Начало загрузки {VirtualFns} документов Диадок.");
-                // The call is not awaited, so the buttons are re-enabled right after the load
-                // starts, not when it finishes.
-                loadFns.LoadingAsync(info);
-                this.GetAllControls<Button>().ForEach(p => p.Enabled = true);
+                // The call is awaited, so the buttons are re-enabled only when the load finishes.
+                try {
+                    await loadFns.LoadingAsync(info);
+                } catch(Exception ex) {
+                    _logger.Error(ex);
+                } finally {
+                    this.GetAllControls<Button>().ForEach(p => p.Enabled = true);
+                }
             }
         }
         private void AnalizeFolders() {
