@@ -241,6 +241,7 @@ namespace QuasaNex.Forms.DossierForms
 				catch (Exception exception)
 				{
 					_logger.Error(exception);
+					MessageBox.Show("Ошибка при загрузке файлов.\n" + exception.Message, "Ошибка загрузки", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 				finally
 				{
@@ -652,12 +653,18 @@ namespace QuasaNex.Forms.DossierForms
 				return;
 			}
 			SubjectFactory subjectFactory = new SubjectFactory();
-			SubjectRow subjectRow = subjectFactory.GetSubjectList(new int[] { recogDocInfo.OrgId.Value }, true).FirstOrDefault();
-			tbSender.Text = subjectRow.ShortName;
-			OrgId = subjectRow.Id;
-			SubjectRow subjectRow2 = subjectFactory.GetSubjectList(new int[] { recogDocInfo.CounterId.Value }, true).FirstOrDefault();
-			tbCounter.Text = subjectRow2.ShortName;
-			_counterId = subjectRow2.Id;
+			SubjectRow subjectRow = recogDocInfo.OrgId.HasValue ? subjectFactory.GetSubjectList(new int[] { recogDocInfo.OrgId.Value }, true).FirstOrDefault() : null;
+			if (subjectRow != null)
+			{
+				tbSender.Text = subjectRow.ShortName;
+				OrgId = subjectRow.Id;
+			}
+			SubjectRow subjectRow2 = recogDocInfo.CounterId.HasValue ? subjectFactory.GetSubjectList(new int[] { recogDocInfo.CounterId.Value }, true).FirstOrDefault() : null;
+			if (subjectRow2 != null)
+			{
+				tbCounter.Text = subjectRow2.ShortName;
+				_counterId = subjectRow2.Id;
+			}
 			// FindIndex returns -1 when the type is not in DocTypes, which clears the selection.
 			comboBoxDocType.SelectedIndex = DocTypes.FindIndex((GeneralDocType f) => f.Id == recogDocInfo.DocTypeId);
 			comboBoxDirection.SelectedIndex = (int)recogDocInfo.Direction;
@@ -688,6 +695,10 @@ namespace QuasaNex.Forms.DossierForms
 					string[] array2 = array;
 					foreach (string text3 in array2)
 					{
+						if (ListFilesToLoad.Any((FileToLoad f) => f.FullPath == text3))
+						{
+							continue;
+						}
 						// In folder mode, roots are decided by FileHelper.IsUpd rather than by the
 						// name checks used for picked files.
 						bool flag = FileHelper.IsUpd(text3, true);
