@@ -124,6 +124,7 @@ namespace QuasaNex.Forms.FnsForms
             if (dlgFolderBrowser.ShowDialog() == DialogResult.OK)
             {
                 this.FolderPath = dlgFolderBrowser.SelectedPath;
+                this.ZipFolders = null;
                 if (checkBoxZip.Checked)
                 {
                     try
@@ -440,6 +441,12 @@ namespace QuasaNex.Forms.FnsForms
                                     {
                                         string name = ResolveEntryPath(_dir.FullName, entry.FullName);
                                         if (name == null) continue;
+                                        if (string.IsNullOrEmpty(entry.Name))
+                                        {
+                                            Directory.CreateDirectory(name);
+                                            continue;
+                                        }
+                                        Directory.CreateDirectory(Path.GetDirectoryName(name));
                                         entry.ExtractToFile(name, true);
                                     }
                                 }
