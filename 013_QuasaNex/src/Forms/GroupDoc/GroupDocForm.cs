@@ -208,7 +208,7 @@ namespace QuasaNex.Forms.GroupDoc
 
             // The first selected row's index is taken before rows are removed, so it still points
             // into the grid as it was before the deletion.
-            var selectedRow = rows.Cast<DataGridViewRow>().First().Index;
+            var selectedRow = rows.Cast<DataGridViewRow>().FirstOrDefault()?.Index ?? 0;
             foreach (DataGridViewRow item in rows)
             {
                 // Only rows whose documents went into dict are removed from the grid. Rows skipped
@@ -674,6 +674,10 @@ namespace QuasaNex.Forms.GroupDoc
         {
             // Clicking a header keeps the current row but moves the current cell into the clicked
             // column. This reads CurrentCell.RowIndex, so a current cell is required.
+            if (dataGridViewBand.CurrentCell == null)
+            {
+                return;
+            }
             dataGridViewBand.CurrentCell = dataGridViewBand[e.ColumnIndex, dataGridViewBand.CurrentCell.RowIndex];
         }
 
