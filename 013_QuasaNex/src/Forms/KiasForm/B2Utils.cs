@@ -89,9 +89,9 @@ namespace QuasaNex.Forms.KiasForm
                         contentLen = (int)webresponse.ContentLength;
                         Stream responseStream = ((HttpWebResponse)webresponse).GetResponseStream();
                         // Reading stops at end of stream or once Count exceeds ContentLength. When
-                        // the header is absent, ContentLength is -1, so the loop ends after the
-                        // first byte is stored.
-                        while ((num != -1) & (bytes_array.Count <= contentLen))
+                        // the header is absent, ContentLength is -1, so reading runs to the end
+                        // of the stream.
+                        while ((num != -1) & ((contentLen < 0) | (bytes_array.Count <= contentLen)))
                         {
                             num = responseStream.ReadByte();
                             // The 1-based mid from 1 to length-3 keeps everything but the last
