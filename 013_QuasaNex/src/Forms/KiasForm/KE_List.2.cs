@@ -538,6 +538,7 @@ namespace QuasaNex.Forms.KiasForm
                                     };
                                     // In the compressed branch below, the deciphered text is
                                     // treated as Base64 and decoded back to bytes.
+                                    _dbBlob = ke_content_blob;
                                     if (b_encrypted) file_cont = B2NF.cades_decypher(file_cont, false);
                                     if (file_cont != "")
                                     {
@@ -994,7 +995,7 @@ namespace QuasaNex.Forms.KiasForm
                     }
                     // Moves to the next item. If the position does not advance, the page loop
                     // stops so it cannot repeat the same item.
-                    int next_pos = str.instr(json_pos, ke_answer, "\"abonent-id\": ");
+                    int next_pos = str.instr(json_pos, json_cont, "\"abonent-id\": ");
                     if (next_pos == json_pos) break;
                     json_pos = next_pos;
                 }
@@ -1741,7 +1742,7 @@ namespace QuasaNex.Forms.KiasForm
                 ke_content_range = "bytes=" + (part * 1000000).ToString() + "-" + ((part + 1) * 1000000 - 1).ToString();
                 range_from = part * 1000000;
                 range_to = (part + 1) * 1000000 - 1;
-                ke_api_command("get_content", false, true);
+                if (!ke_api_command("get_content", false, true)) return false;
                 ke_content_blob = Combine(ke_content_blob, ke_content_part);
                 total_size = 0;
                 pos = str.instr(ke_headers, "Content-Range");
