@@ -517,6 +517,7 @@ namespace QuasaNex.Forms.KiasForm
                                         lbl_wait.Visible = false;
                                         return;
                                     };
+                                    _dbBlob = ke_content_blob;
                                     // загружаем файл и подписи в string для записи в базу
                                     string file_cont = "";
                                     // Plain text is decoded as code page 866. Encrypted,
@@ -996,7 +997,7 @@ namespace QuasaNex.Forms.KiasForm
                     }
                     // Moves to the next item. If the position does not advance, the page loop
                     // stops so it cannot repeat the same item.
-                    int next_pos = str.instr(json_pos, ke_answer, "\"abonent-id\": ");
+                    int next_pos = str.instr(json_pos, json_cont, "\"abonent-id\": ");
                     if (next_pos == json_pos) break;
                     json_pos = next_pos;
                 }
@@ -1648,7 +1649,11 @@ namespace QuasaNex.Forms.KiasForm
                 }
                 return false;
             }
+            int saved_json_pos = json_pos;
+            string saved_json_cont = json_cont;
             server_message = json_get_value(answer_, "message");
+            json_pos = saved_json_pos;
+            json_cont = saved_json_cont;
             switch (answer_code)
             {
                 case "400":
@@ -1743,7 +1748,7 @@ namespace QuasaNex.Forms.KiasForm
                 ke_content_range = "bytes=" + (part * 1000000).ToString() + "-" + ((part + 1) * 1000000 - 1).ToString();
                 range_from = part * 1000000;
                 range_to = (part + 1) * 1000000 - 1;
-                ke_api_command("get_content", false, true);
+                if (!ke_api_command("get_content", false, true)) return false;
                 ke_content_blob = Combine(ke_content_blob, ke_content_part);
                 total_size = 0;
                 pos = str.instr(ke_headers, "Content-Range");
