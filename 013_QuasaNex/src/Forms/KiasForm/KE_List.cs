@@ -615,6 +615,7 @@ namespace QuasaNex.Forms.KiasForm
                                 // kept here and put back at the end of each document, because the
                                 // next document is parsed from it.
                                 string ke_answer_save = ke_answer;
+                                int json_pos_save = this.json_pos;
                                 if (!ke_save_content())
                                 {
                                     this.lbl_wait.Visible = false;
@@ -851,6 +852,7 @@ namespace QuasaNex.Forms.KiasForm
                                 // The flow reply is put back so the search for the next
                                 // "description" runs on the flow JSON.
                                 this.ke_answer = ke_answer_save;
+                                this.json_pos = json_pos_save;
                             }
                         } while (this.json_pos > 0);
 
@@ -1994,9 +1996,16 @@ namespace QuasaNex.Forms.KiasForm
                 // throws on that.
                 if (method != "GET")
                 {
-                    using (Stream stream_0 = request_0.GetRequestStream())
+                    try
                     {
-                        stream_0.Write(bytes_0, 0, bytes_0.Length);
+                        using (Stream stream_0 = request_0.GetRequestStream())
+                        {
+                            stream_0.Write(bytes_0, 0, bytes_0.Length);
+                        }
+                    }
+                    catch (WebException)
+                    {
+                        return false;
                     }
                 }
 
@@ -2314,7 +2323,10 @@ namespace QuasaNex.Forms.KiasForm
                 // ke_content_range string built above is only logged for this command.
                 this.range_from = hfile_range_from * 1000000;
                 this.range_to = (hfile_range_from + 1) * 1000000 - 1;
-                ke_api_command("get_content", false, true);
+                if (!ke_api_command("get_content", false, true))
+                {
+                    return false;
+                }
                 // Each reply block is appended. ke_content_blob is reset to empty at the start of
                 // every call, so it never carries data from an earlier file.
                 ke_content_blob = Combine(ke_content_blob, ke_content_part);
