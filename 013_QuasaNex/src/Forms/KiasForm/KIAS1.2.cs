@@ -263,8 +263,8 @@ namespace QuasaNex.Forms.KiasForm
                 if (chk_date_create.Checked == true)
                 {
                     docCreateCheck = false;
-                    dt1 = date_from_create.Value;
-                    dt2 = date_to_create.Value;
+                    dt1 = date_from_create.Value.Date;
+                    dt2 = date_to_create.Value.Date.AddDays(1).AddTicks(-1);
                     try
                     {                        
                         current_date = DateTime.Parse(kiasDocument.DocCreateDate.ToString());                        
@@ -279,8 +279,8 @@ namespace QuasaNex.Forms.KiasForm
                 if (chk_date_add.Checked == true)
                 {
                     docAddCheck = false;
-                    dt1 = date_from_add.Value;
-                    dt2 = date_to_add.Value;
+                    dt1 = date_from_add.Value.Date;
+                    dt2 = date_to_add.Value.Date.AddDays(1).AddTicks(-1);
                     try
                     {
                         current_date = DateTime.Parse(kiasDocument.LoadDate.ToString());
