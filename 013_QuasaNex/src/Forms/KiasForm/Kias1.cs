@@ -434,6 +434,8 @@ namespace QuasaNex.Forms.KiasForm
             }
 
 
+            btn_get.Enabled = true;
+            lbl_wait.Visible = false;
             return;
         }
 
@@ -528,7 +530,7 @@ namespace QuasaNex.Forms.KiasForm
             {
                 return;
             }
-            if (Grid_Docs.CurrentRow.Cells[8].Value.ToString() == "Да")
+            if (Grid_Docs.CurrentRow.Cells[9].Value.ToString() == "Да")
             {
                 status = "loaded";
             }
@@ -614,7 +616,7 @@ namespace QuasaNex.Forms.KiasForm
                 var kiasDocument = kias_docs[i - 1];
                 if (kiasDocument.DocId.ToString() == in_doc_id)
                 {
-                    string doc_abs_name = kiasDocument.DocNo;
+                    string doc_abs_name = kiasDocument.FileName;
                     string temp_file = Path.Combine(Path.GetTempPath(), Path.GetFileName(doc_abs_name));
                     MemoryStream2File(temp_file, kiasDocument.Doc);
                     byte_array = Convert.FromBase64String(File.ReadAllText(temp_file));
