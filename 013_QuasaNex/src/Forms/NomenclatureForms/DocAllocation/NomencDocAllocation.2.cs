@@ -340,7 +340,7 @@ namespace QuasaNex.Forms.NomenclatureForms.DocAllocation
 
             foreach (var dep in _allDeps.Where(w => w.SubjectId == curOrg.Id))
             {
-                var depNmc = _nomencList.Where(w => w.DepartamentId == dep.Id).ToList();
+                var depNmc = _nomencList.Where(w => w.DepartamentId == dep.Id && w.Year == (int) comboBoxYear.SelectedItem).ToList();
                 var nomIds = depNmc.Select(id => id.Id).ToArray();
                 var chRule = dictRules.Where(w => nomIds.Contains(w.Key)).ToList();
                 // A section in several conflicting pairs is counted once.
