@@ -361,6 +361,8 @@ namespace QuasaNex.Forms.NomenclatureForms.DocAllocation
 			var curOrg = _myOrgs.ElementAtOrDefault<SubjectRow>(comboBoxOrg.SelectedIndex);
 			var sb = new StringBuilder($"Выборка еще не распределенных по разделам номенклатуры дел документов для {curOrg.ShortName} за {comboBoxYear.SelectedItem} год");
 			sb.AppendLine();
+			ResulIntersection.Clear();
+			UpdateConflictButton();
 			foreach (var dep in _allDeps.Where(w => w.SubjectId == curOrg.Id))
 			{
 				var n = _nomencList.Where(w => w.DepartamentId == dep.Id && w.Year == (int)comboBoxYear.SelectedItem).ToList();
@@ -407,10 +409,8 @@ namespace QuasaNex.Forms.NomenclatureForms.DocAllocation
 					var intersection = nomResult.GetValueIntersections();
 					if (intersection.Count > 0)
 					{
-						// The dictionary is cleared for each department that reports an
-						// intersection. After the loop it holds only the entries of the last such
-						// department.
-						ResulIntersection.Clear();
+						// The dictionary is cleared once before the loop, so after the loop it
+						// holds the entries of all departments.
 						foreach (var pair in intersection)
 						{
 							if (!ResulIntersection.ContainsKey(pair.Key))
