@@ -240,7 +240,7 @@ namespace QuasaNex.Forms.NomenclatureForms
 
                             // Only the first digit found in the storage-method cell is kept, so "2
                             // - archive" gives "2".
-                            item.StorageMethod = row.Cell(startColumn + 4).GetString().Trim().FirstOrDefault(f => char.IsDigit(f)).ToString();
+                            item.StorageMethod = string.Concat(row.Cell(startColumn + 4).GetString().Trim().Where(f => char.IsDigit(f)).Take(1));
                             item.StoragePoint = row.Cell(startColumn + 5).GetString().Trim();
 
                             rows.Add(item);
