@@ -86,6 +86,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                 if (Nomenc == null)
                 {
                     Close();
+                    return;
                 }
 
                 // A section with no stored rule gets a fresh rule object, which the label below
@@ -313,7 +314,7 @@ namespace QuasaNex.Forms.NomenclatureForms
 
             dataGridView.DataSource = null;
             // The grid keeps only the shown rows that were not just added.
-            dataGridView.DataSource = bindingSource.DataSource = docView.Except(documents).ToList();
+            dataGridView.DataSource = bindingSource.DataSource = docView.Except(documents).ToSortableBindingList();
             dataGridView.Refresh();
 
             labelInfo.Text = $"Добавлено {documents.Count} документов в раздел номенклатуры.";
@@ -421,7 +422,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                            where c.Selected
                            select c.Id).ToArray();
                 var view = ((from bnd in DocumentToAdd
-                             where ids != null && ids.Contains(bnd.CounteragentId.Value)
+                             where ids != null && bnd.CounteragentId != null && ids.Contains(bnd.CounteragentId.Value)
                              select bnd)).ToSortableBindingList();
 
                 dataGridView.DataSource = null;
