@@ -257,14 +257,14 @@ namespace QuasaNex.Forms.NomenclatureForms
         private void buttonSave_Click(object sender, EventArgs e)
         {
 
-            if (!Verify()) return;
-            // Kind is always cleared on save, whatever the hidden combo shows.
-            Nomenc.Kind = null;
-
             // A section always covers one whole calendar year, from 1 January to 31 December of
             // the chosen year.
             Nomenc.BeginDate = new DateTime((int)comboBoxYear.SelectedItem, 1, 1);
             Nomenc.EndDate = new DateTime((int)comboBoxYear.SelectedItem, 12, 31);
+
+            if (!Verify()) return;
+            // Kind is always cleared on save, whatever the hidden combo shows.
+            Nomenc.Kind = null;
 
             Nomenc.SubjectId = NomencOrgId;           
             
@@ -613,7 +613,7 @@ namespace QuasaNex.Forms.NomenclatureForms
             {
                 Nomenc.DepartamentId = departmentSelectForm.DepId;
                 // Reloads the combo so that it selects the department just picked.
-                comboBoxDepartDiadocHandle(Nomenc.SubjectId);
+                comboBoxDepartDiadocHandle(NomencOrgId);
             }
         }
 
