@@ -162,7 +162,7 @@ namespace QuasaNex.Forms.NomenclatureForms
 
             // _brief is kept so the Shown handler can name the organisation when nothing is found.
             _brief = new DocFlowFactory().GetDocumentBriefData(new[] { DocFlowId }).FirstOrDefault();
-            int? curYear = _brief?.DocFlowDate?.Year;
+            int? curYear = _brief?.DocFlowDate?.Year ?? DateTime.Today.Year;
             // Minimum and Maximum are set before Value because NumericUpDown rejects a Value
             // outside its range. For a document dated in 2021 the range is 2011 to 2031 and the
             // start value is 2021.
@@ -315,7 +315,7 @@ namespace QuasaNex.Forms.NomenclatureForms
             if (NomenclatureList?.Count == 0)
             {
                 // The organisation id is taken from the same source that scoped the fetch.
-                int subjectId = FromTree ? OrgId : _brief.OrgId.Value;
+                int subjectId = FromTree ? OrgId : (_brief?.OrgId).GetValueOrDefault();
                 SubjectRow subj = new SubjectFactory().GetSubjectList(new[] { subjectId }, true).FirstOrDefault();
 
                 string org = subj?.ShortName;
