@@ -164,7 +164,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                 return;
             }
 
-            (sender as DataGridView).Rows[e.RowIndex].Selected = true;
+            (sender as DataGridView).CurrentCell = (sender as DataGridView).Rows[e.RowIndex].Cells[Math.Max(e.ColumnIndex, 0)];
             var mnuStrip = new ContextMenuStrip();
             var mnuItem = new ToolStripMenuItem("Добавить документы в номенклатуру из буфера обмена")
             {
@@ -205,7 +205,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                 var id = (dataGridViewNomen.CurrentRow.DataBoundItem as NomenclatureRow).Id;
                 var nomenclatureFactory = new NomenclatureStoryFactory();
                 // Each document is stored in a separate call. If one call throws, the ones before
-                // it stay stored and the rest are skipped without a message.
+                // it stay stored, the rest are skipped and the error is shown.
                 foreach (var docId in ids)
                 {
                     nomenclatureFactory.SetNomenclature(new NomenclatureStoryRow()
@@ -217,8 +217,9 @@ namespace QuasaNex.Forms.NomenclatureForms
                     });
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message, "Добавление документов в номенклатуру", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 
