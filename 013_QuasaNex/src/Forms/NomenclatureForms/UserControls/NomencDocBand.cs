@@ -90,7 +90,7 @@ namespace QuasaNex.Forms.NomenclatureForms.UserControls
                 var addLinc = addLincFactory.FetchAddLincList(new[] { nomencId });
                 var typeIds = addLinc.Where(w => w.AddLincVariety == AddLinkVariety.DocType).Select(s => s.LinkedId).Distinct().ToArray();
                 var counterIds = addLinc.Where(w => w.AddLincVariety == AddLinkVariety.Counteragent).Select(s => s.LinkedId).Distinct().ToArray();
-                result.Except(result.Where(w => w.GeneralDocTypeId.HasValue && !typeIds.Contains(w.GeneralDocTypeId.Value))).ToList();
+                result = result.Except(result.Where(w => w.GeneralDocTypeId.HasValue && !typeIds.Contains(w.GeneralDocTypeId.Value))).ToList();
                 // Keeps only documents that have a counteragent and whose counteragent is not
                 // among the linked ones, so rows with no counteragent drop out too.
                 result = result.Where(w => w.CounteragentId.HasValue && !counterIds.Contains(w.CounteragentId.Value)).ToList();
