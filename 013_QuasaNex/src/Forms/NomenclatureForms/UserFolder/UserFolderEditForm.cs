@@ -58,7 +58,7 @@ namespace QuasaNex.Forms.NomenclatureForms.UserFolder
             _domesticUsers = _users.Where(w =>
                 w.UserId != _edit.UserId && (addTerm?.HasAccessUserID?.Any(a => a == w.UserId) ?? false)).ToList();
             _wildUsers = _users.Where(w =>
-                w.UserId != _edit.UserId && (addTerm?.HasAccessUserID != null && !addTerm.HasAccessUserID.Any(a => a == w.UserId))).ToList();
+                w.UserId != _edit.UserId && !(addTerm?.HasAccessUserID?.Any(a => a == w.UserId) ?? false)).ToList();
             BuildTrees();
 
             labelOwner.Text += _owner?.Fio ?? _owner?.UserName;
@@ -153,14 +153,14 @@ namespace QuasaNex.Forms.NomenclatureForms.UserFolder
                 {
                     _logger.Error(eee, caption);
                     MessageBox.Show(caption + "\n" + eee.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
                 finally
                 {
                     BindUi();
                 }
 
-                // Also reached after a caught save error, so the dialog closes with OK even when
-                // nothing was stored.
+                // Reached only after a successful save.
                 DialogResult = DialogResult.OK;
             }
         }
@@ -182,13 +182,14 @@ namespace QuasaNex.Forms.NomenclatureForms.UserFolder
                     }
 
                     // Creates "1-й квартал 2024" through "4-й квартал 2024" for Year 2024. The
-                    // rows are top-level, since ParentId is not set.
+                    // rows are placed inside the edited folder.
                     for (int i = 0; i < 4; i++)
                     {
                         ObjectFolderRow ofr = new ObjectFolderRow()
                         {
 
                             Name = $"{i + 1}-й квартал {_edit.Year}",
+                            ParentId = _edit.Id,
                             ObjectId = _edit.ObjectId,
                             UserId = checkBoxUserCommon.Checked ? _edit.UserId : null,
                             Special = SpecialProps.Quarter,
@@ -211,7 +212,8 @@ namespace QuasaNex.Forms.NomenclatureForms.UserFolder
                         ObjectFolderRow ofr = new ObjectFolderRow()
                         {
 
-                            Name = new DateTime(_edit.Year, i + 1, 1).ToString("MMMM yyyy", new System.Globalization.CultureInfo("ru_RU")),
+                            Name = new DateTime(_edit.Year, i + 1, 1).ToString("MMMM yyyy", new System.Globalization.CultureInfo("ru-RU")),
+                            ParentId = _edit.Id,
                             ObjectId = _edit.ObjectId,
                             UserId = checkBoxUserCommon.Checked ? _edit.UserId : null,
                             Special = SpecialProps.Month,
@@ -238,6 +240,7 @@ namespace QuasaNex.Forms.NomenclatureForms.UserFolder
                         {
 
                             Name = $"{quarter + 1}-й квартал {_edit.Year}",
+                            ParentId = _edit.Id,
                             ObjectId = _edit.ObjectId,
                             UserId = checkBoxUserCommon.Checked ? _edit.UserId : null,
                             Special = SpecialProps.Quarter,
@@ -250,7 +253,7 @@ namespace QuasaNex.Forms.NomenclatureForms.UserFolder
                         {
                             ObjectFolderRow ofr = new ObjectFolderRow()
                             {
-                                Name = new DateTime(_edit.Year, j + 1, 1).ToString("MMMM yyyy", new System.Globalization.CultureInfo("ru_RU")),
+                                Name = new DateTime(_edit.Year, j + 1, 1).ToString("MMMM yyyy", new System.Globalization.CultureInfo("ru-RU")),
                                 ObjectId = _edit.ObjectId,
                                 UserId = checkBoxUserCommon.Checked ? _edit.UserId : null,
                                 ParentId = pId,
@@ -307,9 +310,9 @@ namespace QuasaNex.Forms.NomenclatureForms.UserFolder
             switch (e.KeyCode)
             {
                 case Keys.Return:
-                    // Enter always calls DoOk, bypassing the group-mode branch in btnOk_Click.
+                    // Enter takes the same branch as btnOk_Click, including group mode.
                     // With AcceptButton also set, a save can run twice.
-                    DoOk();
+                    btnOk_Click(btnOk, EventArgs.Empty);
                     break;
                 case Keys.Escape:
                     DialogResult = DialogResult.Cancel;
