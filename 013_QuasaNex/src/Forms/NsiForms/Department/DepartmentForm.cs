@@ -242,6 +242,8 @@ namespace QuasaNex.Forms.NsiForms.Department
         private void toolStripButtonHierarchy_Click(object sender, EventArgs e)
         {
             List<GeneralDocType> dataSource = (List<GeneralDocType>)bindingSource.DataSource;
+            if (dataSource == null)
+                return;
             var dialog = new DocumentTypeHierarchy(dataSource);
             if (dialog.ShowDialog() == DialogResult.OK)
             {
@@ -281,6 +283,9 @@ namespace QuasaNex.Forms.NsiForms.Department
             var draggedNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
             if (targetNode == null)
                 return;
+            for (var p = targetNode.Parent; p != null; p = p.Parent)
+                if (p == draggedNode)
+                    return;
             if (!draggedNode.Equals(targetNode))
             {
                 //только внутри одного предприятия
