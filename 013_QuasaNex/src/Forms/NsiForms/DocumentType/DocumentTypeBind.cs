@@ -271,17 +271,16 @@ namespace QuasaNex.Forms.NsiForms.DocumentType
             {
                 if (e.Effect == DragDropEffects.Move)
                 {
-                    // Free-list nodes carry the type Name for Diadoc and the Alias for SBIS as
-                    // their node Name, so a copy with the same Name is looked up in both source
-                    // trees and removed before the dragged node is moved.
+                    // The dragged node itself is looked up in both source trees and removed
+                    // before it is moved; other nodes with the same Name stay.
                     treeViewDiadoc.Nodes
                         .Descendants()
-                        .FirstOrDefault(f => f.Name == draggedNode.Name)
+                        .FirstOrDefault(f => f == draggedNode)
                         ?.Remove();
 
                     treeViewSbis.Nodes
                         .Descendants()
-                        .FirstOrDefault(f => f.Name == draggedNode.Name)
+                        .FirstOrDefault(f => f == draggedNode)
                         ?.Remove();
 
                     // A TreeNode can belong to only one collection, so it must be detached from
