@@ -478,6 +478,9 @@ namespace QuasaNex.Forms.Other
             var dataGrid = sender as DataGridView;
             if (e.KeyCode == Keys.Delete && e.Modifiers == Keys.Control)
             {
+                if (dataGrid?.CurrentCell == null || dataGrid.Rows[dataGrid.CurrentCell.RowIndex].IsNewRow)
+                    return;
+
                 if (MessageBox.Show("Удалить строку?", "Подтверждение", MessageBoxButtons.YesNo) != DialogResult.Yes)
                     return;
 
