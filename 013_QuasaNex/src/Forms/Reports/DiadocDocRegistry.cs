@@ -227,10 +227,10 @@ namespace QuasaNex.Forms.Reports
                         // If no document type has a matching name, the raw type id is written.
                         var type = documentType.FirstOrDefault(f => f.Name == doc.doc.TypeNamedId)?.Title
                                      ?? doc.doc.TypeNamedId;
-                        var line = $"{counteragent?.ShortName}," +
+                        var line = $"{CsvField(counteragent?.ShortName)}," +
                             $"{direction}," +
-                            $"{doc.doc.Title}," +
-                            $"{type}," +
+                            $"{CsvField(doc.doc.Title)}," +
+                            $"{CsvField(type)}," +
                             $"{doc.doc.SendTimestamp:dd.MM.yyyy HH:mm:ss}," +
                             $"{doc.doc.LastModificationTimestamp:dd.MM.yyyy HH:mm:ss}";
 
@@ -264,6 +264,17 @@ namespace QuasaNex.Forms.Reports
             {
                 Process.Start("explorer.exe", "/expand, \"" + folderBrowserDialog.SelectedPath + "\"");
             }
+        }
+
+        /// <summary>
+        /// A value that holds a comma, a quote or a line break is put in quotes, its quotes doubled;
+        /// any other value is written as it is.
+        /// </summary>
+        private static string CsvField(string value)
+        {
+            if (value == null || value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
+                return value;
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         private void TuningUi(bool flag)
