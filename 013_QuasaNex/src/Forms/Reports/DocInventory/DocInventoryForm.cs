@@ -56,7 +56,7 @@ namespace QuasaNex.Forms.Reports.DocInventory
 
         public List<DocReview> DocReviews { get; }
 
-        private void buttonStart_Click(object sender, System.EventArgs e)
+        private async void buttonStart_Click(object sender, System.EventArgs e)
         {
             InProgress = true;
 
@@ -69,15 +69,15 @@ namespace QuasaNex.Forms.Reports.DocInventory
 
             var inventory = new DocumentInventory();
             // A ticked checkbox asks for the one-row-per-document layout.
-            inventory.MakeXslxInventory(progressIndicator, DocReviews, modulus, checkBoxLandscape.Checked);
+            await inventory.MakeXslxInventory(progressIndicator, DocReviews, modulus, checkBoxLandscape.Checked);
             InProgress = false;
             labelInfo.Text = "Создание описи завершено.";
         }
 
         private void BlockButton(bool inProress)
         {
-            // Only direct children of the form are visited.
-            foreach (var item in Controls)
+            // Only direct children of panel1 are visited.
+            foreach (var item in panel1.Controls)
             {
                 if (item is Button button)
                 {
@@ -209,6 +209,7 @@ namespace QuasaNex.Forms.Reports.DocInventory
             ShowIcon = false;
             ShowInTaskbar = false;
             Text = "Формирование описи документов";
+            FormClosing += CertificateForDocForm_FormClosing;
             panel1.ResumeLayout(false);
             panel1.PerformLayout();
             ResumeLayout(false);

@@ -34,7 +34,7 @@ namespace QuasaNex.Forms.Reports.DocInventory
         {
         }
 
-        public async void MakeXslxInventory(IProgress<int> progress, List<DocReview> docReview, string modulus, bool isLandscape)
+        public async Task MakeXslxInventory(IProgress<int> progress, List<DocReview> docReview, string modulus, bool isLandscape)
         {
             var summary = new Dictionary<int, List<InventoryRecord>>();
 
