@@ -55,10 +55,10 @@ namespace QuasaNex.Forms.Reports.DocInventory
                         {
                             var ret = TypeDocDataXlsx(doc, index);
 
-                            // A null list is stored here when TypeDocDataXlsx caught its own
-                            // exception. The key still exists, so summary.Count includes that
-                            // document.
-                            summary.Add(index, ret.fileNames);
+                            // A null list, returned when TypeDocDataXlsx caught its own
+                            // exception, is not stored, so summary.Count leaves that document
+                            // out.
+                            if (ret.fileNames != null) summary.Add(index, ret.fileNames);
                         }
                         catch (Exception ex)
                         {
@@ -706,7 +706,7 @@ namespace QuasaNex.Forms.Reports.DocInventory
                 $"Источник документа: {review.FlowTypeValue}\n" +
                 $"Организация: {review.OrgName}({review.OrgInn}{(review.OrgKpp != null ? "/" + review.OrgKpp : string.Empty)})" +
                 $"{(review.DepartmentName != null ? ", Подразделение: " + review.DepartmentName : string.Empty)}" +
-                $"\nКонтрагент: )\nМаршрут: {(string.IsNullOrEmpty(review.Direction) ? "нет" : review.Direction)}\n";
+                $"\nКонтрагент: {review.CounterName}({review.CounterInn}{(review.CounterKpp != null ? "/" + review.CounterKpp : string.Empty)})\nМаршрут: {(string.IsNullOrEmpty(review.Direction) ? "нет" : review.Direction)}\n";
 
             strBuilder.AppendLine(head);
 
