@@ -216,7 +216,7 @@ namespace QuasaNex.Forms.Sbis
 			// если запущен процесс выгрузки, то нельзя запустить новый для другой организации
 			if (InProgress)
 			{
-				MessageBox.Show("В настоящий момент есть активные задачи по выгрузке документов из СБИС (Saby Docs).\nЗапустите данный процесс выгрузки позднее.", "Активные выгрузки", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				cancelTokenSource?.Cancel();
 				return;
 			}
 
@@ -261,6 +261,14 @@ namespace QuasaNex.Forms.Sbis
 					ProccessMessage = message;
 					MessageBox.Show(message, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 					Log.AppendLine($"---{message}");
+				}
+				catch (Exception ex)
+				{
+					_logger.Error(ex);
+					InProgress = false;
+					ProccessMessage = ex.Message;
+					MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					Log.AppendLine($"---{ex.Message}");
 				}
 				finally
 				{
@@ -374,6 +382,7 @@ namespace QuasaNex.Forms.Sbis
 					if (!string.IsNullOrEmpty(err))
 					{
 						ProccessMessage = err;
+						continue;
 					}
 					else
 					{
