@@ -309,7 +309,7 @@ namespace QuasaNex.Forms.SchemeForms.FnsRequest
         /// An INN has 10 or 12 digits and a KPP has 9. Fewer digits leave the field empty, which
         /// makes the item invalid.
         /// </summary>
-        private const string InnPattern = @"ИНН\s*(?<inn>(?:\d{10}|\d{12}))";
+        private const string InnPattern = @"ИНН\s*(?<inn>(?:\d{12}|\d{10}))";
         private const string KppPattern = @"КПП\s*(?<kpp>(?:\d{9}))";
 
         #endregion
