@@ -97,7 +97,7 @@ namespace QuasaNex.Forms.SchemeForms
             // A drop is accepted only onto a folder node (Tag is null) that is neither the dragged
             // node itself nor one of its descendants; the descendant check stops a folder from
             // becoming its own ancestor.
-            if (!draggedNode.Equals(targetNode) && !ContainsNode(draggedNode, targetNode) && targetNode.Tag == null)
+            if (targetNode != null && !draggedNode.Equals(targetNode) && !ContainsNode(draggedNode, targetNode) && targetNode.Tag == null)
             {
                 if (e.Effect == DragDropEffects.Move)
                 {
@@ -253,8 +253,12 @@ namespace QuasaNex.Forms.SchemeForms
                 IsEdited = true;
                 RefreshStatusBar();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                treeViewExtra.EndUpdate();
+                var msg = "Ошибка при добавлении документов из буфера обмена";
+                Logger.Error(ex, msg);
+                MessageBox.Show($@"{msg}" + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -336,6 +340,7 @@ namespace QuasaNex.Forms.SchemeForms
             {
                 SchemeTree.RenameTreeNodeName(treeViewExtra.SelectedNode);
                 treeViewExtra.Refresh();
+                IsEdited = true;
                 RefreshStatusBar();
             }
         }
@@ -482,11 +487,11 @@ namespace QuasaNex.Forms.SchemeForms
                 // discarding the dialog would leave the scheme out of step with it.
                 buttonCancel.Enabled = false;
                 Scheme = SchemeTree.BuildXmlFromTree(treeViewExtra);
-                // The selected index is read as a root-level index and then used on the rebuilt
-                // root collection to restore the selection.
-                var sind = treeViewExtra.SelectedNode.Index;
+                // The selected node's path is read and then looked up in the rebuilt tree to
+                // restore the selection.
+                var spath = treeViewExtra.SelectedNode?.FullPath;
                 Init();
-                treeViewExtra.SelectedNode = treeViewExtra.Nodes[sind];
+                treeViewExtra.SelectedNode = AllNodes.FirstOrDefault(n => n.FullPath == spath);
 
                 // The scheme has to be saved after the act is created, so IsEdited is set to true
                 // to keep the dialog from closing without saving.
