@@ -196,9 +196,13 @@ namespace QuasaNex.Forms.SchemeForms
             if (MessageBox.Show("Удалить выбранный портфель документов?", "Удаление портфеля", MessageBoxButtons.YesNo,
                     MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
-                // Current is read after the confirmation; with no row selected it is null and the
-                // Id access throws, but the Remove button is disabled until a row exists.
+                // Current is read after the confirmation; with no row selected it is null and
+                // nothing is removed.
                 var schemeOne = (SchemeOne) bindingSourceMain.Current;
+                if (schemeOne == null)
+                {
+                    return;
+                }
                 new SchemeFactory().RemoveScheme(schemeOne.Id);
                 RefreshDataGrid();
             }
