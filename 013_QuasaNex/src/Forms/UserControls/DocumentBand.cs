@@ -215,10 +215,12 @@ namespace QuasaNex.Forms.UserControls
             {
                 try
                 {
-                    // The handler is detached while saved DisplayIndex values are applied. Each
-                    // assignment raises ColumnDisplayIndexChanged, which would restart the save
+                    // The handlers are detached while saved widths and DisplayIndex values are
+                    // applied. Each assignment raises ColumnWidthChanged or
+                    // ColumnDisplayIndexChanged, which would save at once or restart the save
                     // timer and write back a half-applied layout.
                     dataGridViewBand.ColumnDisplayIndexChanged -= dataGridViewBand_ColumnDisplayIndexChanged;
+                    dataGridViewBand.ColumnWidthChanged -= dataGridViewBand_ColumnWidthChanged;
                     // The saved layout is the JSON written by SaveColumnProperty: one entry per
                     // column holding name, visibility, display index, width and a (sorted,
                     // SortOrder) pair.
@@ -253,7 +255,7 @@ namespace QuasaNex.Forms.UserControls
                                         ListSortDirection.Descending : ListSortDirection.Ascending;
 
                                     ((IBindingList)(BindingSourceDoc.DataSource as SortableBindingListExt<DocReview>)).ApplySort(pd, listsortdir);
-                                    dataGridViewBand.Sort(dataGridViewBand.Columns[property], listsortdir);
+                                    dataGridViewBand.Sort(cur, listsortdir);
                                 }
                             }
 
@@ -268,8 +270,9 @@ namespace QuasaNex.Forms.UserControls
                 finally
                 {
                     // Reattached in finally so that a malformed or partly applied saved layout
-                    // still leaves reorder saving active.
+                    // still leaves width and reorder saving active.
                     dataGridViewBand.ColumnDisplayIndexChanged += dataGridViewBand_ColumnDisplayIndexChanged;
+                    dataGridViewBand.ColumnWidthChanged += dataGridViewBand_ColumnWidthChanged;
                 }
 
             }
@@ -1706,9 +1709,8 @@ namespace QuasaNex.Forms.UserControls
             // same seed and so the same colour.
             Random random = new Random();
 
-            // Picks from all public properties of Color, which includes non-colour ones such as
-            // IsEmpty. Casting those to Color throws.
-            PropertyInfo[] properties = typeof(Color).GetProperties();
+            // Picks from the public static properties of Color, which are the named colours.
+            PropertyInfo[] properties = typeof(Color).GetProperties(BindingFlags.Public | BindingFlags.Static);
             int random_number = random.Next(properties.Length);
             result = (Color)properties[random_number].GetValue(null, null);
 
