@@ -209,7 +209,7 @@ namespace QuasaNex.Forms.UserControls
         {
             var rowIndex = e.RowIndex;
             // Only a double-click on the row header (column -1) toggles a chain.
-            if (e.ColumnIndex >= 0) return;
+            if (e.ColumnIndex >= 0 || rowIndex < 0) return;
 
             chainModify(rowIndex);
         }
