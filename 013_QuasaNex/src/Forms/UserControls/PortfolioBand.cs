@@ -216,7 +216,7 @@ namespace QuasaNex.Forms.UserControls
             string _confirm = "Удалить выбранные документы из БД?";
             // A null FlowType counts as 0, meaning the document is not from an EDO system, so only
             // nonzero flows trigger the extended warning.
-            if (selectedRows.Cast<DataGridViewRow>().Any(a => (((DocReview)a.DataBoundItem).FlowType ?? 0) != 0))
+            if (selectedRows.Cast<DataGridViewRow>().Any(a => ((a.DataBoundItem as DocReview)?.FlowType ?? 0) != 0))
             {
                 if (LocalSettings.Instance.CanRemoveEdoDoc)
                     _confirm = $"Среди выбранных для удаления документов ({selectedRows.Count}) есть выгруженные из систем ЭДО." +
@@ -243,12 +243,14 @@ namespace QuasaNex.Forms.UserControls
 
             foreach (DataGridViewRow selectedRow in selectedRows)
             {
-                var docrev = (DocReview)BindingSourceDoc[selectedRow.Index];
+                var docrev = BindingSourceDoc[selectedRow.Index] as DocReview;
+                if (docrev == null)
+                    continue;
                 // When EDO removal is disabled, documents from EDO systems are skipped here, as
                 // the second warning text says.
                 if (!LocalSettings.Instance.CanRemoveEdoDoc && (docrev.FlowType ?? 0) != 0)
                     continue;
-                remTuple.Add(docrev.DocId, ((FlowType)docrev.FlowType.Value, $"Удаление документа {docrev.DocName} от {docrev.DocDate}"));
+                remTuple.Add(docrev.DocId, ((FlowType)(docrev.FlowType ?? 0), $"Удаление документа {docrev.DocName} от {docrev.DocDate}"));
             }
             var resultRes = new DocOperation().RemoveDocuments(remTuple);
 
