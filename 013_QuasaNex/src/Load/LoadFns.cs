@@ -120,7 +120,7 @@ namespace QuasaNex.Load
                 // receives an empty descriptor.
                 foreach (var item in fileInfos.Where(w => b2tList.Exists(e => e.File + "." + e.FileExtention == w.Name || w.Name.ToLower() == "Files.b2t".ToLower())))
                 {
-                    B2tStruct b2tEnt = b2tList.FirstOrDefault(f => f.File == item.Name.TrimEnd(item.Extension.ToCharArray()) && f.FileExtention == item.Extension.TrimStart('.'));
+                    B2tStruct b2tEnt = b2tList.FirstOrDefault(f => f.File == Path.GetFileNameWithoutExtension(item.Name) && f.FileExtention == item.Extension.TrimStart('.'));
                     row.ListMedia.Add(new MediaRow
                     {
                         FileName = item.Name,
