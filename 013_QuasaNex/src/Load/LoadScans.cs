@@ -34,7 +34,7 @@ namespace QuasaNex.Load
       public long DossierId { get; private set; }
       public int Counter { get; private set; }
       public StringBuilder Logg { get; set; }
-      public Dictionary<long, FileInfo> DictFiles { get; set; }
+      public Dictionary<long, FileInfo> DictFiles { get; set; } = new Dictionary<long, FileInfo>();
       public ScanFlowRow Dossier { get; }
       private int? CounterId { get; }
       private int masterId;
@@ -58,7 +58,7 @@ namespace QuasaNex.Load
          if (DictFiles == null)
             DictFiles = new Dictionary<long, FileInfo>();
          FileHandling(null, file, isRoot);
-         return Logg.ToString();
+         return Logg?.ToString() ?? string.Empty;
       }
 
       /// <summary>
@@ -430,10 +430,6 @@ namespace QuasaNex.Load
 
 
             return dossierId > 0;
-         }
-         catch (NullReferenceException)
-         {
-            return true;
          }
          catch (Exception ex)
          {
