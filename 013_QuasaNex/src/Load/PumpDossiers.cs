@@ -443,14 +443,20 @@ namespace QuasaNex.Load
                 }
 
                 // записываем в журнал
-                ErrorInfo.Add($"Документ \"{scanFlowRow.Name}\" сохранен в хранилище данных.");
+                lock (ErrorInfo)
+                {
+                    ErrorInfo.Add($"Документ \"{scanFlowRow.Name}\" сохранен в хранилище данных.");
+                }
 
                 return true;
             }
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                ErrorInfo.Add($"Ошибка при обработке файлов в папке {dirInfo.Name}: {ex.Message}");
+                lock (ErrorInfo)
+                {
+                    ErrorInfo.Add($"Ошибка при обработке файлов в папке {dirInfo.Name}: {ex.Message}");
+                }
                 return false;
             }
         }
