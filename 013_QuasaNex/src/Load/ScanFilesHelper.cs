@@ -94,10 +94,10 @@ namespace QuasaNex.Load
                 signedPairs.Add(pair);
             });
 
-            // Every file in refined gets an entry, even with no matching signature, so this holds
-            // whenever refined is not empty. The file-extension fallback below is reached only
-            // when refined is empty.
-            if(signedPairs.Count > 0)
+            // Every file in refined gets an entry, even with no matching signature, so the branch
+            // is taken only when some entry counts a match. Otherwise the file-extension fallback
+            // below is used.
+            if(signedPairs.Any(a => a.Item2 > 0))
             {
                 //###Принимаем основным файлом тот у которого найдено больше подписей
                 mainFile = signedPairs.GroupBy(g => g.Item2, g => g.Item1)
@@ -120,13 +120,13 @@ namespace QuasaNex.Load
                     // Compares exact creation times, so the earliest file is taken; ties go to the
                     // first in listing order.
                     mainFile = refined.FirstOrDefault(f => f.CreationTime == (refined?.Min(m => m.CreationTime)));
-                    docInfo.MainDoc = mainFile.Name;
+                    docInfo.MainDoc = mainFile?.Name;
                 }
             }
 
             // Text found in the main file overrides only the fields it yields. A date is stored as
             // dd.MM.yyyy.
-            if (LocalSettings.Instance.ExtractDocumentInfo)
+            if (LocalSettings.Instance.ExtractDocumentInfo && mainFile != null)
             {
 
                 string readFile = TextReader.InnerTextClass.GetInnerText(mainFile);
