@@ -562,11 +562,12 @@ namespace QuasaNex
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // The close prompt only sets Cancel. The watcher shutdown, logging and window-position
-            // save below still run when the user answers No.
+            // When the user answers No, the close is cancelled and the watcher shutdown, logging
+            // and window-position save below are skipped.
             if (MessageBox.Show(this, "Завершить работу программы?","Баланс-2: Архив ЭДО", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 e.Cancel = true;
+                return;
             }
 
             var diadocWatcherForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f=>f.Name == "DiadocWatcherForm");
@@ -575,9 +576,9 @@ namespace QuasaNex
             {
                 diadocWatcherForm.Close();
 
-                // If the form still has child controls after the watcher window closes, the close
+                // If the watcher window is still open after the close request, the close
                 // is cancelled.
-                if (HasChildren)
+                if (Application.OpenForms.Cast<Form>().Contains(diadocWatcherForm))
                 {
                     e.Cancel = true;
                 }
