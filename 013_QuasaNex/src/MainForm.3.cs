@@ -544,9 +544,9 @@ namespace QuasaNex
             NavTreeContext context = CreateNavTreeContext(e.Node);
             // Lazy loading: a collapsed node holds one placeholder child whose tag has NodeType
             // None. Only then is the real subtree built and swapped in, so expanding the node
-            // again does not query a second time. This relies on every child tag being a
-            // NavTreeTag; any other tag type makes the cast throw.
-            if (e.Node.Nodes.Count == 1 && ((NavTreeTag)e.Node.Nodes[0].Tag).NodeType == NavTreeNodeType.None && tag != null)
+            // again does not query a second time. A child whose tag is not a NavTreeTag is
+            // never treated as a placeholder.
+            if (e.Node.Nodes.Count == 1 && e.Node.Nodes[0].Tag is NavTreeTag && ((NavTreeTag)e.Node.Nodes[0].Tag).NodeType == NavTreeNodeType.None && tag != null)
             {
                 if (treeViewMode == MainTreeViewer.TreeViewMode.OrganizationYearView)
                 {
