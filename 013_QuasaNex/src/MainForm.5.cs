@@ -270,7 +270,7 @@ namespace QuasaNex
         {
             // Department folders and document packages cannot both be shown; turning department
             // view on while packages are shown switches packages off and saves that setting first.
-            if (TreeDepartmentView && TreePackageView)
+            if (!TreeDepartmentView && TreePackageView)
             {
                 TreePackageView = false;
                 LocalSettings.Instance.TreePackageView = false;
