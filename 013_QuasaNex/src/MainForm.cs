@@ -548,10 +548,11 @@ namespace QuasaNex
                 {
                     var frm = new SplashForm();
 
-                    // The callback runs on the thread that calls Cancel, not the splash thread, so
-                    // Close must be marshalled through BeginInvoke onto the thread that owns the
+                    // The callback is registered once the form has loaded, so its handle exists for
+                    // BeginInvoke. It runs on the thread that calls Cancel (or here at once if that
+                    // already happened), so Close is marshalled onto the thread that owns the
                     // splash form.
-                    ct.Register(() => { frm.BeginInvoke(new Action(() => frm.Close())); });
+                    frm.Load += (s, e) => ct.Register(() => { frm.BeginInvoke(new Action(() => frm.Close())); });
 
                     // ShowDialog runs a message loop on this background thread, so the splash
                     // stays responsive while the main thread is busy in Inity.
