@@ -134,9 +134,10 @@ namespace QuasaNex.MainTreeViewer
                         Text = counter.First().CounterName ?? "Контрагент не определен",
                         Tag = counter.First().CounterId
                     };
-                    // The earliest document date in the group sets the oldest year node. Groups
-                    // from GroupBy are never empty, so Min always has a value.
-                    DateTime minDate = counter.Select(s => GetDate(s.DocDate.ToString(), s.Last.HasValue ? s.Last.Value.ToString("dd.MM.yyyy") : null)).Min();
+                    // The earliest known document date in the group sets the oldest year node.
+                    // Dates that resolve to DateTime.MinValue are skipped; if none remain, the
+                    // current year is used.
+                    DateTime minDate = counter.Select(s => GetDate(s.DocDate.ToString(), s.Last.HasValue ? s.Last.Value.ToString("dd.MM.yyyy") : null)).Where(d => d != DateTime.MinValue).DefaultIfEmpty(DateTime.Today).Min();
 
                     // Counts down from the current year, so a document dated in a future year gets
                     // no year node.
@@ -186,8 +187,8 @@ namespace QuasaNex.MainTreeViewer
         }
 
         /// <summary>
-        /// Uses dateOne when it is present. When dateOne is null or empty it falls back to dateTwo,
-        /// and if that also fails to parse it returns DateTime.MinValue.
+        /// Uses dateOne when it parses. When dateOne is null, empty or not a date it falls back to
+        /// dateTwo, and if that also fails to parse it returns DateTime.MinValue.
         /// </summary>
         private DateTime GetDate(string dateOne, string dateTwo)
         {
@@ -196,7 +197,7 @@ namespace QuasaNex.MainTreeViewer
             {
                 if (!DateTime.TryParse(dateOne, out result))
                 {
-                    if (DateTime.TryParse(dateTwo, out result))
+                    if (!DateTime.TryParse(dateTwo, out result))
                     {
                         result = DateTime.MinValue;
                     }
