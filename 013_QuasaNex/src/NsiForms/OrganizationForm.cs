@@ -154,7 +154,10 @@ namespace QuasaNex.NsiForms
                 list2.AddRange(list);
 
                 bindingSourceSubject.DataSource = list2;
-                dataGridViewSubjects.DataSource = bindingSourceSubject.DataSource;
+                // The grid shows the binding source, so its later changes (sorting, Seek) show
+                // too; binding through null makes the grid read it again before it has a handle.
+                dataGridViewSubjects.DataSource = null;
+                dataGridViewSubjects.DataSource = bindingSourceSubject;
                 dataGridViewSubjects.Refresh();
 
                 // Focus moves to the grid only when something was found, so an empty result leaves
@@ -553,6 +556,8 @@ namespace QuasaNex.NsiForms
                 return;
             if (e.Button == MouseButtons.Right)
             {
+                if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
+                    theGrid.CurrentCell = theGrid.Rows[e.RowIndex].Cells[e.ColumnIndex];
                 // A new menu is built on each right click, with captions matching the mode. Its
                 // items reuse the toolbar's permission checks.
                 ContextMenuStrip menu = new ContextMenuStrip();
