@@ -145,7 +145,7 @@ namespace QuasaNex.Scheme
                     {
                         // When the XML holds no date, it is read from the database as dd.MM.yyyy.
                         var date = string.IsNullOrEmpty(scheme.DocumentDate) ?
-                            docFlow.GetDocumentBriefData(new[] { long.Parse(scheme.Id) }).FirstOrDefault().Docdate.Value.ToString("dd.MM.yyyy")
+                            docFlow.GetDocumentBriefData(new[] { long.Parse(scheme.Id) }).FirstOrDefault()?.Docdate?.ToString("dd.MM.yyyy")
                             : scheme.DocumentDate;
                         fe.Text = $"{fe.Text}<{date}>";
                     }
@@ -182,9 +182,9 @@ namespace QuasaNex.Scheme
                 }
                 else
                 {
-                    // Uses the element's first child node, its text, as the label, so an element
-                    // with no content fails here.
-                    subNode.Text = child.FirstNode.ToString();
+                    // Uses the element's leading text as the label; a folder saved with an empty
+                    // name has none and gets an empty label.
+                    subNode.Text = (child.FirstNode as XText)?.Value;
                     subNode.Name = child.Attribute("Path")?.Value;
                     subNode.ImageIndex = 0;
                     subNode.SelectedImageIndex = 1;
