@@ -423,15 +423,16 @@ namespace QuasaNex.SearchForm
                 var toUpdate = res.Where(w => w.Value == false).Select(s => s.Key).ToArray();
                 var flow = new DocFlowFactory();
                 flow.UpdateDocArchiveStatus(toUpdate, true);
-                // This loop sets IsArchive on every selected row, including rows skipped for lack
-                // of permission. The displayed state can therefore differ from what was saved.
+                // This loop sets IsArchive only on the selected rows that passed the permission
+                // check, so the displayed state matches what was saved.
                 foreach(DataGridViewRow row in rows)
                 {
                     var fileRow = (FindFileRow) bindingSourceGrid[row.Index];
+                    if (!res.ContainsKey(fileRow.DocFlowId)) continue;
                     fileRow.IsArchive = true;
                 }
 
-                // When marked documents are hidden, the selected rows are removed from the grid.
+                // When marked documents are hidden, the selected rows now marked are removed from the grid.
                 // The selection then moves to the row above the first removed one.
                 if (!LocalSettings.Instance.ViewArchiveDoc)
                 {
@@ -439,7 +440,8 @@ namespace QuasaNex.SearchForm
                     // the collection is in selection order.
                     var startFromRow = rows.Cast<DataGridViewRow>().First().Index;
                     foreach (DataGridViewRow r in rows)
-                        dataGridViewDocs.Rows.Remove(r);
+                        if (((FindFileRow) r.DataBoundItem).IsArchive)
+                            dataGridViewDocs.Rows.Remove(r);
                     if (startFromRow > 0 && dataGridViewDocs.Rows.Count > startFromRow)
                     {
                         dataGridViewDocs.ClearSelection();
