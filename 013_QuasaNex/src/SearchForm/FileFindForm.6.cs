@@ -493,6 +493,19 @@ namespace QuasaNex.SearchForm
         {
             if(!(sender is CheckBox cb)) return;
             dateTimePickerAnnulBegin.Enabled = dateTimePickerAnnulEnd.Enabled = cb.Checked;
+            if (cb.Checked)
+            {
+                if (dateTimePickerAnnulBegin.Format == DateTimePickerFormat.Custom)
+                {
+                    dateTimePickerAnnulBegin.Format = DateTimePickerFormat.Short;
+                    dateTimePickerAnnulBegin.Value = DateTime.Today;
+                }
+                if (dateTimePickerAnnulEnd.Format == DateTimePickerFormat.Custom)
+                {
+                    dateTimePickerAnnulEnd.Format = DateTimePickerFormat.Short;
+                    dateTimePickerAnnulEnd.Value = DateTime.Today;
+                }
+            }
         }
 
         private void tsMenuItemSaveJson_Click(object sender, EventArgs e)
