@@ -1222,6 +1222,9 @@ namespace QuasaNex.SearchForm
             this.dateTimePickerSbisFlowEnd.Name = "dateTimePickerSbisFlowEnd";
             this.dateTimePickerSbisFlowEnd.Size = new System.Drawing.Size(149, 20);
             this.dateTimePickerSbisFlowEnd.TabIndex = 48;
+            this.dateTimePickerSbisFlowEnd.CloseUp += new System.EventHandler(this.dateTimePickerFlowStart_CloseUp);
+            this.dateTimePickerSbisFlowEnd.ValueChanged += new System.EventHandler(this.dateTimePicker_ValueChanged);
+            this.dateTimePickerSbisFlowEnd.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dateTimePicker_KeyDown);
             // 
             // dateTimePickerSbisFlowStart
             // 
