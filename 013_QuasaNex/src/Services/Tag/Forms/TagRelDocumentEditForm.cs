@@ -127,8 +127,8 @@ namespace QuasaNex.Services.Tag.Forms
             UnbindUi(false);
             try
             {
-                // On a failed save the error is shown and the UI is rebound, yet DialogResult is
-                // still set to OK below and the dialog closes.
+                // On a failed save the error is shown, the UI is rebound and the dialog stays
+                // open.
                 new TagFactory().SaveTagRel(_edit);
             }
             catch (Exception exception)
@@ -137,6 +137,7 @@ namespace QuasaNex.Services.Tag.Forms
                 MessageBox.Show(caption + "\n" + exception.Message,
                     "Ошибка",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
             finally { BindUi(); }
             DialogResult = DialogResult.OK;
