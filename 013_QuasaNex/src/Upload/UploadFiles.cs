@@ -204,7 +204,7 @@ namespace QuasaNex.Upload
                         // The zip is named after the document name and replaces any file of that
                         // name; names in the zip skip the prefix and invalid-character handling
                         // used for loose files.
-                        using (var stream = new FileStream(Path.Combine(realFolderName, typ + ".zip"), System.IO.FileMode.Create))
+                        using (var stream = new FileStream(Path.Combine(realFolderName, string.Concat((typ ?? string.Empty).Select(c => Path.GetInvalidFileNameChars().Contains(c) ? ' ' : c)) + ".zip"), System.IO.FileMode.Create))
                         {
                             ms.Seek(0, SeekOrigin.Begin);
                             ms.CopyTo(stream);
@@ -302,6 +302,7 @@ namespace QuasaNex.Upload
             }
 
             var count = 0;
+            var usedNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
             foreach (MediaRow mediaRow in media)
             {
@@ -317,6 +318,11 @@ namespace QuasaNex.Upload
                     {
                         fileNm = fileNm.Replace(invalidCh, ' ');
                     }
+
+                    var baseNm = fileNm;
+                    var n = 0;
+                    while (!usedNames.Add(fileNm))
+                        fileNm = Path.GetFileNameWithoutExtension(baseNm) + string.Format("({0})", ++n) + Path.GetExtension(baseNm);
 
                     var fileToSave = Path.Combine(realFolderName, fileNm);
 
