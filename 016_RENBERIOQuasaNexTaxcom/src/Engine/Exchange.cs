@@ -62,8 +62,9 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
 
             if (_comApi != null) {
                 _comApi.GetMessageList(dtManager.direction, dtManager.LastExchDT);
-                // If the API leaves ResponceStream null, setLRS keeps the previous buffer and the
-                // earlier list is parsed again.
+                // If the API leaves ResponceStream null, the list load fails.
+                if (_comApi.ResponceStream == null)
+                    throw new InvalidOperationException("Пустой ответ при получении списка документов");
                 setLRS(_comApi.ResponceStream);
             } else {
                 var filen = getExampleFileName(dtManager.direction);
@@ -221,6 +222,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
                         break;
                     }
                     execSendMessage(infoMessageList.MessageList.Any() ? "Список загружен" : "Новых документов нет");
+                    bool pageSaved = true;
                     if (infoMessageList.MessageList.Any()) {
                         execSendMessage("Загрузка документов из списка");
                         // Documents are grouped by key; each one is checked against the database
@@ -231,6 +233,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
                                     Stream lastDocStream = Settings.toLoadFromAPI ? receiveZipContainer(doc.IdentifiersInternalId) : fromFileByInternalId(doc.IdentifiersInternalId);
                                     if (lastDocStream == null) {
                                         execSendMessage(String.Format("Документ {0} - {1}. Не найден и не загружен в БД.", doc.IdentifiersInternalId, doc.TransactionCode));
+                                        pageSaved = false;
                                         continue;
                                     }
                                     ZipMan zm;
@@ -243,15 +246,18 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
                                         execSendMessage(String.Format("Документ {0} - {1} сохранен в базе данных", doc.IdentifiersInternalId, doc.TransactionCode));
                                     } else {
                                         execSendMessage(String.Format("Документ {0} - {1}  Ошибка при сохраниении в БД", doc.IdentifiersInternalId, doc.TransactionCode));
+                                        pageSaved = false;
                                     }
                                 }
                             }
                         }
                     }
+                    if (!pageSaved) break;
+                    new ExchangeDateTimeManager(comDir, Settings).LastExchDT = infoMessageList.LastRecordDateTimeAsString;
                 } while (!infoMessageList.IsLast);
             }
-            // Exchange dates are saved once, after both directions, including dates advanced by
-            // pages whose documents failed to save.
+            // Exchange dates are saved once, after both directions, advanced only by pages whose
+            // documents were all saved.
             saveLastExchangeDates();
             execSendMessage("Процесс загрузки данных завершен");
             execSendMessage("");
@@ -284,12 +290,10 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
         private bool tryLoadMessageList(TaxComDirection direction) {
             bool retVal = false;
             try {
-                // The date manager writes to the shared Settings, so the next request starts after
-                // this page's last record.
+                // The date manager reads the shared Settings, so the request starts after the last
+                // saved page's last record.
                 ExchangeDateTimeManager edtm = new ExchangeDateTimeManager(direction, Settings);
                 loadMessageList(edtm);
-                // Advanced as soon as the list loads, before any document on this page is saved.
-                edtm.LastExchDT = infoMessageList.LastRecordDateTimeAsString;
                 retVal = true;
             } catch (Exception ex) {
                 _logger.Error(ex);
