@@ -32,7 +32,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.Infos
         {
             // FileMode.Open throws if the file does not exist; the stream is closed after parsing,
             // so parsers must not keep it.
-            using (var streamToRead = File.Open(fileName, FileMode.Open))
+            using (var streamToRead = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 loadFromStream(streamToRead);
             }
