@@ -479,8 +479,8 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.Mapping
         }
         public static Dictionary<string, Dictionary<string, string>> buyerInvoiceCodeTypeName
         {
-            // Selected for invoices in direction Received. Inner keys are stored exactly as
-            // written after trimming, so any punctuation left at their ends is part of the key.
+            // Selected for invoices in direction Received. Inner keys are stored as written after
+            // trimming.
             get
             {
                 if (_buyerInvoiceCodeTypeName == null)
@@ -488,17 +488,17 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.Mapping
                     _buyerInvoiceCodeTypeName = new Dictionary<string, Dictionary<string, string>>();
                     assignDictionaryFromCNT(_buyerInvoiceCodeTypeName, new CNT[]{
                         cnt(cInvoince,       "ON_SFAKT","Получение счёта-фактуры с типом\u00A0Invoice\u00A0"),
-                        cnt(cInvoince,       "ON_SCHFDOPPR, ","Получение счёта-фактуры с типом\u00A0ExpInvoice, ExpInvoiceAndPrimary"),
+                        cnt(cInvoince,       "ON_SCHFDOPPR","Получение счёта-фактуры с типом\u00A0ExpInvoice, ExpInvoiceAndPrimary"),
                         cnt(cInvoince,       "ON_NSCHFDOPPR","Получение счёта-фактуры с типом\u00A0AccountingDocumentVendor, PrimaryAccountingDocumentVendor"),
-                        cnt(cInvoince,       "ON_KORSCHFDOPPR,","Получение счёта-фактуры с типом\u00A0CorExpInvoice, CorExpInvoiceAndPrimary"),
+                        cnt(cInvoince,       "ON_KORSCHFDOPPR","Получение счёта-фактуры с типом\u00A0CorExpInvoice, CorExpInvoiceAndPrimary"),
                         cnt(cInvoince,       "ON_NKORSCHFDOPPR","Получение счёта-фактуры с типом\u00A0AccountingDocumentVendor , CorPrimaryAccountingDocumentVendor"),
                         cnt("SendConfirmation","DP_PDOTPR","Получение Подтверждения даты отправки (ПДО)"),
                         cnt("ReceiveNotice","DP_IZVPOL","Отправка Извещения о получении Счёта-фактуры"),
                         cnt("ReceiveNoticePostDateConfirmation","DP_PDPOL","Получение Подтверждения даты получения (ПДП)"),
                         cnt("UniversalMessageReceiveNotice","DP_UNISOOBSCH","Отправка универсального сообщения (УС) - Извещения о получении счёта-фактуры"),
-                        cnt("CustomerInformation","ON_SCHFDOPPOK,","Отправка информации покупателя\u00A0ExpInvoiceAndPrimary"),
+                        cnt("CustomerInformation","ON_SCHFDOPPOK","Отправка информации покупателя\u00A0ExpInvoiceAndPrimary"),
                         cnt("CustomerInformation","ON_NSCHFDOPPOK","Отправка информации покупателя\u00A0AccountingDocumentCustomer\u00A0или\u00A0PrimaryAccountingDocumentCustomer"),
-                        cnt("CustomerInformation","ON_KORSCHFDOPPOK,","Отправка информации покупателя\u00A0CorExpInvoiceAndPrimary"),
+                        cnt("CustomerInformation","ON_KORSCHFDOPPOK","Отправка информации покупателя\u00A0CorExpInvoiceAndPrimary"),
                         cnt("CustomerInformation","ON_NKORSCHFDOPPOK","Отправка информации покупателя\u00A0AccountingDocumentCustomer\u00A0или\u00A0CorPrimaryAccountingDocumentCustomer\u00A0\u00A0в ответ на"),
                         cnt("UniversalMessageCorrectionNotice","DP_UNISOOBSCH","Отправка универсального сообщения (УС) - Уведомления об уточнении счёта-фактуры"),
                         cnt("CustomerInformationPostDateConfirmation","DP_PDPOL","Получение Подтверждения даты получения (ПДП)"),
