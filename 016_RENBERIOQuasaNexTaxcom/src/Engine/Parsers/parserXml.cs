@@ -68,7 +68,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine.Parsers {
             DateTime? ret = null;
             strDate = strDate.Trim();
             var sDate = strDate.Substring(0, 10);
-            var stime = strDate.Length > 10 ? strDate.Substring(10, strDate.Length - 10).Trim() : String.Empty;
+            var stime = strDate.Length > 10 ? strDate.Substring(10, strDate.Length - 10).Trim().TrimStart('T', 't').Trim() : String.Empty;
             var h = stime.Length > 1 ? stime.Substring(0, 2) : "00";
             var m = stime.Length > 4 ? stime.Substring(3, 2) : "00";
             // Seconds take everything after position 6 of the time part, fractions included.
