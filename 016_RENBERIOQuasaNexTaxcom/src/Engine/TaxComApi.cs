@@ -76,7 +76,7 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
 
         private bool login() {
             token = string.Empty;
-            var cmdLogin = string.Format("{0}Login?edxClientId={1}&login={2}&password={3}", settings.WebServerURL, settings.ClientID, settings.Login, settings.Password);
+            var cmdLogin = string.Format("{0}Login?edxClientId={1}&login={2}&password={3}", settings.WebServerURL, settings.ClientID, Uri.EscapeDataString(settings.Login ?? string.Empty), Uri.EscapeDataString(settings.Password ?? string.Empty));
             setResponceStream(createRQ(cmdLogin, "GET", "application/x-www-form-urlencoded"));
             // Reads the whole login response body as the token; an empty body means the login
             // failed.
