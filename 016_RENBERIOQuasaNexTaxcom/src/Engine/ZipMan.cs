@@ -41,9 +41,11 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
         private Dictionary<string, Stream> extractToMemory() {
             Dictionary<string, Stream> retVal = null;
             using (ZipArchive archive = streamZip != null ? new ZipArchive(streamZip) : ZipFile.Open(zipFile, ZipArchiveMode.Read)) {
-                // ToDictionary throws on a repeated entry name, for example the same file name in
-                // two folders.
-                retVal = archive.Entries.ToDictionary(E => E.Name, E => {
+                // Folder entries are skipped; a file name found in more than one folder is keyed by
+                // its full path.
+                List<ZipArchiveEntry> entries = archive.Entries.Where(E => E.Name.Length > 0).ToList();
+                HashSet<string> repeated = new HashSet<string>(entries.GroupBy(E => E.Name).Where(G => G.Count() > 1).Select(G => G.Key));
+                retVal = entries.ToDictionary(E => repeated.Contains(E.Name) ? E.FullName : E.Name, E => {
                     Stream strm = new MemoryStream();
                     E.Open().CopyTo(strm);
                     strm.Position = 0;
