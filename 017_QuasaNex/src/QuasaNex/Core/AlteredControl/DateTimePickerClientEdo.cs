@@ -15,8 +15,9 @@ namespace QuasaNex.Core.AlteredControl
             KeyDown += DateTimePickerClientEdo_KeyDown;
             ValueChanged += OnValueChanged;
             CloseUp += DateTimePickerClientEdo_CloseUp;
-            // Lowers the picker's default lower bound so earlier dates can be set through Value.
-            MinDate = new DateTime(1, 1, 1);
+            // Sets the picker's lower bound to the earliest date it supports so early dates can be
+            // set through Value.
+            MinDate = DateTimePicker.MinimumDateTime;
         }
 
         /// <summary>
