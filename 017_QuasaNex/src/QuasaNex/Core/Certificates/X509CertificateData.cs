@@ -49,11 +49,11 @@ namespace QuasaNex.Core.Certificates
 
                 retn = inn.Trim();
 
-                // Leading zeros are removed only when there are at least two, so "007701234567"
+                // The two leading padding zeros are removed when present, so "007701234567"
                 // becomes "7701234567".
                 if (retn.StartsWith("00"))
                 {
-                    retn = retn.TrimStart('0');
+                    retn = retn.Substring(2);
                 }
 
                 _logger.Info(retn);
