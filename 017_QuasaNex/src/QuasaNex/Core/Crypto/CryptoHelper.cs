@@ -66,7 +66,7 @@ namespace QuasaNex.Core.Crypto
 				SignerInfoEnumerator enumerator = cms.SignerInfos.GetEnumerator();
 				while (enumerator.MoveNext())
 				{
-					Pkcs9SigningTime pkcs9SigningTime = enumerator.Current.SignedAttributes.Cast<CryptographicAttributeObject>().FirstOrDefault((CryptographicAttributeObject x) => x.Oid.Value == "1.2.840.113549.1.9.16.2.14")?.Values[0] as Pkcs9SigningTime;
+					Pkcs9SigningTime pkcs9SigningTime = enumerator.Current.SignedAttributes.Cast<CryptographicAttributeObject>().FirstOrDefault((CryptographicAttributeObject x) => x.Oid.Value == "1.2.840.113549.1.9.5")?.Values[0] as Pkcs9SigningTime;
 					DateTime? result = pkcs9SigningTime?.SigningTime;
 					if (result.HasValue)
 					{
@@ -107,6 +107,30 @@ namespace QuasaNex.Core.Crypto
 			return null;
 		}
 
+		private static DateTime? GetSignOrStampDateTime(SignerInfo signer)
+		{
+			try
+			{
+				DateTime? result = (signer.SignedAttributes.Cast<CryptographicAttributeObject>().FirstOrDefault((CryptographicAttributeObject x) => x.Oid.Value == "1.2.840.113549.1.9.5")?.Values[0] as Pkcs9SigningTime)?.SigningTime;
+				if (result.HasValue)
+				{
+					return result;
+				}
+				AsnEncodedData asnEncodedData = signer.UnsignedAttributes.Cast<CryptographicAttributeObject>().FirstOrDefault((CryptographicAttributeObject x) => x.Oid.Value == "1.2.840.113549.1.9.16.2.14")?.Values[0];
+				if (asnEncodedData == null)
+				{
+					return null;
+				}
+				SignedCms signedCms = new SignedCms();
+				signedCms.Decode(asnEncodedData.RawData);
+				return GetStampDateTime(signedCms);
+			}
+			catch
+			{
+			}
+			return null;
+		}
+
 		public static DateTime? GetSignOrStampDateTime(GostSignedCms cms)
 		{
 			DateTime? signDateTime = GetSignDateTime(cms);
@@ -135,7 +159,7 @@ namespace QuasaNex.Core.Crypto
 					flag = false;
 				}
 				signatureInfo.VerifyStatus = (flag ? "Подпись верна" : "Подпись не верна");
-				DateTime? signOrStampDateTime = GetSignOrStampDateTime(cms);
+				DateTime? signOrStampDateTime = GetSignOrStampDateTime(current);
 				signatureInfo.CreateDateTime = signOrStampDateTime?.ToLocalTime().ToString("dd.MM.yyyy HH:mm:ss") ?? string.Empty;
 				signatureInfo.HashAlg = current.DigestAlgorithm.FriendlyName + " (" + current.DigestAlgorithm.Value + ")";
 				signatureInfo.SignAlg = current.SignatureAlgorithm.FriendlyName + " (" + current.SignatureAlgorithm.Value + ")";
