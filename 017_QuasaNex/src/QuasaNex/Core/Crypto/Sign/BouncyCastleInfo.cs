@@ -95,7 +95,7 @@ namespace QuasaNex.Core.Crypto.Sign
 
             try
             {
-                // Each signer with an escTimeStamp attribute overwrites the token, so the last
+                // Each signer with an archive time-stamp attribute overwrites the token, so the last
                 // such signer wins; parse errors are logged and give null.
                 CmsSignedData signedData = new CmsSignedData(new MemoryStream(signatureBytes));
                 
@@ -105,7 +105,7 @@ namespace QuasaNex.Core.Crypto.Sign
 
                     if (unsignedAttrs != null)
                     {
-                        Org.BouncyCastle.Asn1.Cms.Attribute archiveTimeStampAttr = unsignedAttrs[PkcsObjectIdentifiers.IdAAEtsEscTimeStamp];
+                        Org.BouncyCastle.Asn1.Cms.Attribute archiveTimeStampAttr = unsignedAttrs[EsfAttributes.ArchiveTimestampV2];
 
                         if (archiveTimeStampAttr != null)
                         {
@@ -149,7 +149,7 @@ namespace QuasaNex.Core.Crypto.Sign
                         {
                             // Извлекаем архивный штамп времени
                             var timeStampToken = new TimeStampToken(
-                                new CmsSignedData(Asn1OctetString.GetInstance(archiveAttr).GetOctets()));
+                                new CmsSignedData(((Asn1Encodable)archiveAttr).ToAsn1Object().GetEncoded()));
 
                             Console.WriteLine("Архивный штамп времени:");
                             Console.WriteLine("  Время: " + timeStampToken.TimeStampInfo.GenTime.ToString());
