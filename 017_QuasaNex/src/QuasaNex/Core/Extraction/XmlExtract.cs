@@ -63,7 +63,7 @@ namespace QuasaNex.Core.Extraction
                          xDoc.Root.Element("ИнфПок")?.Attribute("КНД")?.Value;
 
             // Only the universal transfer branch reads this element. The correction branch uses
-            // СвКСЧФ for its own fields.
+            // СвКСчФ for its own fields.
             XElement documentElement = xDoc.Root.Element("Документ")?.Element("СвСчФакт");
 
             // These two form codes are the seller title of a universal transfer document or an
@@ -77,7 +77,7 @@ namespace QuasaNex.Core.Extraction
                     DocNum = documentElement?.Attribute("НомерДок")?.Value ?? documentElement?.Attribute("НомерСчФ")?.Value,
                     DocDate = documentElement?.Attribute("ДатаДок")?.Value ?? documentElement?.Attribute("ДатаСчФ")?.Value,
                     DocName = xDoc.Root.Element("Документ")?.Attribute("ПоФактХЖ")?.Value,
-                    CorrDocNum = documentElement?.Element("ИспрДок")?.Attribute("NomIspr")?.Value ?? documentElement?.Element("ИспрСчФ")?.Attribute("НомИспрСчФ")?.Value,
+                    CorrDocNum = documentElement?.Element("ИспрДок")?.Attribute("НомИспр")?.Value ?? documentElement?.Element("ИспрСчФ")?.Attribute("НомИспрСчФ")?.Value,
                     CorrDocDate = documentElement?.Element("ИспрДок")?.Attribute("ДатаИспр")?.Value ?? documentElement?.Element("ИспрСчФ")?.Attribute("ДатаИспрСчФ")?.Value,
                     IdEdo = xDoc.Root.Element("СвУчДокОбор")?.Element("СвОЭДОтпр")?.Attribute("ИдЭДО")?.Value,
                     Function = xDoc.Root.Element("Документ")?.Attribute("Функция")?.Value
@@ -117,9 +117,9 @@ namespace QuasaNex.Core.Extraction
             }
             else if (knd == "1115133" || knd == "1115127")
             {
-                // If СвКСЧФ is absent, docInvFix is null. The unguarded Attribute calls below then
+                // If СвКСчФ is absent, docInvFix is null. The unguarded Attribute calls below then
                 // throw, and the public method returns null.
-                XElement docInvFix = xDoc.Root.Element("Документ")?.Element("СвКСЧФ");
+                XElement docInvFix = xDoc.Root.Element("Документ")?.Element("СвКСчФ");
 
                 result = new ReturnValue
                 {
@@ -127,7 +127,7 @@ namespace QuasaNex.Core.Extraction
                     DocNum = docInvFix.Attribute("НомерДок")?.Value ?? docInvFix.Attribute("НомерКСЧФ")?.Value,
                     DocDate = docInvFix.Attribute("ДатаДок")?.Value ?? docInvFix.Attribute("ДатаКСЧФ")?.Value,
                     DocName = xDoc.Root.Element("Документ")?.Attribute("ПоФактХЖ")?.Value,
-                    CorrDocNum = docInvFix.Element("ИспрДок")?.Attribute("NomIspr")?.Value ?? docInvFix.Element("ИспрКСЧФ")?.Attribute("НомИспрКСЧФ")?.Value,
+                    CorrDocNum = docInvFix.Element("ИспрДок")?.Attribute("НомИспр")?.Value ?? docInvFix.Element("ИспрКСЧФ")?.Attribute("НомИспрКСЧФ")?.Value,
                     CorrDocDate = docInvFix.Element("ИспрДок")?.Attribute("ДатаИспр")?.Value ?? docInvFix.Element("ИспрКСЧФ")?.Attribute("ДатаИспрКСЧФ")?.Value,
                     IdEdo = xDoc.Root.Element("СвУчДокОбор")?.Element("СвОЭДОтпр")?.Attribute("ИдЭДО")?.Value,
                     Function = xDoc.Root.Element("Документ")?.Attribute("Функция")?.Value
