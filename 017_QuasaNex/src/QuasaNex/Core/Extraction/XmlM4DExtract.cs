@@ -60,9 +60,9 @@ namespace QuasaNex.Core.Extraction
                                          : xDoc.Root.Element("Документ")?.Element("СвДов")?.Attribute("НомДовер")?.Value;
 
 
-            // This path always goes through Довер, whatever the version, so for non-"002"
-            // documents Source can come back null.
-            m4DInfo.Source = xDoc.Root.Element("Документ")?.Element("Довер")?.Element("СвДов")?.Element("СведСистОтм")?.Value;
+            // Like the number, this path goes through Довер only for version "002".
+            m4DInfo.Source = ф == "002" ? xDoc.Root.Element("Документ")?.Element("Довер")?.Element("СвДов")?.Element("СведСистОтм")?.Value
+                                        : xDoc.Root.Element("Документ")?.Element("СвДов")?.Element("СведСистОтм")?.Value;
 
             var el = ф == "002" ? xDoc.Root.Element("Документ")?.Element("Довер")?.Element("СвДоверит") 
                                 : xDoc.Root.Element("Документ")?.Element("СвДоверит");
@@ -139,12 +139,12 @@ namespace QuasaNex.Core.Extraction
                 element.Attribute("ТипДоверит").Value == "3" ? element.Element(ns + "Доверит").Element(ns + "ИПДовер").Element(ns + "СвИП")?.Attribute("ИННФЛ").Value :
                 element.Attribute("ТипДоверит").Value == "4" ? element.Element(ns + "Доверит").Element(ns + "ФЛДовер").Element(ns + "СведФизЛТ")?.Attribute("ИННФЛ").Value : string.Empty;
 
-            // Code "3" joins the СвИП attributes themselves, not a ФИО child, and code "4" stores
-            // the ИННФЛ value as the name.
+            // Codes "3" and "4" join the attributes of the ФИО element found under СвИП or
+            // СведФизЛТ.
             result.NamePrincipal = element.Attribute("ТипДоверит").Value == "1" ? element.Element(ns + "Доверит").Element(ns + "РосОргДовер").Element(ns + "СвРосОрг")?.Attribute("НаимОрг").Value :
                 element.Attribute("ТипДоверит").Value == "2" ? element.Element(ns + "Доверит").Element(ns + "ИнОргДовер").Element(ns + "СвИнОрг")?.Attribute("НаимОрг").Value :
-                element.Attribute("ТипДоверит").Value == "3" ? element.Element(ns + "Доверит").Element(ns + "ИПДовер").Element(ns + "СвИП")?.Attributes().Aggregate(string.Empty, (o, a) => { o += a?.Value + " "; return o; }) :
-                element.Attribute("ТипДоверит").Value == "4" ? element.Element(ns + "Доверит").Element(ns + "ФЛДовер").Element(ns + "СведФизЛТ")?.Attribute("ИННФЛ").Value : string.Empty;
+                element.Attribute("ТипДоверит").Value == "3" ? element.Element(ns + "Доверит").Element(ns + "ИПДовер").Element(ns + "СвИП")?.Descendants(ns + "ФИО").FirstOrDefault()?.Attributes().Aggregate(string.Empty, (o, a) => { o += a?.Value + " "; return o; }) :
+                element.Attribute("ТипДоверит").Value == "4" ? element.Element(ns + "Доверит").Element(ns + "ФЛДовер").Element(ns + "СведФизЛТ")?.Descendants(ns + "ФИО").FirstOrDefault()?.Attributes().Aggregate(string.Empty, (o, a) => { o += a?.Value + " "; return o; }) : string.Empty;
 
             element = xDoc.Root.Element(ns + "Документ")?.Element(ns + "Довер")?.Element(ns + "СвУпПред");
 
