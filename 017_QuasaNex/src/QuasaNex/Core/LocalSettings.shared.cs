@@ -166,6 +166,7 @@ namespace QuasaNex.Core
                         section.Items[i].Selected = false;
                     }
                 }
+                Configuration.Save();
             }
             catch (Exception ex)
             {
