@@ -81,7 +81,7 @@ namespace QuasaNex.Core.Update
 				FileInfo ffile = null;
 				if (filse.Any())
 				{
-					ffile = filse.OrderByDescending(f => f.Name).FirstOrDefault();
+					ffile = filse.OrderByDescending(f => GetFileVersion(f.Name, file.IndexOf("@ver@", StringComparison.Ordinal))).FirstOrDefault();
 					newver = ffile.Name.Substring(file.IndexOf("@ver@", StringComparison.Ordinal));
 					if (newver.EndsWith(".exe"))
 						newver = newver.Substring(0, newver.Length - 4);
@@ -120,6 +120,18 @@ namespace QuasaNex.Core.Update
 			catch (Exception)
 			{
 			}
+		}
+
+		/// <summary>
+		/// Получить номер версии из имени файла обновления.
+		/// </summary>
+		private static Version GetFileVersion(string name, int start)
+		{
+			string ver = name.Substring(start);
+			if (ver.EndsWith(".exe"))
+				ver = ver.Substring(0, ver.Length - 4);
+			Version result;
+			return Version.TryParse(ver, out result) ? result : new Version();
 		}
 
 		/// <summary>
