@@ -38,7 +38,7 @@ namespace DiadocApiAction.ApiCommand
                 return
                         DiadocInstance.CurrentApi.Api.GetDocumentsAsync(AuthToken,
                                                                          boxId,
-                                                                         "Any.Outbound",
+                                                                         filterCategory ?? "Any.Outbound",
                                                                          counteragentBoxId,
                                                                          timestampFromTicks,
                                                                          timestampToTicks,
@@ -56,8 +56,8 @@ namespace DiadocApiAction.ApiCommand
             }
         }
         /// <summary>
-        /// Pages through documents from afterIndexKey; the loop ends when a page reports a total
-        /// count of zero. Any failure returns null.
+        /// Pages through documents from afterIndexKey; the loop ends when a page returns no
+        /// documents. Any failure returns null.
         /// </summary>
         public List<Document> GetDocuments(string boxId,
                                        string filterCategory = null,
@@ -92,7 +92,7 @@ namespace DiadocApiAction.ApiCommand
                     documents.AddRange(docList.Documents);
                     if (documents.Any())
                         afterIndexKey = documents.Last().IndexKey;
-                    any = docList.TotalCount > 0;
+                    any = docList.Documents.Any();
                 }
                 return documents;
             }
