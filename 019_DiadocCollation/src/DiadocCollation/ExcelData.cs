@@ -18,7 +18,7 @@ namespace DiadocCollation
                 // the sheet read is retried on the next access.
                 if (_orgDocs == null)
                 {
-                    _orgDocs = LST.ToArray();
+                    _orgDocs = LST?.ToArray();
                 }
                 return _orgDocs;
             }
