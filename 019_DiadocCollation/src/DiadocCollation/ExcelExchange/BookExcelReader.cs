@@ -203,14 +203,14 @@ namespace DiadocCollation.ExcelExchange
 		{
 			// Invariant culture is used, so a comma decimal separator is not read as one;
 			// unparsable text leaves the sum unset.
-			if (decimal.TryParse(xtr.stringValueOfCell(c), NumberStyles.Any, CultureInfo.InvariantCulture, out decimal _v))
+			if (decimal.TryParse(xtr.stringValueOfCell(c), NumberStyles.Any & ~NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out decimal _v))
 			{
 				currProps.SumAll = _v;
 			}
 		}
 		protected void setSumTax(Cell c)
 		{
-			if (decimal.TryParse(xtr.stringValueOfCell(c), NumberStyles.Any, CultureInfo.InvariantCulture, out decimal _v))
+			if (decimal.TryParse(xtr.stringValueOfCell(c), NumberStyles.Any & ~NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out decimal _v))
 			{
 				// Adds to any tax already set on this row, starting from zero when none is set.
 				currProps.SumTax = _v + (currProps.SumTax.HasValue ? currProps.SumTax.Value : 0.0m);
