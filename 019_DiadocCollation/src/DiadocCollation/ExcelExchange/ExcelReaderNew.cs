@@ -1,6 +1,7 @@
 using DocumentFormat.OpenXml.Spreadsheet;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using RENBERIO.LannoZo.Client.Exchange.Excel;
 
@@ -86,9 +87,9 @@ namespace DiadocCollation.ExcelExchange
 
             decimal number;
 
-            // The parse uses the current culture, so the dot form depends on its decimal
-            // separator.
-            if (!decimal.TryParse(helper, out number))
+            // The parse uses the invariant culture, so the dot form is read the same on
+            // every machine.
+            if (!decimal.TryParse(helper, NumberStyles.Number, CultureInfo.InvariantCulture, out number))
                 return string.Empty;
 
             return number.ToString();
