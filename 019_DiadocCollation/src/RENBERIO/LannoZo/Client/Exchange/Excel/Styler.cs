@@ -199,7 +199,7 @@ namespace RENBERIO.LannoZo.Client.Exchange.Excel
             // idxMinFont), so the order of the fFonts array matters. The same holds for fills and
             // borders below.
             idxMinFont = _dstStyleSheet.Fonts.Count;
-            _dstStyleSheet.Fonts.Append(fFonts.ToList());
+            _dstStyleSheet.Fonts.Append(fFonts.Select(f => f.CloneNode(true)).ToList());
             // Count is set by hand because Append only adds child elements and does not update the
             // count attribute. The count is the stored start plus the array length, for example 3
             // existing fonts + 2 added = 5. This assumes the stored count matched the real number
@@ -207,11 +207,11 @@ namespace RENBERIO.LannoZo.Client.Exchange.Excel
             _dstStyleSheet.Fonts.Count = idxMinFont + (uint)fFonts.Count();
 
             idxMinFill = _dstStyleSheet.Fills.Count;
-            _dstStyleSheet.Fills.Append(fFills.ToList());
+            _dstStyleSheet.Fills.Append(fFills.Select(f => f.CloneNode(true)).ToList());
             _dstStyleSheet.Fills.Count = idxMinFill + (uint)fFills.Count();
 
             idxMinBorders = _dstStyleSheet.Borders.Count;
-            _dstStyleSheet.Borders.Append(fBorders.ToList());
+            _dstStyleSheet.Borders.Append(fBorders.Select(b => b.CloneNode(true)).ToList());
             _dstStyleSheet.Borders.Count = idxMinBorders + (uint)fBorders.Count();
 
 
