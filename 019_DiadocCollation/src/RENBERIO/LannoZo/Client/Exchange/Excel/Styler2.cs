@@ -202,10 +202,11 @@ namespace RENBERIO.LannoZo.Client.Exchange.Excel
             // This query is lazy, so the indexOf call below runs it again and also sees a format
             // appended in between.
             var cellFormats = masterStyleSheet.CellFormats.OfType<CellFormat>();
-            // An existing cell format is reused only if it applies a number format and that format
-            // has the same id as the mask's.
+            // An existing cell format is reused only if it applies a number format, that format
+            // has the same id as the mask's, and it uses the requested font.
             var defaultExistingCellFormat = cellFormats.FirstOrDefault(
                     f2 => f2.ApplyNumberFormat != null && f2.ApplyNumberFormat.Value && f2.NumberFormatId != null && f == f2.NumberFormatId.Value
+                          && (f2.FontId == null ? 0u : f2.FontId.Value) == (bold ? 1u : 0u)
                 );
             if (defaultExistingCellFormat == null)
             {
