@@ -238,9 +238,9 @@ namespace RENBERIO.QuasaNex.CryptoProArchive
                     res.StorageClaims.Add(sc);
                 }
 
-                // True only when the value reads back as the string "true"; a JSON boolean true
-                // converts to "True" and so gives false.
-                res.IsSuperUser = jObjResponse["data"]["isSuperUser"]?.Value<string>() == "true";
+                // True when the value reads back as "true" in any letter case, so both a JSON
+                // boolean and the string "true" give true.
+                res.IsSuperUser = string.Equals(jObjResponse["data"]["isSuperUser"]?.Value<string>(), "true", StringComparison.OrdinalIgnoreCase);
             }
             catch (Exception exp)
             {
@@ -393,8 +393,9 @@ namespace RENBERIO.QuasaNex.CryptoProArchive
                 // docId is placed in the path unescaped, the same as for the history request.
                 var reqStr = Url + @"/document/" + docId + @"/sign";
                 var httpResponse = await authHttpClient.GetAsync(reqStr);
-                // The body is returned as raw bytes whatever the status code, so an error reply
-                // from the service comes back as data with an empty error string.
+                // The body is returned as raw bytes only for a success status; an error reply
+                // from the service is reported through the catch.
+                httpResponse.EnsureSuccessStatusCode();
                 return (await httpResponse.Content.ReadAsByteArrayAsync(), localErr);
             }
             catch (Exception exp)
