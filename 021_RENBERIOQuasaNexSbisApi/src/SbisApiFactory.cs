@@ -29,6 +29,7 @@ namespace RENBERIO.QuasaNex.SbisApi
         private static SbisApiFactory _obj;
         private string _session;
         private HttpClient _reusedHttpClient;
+        private string _reusedClientSession;
 
         /// <summary>
         /// Allows at most 5 concurrent API calls that use the session. The auth calls do not take
@@ -111,11 +112,11 @@ namespace RENBERIO.QuasaNex.SbisApi
 
         private HttpClient ReuseHttpClient()
         {
-            // The reused client is built once and keeps the session header it had at creation. If
-            // it was built before sign-in, or for an earlier session, it keeps sending the old
-            // header (or none) after a later sign-in.
-            if (_reusedHttpClient == null)
+            // The reused client keeps the session header it had at creation, so it is built again
+            // whenever the current session differs from the one it was built for.
+            if (_reusedHttpClient == null || _reusedClientSession != _session)
             {
+                _reusedClientSession = _session;
                 var systemDefaultProxy = WebRequest.GetSystemWebProxy();
                 systemDefaultProxy.Credentials = CredentialCache.DefaultCredentials;
                 var clientHandler = new HttpClientHandler { Proxy = systemDefaultProxy };
@@ -409,6 +410,9 @@ namespace RENBERIO.QuasaNex.SbisApi
             {
                 foreach (var item in orgList)
                 {
+                    var itemEventId = GetLatestEventIdDateTime(item).eventId;
+                    if (!string.IsNullOrEmpty(itemEventId))
+                        lastReadedEventId = itemEventId;
                     //получаем по документу данные о событии по документу
                     var sbisDocEvent = ConvertToSbisDocEvent(item);
                     if (sbisDocEvent != null)
