@@ -67,7 +67,10 @@ namespace RalleRo.Data.Factories.FactFlows
                     if (row.ListMedia.Count == 1)
                     {
                         var media = row.ListMedia.First();
-                        CreateScanFlowMedia(scanFlow.Id, media);
+                        if (CreateScanFlowMedia(scanFlow.Id, media) == 0)
+                        {
+                            return id;
+                        }
                     }
                     id = scanFlow.Id;
                 }
