@@ -277,7 +277,7 @@ namespace RalleRo.Data.Factories.FactFlows
         }
 
         /// <summary>
-        /// Unlike the single-record read, a null direction here makes Enum.Parse throw.
+        /// As in the single-record read, a null direction is read as "None".
         /// </summary>
         public List<ScanFlowRow> FetchScanFlowList()
         {            
@@ -307,7 +307,7 @@ namespace RalleRo.Data.Factories.FactFlows
                         DocNum = doc.d.DocNum,
                         DocDate = doc.d.DocDate,
                         DocTypeId = doc.d.DocTypeGenId,                        
-                        Direction = (ScanDocumentDirection)Enum.Parse(typeof(ScanDocumentDirection), doc.d.Direction),
+                        Direction = (ScanDocumentDirection)Enum.Parse(typeof(ScanDocumentDirection), doc.d.Direction ?? "None"),
                         Verification = doc.d.Verification,
                         StorageDate = doc.d.StorageDate,
                         DepartamentId = doc.d.DepartamentId,
