@@ -145,7 +145,7 @@ namespace RalleRo.Data.Factories.FactFlows
 
                 var query4 = db.DocFlow.OfType<KiasDocument>()
                   .Include(i => i.Subjects1)
-                  .Select(doc => new { doc.Id, doc.DocFlowDate, doc.FlowType, doc.OrganiztionId, doc.CounteragentId, type = "0", typeInt = doc.DocTypeGenId.Value, dep = "0", depId = doc.DepartmentId ?? 0, counterName = doc.SubjectName });
+                  .Select(doc => new { doc.Id, doc.DocFlowDate, doc.FlowType, doc.OrganiztionId, doc.CounteragentId, type = "0", typeInt = doc.DocTypeGenId ?? 0, dep = "0", depId = doc.DepartmentId ?? 0, counterName = doc.SubjectName });
 
                 // Union also removes duplicates, and the id filter is applied to the combined
                 // query on the server. Nothing is read until the foreach.
