@@ -94,6 +94,13 @@ namespace RalleRo.Data.Tests
         }
 
         [Fact]
+        public void Document_IsUnloadedUnderItsName()
+        {
+            var docId = SaveDocument(NewOrganization("7701032101"), new byte[] { 3 });
+            Assert.Equal("Акт сверки", new DocFlowFactory().GetUnloadData(docId).DocName);
+        }
+
+        [Fact]
         public void TreeInfo_ListsDocumentDaysOfOrganizationsButNotArchived()
         {
             var orgId = NewOrganization("7701000003");
