@@ -29,16 +29,16 @@ public class TextReaderTests
         }
     }
 
-    static byte[] Workbook()
+    static byte[] Workbook(bool oneCell = false)
     {
         var ms = new MemoryStream();
         using (var doc = SpreadsheetDocument.Create(ms, SpreadsheetDocumentType.Workbook))
         {
             var wb = doc.AddWorkbookPart();
             wb.Workbook = new Workbook(new Sheets(new Sheet { Id = "rId1", SheetId = 1, Name = "Лист1" }));
-            wb.AddNewPart<WorksheetPart>("rId1").Worksheet = new Worksheet(new SheetData(new Row(
-                new Cell { CellReference = "A1", DataType = CellValues.SharedString, CellValue = new CellValue("0") },
-                new Cell { CellReference = "B1", CellValue = new CellValue("42") })));
+            var row = new Row(new Cell { CellReference = "A1", DataType = CellValues.SharedString, CellValue = new CellValue("0") });
+            if (!oneCell) row.Append(new Cell { CellReference = "B1", CellValue = new CellValue("42") });
+            wb.AddNewPart<WorksheetPart>("rId1").Worksheet = new Worksheet(new SheetData(row));
             wb.AddNewPart<SharedStringTablePart>().SharedStringTable = new SharedStringTable(new SharedStringItem(new Text("Итого")));
         }
         return ms.ToArray();
@@ -99,6 +99,12 @@ public class TextReaderTests
     public void Xlsm_is_read_through_office_automation_with_cell_values()
     {
         Assert.Equal("Итого 42 ", InnerTextClass.GetInnerText(Workbook(), ".xlsm"));
+    }
+
+    [Fact]
+    public void Xlsm_sheet_of_one_cell_is_read_through_office_automation()
+    {
+        Assert.Equal("Итого ", InnerTextClass.GetInnerText(Workbook(oneCell: true), ".xlsm"));
     }
 
     [Fact]
