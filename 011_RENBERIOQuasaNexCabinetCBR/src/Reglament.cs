@@ -571,7 +571,7 @@ namespace RENBERIO.QuasaNex.CabinetCBR
                 try
                 {
                     //разбор списка документов в массиве байт 
-                    messages = getMessageList(bContent).Where(w => lastMsg != null ? !w.Id.Equals(lastMsg.Id) : true).ToList();
+                    messages = getMessageList(bContent).Where(w => !lastList.Any(a => a.Id.Equals(w.Id))).ToList();
                     lastMsg = messages.LastOrDefault();
                 }
                 catch
