@@ -84,6 +84,38 @@ public class CabinetCbrTests : IClassFixture<CabinetFixture>
     }
 
     [Fact]
+    public void Reglament_lists_messages_of_the_same_second_once()
+    {
+        string store = Path.Combine(Path.GetTempPath(), "cbr-store-" + Guid.NewGuid());
+        foreach (var id in new[] { "6b1f3c22-0a4d-4e5f-8a61-1c2d3e4f5a01", "6b1f3c22-0a4d-4e5f-8a61-1c2d3e4f5a02" })
+        {
+            Directory.CreateDirectory(Path.Combine(store, "messages", id));
+            File.WriteAllText(Path.Combine(store, "messages", id, "message.json"),
+                "{\"Id\":\"" + id + "\",\"Type\":\"inbox\",\"Title\":\"Письмо\",\"CreationDate\":\"2024-05-01T09:00:00Z\",\"Status\":\"read\",\"Files\":[],\"Receipts\":[]}");
+        }
+        var s = Utils.dbgGetSettings();
+        int subjectId;
+        using (var db = DbContextBuilder.Build())
+        {
+            var org = db.Subjects.Add(new Subjects { Inn = "7703000004", Kpp = "770301001", Full_Name = "АО Второй банк", Short_Name = "АО Второй банк" });
+            db.SaveChanges();
+            subjectId = org.Id;
+        }
+        using (var server = new CabinetServer(store, 18096, s.Login, s.Password))
+        {
+            server.Start();
+            s.WebServerURL = "http://localhost:18096/back/rapi2/";
+            s.OrgName = "АО Второй банк";
+            s.SubjectId = subjectId;
+            var lines = new List<object>();
+            var run = System.Threading.Tasks.Task.Run(() => new Reglament(s) { onSendMessage = lines.Add }.executeReglament(null, null));
+            Assert.True(run.Wait(TimeSpan.FromSeconds(60)));
+            Assert.Contains("Количество документов в списке - 2", lines.Select(l => l?.ToString()));
+        }
+        Directory.Delete(store, true);
+    }
+
+    [Fact]
     public void Review_shows_the_receipts_and_keeps_the_confidential_mark()
     {
         Exchange();
