@@ -53,6 +53,12 @@ namespace RalleRo.Data.Tests
             Assert.Null(helper.GetDocumentsIds());
         }
 
+        [Fact]
+        public void SchemeXml_BrokenXmlIsKeptOnRemove()
+        {
+            Assert.Equal("<Scheme><File>5</Scheme>", new SchemeXmlHelper("<Scheme><File>5</Scheme>").RemoveDocuments(new long[] { 5 }));
+        }
+
         [Theory]
         [InlineData("<License><RegCard/></License>", "не содержит информации о подписании")]
         [InlineData("<License><RegCard/><Signature xmlns=\"http://www.w3.org/2000/09/xmldsig#\"><SignedInfo/><SignatureValue>AA==</SignatureValue></Signature></License>", "Ошибка проверки подписи")]
