@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using QuasaNex.Domain.Items.Dossier;
 using QuasaNex.Domain.Items.Media;
+using QuasaNex.Domain.Items.Nomenclature;
 using QuasaNex.Domain.Items.Security.Context;
 using QuasaNex.Domain.Items.Security.Perm;
 using QuasaNex.Domain.Items.Security.User.Enums;
@@ -11,6 +12,7 @@ using QuasaNex.Domain.Items.Subject;
 using RalleRo.Data.Factories.Db;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactMedia;
+using RalleRo.Data.Factories.FactNomenclature;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.Subject;
 using RalleRo.Data.Factories.TreeView;
@@ -98,6 +100,21 @@ namespace RalleRo.Data.Tests
         {
             var docId = SaveDocument(NewOrganization("7701032101"), new byte[] { 3 });
             Assert.Equal("Акт сверки", new DocFlowFactory().GetUnloadData(docId).DocName);
+        }
+
+        [Fact]
+        public void Nomenclature_RemovingTheSectionsDocumentsRemovesEveryFiling()
+        {
+            var orgId = NewOrganization("7701000005");
+            var section = new NomenclatureFactory().SetNomenclature(new NomenclatureRow { SubjectId = orgId, IndexNmc = "01-01", Name = "Акты", BeginDate = new DateTime(2024, 1, 1), EndDate = new DateTime(2024, 12, 31) });
+            var stories = new NomenclatureStoryFactory();
+            foreach (var docId in new[] { SaveDocument(orgId, new byte[] { 1 }), SaveDocument(orgId, new byte[] { 2 }) })
+                stories.SetNomenclature(new NomenclatureStoryRow { DocFlowId = docId, NomenclatureId = section, InDate = DateTime.Now });
+
+            Assert.True(stories.RemoveNomeclatureDoc(section));
+
+            using (var db = new SafeKeepEntities())
+                Assert.False(db.NomenclatureStory.Any(s => s.NomenclatureId == section));
         }
 
         [Fact]
