@@ -473,9 +473,9 @@ namespace QuasaNex.DossierForms
 			var mList = mediaListBindingSource.DataSource as MediaList;
 			var cArr = new[] { '/', '\\' };
 			// The short name is cut at the first dot, so "act.v2.pdf" gives "act", and any
-			// signature file whose name starts with "act" counts as a name match.
+			// signature file whose name starts with "act." counts as a name match.
 			var pureName = toSig.FileName.Split(cArr).LastOrDefault()?.Split('.').FirstOrDefault();
-			bool isMatchNamed = mList.Any(a => a.FileName.Split(cArr).LastOrDefault().StartsWith(pureName) &&
+			bool isMatchNamed = mList.Any(a => a.FileName.Split(cArr).LastOrDefault().StartsWith(pureName + ".") &&
 																					Constants.DigSignatureExtention.Contains(a.ContentType.TrimStart('.')));
 			// Only when no signature file matches by name are the signature files checked against
 			// the document's content, which costs more.
