@@ -641,12 +641,15 @@ namespace QuasaNex.DossierForms
                         });
                     }
 
-                    // The card's own document is listed explicitly as a member of the new
-                    // association.
-                    row.RelRows.Add(new AssociationDocFlowRelRow
+                    // The card's own document is listed as a member of the new association
+                    // unless the check above already returned it.
+                    if (!objs.Contains(KiasRow.FlowId))
                     {
-                        DocFlowId = KiasRow.FlowId
-                    });
+                        row.RelRows.Add(new AssociationDocFlowRelRow
+                        {
+                            DocFlowId = KiasRow.FlowId
+                        });
+                    }
 
                     assDocFact.SetAssociation(row);
                     GetAssocDocData();
