@@ -252,8 +252,9 @@ namespace QuasaNex.Download.Background
                     {
                         foreach (DiadocRow row in newRows)
                         {
-                            // A flow id of 0 means the row was not added, so it is not counted.
-                            if (iDiadocDocument.RunLoad(true, flowFactory, row, cancellationToken).Item1 != 0L)
+                            // A flow id of 0 means the row was not added, so it is not counted. A
+                            // document that could not be prepared is skipped.
+                            if (row != null && iDiadocDocument.RunLoad(true, flowFactory, row, cancellationToken).Item1 != 0L)
                                 addedCount++;
                         }
                     }
@@ -263,13 +264,13 @@ namespace QuasaNex.Download.Background
                             box.Title, docCount.CountDocument, newRows.Count, docCount.MaxDocument));
                     }
 
-                    foreach (DiadocRow row in updateRows)
+                    foreach (DiadocRow row in updateRows.Where(r => r != null))
                     {
                         // Attachments are rewritten only when at least one file was prepared, so
                         // an empty list leaves the stored media unchanged.
                         long flowId = flowFactory.UpdateDiadocFlow(row);
                         MediaList attachedFiles = iDiadocDocument.PrepareAttachedFiles(row.OrganizationBoxId, row.MessageId, row.EntityId, row.Filename);
-                        if (attachedFiles.Count() > 0)
+                        if (attachedFiles != null && attachedFiles.Count() > 0)
                             flowFactory.DiadocMediaRewrite(flowId, attachedFiles);
                         updatedCount++;
                     }
