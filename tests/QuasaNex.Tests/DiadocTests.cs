@@ -97,6 +97,20 @@ namespace QuasaNex.Tests
             Assert.StartsWith("Ссылка не", DiadocDownloadSingleDoc.LoadDiadocDocument("https://example.org/x"));
         }
 
+        /// <summary>The load of Diadoc folders from disk opens with nothing counted when the folder it remembers is gone.</summary>
+        [Fact]
+        public void LoadFromDisk_OpensWhenTheRememberedFolderIsGone()
+        {
+            var saved = QuasaNex.Core.LocalSettings.GetValue("FolderPath");
+            QuasaNex.Core.LocalSettings.SetValue("FolderPath", Path.Combine(fx.Root, "удаленная папка"));
+            try
+            {
+                using (var form = new QuasaNex.DiadocForms.DiadocLoad())
+                    Assert.Equal(0, form.VirtualDiadoc);
+            }
+            finally { QuasaNex.Core.LocalSettings.SetValue("FolderPath", saved ?? string.Empty); }
+        }
+
         [Fact]
         public void Download_OffersTheOrganizationsWithCheckBoxes_AndRefusesTheOneWithoutLicence()
         {
