@@ -130,6 +130,20 @@ namespace QuasaNex.Tests
             Assert.Equal(new[] { "А-1", "Страховой акт", "КИАС-19-1.txt,КИАС-19-1.txt.sig" }, card);
         }
 
+        /// <summary>A document whose department text matched none of the insurer's departments opens with no department chosen.</summary>
+        [Fact]
+        public void Card_OpensForADocumentOfNoKnownDepartment()
+        {
+            var id = NewDocument("КИАС-16.pdf", new DateTime(2016, 5, 4));
+            using (var db = new SafeKeepEntities())
+            {
+                db.KiasDocuments.Single(d => d.Id == id).DepartmentId = null;
+                db.SaveChanges();
+            }
+            using (var card = new KiasDocForm(id))
+                Assert.Null(Get<ComboBox>(card, "comboBoxDepart").SelectedItem);
+        }
+
         [Fact]
         public void Settings_AreSavedAndTheListFormConnectsToTheTestAddress()
         {
