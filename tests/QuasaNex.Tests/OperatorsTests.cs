@@ -201,5 +201,23 @@ namespace QuasaNex.Tests
                 Assert.False(string.IsNullOrEmpty(file));
             }
         }
+
+        /// <summary>The subscriber's panel keeps its organization when the choice of another one is cancelled.</summary>
+        [Fact]
+        public void Cabinet_CB_subscriber_keeps_its_organization_when_the_choice_is_cancelled()
+        {
+            int subjectId = Organization("7703000004", "770301001", "АО Банк Второй");
+            var s = new Settings { OrgName = "АО Банк Второй", SubjectId = subjectId };
+            using (var host = new Form())
+            using (var panel = new CabinetCbLoginParams(s))
+            {
+                host.Controls.Add(panel);
+                host.Show();
+                Answer<QuasaNex.NsiForms.OrganizationForm>(f => f.DialogResult = DialogResult.Cancel);
+                Get<Button>(panel, "btOrgName").PerformClick();
+                Call(panel, "collectLoginParamsToSettings");
+            }
+            Assert.Equal(subjectId, s.SubjectId);
+        }
     }
 }
