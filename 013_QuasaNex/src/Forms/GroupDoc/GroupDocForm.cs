@@ -263,7 +263,7 @@ namespace QuasaNex.Forms.GroupDoc
             // right away. The selection then moves the same way as after a deletion.
             if (!LocalSettings.Instance.ViewArchiveDoc)
             {
-                var selectedRow = rows.Cast<DataGridViewRow>().First().Index;
+                var selectedRow = rows.Cast<DataGridViewRow>().FirstOrDefault()?.Index ?? 0;
                 foreach (DataGridViewRow item in rows)
                 {
                     dataGridViewBand.Rows.Remove(item);
