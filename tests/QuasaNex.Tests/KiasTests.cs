@@ -145,6 +145,32 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void List_AFetchWithNothingNewLeavesTheFetchButtonEnabled()
+        {
+            var store = Path.Combine(Path.GetTempPath(), "kias-" + Guid.NewGuid().ToString("N"));
+            var port = ((Func<int>)(() => { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); try { return ((IPEndPoint)l.LocalEndpoint).Port; } finally { l.Stop(); } }))();
+            var (test, mode) = (LocalSettings.Instance.Kias_Connect_String_Test, LocalSettings.Instance.Kias_Connect_Type_Test);
+            try
+            {
+                LocalSettings.Instance.Kias_Connect_String_Test = "http://localhost:" + port;
+                LocalSettings.Instance.Kias_Connect_Type_Test = true;
+                using (var server = new KiasService.KiasServer(store, port))
+                using (var form = new Kias1())
+                {
+                    server.Start();
+                    form.Show();
+                    AnswerMessage(DialogResult.OK); // "Новых документов не найдено."
+                    Click(form, "btn_get_new_docs_Click");
+                    Assert.True(Get<Button>(form, "btn_get").Enabled);
+                }
+            }
+            finally
+            {
+                (LocalSettings.Instance.Kias_Connect_String_Test, LocalSettings.Instance.Kias_Connect_Type_Test) = (test, mode);
+            }
+        }
+
+        [Fact]
         public void Settings_AreSavedAndTheListFormConnectsToTheTestAddress()
         {
             Insurer();
