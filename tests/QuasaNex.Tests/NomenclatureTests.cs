@@ -108,6 +108,32 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void Sections_ReadFromAWideWorkbookKeepTheStorageMethodDigitOrNothing()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "nomenclature-import-wide.xlsx");
+            using (var book = new XLWorkbook())
+            {
+                var sheet = book.AddWorksheet("Номенклатура");
+                // One full record a row: index, name, department, shelf life, storage method, place, two notes.
+                var rows = new[] { new[] { "04-01", "Приказы", "Бухгалтерия", "60", "2 - архив", "Архив", "ст. 19", "-" },
+                    new[] { "04-02", "Счета", "Бухгалтерия", "60", "постоянно", "Архив", "ст. 14", "-" } };
+                for (var r = 0; r < rows.Length; r++)
+                    for (var c = 0; c < rows[r].Length; c++)
+                        sheet.Cell(r + 1, c + 1).SetValue(rows[r][c]);
+                book.SaveAs(path);
+            }
+            using (var host = new Form()) // the main window, whose icon the form takes
+            {
+                host.Show();
+                using (var form = new ImportOptsForm(null, null, new List<NomenclatureRow>(), new ExcelImportOpts { FilePath = path, StartCell = "A1" }))
+                {
+                    form.Show();
+                    Assert.Equal(new[] { "2", "" }, form.Rows.Select(r => r.StorageMethod));
+                }
+            }
+        }
+
+        [Fact]
         public async System.Threading.Tasks.Task Documents_AreFoundForTheSectionsWhoseRulesTheyMeetAndTheClashesListed()
         {
             var orgId = NewOrganization("7702000013");
