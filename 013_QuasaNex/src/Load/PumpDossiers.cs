@@ -481,14 +481,20 @@ namespace QuasaNex.Load
 
                 // The loader's own log is copied into ErrorInfo, whether or not the load
                 // succeeded.
-                ErrorInfo.Add(loader.Logg.ToString());
+                lock (ErrorInfo)
+                {
+                    ErrorInfo.Add(loader.Logg.ToString());
+                }
 
                 return result;
             }
             catch (Exception ex)
             {
                 _logger.Error(ex);
-                ErrorInfo.Add(ex.Message);
+                lock (ErrorInfo)
+                {
+                    ErrorInfo.Add(ex.Message);
+                }
                 return false;
             }
         }
