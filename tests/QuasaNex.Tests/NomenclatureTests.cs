@@ -196,6 +196,27 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void UserFolder_QuarterFoldersOfTheYearAreMadeInsideTheEditedFolder()
+        {
+            var section = NewSection(NewOrganization("7702000019"), "05-01", "Письма");
+            var userId = RalleRo.Data.Factories.Security.SecContext.Obj.CurrentUser.UserId;
+            var factory = new ObjectFolderFactory();
+            var id = factory.SetObjectFolder(new ObjectFolderRow { Name = "Переписка", ObjectId = section, ObjectScope = ObjectFolderScope.Nomenclature, UserId = userId });
+            var folder = factory.GetObjectFolder(id);
+            folder.Year = 2024;
+            using (var form = new QuasaNex.Forms.NomenclatureForms.UserFolder.UserFolderEditForm(folder))
+            {
+                form.Show();
+                Get<CheckBox>(form, "checkBoxGroupEnable").Checked = true;
+                Get<RadioButton>(form, "radioButtonQuarter").Checked = true;
+                Click(form, "btnOk_Click");
+            }
+            var quarters = factory.FetchObjectFolder(new int?[] { section }, ObjectFolderScope.Nomenclature, userId).Where(f => f.Special == SpecialProps.Quarter).ToList();
+            Assert.Equal(new[] { "1-й квартал 2024", "2-й квартал 2024", "3-й квартал 2024", "4-й квартал 2024" }, quarters.Select(q => q.Name).OrderBy(n => n));
+            Assert.All(quarters, q => Assert.Equal(id, q.ParentId));
+        }
+
+        [Fact]
         public void Portfolio_IsCreatedInTheListAndViewedAsAnEmptyTreeNamedAfterIt()
         {
             var orgId = NewOrganization("7702000014");
@@ -217,6 +238,13 @@ namespace QuasaNex.Tests
                 list.GetType().GetMethod("OpenForm", Any).Invoke(list, null);
                 Assert.Equal("Проверка ФНС 2024", shown);
             }
+        }
+
+        [Fact]
+        public void FnsRequest_TheItemKeepsTheTwelveDigitInnOfAnEntrepreneur()
+        {
+            var item = new QuasaNex.Forms.SchemeForms.FnsRequest.RequestItem("1.2 Счет-фактура № 15 от 01.02.2024 ИНН 770123456789 КПП 770101001");
+            Assert.Equal("770123456789", item.Inn);
         }
 
         [Fact]
