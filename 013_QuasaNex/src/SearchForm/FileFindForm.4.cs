@@ -495,8 +495,8 @@ namespace QuasaNex.SearchForm
                 {
                     var fileRow = (FindFileRow)bindingSourceGrid[row.Index];
                     // Every updated row becomes unmarked. Rows left out of toUpdate were already
-                    // unmarked, yet this sets them to true, which marks them locally.
-                    fileRow.IsArchive = toUpdate.Contains(fileRow.DocFlowId) ? false : true;
+                    // unmarked and stay so.
+                    fileRow.IsArchive = toUpdate.Contains(fileRow.DocFlowId) ? false : fileRow.IsArchive;
                 }
                 dataGridViewDocs.Refresh();
             }
