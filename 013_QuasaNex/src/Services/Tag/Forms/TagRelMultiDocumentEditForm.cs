@@ -138,6 +138,7 @@ namespace QuasaNex.Services.Tag.Forms
                 {
                     _logger.Error(ex, caption);
                     MessageBox.Show(caption + "\n" + ex.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
                 finally
                 {
@@ -145,8 +146,8 @@ namespace QuasaNex.Services.Tag.Forms
                     Cursor = Cursors.Default;
                 }
 
-                // Reached after a caught save error too, so the dialog closes with OK even when
-                // saving stopped partway.
+                // Reached only when every document was saved; after a save error the dialog
+                // stays open.
                 DialogResult = DialogResult.OK;
             }
         }
