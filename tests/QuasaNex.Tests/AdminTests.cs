@@ -81,6 +81,33 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void Organizations_TheMenuOfARightClickedRowEditsThatCounteragent()
+        {
+            var subjects = new SubjectFactory();
+            int Counteragent(string inn, string name) => subjects.GetSubjectRow(inn, "770401001")?.Id
+                ?? subjects.AddSubject(new SubjectRow { Inn = inn, Kpp = "770401001", ShortName = name, FullName = "ООО " + name });
+            var first = Counteragent("7736207550", "Склад Первый");
+            var second = Counteragent("7736207568", "Склад Второй");
+            var form = new OrganizationForm(OrgFormOpenMode.EditCounteragent, "", false);
+            var grid = Get<DataGridView>(form, "dataGridViewSubjects");
+            DataGridViewCell Cell(int id) => grid.Rows.Cast<DataGridViewRow>().Single(r => ((SubjectRow)r.DataBoundItem).Id == id).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            grid.CurrentCell = Cell(first);
+
+            var name = "Склад Второй " + DateTime.Now.Ticks;
+            var clicked = Cell(second);
+            Call(form, "dataGridViewSubjects_CellMouseDown", grid, new DataGridViewCellMouseEventArgs(clicked.ColumnIndex, clicked.RowIndex, 1, 1, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0)));
+            Answer<OrganizationEditForm>(f =>
+            {
+                Get<TextBox>(f, "textBoxShortName").Text = name;
+                Get<Button>(f, "buttonApply").PerformClick();
+            });
+            Click(form, "EditOrg_Click");
+
+            Assert.Equal(name, subjects.GetSubjectRow("7736207568", "770401001").ShortName);
+            Assert.NotEqual(name, subjects.GetSubjectRow("7736207550", "770401001").ShortName);
+        }
+
+        [Fact]
         public void OrganizationCard_KeepsAWrongInnOpenAndAddsNothing()
         {
             var form = new OrganizationForm(OrgFormOpenMode.EditCounteragent, "", false);
