@@ -153,6 +153,18 @@ namespace QuasaNex.Tests
             }
         }
 
+        [Fact]
+        public void Card_SavesOutTwoSelectedFilesOfOneNameSideBySide()
+        {
+            var id = Upload(Organization("7701000022"), Folder(("order.txt", "Приказ № 1"))).Keys.Single();
+            new LoadScans(new ScanFlowFactory().GetScanFlow(id)).LoadingLonely(Path.Combine(Folder(("order.txt", "Приказ № 2")), "order.txt"), false);
+            var ids = new MediaFactory().FetchMediaListDossier(id).Select(m => m.Id).ToArray();
+
+            var target = Folder();
+            Assert.Equal(2, new QuasaNex.Upload.UploadFiles(target).UploadDocument(ids, null));
+            Assert.Equal(new[] { "Приказ № 1", "Приказ № 2" }, Directory.GetFiles(target).Select(f => File.ReadAllText(f)).OrderBy(t => t));
+        }
+
         /// <summary>A detached GOST R 34.10-2001 CMS signature with its self-signed certificate, as CryptoPro makes them.</summary>
         static byte[] GostSignature(byte[] content)
         {
