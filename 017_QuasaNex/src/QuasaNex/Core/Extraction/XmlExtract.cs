@@ -124,11 +124,11 @@ namespace QuasaNex.Core.Extraction
                 result = new ReturnValue
                 {
                     DocType = XmlDocType.Ukd,
-                    DocNum = docInvFix.Attribute("НомерДок")?.Value ?? docInvFix.Attribute("НомерКСЧФ")?.Value,
-                    DocDate = docInvFix.Attribute("ДатаДок")?.Value ?? docInvFix.Attribute("ДатаКСЧФ")?.Value,
+                    DocNum = docInvFix.Attribute("НомерДок")?.Value ?? docInvFix.Attribute("НомерКСчФ")?.Value,
+                    DocDate = docInvFix.Attribute("ДатаДок")?.Value ?? docInvFix.Attribute("ДатаКСчФ")?.Value,
                     DocName = xDoc.Root.Element("Документ")?.Attribute("ПоФактХЖ")?.Value,
-                    CorrDocNum = docInvFix.Element("ИспрДок")?.Attribute("НомИспр")?.Value ?? docInvFix.Element("ИспрКСЧФ")?.Attribute("НомИспрКСЧФ")?.Value,
-                    CorrDocDate = docInvFix.Element("ИспрДок")?.Attribute("ДатаИспр")?.Value ?? docInvFix.Element("ИспрКСЧФ")?.Attribute("ДатаИспрКСЧФ")?.Value,
+                    CorrDocNum = docInvFix.Element("ИспрДок")?.Attribute("НомИспр")?.Value ?? docInvFix.Element("ИспрКСчФ")?.Attribute("НомИспрКСчФ")?.Value,
+                    CorrDocDate = docInvFix.Element("ИспрДок")?.Attribute("ДатаИспр")?.Value ?? docInvFix.Element("ИспрКСчФ")?.Attribute("ДатаИспрКСчФ")?.Value,
                     IdEdo = xDoc.Root.Element("СвУчДокОбор")?.Element("СвОЭДОтпр")?.Attribute("ИдЭДО")?.Value,
                     Function = xDoc.Root.Element("Документ")?.Attribute("Функция")?.Value
                 };
