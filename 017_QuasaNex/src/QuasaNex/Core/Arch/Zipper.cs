@@ -13,7 +13,7 @@ namespace QuasaNex.Core.Arch
         /// </summary>
         public static ReadOnlyCollection<ZipArchiveEntry> GetEntries(FileInfo fileInfo, Encoding encoding)
         {
-            var fs = new FileStream(fileInfo.FullName, FileMode.Open);
+            var fs = new FileStream(fileInfo.FullName, FileMode.Open, FileAccess.Read);
 
             return new ZipArchive(fs, ZipArchiveMode.Read, false, encoding).Entries;
         }
