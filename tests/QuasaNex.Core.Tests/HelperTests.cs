@@ -61,6 +61,15 @@ namespace QuasaNex.Core.Tests
         }
 
         [Fact]
+        public void XmlExtract_FindsNumberAndDateOfUkd()
+        {
+            var result = XmlExtract.GetXmlAttribute(Encoding.UTF8.GetBytes("<Файл><Документ КНД=\"1115133\" Функция=\"КСЧФ\"><СвКСчФ НомерКСчФ=\"8\" ДатаКСчФ=\"05.04.2024\"/></Документ></Файл>"));
+
+            Assert.Equal(XmlDocType.Ukd, result.DocType);
+            Assert.Equal("УКД № 8 от 05.04.2024", result.Title);
+        }
+
+        [Fact]
         public void XmlExtract_ReturnsNullForUnknownOrBrokenXml()
         {
             Assert.Null(XmlExtract.GetXmlAttribute(Encoding.UTF8.GetBytes("<Файл><Документ КНД=\"0000000\"/></Файл>")));
