@@ -59,6 +59,20 @@ public class TaxcomTests : IClassFixture<TaxcomFixture>
     }
 
     [Fact]
+    public void Exchange_logs_in_with_a_password_holding_url_characters()
+    {
+        using (var server = new TaxcomServer(Path.Combine(Path.GetTempPath(), "taxcom-empty-" + Guid.NewGuid()), 18097, "taxcom", "p&ss+1"))
+        {
+            server.Start();
+            var s = TaxcomFixture.Settings("p&ss+1");
+            s.WebServerURL = "http://localhost:18097/api/";
+            var api = new TaxComApi(s);
+            api.GetMessageList(TaxComDirection.tcdIn, "2000-01-01T00:00:00");
+            Assert.Empty(InfoMessageList.InfoMessageListFromStream(TaxComDirection.tcdIn, api.ResponceStream).MessageList);
+        }
+    }
+
+    [Fact]
     public void Container_is_downloaded_unzipped_and_its_card_and_meta_parsed()
     {
         var exchange = new Exchange(TaxcomFixture.Settings());
