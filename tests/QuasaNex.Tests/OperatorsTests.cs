@@ -1,4 +1,4 @@
-// Issue 17: the operators' forms of the main program (SBIS, TaxCom, Bank of Russia cabinet) run against their parts'
+// The operators' forms of the main program (SBIS, TaxCom, Bank of Russia cabinet) run against their parts'
 // stand-ins (stubs/SbisService, stubs/TaxcomService, stubs/CabinetCbrService), started in-process over the test data
 // of tests/CryptoProArchive.Tests/data/sbis, tests/Taxcom.Tests/store and tests/CabinetCBR.Tests/store.
 using System;
