@@ -25,6 +25,9 @@ namespace QuasaNex.SearchForm
     using System.Threading.Tasks;
     using System.Windows.Forms;
 
+    /// <summary>
+    /// Форма поиска файлов
+    /// </summary>
     public partial class FileFindForm : Form
     {
         internal readonly Logger _logger = LogManager.GetCurrentClassLogger();
