@@ -634,7 +634,7 @@ namespace QuasaNex
 
         private void MainForm_Load(object sender, EventArgs e)
         {
-            Inity();
+            InitMainForm();
         }
 
 

@@ -286,7 +286,7 @@ namespace QuasaNex
         /// <summary>
         /// Инициализация формы
         /// </summary>
-        private void Inity()
+        private void InitMainForm()
         {
             var cts = new CancellationTokenSource();
             try
@@ -555,7 +555,7 @@ namespace QuasaNex
                     frm.Load += (s, e) => ct.Register(() => { frm.BeginInvoke(new Action(() => frm.Close())); });
 
                     // ShowDialog runs a message loop on this background thread, so the splash
-                    // stays responsive while the main thread is busy in Inity.
+                    // stays responsive while the main thread is busy in InitMainForm.
                     frm.ShowDialog();
                 }
             }
