@@ -364,7 +364,7 @@ namespace QuasaNex
                 if (LocalSettings.Instance.CentralBankView)
                     updTreeViewMode();
 
-                var splashThread = new Thread(() => ShowSpash(cts.Token));
+                var splashThread = new Thread(() => ShowSplash(cts.Token));
                 splashThread.Start();
 
                 // TreePackageView is set before TreeDepartmentView because the department setter
@@ -536,7 +536,7 @@ namespace QuasaNex
         /// <summary>
         /// Экран приветствия в процессе загрузки формы
         /// </summary>
-        private static void ShowSpash(CancellationToken ct)
+        private static void ShowSplash(CancellationToken ct)
         {
             try
             {
