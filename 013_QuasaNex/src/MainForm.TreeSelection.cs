@@ -79,7 +79,7 @@ namespace QuasaNex
             return inner.ToArray();
         }
 
-        private void AjustPanelOption(object tag)
+        private void AdjustPanelOption(object tag)
         {
             // The options panel is hidden only for Bank of Russia nodes. A null tag or any other
             // tag leaves it visible.
@@ -100,7 +100,7 @@ namespace QuasaNex
             // The tag is null for nomenclature nodes, which do not carry a NavTreeTag. Those nodes
             // are handled in the else branch below.
             var tag = e.Node.Tag as NavTreeTag;
-            AjustPanelOption(tag);
+            AdjustPanelOption(tag);
 
             //Если тег у выделенного элиента типа "NavTreeTag"...
             if (tag != null)
