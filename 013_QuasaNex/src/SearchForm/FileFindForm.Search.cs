@@ -170,10 +170,10 @@ namespace QuasaNex.SearchForm
 
         private void _timer_Tick(object sender, EventArgs e)
         {
-            WatchBirds();
+            UpdateProviderMarkers();
         }
 
-        private void WatchBirds()
+        private void UpdateProviderMarkers()
         {
             var check = NotFillingFindCriteria();
             // ImageIndex -1 shows no image. A provider gets the marker image only while it has

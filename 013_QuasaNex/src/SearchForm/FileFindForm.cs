@@ -519,7 +519,7 @@ namespace QuasaNex.SearchForm
              .ForEach(fe => comboBoxSbisStatus.Items.Add(fe.Status));
 
 
-            WatchBirds();
+            UpdateProviderMarkers();
 
             // A one-second UI timer starts here and keeps running while the form is open; its Tick
             // handler runs on the UI thread.
