@@ -82,9 +82,9 @@ namespace QuasaNex
                 var roleSv = new RoleFactory();
                 roleSv.CreateBasePermissions();
 
-                var rabbitHole = new LoginForm();
-                rabbitHole.FormClosed += RabbitHole_FormClosed;
-                rabbitHole.Show();
+                var loginForm = new LoginForm();
+                loginForm.FormClosed += LoginForm_FormClosed;
+                loginForm.Show();
             }
             else
             {
@@ -215,7 +215,7 @@ namespace QuasaNex
         /// Only a successful login opens the main window. Closing the login form any other way ends
         /// the application.
         /// </summary>
-        private void RabbitHole_FormClosed(object sender, FormClosedEventArgs e)
+        private void LoginForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             var form = sender as LoginForm;
             if (form.IsSuccess)
