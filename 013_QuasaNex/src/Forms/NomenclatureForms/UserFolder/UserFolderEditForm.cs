@@ -368,9 +368,9 @@ namespace QuasaNex.Forms.NomenclatureForms.UserFolder
         {
             // Every checked node in the right-hand tree moves to the granted list. Matching is by
             // UserId taken from Tag, and the trees are rebuilt, which clears the checks.
-            var chicken = treeViewWildUsers.Nodes.Descendants().Where(w => w.Checked).Select(s => (int)s.Tag).ToArray();
-            var selectedUsers = _wildUsers.Where(w => chicken.Any(a => a == w.UserId)).ToList();
-            _wildUsers.RemoveAll(r => chicken.Any(a => a == r.UserId));
+            var checkedUserIds = treeViewWildUsers.Nodes.Descendants().Where(w => w.Checked).Select(s => (int)s.Tag).ToArray();
+            var selectedUsers = _wildUsers.Where(w => checkedUserIds.Any(a => a == w.UserId)).ToList();
+            _wildUsers.RemoveAll(r => checkedUserIds.Any(a => a == r.UserId));
             _domesticUsers.AddRange(selectedUsers);
             BuildTrees();
         }
@@ -379,9 +379,9 @@ namespace QuasaNex.Forms.NomenclatureForms.UserFolder
         {
             // The mirror of buttonAppend_Click: checked granted users go back to the ungranted
             // list.
-            var chicken = treeViewDomesticUsers.Nodes.Descendants().Where(w => w.Checked).Select(s => (int)s.Tag).ToArray();
-            var selectedUsers = _domesticUsers.Where(w => chicken.Any(a => a == w.UserId)).ToList();
-            _domesticUsers.RemoveAll(r => chicken.Any(a => a == r.UserId));
+            var checkedUserIds = treeViewDomesticUsers.Nodes.Descendants().Where(w => w.Checked).Select(s => (int)s.Tag).ToArray();
+            var selectedUsers = _domesticUsers.Where(w => checkedUserIds.Any(a => a == w.UserId)).ToList();
+            _domesticUsers.RemoveAll(r => checkedUserIds.Any(a => a == r.UserId));
             _wildUsers.AddRange(selectedUsers);
             BuildTrees();
         }
