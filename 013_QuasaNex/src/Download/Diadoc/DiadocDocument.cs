@@ -397,9 +397,9 @@ namespace QuasaNex.Download.Diadoc
                     com.GenerateDocumentZip(boxId, messageId, entityId);
                 if (!string.IsNullOrEmpty(zipGeneration.ZipFileNameOnShelf))
                 {
-                    var zippo = com.ShelfDownload(zipGeneration.ZipFileNameOnShelf);
+                    var zipBytes = com.ShelfDownload(zipGeneration.ZipFileNameOnShelf);
 
-                    var memaList = ZipArch(zippo);
+                    var memaList = ZipArch(zipBytes);
 
                     listMedia = new MediaList();
 
@@ -476,9 +476,9 @@ namespace QuasaNex.Download.Diadoc
         /// <summary>
         /// Распаковка вложенных документов
         /// </summary>
-        /// <param name="zippo">Вложение в виде массива байтов</param>
+        /// <param name="zipBytes">Вложение в виде массива байтов</param>
         /// <returns>Список документов</returns>
-        private List<ZipStruct> ZipArch(byte[] zippo)
+        private List<ZipStruct> ZipArch(byte[] zipBytes)
         {
             var prepareMedia = new List<ZipStruct>();
             try
@@ -486,11 +486,11 @@ namespace QuasaNex.Download.Diadoc
                 // Entry names are decoded as cp866 so Cyrillic names stored without the UTF-8 flag
                 // come out readable. On .NET Framework this code page is available without
                 // registering a provider.
-                MemoryStream zipStream = new MemoryStream(zippo);
+                MemoryStream zipStream = new MemoryStream(zipBytes);
 
-                ZipArchive zaZippo = new ZipArchive(zipStream, ZipArchiveMode.Read, true, Encoding.GetEncoding("cp866"));
+                ZipArchive zipArchive = new ZipArchive(zipStream, ZipArchiveMode.Read, true, Encoding.GetEncoding("cp866"));
 
-                foreach (var memFile in zaZippo.Entries)
+                foreach (var memFile in zipArchive.Entries)
                 {
                     // Each entry is read fully into memory; an error on any entry ends the loop
                     // and returns the entries read so far, with the error only logged.
