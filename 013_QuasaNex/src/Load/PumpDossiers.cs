@@ -123,7 +123,7 @@ namespace QuasaNex.Load
         private bool FolderHandling(string folder)
         {
             var dirInfo = new DirectoryInfo(folder);
-            var zippo = false;
+            var isZipFolder = false;
 
             try
             {
@@ -133,12 +133,12 @@ namespace QuasaNex.Load
                 {
                     if (ZipFolder.Any(a => a == dirInfo.FullName))
                     {
-                        zippo = true;
+                        isZipFolder = true;
                     }
                 }
 
                 // если пустая папка, то пропустить
-                var filesInfo = GetFiles(dirInfo, zippo);
+                var filesInfo = GetFiles(dirInfo, isZipFolder);
                 // An empty folder is reported through the exception below and counted as a
                 // failure, not skipped silently.
                 if (filesInfo.Count() == 0)
@@ -421,7 +421,7 @@ namespace QuasaNex.Load
                 // were read recursively, so only plain folders get their nested files added here.
                 if (ScanDocumentTypeProp != ScanDocumentType.TaxcomFiler &&
                     ScanDocumentTypeProp != ScanDocumentType.AstralEdo &&
-                    !zippo)
+                    !isZipFolder)
                 {
                     foreach (var childDir in dirInfo.GetDirectories("*", SearchOption.AllDirectories))
                     {   
@@ -594,7 +594,7 @@ namespace QuasaNex.Load
         /// </summary>
         /// <param name="dirInfo"> Информация о папке </param>
         /// <returns> Массив файлов </returns>
-        private FileInfo[] GetFiles(DirectoryInfo dirInfo, bool zippo = false)
+        private FileInfo[] GetFiles(DirectoryInfo dirInfo, bool isZipFolder = false)
         {
             // Order matters because later lookups take the first file with a matching name.
             // Top-level files come first, then the MainDocument folder, then the other subfolders.
@@ -637,7 +637,7 @@ namespace QuasaNex.Load
             else
             {
                 // если тип не установлен, то обрабатываем в штатном порядке
-                return dirInfo.GetFiles("*", zippo ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly)
+                return dirInfo.GetFiles("*", isZipFolder ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly)
                     .Where(w => !WrongFileExtentions().Contains(w.Extension.TrimStart(new char[] { '.' }).ToLower()))
                     .ToArray();
             }
