@@ -1620,15 +1620,15 @@ namespace QuasaNex.Forms.DiadocForms
         {
             this.buttonDocDepartment.Enabled = false;
             buttonDocDepartment.Focus();
-            DiadocDepartmentSelect departTruck = new DiadocDepartmentSelect(Current.OrganizationId.Value);
-            departTruck.Top = buttonDocDepartment.Top + buttonDocDepartment.Height + 3;
-            departTruck.Left = buttonDocDepartment.Left + buttonDocDepartment.Width - departTruck.Width;
-            departTruck.ItemsHasBeenSelected += DepSelect_ValueHasChanged;
-            Controls.Add(departTruck);
+            DiadocDepartmentSelect departmentSelect = new DiadocDepartmentSelect(Current.OrganizationId.Value);
+            departmentSelect.Top = buttonDocDepartment.Top + buttonDocDepartment.Height + 3;
+            departmentSelect.Left = buttonDocDepartment.Left + buttonDocDepartment.Width - departmentSelect.Width;
+            departmentSelect.ItemsHasBeenSelected += DepSelect_ValueHasChanged;
+            Controls.Add(departmentSelect);
 
-            departTruck.Show();
-            departTruck.BringToFront();
-            departTruck.Focus();
+            departmentSelect.Show();
+            departmentSelect.BringToFront();
+            departmentSelect.Focus();
             textBoxDate.SelectionLength = 0;
         }
 
