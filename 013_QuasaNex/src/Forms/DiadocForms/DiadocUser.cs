@@ -27,7 +27,7 @@ namespace QuasaNex.Forms.DiadocForms
         private bool? canBlock;
         private bool searchOn;
         private bool isMinimalView;
-        private FinderParam Paramushire { get; set; } = new FinderParam();
+        private FinderParam FinderParams { get; set; } = new FinderParam();
 
         public DiadocUser(string localUserLogin, string diadocApiKey)
         {
@@ -380,8 +380,8 @@ namespace QuasaNex.Forms.DiadocForms
         {
             // A filter field that is null or empty matches nothing. The two filters are joined
             // with Union, so a node that matches both appears once.
-            var byLastNames = NodesCollection.Where(w => w.Level > 0 && !string.IsNullOrEmpty(Paramushire.LastName) && w.Text.ToLower().Contains(Paramushire?.LastName.ToLower().Trim()));
-            var byEmails = NodesCollection.Where(w => w.Level > 0 && !string.IsNullOrEmpty(Paramushire.Email) && w.Text.ToLower().Contains(Paramushire.Email.ToLower().Trim()));
+            var byLastNames = NodesCollection.Where(w => w.Level > 0 && !string.IsNullOrEmpty(FinderParams.LastName) && w.Text.ToLower().Contains(FinderParams?.LastName.ToLower().Trim()));
+            var byEmails = NodesCollection.Where(w => w.Level > 0 && !string.IsNullOrEmpty(FinderParams.Email) && w.Text.ToLower().Contains(FinderParams.Email.ToLower().Trim()));
             return byLastNames.Union(byEmails);
         }
 
@@ -577,10 +577,10 @@ namespace QuasaNex.Forms.DiadocForms
             // A copy of the current criteria, or empty ones, is passed in so the dialog opens with
             // the last filter.
             SearchOn = !SearchOn;
-            DiadocUserManager.DiadocUserFind diadocUserFind = new DiadocUserManager.DiadocUserFind(Paramushire ?? new FinderParam());
+            DiadocUserManager.DiadocUserFind diadocUserFind = new DiadocUserManager.DiadocUserFind(FinderParams ?? new FinderParam());
             if (diadocUserFind.ShowDialog() == DialogResult.OK)
             {
-                Paramushire = diadocUserFind.Finder;
+                FinderParams = diadocUserFind.Finder;
                 TryToSetFilter();
             }
             else
