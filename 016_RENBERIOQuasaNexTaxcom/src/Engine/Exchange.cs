@@ -118,10 +118,10 @@ namespace RENBERIO.QuasaNex.Taxcom.Engine {
 
             // Matches on the file name without extension, so "ABC.zip" is found for id "ABC"; the
             // first match wins when both folders hold the same name.
-            var famezip = AllZipFiles.FirstOrDefault(fn => identifiersInternalId == Path.GetFileNameWithoutExtension(fn));
+            var zipPath = AllZipFiles.FirstOrDefault(fn => identifiersInternalId == Path.GetFileNameWithoutExtension(fn));
             Stream ret = null;
-            if (!string.IsNullOrEmpty(famezip) && File.Exists(famezip)) {
-                ret = File.OpenRead(famezip);
+            if (!string.IsNullOrEmpty(zipPath) && File.Exists(zipPath)) {
+                ret = File.OpenRead(zipPath);
             }
             return ret;
         }
