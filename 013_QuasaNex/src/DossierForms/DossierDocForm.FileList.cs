@@ -96,26 +96,26 @@ namespace QuasaNex.DossierForms
                 foreach (var izvfor in izv.Where(x => x.FileExtension.ToLower().EndsWith($"_{izvloc}.rar")))
                 {
                     XmlFnsPfrExtract.ParseFnsDoc(izvfor.Stream);
-                    var procreeIZV = signs.FirstOrDefault(x => x.FileName.ToLower().StartsWith($"signinfo{izvfor.FileName.Remove(izvfor.FileName.Length - 4)}"));
-                    if (procreeIZV != null)
+                    var izvSign = signs.FirstOrDefault(x => x.FileName.ToLower().StartsWith($"signinfo{izvfor.FileName.Remove(izvfor.FileName.Length - 4)}"));
+                    if (izvSign != null)
                     {
-                        otbor.AddRange(new List<MediaRow>() { izvfor, procreeIZV });
+                        otbor.AddRange(new List<MediaRow>() { izvfor, izvSign });
                         usedother.Add(izvfor);
-                        usedsig.Add(procreeIZV);
+                        usedsig.Add(izvSign);
                     }
                 }
             }
 
             //3б. КриптоПро один файл c подписью
 
-            foreach (var staseezvor in izv.Where(a => !a.FileExtension.ToLower().EndsWith("показатели_вбг_кв.rar") && !a.FileExtension.ToLower().EndsWith("показатели_фв_кв.rar") && !a.FileExtension.ToLower().EndsWith("статьи_фв_кв.rar") && !a.FileExtension.ToLower().EndsWith("статьи_вбг_кв.rar") && a.FileExtension.ToLower().EndsWith(".rar")))
+            foreach (var rarFile in izv.Where(a => !a.FileExtension.ToLower().EndsWith("показатели_вбг_кв.rar") && !a.FileExtension.ToLower().EndsWith("показатели_фв_кв.rar") && !a.FileExtension.ToLower().EndsWith("статьи_фв_кв.rar") && !a.FileExtension.ToLower().EndsWith("статьи_вбг_кв.rar") && a.FileExtension.ToLower().EndsWith(".rar")))
             {
-                var procreeSignToFile = signs.FirstOrDefault(x => SignFilesHelper.SignMatch(x.Stream, staseezvor.Stream));
-                if (procreeSignToFile != null)
+                var rarSign = signs.FirstOrDefault(x => SignFilesHelper.SignMatch(x.Stream, rarFile.Stream));
+                if (rarSign != null)
                 {
-                    otbor.AddRange(new List<MediaRow>() { staseezvor, procreeSignToFile });
-                    usedother.Add(staseezvor);
-                    usedsig.Add(procreeSignToFile);
+                    otbor.AddRange(new List<MediaRow>() { rarFile, rarSign });
+                    usedother.Add(rarFile);
+                    usedsig.Add(rarSign);
                 }
             }
 
