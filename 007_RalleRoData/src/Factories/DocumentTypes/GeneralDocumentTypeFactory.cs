@@ -22,7 +22,7 @@ namespace RalleRo.Data.Factories.DocumentTypes
                 // gives TypeCode 42 and Alias "42". The table needs at least one row, because Max
                 // over an empty set of a non-nullable int throws.
                 newTypeId = db.DocTypesGeneral.Max(m => m.TypeCode);
-                var gena = new DocTypesGeneral
+                var generalType = new DocTypesGeneral
                 {
                     Alias = (newTypeId + 1).ToString(),
                     Description = docType.Description,
@@ -34,10 +34,10 @@ namespace RalleRo.Data.Factories.DocumentTypes
                     FullName = docType.FullName,
                     StoragePeriod = docType.StoragePeriod
                 };
-                db.DocTypesGeneral.Add(gena);
+                db.DocTypesGeneral.Add(generalType);
                 db.SaveChanges();
                 // Id is only filled in by SaveChanges, so it must be read after the save.
-                newAliasId = gena.Id;
+                newAliasId = generalType.Id;
             }
 
             return newAliasId;
@@ -51,16 +51,16 @@ namespace RalleRo.Data.Factories.DocumentTypes
         {
             using (var db = DbContextBuilder.Build())
             {
-                var gena = db.DocTypesGeneral.FirstOrDefault(f => f.Id == docType.Id);
+                var generalType = db.DocTypesGeneral.FirstOrDefault(f => f.Id == docType.Id);
 
-                gena.Alias = docType.Alias;
-                gena.Description = docType.Description;
-                gena.Name = docType.Name;
-                gena.OuterHandbook = docType.OuterHandbook;
-                gena.ParentId = docType.ParentId;
-                gena.ViewOrder = docType.ViewOrder;
-                gena.FullName = docType.FullName;
-                gena.StoragePeriod = docType.StoragePeriod;
+                generalType.Alias = docType.Alias;
+                generalType.Description = docType.Description;
+                generalType.Name = docType.Name;
+                generalType.OuterHandbook = docType.OuterHandbook;
+                generalType.ParentId = docType.ParentId;
+                generalType.ViewOrder = docType.ViewOrder;
+                generalType.FullName = docType.FullName;
+                generalType.StoragePeriod = docType.StoragePeriod;
 
                 return db.SaveChanges() > 0;
             }
@@ -78,8 +78,8 @@ namespace RalleRo.Data.Factories.DocumentTypes
             {
                 try
                 {
-                    var gena = db.DocTypesGeneral.FirstOrDefault(f => f.Id == id);
-                    if (gena == null)
+                    var generalType = db.DocTypesGeneral.FirstOrDefault(f => f.Id == id);
+                    if (generalType == null)
                     {
                         errorText = $"Не найдена запись с id {id}.";
                         return false;
@@ -109,7 +109,7 @@ namespace RalleRo.Data.Factories.DocumentTypes
                         return false;
                     }
 
-                    db.DocTypesGeneral.Remove(gena);
+                    db.DocTypesGeneral.Remove(generalType);
                     return db.SaveChanges() > 0;
                 }
                 catch (Exception ex)
@@ -129,10 +129,10 @@ namespace RalleRo.Data.Factories.DocumentTypes
         {
             using (var db = DbContextBuilder.Build())
             {
-                var gena = db.DocTypesGeneral.FirstOrDefault(w => w.Id == id);
+                var generalType = db.DocTypesGeneral.FirstOrDefault(w => w.Id == id);
                 // The list holds tracked entities from this same context, so the single
                 // SaveChanges below writes every change.
-                var types = GetHierarchyType(db, gena);
+                var types = GetHierarchyType(db, generalType);
                 foreach (var type in types)
                 {
                     type.StoragePeriod = storagePeriod;
@@ -191,13 +191,13 @@ namespace RalleRo.Data.Factories.DocumentTypes
         }
 
         /// <summary>
-        /// Collects the children of gena, then their descendants depth-first, one query per node.
-        /// gena itself is not included.
+        /// Collects the children of generalType, then their descendants depth-first, one query per node.
+        /// generalType itself is not included.
         /// </summary>
-        List<DocTypesGeneral> GetHierarchyType(SafeKeepEntities db, DocTypesGeneral gena)
+        List<DocTypesGeneral> GetHierarchyType(SafeKeepEntities db, DocTypesGeneral generalType)
         {
             List<DocTypesGeneral> outTypes = new List<DocTypesGeneral>();
-            var types = db.DocTypesGeneral.Where(w => w.ParentId == gena.Id).ToList();
+            var types = db.DocTypesGeneral.Where(w => w.ParentId == generalType.Id).ToList();
             outTypes.AddRange(types);
             foreach (var type in types)
             {
