@@ -16,7 +16,7 @@ namespace QuasaNex.Core.Classes
         /// <returns></returns>
         public static string DigitGenitive(this string income, int digit)
         {
-            int[] edinichki = new int[] { 11, 12, 13, 14, 15, 16, 17, 18, 19 };
+            int[] teens = new int[] { 11, 12, 13, 14, 15, 16, 17, 18, 19 };
             int[] naA = new int[] { 2, 3, 4 };
 
             string retn = income;
@@ -26,13 +26,13 @@ namespace QuasaNex.Core.Classes
 
             if (dig == 1)
             {
-                if (!edinichki.Contains(digit))
+                if (!teens.Contains(digit))
                     retn = retn + "у";
             }
             else if (naA.Contains(dig))
             {
                 // The teens are excluded from the "и" ending as well.
-                if (!edinichki.Contains(digit))
+                if (!teens.Contains(digit))
                     retn = retn + "и";
             }
             return retn;
