@@ -105,7 +105,7 @@ namespace RalleRo.Data.Factories.FactCertificate
         ///// </summary>
         ///// <param name="baseData">Базовая коллекция</param>
         ///// <returns>Коллекция идентификаторов потомков-документов базовой коллекции</returns>
-        public static long[] VirginDocs(long[] baseData)
+        public static long[] DocsWithoutCertificates(long[] baseData)
         {
             using (var db = DbContextBuilder.Build())
             {

@@ -762,10 +762,10 @@ namespace QuasaNex.Download.Diadoc
                             }
 
                             var unsignedDocs =
-                                RalleRo.Data.Factories.FactCertificate.CertificateFactory.VirginDocs(
+                                RalleRo.Data.Factories.FactCertificate.CertificateFactory.DocsWithoutCertificates(
                                     new[] { ret.id });
                                     
-                            // Signatures are loaded only for documents that VirginDocs reports for
+                            // Signatures are loaded only for documents that DocsWithoutCertificates reports for
                             // this id.
                             if (unsignedDocs.Length > 0)
                             {

@@ -17,7 +17,7 @@ namespace QuasaNex.Forms.Certificate
         CancellationTokenSource CancellationTokenSource;
 
         public long[] DocIds { get; }
-        long[] Virgins { get; set; }
+        long[] DocsWithoutCertificates { get; set; }
 
         internal static readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
@@ -33,9 +33,9 @@ namespace QuasaNex.Forms.Certificate
         private void Analize ()
         {
             Cursor = Cursors.WaitCursor;
-            Virgins = CertificateFactory.VirginDocs(DocIds);
+            DocsWithoutCertificates = CertificateFactory.DocsWithoutCertificates(DocIds);
 
-            labelInfo.Text = $"Документов для извлечения сведений о сертификатах: {Virgins.Count()}";
+            labelInfo.Text = $"Документов для извлечения сведений о сертификатах: {DocsWithoutCertificates.Count()}";
 
             Cursor = Cursors.Default;
         }
@@ -69,14 +69,14 @@ namespace QuasaNex.Forms.Certificate
                 // thread and can set labelInfo directly.
                 IProgress<int> p = new Progress<int>(per =>
                 {
-                    labelInfo.Text = $"Обработано документов {per} из {Virgins.Count()}.";
+                    labelInfo.Text = $"Обработано документов {per} из {DocsWithoutCertificates.Count()}.";
                 });
 
                 // A fresh source for every run, made before the first await. By the time a click
                 // can arrive, the cancel click has a token to cancel.
                 CancellationTokenSource = new CancellationTokenSource();
 
-                await SignaturesActions.LoadA(Virgins, p, CancellationTokenSource.Token);
+                await SignaturesActions.LoadA(DocsWithoutCertificates, p, CancellationTokenSource.Token);
             }
             catch (OperationCanceledException)
             {
