@@ -133,7 +133,7 @@ namespace QuasaNex
             this.tssLabel3 = new System.Windows.Forms.ToolStripStatusLabel();
             this.tssLabel4 = new System.Windows.Forms.ToolStripStatusLabel();
             this.tsslRichInfo = new System.Windows.Forms.ToolStripStatusLabel();
-            this.panelPunch = new System.Windows.Forms.Panel();
+            this.panelDocumentBand = new System.Windows.Forms.Panel();
             this.toolStrip2 = new System.Windows.Forms.ToolStrip();
             this.toolStripSplitButtonDocSource = new System.Windows.Forms.ToolStripSplitButton();
             this.ToolStripMenuItemDiadoc = new System.Windows.Forms.ToolStripMenuItem();
@@ -157,7 +157,7 @@ namespace QuasaNex
             this.toolStrip1.SuspendLayout();
             this.panel3.SuspendLayout();
             this.statusStrip.SuspendLayout();
-            this.panelPunch.SuspendLayout();
+            this.panelDocumentBand.SuspendLayout();
             this.toolStrip2.SuspendLayout();
             this.panelOption.SuspendLayout();
             this.SuspendLayout();
@@ -1349,19 +1349,19 @@ namespace QuasaNex
             this.tsslRichInfo.Visible = false;
             this.tsslRichInfo.DoubleClick += new System.EventHandler(this.tsslRichInfo_DoubleClick);
             // 
-            // panelPunch
+            // panelDocumentBand
             // 
-            this.panelPunch.BackColor = System.Drawing.SystemColors.Control;
-            this.panelPunch.BackgroundImage = global::QuasaNex.Properties.Resources.main_background;
-            this.panelPunch.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.panelPunch.Controls.Add(this.toolStrip2);
-            this.panelPunch.Controls.Add(this.panelOption);
-            this.panelPunch.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panelPunch.Location = new System.Drawing.Point(291, 58);
-            this.panelPunch.Name = "panelPunch";
-            this.panelPunch.Size = new System.Drawing.Size(942, 619);
-            this.panelPunch.TabIndex = 1;
-            this.panelPunch.Paint += new System.Windows.Forms.PaintEventHandler(this.panelPunch_Paint);
+            this.panelDocumentBand.BackColor = System.Drawing.SystemColors.Control;
+            this.panelDocumentBand.BackgroundImage = global::QuasaNex.Properties.Resources.main_background;
+            this.panelDocumentBand.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.panelDocumentBand.Controls.Add(this.toolStrip2);
+            this.panelDocumentBand.Controls.Add(this.panelOption);
+            this.panelDocumentBand.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelDocumentBand.Location = new System.Drawing.Point(291, 58);
+            this.panelDocumentBand.Name = "panelDocumentBand";
+            this.panelDocumentBand.Size = new System.Drawing.Size(942, 619);
+            this.panelDocumentBand.TabIndex = 1;
+            this.panelDocumentBand.Paint += new System.Windows.Forms.PaintEventHandler(this.panelDocumentBand_Paint);
             // 
             // toolStrip2
             // 
@@ -1563,7 +1563,7 @@ namespace QuasaNex
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.SystemColors.Control;
             this.ClientSize = new System.Drawing.Size(1233, 702);
-            this.Controls.Add(this.panelPunch);
+            this.Controls.Add(this.panelDocumentBand);
             this.Controls.Add(this.splitter);
             this.Controls.Add(this.panelHierarchy);
             this.Controls.Add(this.statusStrip);
@@ -1589,8 +1589,8 @@ namespace QuasaNex
             this.panel3.PerformLayout();
             this.statusStrip.ResumeLayout(false);
             this.statusStrip.PerformLayout();
-            this.panelPunch.ResumeLayout(false);
-            this.panelPunch.PerformLayout();
+            this.panelDocumentBand.ResumeLayout(false);
+            this.panelDocumentBand.PerformLayout();
             this.toolStrip2.ResumeLayout(false);
             this.toolStrip2.PerformLayout();
             this.panelOption.ResumeLayout(false);

@@ -226,7 +226,7 @@ namespace QuasaNex
             new ImportOrgTirazhForm().ShowDialog();
         }
 
-        private void panelPunch_Paint(object sender, PaintEventArgs e)
+        private void panelDocumentBand_Paint(object sender, PaintEventArgs e)
         {
         }
 
@@ -731,7 +731,7 @@ namespace QuasaNex
         {
             // FirstOrDefault gives null when no DocumentBand is in the panel, and the next call
             // would then throw.
-            var userPanel = panelPunch.Controls.OfType<DocumentBand>().FirstOrDefault();
+            var userPanel = panelDocumentBand.Controls.OfType<DocumentBand>().FirstOrDefault();
             var listDoc = userPanel.GetDocumentIds();
 
             Cursor = Cursors.WaitCursor;

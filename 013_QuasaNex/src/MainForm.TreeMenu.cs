@@ -302,9 +302,9 @@ namespace QuasaNex
 
         private void AttitudeNomenc_Click(object sender, EventArgs e)
         {
-            // Uses the first DocumentBand in panelPunch. If the panel has none, FirstOrDefault
+            // Uses the first DocumentBand in panelDocumentBand. If the panel has none, FirstOrDefault
             // returns null and the call throws.
-            var docReview = panelPunch.Controls.OfType<DocumentBand>().FirstOrDefault().GetDocReview();
+            var docReview = panelDocumentBand.Controls.OfType<DocumentBand>().FirstOrDefault().GetDocReview();
             var docIds = docReview.Select(s => s.DocId).ToArray();
             // Year 0 is passed when the selected node has no nomenclature tag.
             int underYear = 0;
@@ -364,16 +364,16 @@ namespace QuasaNex
 
         private void GetInventoryInfo_Click(object sender, EventArgs e)
         {
-            // This depends on a DocumentBand being present in panelPunch, the same as the attitude
+            // This depends on a DocumentBand being present in panelDocumentBand, the same as the attitude
             // handler does.
-            var documentBand = panelPunch.Controls.OfType<DocumentBand>().FirstOrDefault().GetDocReview();
+            var documentBand = panelDocumentBand.Controls.OfType<DocumentBand>().FirstOrDefault().GetDocReview();
             var form = new QuasaNex.Forms.Reports.DocInventory.DocInventoryForm(documentBand, ConcatenateScopeInfo());
             form.ShowDialog();
         }
 
         private void FillCertificateInfo_Click(object sender, EventArgs e)
         {
-            var documentIds = panelPunch.Controls.OfType<DocumentBand>().FirstOrDefault().GetDocumentIds();
+            var documentIds = panelDocumentBand.Controls.OfType<DocumentBand>().FirstOrDefault().GetDocumentIds();
             var form = new CertificateForDocForm(documentIds);
             form.ShowDialog();
             // The tree is refreshed because the certificate form may change the data shown in the
@@ -530,11 +530,11 @@ namespace QuasaNex
         private void cbTreeViewMode_SelectedIndexChanged(object sender, EventArgs e)
         {
             TreeViewModeGotValue();
-            // When the new mode produces an empty tree, the user controls in panelPunch are
+            // When the new mode produces an empty tree, the user controls in panelDocumentBand are
             // removed so the panel does not keep showing stale content.
             if (treeViewMain.Nodes.Count == 0)
             {
-                panelPunch.GetAllControls<UserControl>().ForEach(fe => panelPunch.Controls.Remove(fe));
+                panelDocumentBand.GetAllControls<UserControl>().ForEach(fe => panelDocumentBand.Controls.Remove(fe));
             }
         }
 

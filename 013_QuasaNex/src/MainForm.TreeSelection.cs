@@ -160,7 +160,7 @@ namespace QuasaNex
             {
                 // The current band is captured before the panel is emptied. This keeps the
                 // selected document and lets the old band be disposed after it leaves the panel.
-                var ub = panelPunch.Controls.OfType<DocumentBand>().FirstOrDefault();  //Получить объект доступа к набору данных для работы с гридом документов
+                var ub = panelDocumentBand.Controls.OfType<DocumentBand>().FirstOrDefault();  //Получить объект доступа к набору данных для работы с гридом документов
 
                 long? docId = ub?.CurrentDoc?.DocId;  //Сохранить  Ид выбранного узлапапки
                 // A nonzero SelectedDocumentId overrides the band's current document. Zero means
@@ -182,11 +182,11 @@ namespace QuasaNex
 
                 // All user controls are removed from the panel before the new band is added. After
                 // that, only one band is ever docked there.
-                panelPunch
+                panelDocumentBand
                     .GetAllControls<UserControl>()                                  //Уничтожить все члены полосы документов
                     .ForEach(fe =>
                 {
-                    panelPunch.Controls.Remove(fe);
+                    panelDocumentBand.Controls.Remove(fe);
                 });
 
                 // Полосу документов, создавать по новой, если надо, несмотря а то что помечена как Dispose
@@ -199,7 +199,7 @@ namespace QuasaNex
                     ub.Dispose();
                 }
 
-                panelPunch.Controls.Add(portUct);  //Присоединяем полосу документов как дочерний элемент формы
+                panelDocumentBand.Controls.Add(portUct);  //Присоединяем полосу документов как дочерний элемент формы
                 portUct.Dock = DockStyle.Fill;  //Свойство динамического размещения полосы документов на форме
                 portUct.BringToFront();         //Перемещаем полосу документов на передний план
             }

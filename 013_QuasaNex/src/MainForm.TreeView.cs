@@ -244,7 +244,7 @@ namespace QuasaNex
         }
 
         /// <summary>
-        /// Replaces the document list in panelPunch with a new band for the given context. The
+        /// Replaces the document list in panelDocumentBand with a new band for the given context. The
         /// context type chooses the band class: Bank of Russia contexts get DocumentBandBR.
         /// </summary>
         private void OpenDocumentBand<TreeContext>(TreeContext treeCtx, BandViewFilter bandFilter)
@@ -252,7 +252,7 @@ namespace QuasaNex
 
             try
             {
-                var oldBand = panelPunch.Controls.OfType<DocumentBand>().FirstOrDefault();
+                var oldBand = panelDocumentBand.Controls.OfType<DocumentBand>().FirstOrDefault();
                 // The document under the cursor in the old band is remembered so the new band can
                 // reopen at it. A non-zero SelectedDocumentId, set for example after an upload,
                 // takes priority. With neither, the saved position is document 0.
@@ -287,11 +287,11 @@ namespace QuasaNex
                 bandTmp.Activate(treeCtx);
 
                 //Закрытие всех личных документов
-                var personalDocumentBands = panelPunch.GetAllControls<UserControl>().ToList();
+                var personalDocumentBands = panelDocumentBand.GetAllControls<UserControl>().ToList();
 
                 // Every UserControl in the panel is removed, including the old band and any open
                 // personal-document views. Only the old band is explicitly cleared and disposed.
-                personalDocumentBands.ForEach((UserControl fe) => panelPunch.Controls.Remove(fe));
+                personalDocumentBands.ForEach((UserControl fe) => panelDocumentBand.Controls.Remove(fe));
 
                 if (oldBand != null)
                 {
@@ -299,7 +299,7 @@ namespace QuasaNex
                     oldBand.Dispose();
                 }
 
-                panelPunch.Controls.Add(tempLoadBand);
+                panelDocumentBand.Controls.Add(tempLoadBand);
 
                 tempLoadBand.Dock = DockStyle.Fill;
                 tempLoadBand.BringToFront();

@@ -51,7 +51,7 @@ namespace QuasaNex
         private ToolStripMenuItem ToolStripMenuItemDiadocSender;
         private ToolStripSeparator toolStripMenuItem1;
         private ImageList treeViewImageList;
-        private Panel panelPunch;
+        private Panel panelDocumentBand;
         private ToolStripMenuItem toolStripMenuItemTools;
         private ToolStripMenuItem ToolStripMenuItemDocSheme;
         private Panel panel3;
@@ -347,12 +347,12 @@ namespace QuasaNex
 
                   
 
-                    foreach (var f in this.panelPunch.Controls)
+                    foreach (var f in this.panelDocumentBand.Controls)
                     {
                         ((Control)f).Visible = false;
                     }
 
-                    this.panelPunch.Controls.Add(p2);
+                    this.panelDocumentBand.Controls.Add(p2);
 
                     tssLabel1.Text = tssLabel2.Text = tssLabel3.Text = tssLabel4.Text = string.Empty;
 
