@@ -35,7 +35,7 @@ namespace QuasaNex.Forms.DiadocDownloadForms
             this.label2 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
             this.groupBoxMessages = new System.Windows.Forms.GroupBox();
-            this.pictureBoxVanGogh = new System.Windows.Forms.PictureBox();
+            this.pictureBoxProgress = new System.Windows.Forms.PictureBox();
             this.labelCurrent = new System.Windows.Forms.Label();
             this.labelStepsAndTiming = new System.Windows.Forms.Label();
             this.labelUpdate = new System.Windows.Forms.Label();
@@ -63,7 +63,7 @@ namespace QuasaNex.Forms.DiadocDownloadForms
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();
             this.groupBoxMessages.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxVanGogh)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxProgress)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.Panel2.SuspendLayout();
@@ -237,7 +237,7 @@ namespace QuasaNex.Forms.DiadocDownloadForms
             // groupBoxMessages
             // 
             this.groupBoxMessages.BackColor = System.Drawing.Color.Transparent;
-            this.groupBoxMessages.Controls.Add(this.pictureBoxVanGogh);
+            this.groupBoxMessages.Controls.Add(this.pictureBoxProgress);
             this.groupBoxMessages.Controls.Add(this.labelCurrent);
             this.groupBoxMessages.Controls.Add(this.labelStepsAndTiming);
             this.groupBoxMessages.Controls.Add(this.labelUpdate);
@@ -254,18 +254,18 @@ namespace QuasaNex.Forms.DiadocDownloadForms
             this.groupBoxMessages.Text = "Процесс получения документов из Диадок ";
             this.groupBoxMessages.Visible = false;
             // 
-            // pictureBoxVanGogh
+            // pictureBoxProgress
             // 
-            this.pictureBoxVanGogh.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.pictureBoxVanGogh.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.pictureBoxVanGogh.Image = global::QuasaNex.Properties.Resources._1_кадр;
-            this.pictureBoxVanGogh.Location = new System.Drawing.Point(518, 20);
-            this.pictureBoxVanGogh.Margin = new System.Windows.Forms.Padding(4);
-            this.pictureBoxVanGogh.Name = "pictureBoxVanGogh";
-            this.pictureBoxVanGogh.Size = new System.Drawing.Size(211, 207);
-            this.pictureBoxVanGogh.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
-            this.pictureBoxVanGogh.TabIndex = 19;
-            this.pictureBoxVanGogh.TabStop = false;
+            this.pictureBoxProgress.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.pictureBoxProgress.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
+            this.pictureBoxProgress.Image = global::QuasaNex.Properties.Resources._1_кадр;
+            this.pictureBoxProgress.Location = new System.Drawing.Point(518, 20);
+            this.pictureBoxProgress.Margin = new System.Windows.Forms.Padding(4);
+            this.pictureBoxProgress.Name = "pictureBoxProgress";
+            this.pictureBoxProgress.Size = new System.Drawing.Size(211, 207);
+            this.pictureBoxProgress.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pictureBoxProgress.TabIndex = 19;
+            this.pictureBoxProgress.TabStop = false;
             // 
             // labelCurrent
             // 
@@ -574,7 +574,7 @@ namespace QuasaNex.Forms.DiadocDownloadForms
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).EndInit();
             this.groupBoxMessages.ResumeLayout(false);
             this.groupBoxMessages.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxVanGogh)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxProgress)).EndInit();
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
             this.splitContainer1.Panel2.PerformLayout();
@@ -619,7 +619,7 @@ namespace QuasaNex.Forms.DiadocDownloadForms
         private System.Windows.Forms.Label labelWarningLicense;
         private System.Windows.Forms.Label labelGetChoice;
         private System.Windows.Forms.CheckBox checkBoxLoadOnlyFinishedDoc;
-        private System.Windows.Forms.PictureBox pictureBoxVanGogh;
+        private System.Windows.Forms.PictureBox pictureBoxProgress;
         private System.Windows.Forms.ToolStrip toolStripGrabing;
         private System.Windows.Forms.ToolStripSplitButton toolStripSplitButtonParams;
         private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemGetText;

@@ -89,7 +89,7 @@ namespace QuasaNex.Forms.DiadocDownloadForms
                     dateTimePickerEnd.Enabled =
                         btnClose.Enabled = !flag;
             buttonLoad.Text = flag ? "Отменить получение" : "Получить документы";
-            pictureBoxVanGogh.Image = flag ? Resources.ИзДиадок_апрель : Resources.последний_кадр;
+            pictureBoxProgress.Image = flag ? Resources.ИзДиадок_апрель : Resources.последний_кадр;
         }
 
         private CancellationTokenSource cancelTokenSource;

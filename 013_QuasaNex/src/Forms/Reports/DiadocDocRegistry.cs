@@ -284,7 +284,7 @@ namespace QuasaNex.Forms.Reports
             buttonRegistry.Enabled = !flag;
             panelConnect.Enabled = !flag;
             // The picture swap shows the busy state.
-            pictureBoxVanGogh.Image = flag ? Resources.ИзДиадок_апрель : Resources.последний_кадр;
+            pictureBoxProgress.Image = flag ? Resources.ИзДиадок_апрель : Resources.последний_кадр;
             // Repaints immediately, because the registry loop blocks the UI thread.
             Refresh();
 
@@ -356,7 +356,7 @@ namespace QuasaNex.Forms.Reports
         private Label label1;
         private Label labelPump;
         private TextBox textBoxOrgs;
-        private PictureBox pictureBoxVanGogh;
+        private PictureBox pictureBoxProgress;
         private Label labelUpload;
         private Label labelDownLoad;
 
@@ -391,13 +391,13 @@ namespace QuasaNex.Forms.Reports
             buttonRegistry = new Button();
             buttonGetDocs = new Button();
             labelOrgs = new Label();
-            pictureBoxVanGogh = new PictureBox();
+            pictureBoxProgress = new PictureBox();
             dateTimePickerTo = new QuasaNex.Core.AlteredControl.DateTimePickerClientEdo();
             dateTimePickerFrom = new QuasaNex.Core.AlteredControl.DateTimePickerClientEdo();
             labelDownLoad = new Label();
             labelUpload = new Label();
             panelMain.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)pictureBoxVanGogh).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)pictureBoxProgress).BeginInit();
             SuspendLayout();
             // 
             // panelConnect
@@ -412,7 +412,7 @@ namespace QuasaNex.Forms.Reports
             // 
             panelMain.Controls.Add(labelUpload);
             panelMain.Controls.Add(labelDownLoad);
-            panelMain.Controls.Add(pictureBoxVanGogh);
+            panelMain.Controls.Add(pictureBoxProgress);
             panelMain.Controls.Add(textBoxOrgs);
             panelMain.Controls.Add(labelPump);
             panelMain.Controls.Add(label3);
@@ -516,17 +516,17 @@ namespace QuasaNex.Forms.Reports
             labelOrgs.TabIndex = 0;
             labelOrgs.Text = "label1";
             // 
-            // pictureBoxVanGogh
+            // pictureBoxProgress
             // 
-            pictureBoxVanGogh.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            pictureBoxVanGogh.BackgroundImageLayout = ImageLayout.Center;
-            pictureBoxVanGogh.Image = Resources._1_кадр;
-            pictureBoxVanGogh.Location = new Point(378, 128);
-            pictureBoxVanGogh.Name = "pictureBoxVanGogh";
-            pictureBoxVanGogh.Size = new Size(216, 195);
-            pictureBoxVanGogh.SizeMode = PictureBoxSizeMode.Zoom;
-            pictureBoxVanGogh.TabIndex = 15;
-            pictureBoxVanGogh.TabStop = false;
+            pictureBoxProgress.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            pictureBoxProgress.BackgroundImageLayout = ImageLayout.Center;
+            pictureBoxProgress.Image = Resources._1_кадр;
+            pictureBoxProgress.Location = new Point(378, 128);
+            pictureBoxProgress.Name = "pictureBoxProgress";
+            pictureBoxProgress.Size = new Size(216, 195);
+            pictureBoxProgress.SizeMode = PictureBoxSizeMode.Zoom;
+            pictureBoxProgress.TabIndex = 15;
+            pictureBoxProgress.TabStop = false;
             // 
             // dateTimePickerTo
             // 
@@ -583,7 +583,7 @@ namespace QuasaNex.Forms.Reports
             FormClosing += DiadocDocRegistry_FormClosing;
             panelMain.ResumeLayout(false);
             panelMain.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)pictureBoxVanGogh).EndInit();
+            ((System.ComponentModel.ISupportInitialize)pictureBoxProgress).EndInit();
             ResumeLayout(false);
 
         }

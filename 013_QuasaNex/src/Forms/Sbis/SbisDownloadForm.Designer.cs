@@ -25,7 +25,7 @@ namespace QuasaNex.Forms.Sbis
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.labelEarlyFinish = new System.Windows.Forms.Label();
 			this.labelEarlyStart = new System.Windows.Forms.Label();
-			this.pictureBoxVanGogh = new System.Windows.Forms.PictureBox();
+			this.pictureBoxProgress = new System.Windows.Forms.PictureBox();
 			this.groupBoxMessages = new System.Windows.Forms.GroupBox();
 			this.labelSkipped = new System.Windows.Forms.Label();
 			this.progressBar = new System.Windows.Forms.ProgressBar();
@@ -55,7 +55,7 @@ namespace QuasaNex.Forms.Sbis
 			this.splitContainer1.Panel2.SuspendLayout();
 			this.splitContainer1.SuspendLayout();
 			this.groupBox1.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.pictureBoxVanGogh)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.pictureBoxProgress)).BeginInit();
 			this.groupBoxMessages.SuspendLayout();
 			this.panel2.SuspendLayout();
 			this.SuspendLayout();
@@ -121,7 +121,7 @@ namespace QuasaNex.Forms.Sbis
 			// splitContainer1.Panel2
 			// 
 			this.splitContainer1.Panel2.Controls.Add(this.groupBox1);
-			this.splitContainer1.Panel2.Controls.Add(this.pictureBoxVanGogh);
+			this.splitContainer1.Panel2.Controls.Add(this.pictureBoxProgress);
 			this.splitContainer1.Panel2.Controls.Add(this.groupBoxMessages);
 			this.splitContainer1.Panel2.Controls.Add(this.panel2);
 			this.splitContainer1.Panel2.Controls.Add(this.checkBoxRecognizeBmpText);
@@ -165,18 +165,18 @@ namespace QuasaNex.Forms.Sbis
 			this.labelEarlyStart.TabIndex = 0;
 			this.labelEarlyStart.Text = "label3";
 			// 
-			// pictureBoxVanGogh
+			// pictureBoxProgress
 			// 
-			this.pictureBoxVanGogh.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-			this.pictureBoxVanGogh.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-			this.pictureBoxVanGogh.Image = global::QuasaNex.Properties.Resources.Сбис_статика_1;
-			this.pictureBoxVanGogh.InitialImage = global::QuasaNex.Properties.Resources.Гифка_СБИС;
-			this.pictureBoxVanGogh.Location = new System.Drawing.Point(480, 300);
-			this.pictureBoxVanGogh.Name = "pictureBoxVanGogh";
-			this.pictureBoxVanGogh.Size = new System.Drawing.Size(189, 188);
-			this.pictureBoxVanGogh.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
-			this.pictureBoxVanGogh.TabIndex = 24;
-			this.pictureBoxVanGogh.TabStop = false;
+			this.pictureBoxProgress.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.pictureBoxProgress.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
+			this.pictureBoxProgress.Image = global::QuasaNex.Properties.Resources.Сбис_статика_1;
+			this.pictureBoxProgress.InitialImage = global::QuasaNex.Properties.Resources.Гифка_СБИС;
+			this.pictureBoxProgress.Location = new System.Drawing.Point(480, 300);
+			this.pictureBoxProgress.Name = "pictureBoxProgress";
+			this.pictureBoxProgress.Size = new System.Drawing.Size(189, 188);
+			this.pictureBoxProgress.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+			this.pictureBoxProgress.TabIndex = 24;
+			this.pictureBoxProgress.TabStop = false;
 			// 
 			// groupBoxMessages
 			// 
@@ -419,7 +419,7 @@ namespace QuasaNex.Forms.Sbis
 			this.splitContainer1.ResumeLayout(false);
 			this.groupBox1.ResumeLayout(false);
 			this.groupBox1.PerformLayout();
-			((System.ComponentModel.ISupportInitialize)(this.pictureBoxVanGogh)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.pictureBoxProgress)).EndInit();
 			this.groupBoxMessages.ResumeLayout(false);
 			this.groupBoxMessages.PerformLayout();
 			this.panel2.ResumeLayout(false);
@@ -452,7 +452,7 @@ namespace QuasaNex.Forms.Sbis
 		private System.Windows.Forms.Panel panel2;
 		private System.Windows.Forms.Button btnClose;
 		private System.Windows.Forms.ProgressBar progressBar;
-		private System.Windows.Forms.PictureBox pictureBoxVanGogh;
+		private System.Windows.Forms.PictureBox pictureBoxProgress;
 		private System.Windows.Forms.Label labelSkipped;
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.Label labelEarlyFinish;

@@ -79,7 +79,7 @@ namespace QuasaNex.Forms.Sbis
 			OrgTreeView.Enabled = !flag;
 			dateTimePickerBegin.Enabled = dateTimePickerEnd.Enabled = btnClose.Enabled = !flag;
 			buttonLoad.Text = flag ? "Отменить получение" : "Получить документы";
-			pictureBoxVanGogh.Image = flag ? Resources.Гифка_СБИС : Resources.Сбис_статика_3;
+			pictureBoxProgress.Image = flag ? Resources.Гифка_СБИС : Resources.Сбис_статика_3;
 		}
 		private async void GetSbisOrgsAndBuildTree()
 		{
