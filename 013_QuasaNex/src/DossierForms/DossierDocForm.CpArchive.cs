@@ -581,10 +581,10 @@ namespace QuasaNex.DossierForms
                 .OrderBy(o => o.DisplayAttribute)
                 .ToList();
 
-            comboBoxUserChangeGame.Items.Clear();
+            comboBoxUserChange.Items.Clear();
             foreach (UserInfo item in UserInfoList)
             {
-                comboBoxUserChangeGame.Items.Add(item.DisplayAttribute);
+                comboBoxUserChange.Items.Add(item.DisplayAttribute);
             }
 
             if (DossierRow.UserId.HasValue)
@@ -592,7 +592,7 @@ namespace QuasaNex.DossierForms
                 UserInfo u = UserInfoList.FirstOrDefault(f => f.UserId == DossierRow.UserId);
                 // If the assigned user is missing from the list, IndexOf(null) returns -1 and the
                 // combo box is left with no selection.
-                comboBoxUserChangeGame.SelectedIndex = UserInfoList.IndexOf(u);
+                comboBoxUserChange.SelectedIndex = UserInfoList.IndexOf(u);
             }
 
             if (DossierRow.LoadUserId.HasValue)
@@ -611,8 +611,8 @@ namespace QuasaNex.DossierForms
             if (!ScanFlowId.HasValue) return;
 
             int? userId = null;
-            if (comboBoxUserChangeGame.SelectedIndex >= 0)
-                userId = UserInfoList.ElementAtOrDefault(comboBoxUserChangeGame.SelectedIndex)?.UserId;
+            if (comboBoxUserChange.SelectedIndex >= 0)
+                userId = UserInfoList.ElementAtOrDefault(comboBoxUserChange.SelectedIndex)?.UserId;
             
             DocFlowFactory.ChangeUserId(ScanFlowId.Value, userId);
         }

@@ -112,11 +112,11 @@ namespace QuasaNex.DossierForms
             buttonNomencAdd = new Button { Text = "+", Bounds = new Rectangle(426, 7, 30, 24) };
             buttonNomencRemove = new Button { Text = "-", Bounds = new Rectangle(460, 7, 30, 24) };
             label17 = new Label { Text = "Исполнитель", Bounds = new Rectangle(8, 40, 110, 20) };
-            comboBoxUserChangeGame = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Bounds = new Rectangle(120, 38, 300, 22) };
+            comboBoxUserChange = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Bounds = new Rectangle(120, 38, 300, 22) };
             buttonUserChange = new Button { Text = "Сменить", Bounds = new Rectangle(426, 37, 80, 24) };
             label18 = new Label { Text = "Срок хранения", Bounds = new Rectangle(8, 70, 110, 20) };
             dateTimePickerLimitDate = new DateTimePickerClientEdo { Bounds = new Rectangle(120, 68, 200, 22) };
-            tabPageExtend.Controls.AddRange(new Control[] { label16, textBoxNomencIdx, buttonNomencAdd, buttonNomencRemove, label17, comboBoxUserChangeGame, buttonUserChange, label18, dateTimePickerLimitDate });
+            tabPageExtend.Controls.AddRange(new Control[] { label16, textBoxNomencIdx, buttonNomencAdd, buttonNomencRemove, label17, comboBoxUserChange, buttonUserChange, label18, dateTimePickerLimitDate });
             tabPageTag = new TabPage("Теги");
             dataGridViewTag = new DataGridView { Dock = DockStyle.Fill, AutoGenerateColumns = false, AllowUserToAddRows = false, ReadOnly = true, RowHeadersVisible = false };
             dataGridViewTextBoxColumn1 = new DataGridViewTextBoxColumn { DataPropertyName = "TagName", HeaderText = "Тег", Width = 250 };

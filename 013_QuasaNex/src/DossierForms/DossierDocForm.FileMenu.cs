@@ -111,9 +111,9 @@ namespace QuasaNex.DossierForms
             DossierRow.DocDate = dateTimePickerDocDate.Value;
             // No selected user clears the responsible user. An index past the end of UserInfoList
             // also gives null through ElementAtOrDefault.
-            if (comboBoxUserChangeGame.SelectedIndex >= 0)
+            if (comboBoxUserChange.SelectedIndex >= 0)
             {
-                DossierRow.UserId = UserInfoList.ElementAtOrDefault(comboBoxUserChangeGame.SelectedIndex)?.UserId;
+                DossierRow.UserId = UserInfoList.ElementAtOrDefault(comboBoxUserChange.SelectedIndex)?.UserId;
             }
             else
             {

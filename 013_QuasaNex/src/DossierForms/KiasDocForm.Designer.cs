@@ -81,7 +81,7 @@ namespace QuasaNex.DossierForms
             buttonNomencAdd = new System.Windows.Forms.Button();
             buttonNomencRemove = new System.Windows.Forms.Button();
             label17 = new System.Windows.Forms.Label();
-            comboBoxUserChangeGame = new System.Windows.Forms.ComboBox();
+            comboBoxUserChange = new System.Windows.Forms.ComboBox();
             buttonUserChange = new System.Windows.Forms.Button();
             label18 = new System.Windows.Forms.Label();
             dateTimePickerLimitDate = new QuasaNex.Core.AlteredControl.DateTimePickerClientEdo();
@@ -222,8 +222,8 @@ namespace QuasaNex.DossierForms
             buttonNomencRemove.Text = "–";
             buttonNomencRemove.Bounds = new System.Drawing.Rectangle(654, 7, 28, 22);
             buttonNomencRemove.Click += buttonNomencRemove_Click;
-            Field(tabPageExtend, label17, "Ответственный", comboBoxUserChangeGame, 8, 34, 400);
-            comboBoxUserChangeGame.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            Field(tabPageExtend, label17, "Ответственный", comboBoxUserChange, 8, 34, 400);
+            comboBoxUserChange.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             buttonUserChange.Text = "Назначить";
             buttonUserChange.Bounds = new System.Drawing.Rectangle(522, 33, 100, 22);
             buttonUserChange.Click += buttonUserChange_Click;

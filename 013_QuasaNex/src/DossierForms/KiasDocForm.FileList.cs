@@ -432,9 +432,9 @@ namespace QuasaNex.DossierForms
             KiasRow.OrganizationId = _orgId.Value;
             KiasRow.DocTypeGenId = ((GeneralDocType)comboBoxDocType.Items[comboBoxDocType.SelectedIndex]).Id;
             KiasRow.DepartmentId = ((GeneralDepart)comboBoxDepart.Items[comboBoxDepart.SelectedIndex]).Id;
-            if (comboBoxUserChangeGame.SelectedIndex >= 0)
+            if (comboBoxUserChange.SelectedIndex >= 0)
             {
-                KiasRow.UserId = UserInfoList.ElementAtOrDefault(comboBoxUserChangeGame.SelectedIndex)?.UserId ?? null;
+                KiasRow.UserId = UserInfoList.ElementAtOrDefault(comboBoxUserChange.SelectedIndex)?.UserId ?? null;
             }
             else
             {

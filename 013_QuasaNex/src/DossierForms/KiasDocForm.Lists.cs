@@ -265,11 +265,11 @@ namespace QuasaNex.DossierForms
             // buttonUserChange_Click relies on a combo index being an index into this list.
             UserInfoList = new UserFactory().GetUserInfoList().OrderBy(o => o.DisplayAttribute).ToList();
 
-            comboBoxUserChangeGame.Items.Clear();
+            comboBoxUserChange.Items.Clear();
 
             foreach (var userInfo in UserInfoList)
             {
-                comboBoxUserChangeGame.Items.Add(userInfo.DisplayAttribute);
+                comboBoxUserChange.Items.Add(userInfo.DisplayAttribute);
             }
 
             if (KiasRow.UserId.HasValue)
@@ -277,7 +277,7 @@ namespace QuasaNex.DossierForms
                 var info = UserInfoList.FirstOrDefault(f => f.UserId == KiasRow.UserId);
                 // If the stored user is not in the list, info is null and IndexOf returns -1,
                 // which leaves nothing selected.
-                comboBoxUserChangeGame.SelectedIndex = UserInfoList.IndexOf(info);
+                comboBoxUserChange.SelectedIndex = UserInfoList.IndexOf(info);
             }
 
             if (KiasRow.LoadUserId.HasValue)
@@ -292,9 +292,9 @@ namespace QuasaNex.DossierForms
         {
             // With no selection, null is written, which clears the responsible user.
             int? userId = null;
-            if (comboBoxUserChangeGame.SelectedIndex >= 0)
+            if (comboBoxUserChange.SelectedIndex >= 0)
             {
-                var user = UserInfoList.ElementAtOrDefault(comboBoxUserChangeGame.SelectedIndex);
+                var user = UserInfoList.ElementAtOrDefault(comboBoxUserChange.SelectedIndex);
                 userId = user?.UserId;
             }
 

@@ -95,7 +95,7 @@ namespace QuasaNex.DossierForms
         private GroupBox groupBoxExt;
         private TabControl tabControlExt;
         private TabPage tabPageExtend;
-        private ComboBox comboBoxUserChangeGame;
+        private ComboBox comboBoxUserChange;
         private Button buttonUserChange;
         private Label label17;
         private Button buttonNomencRemove;

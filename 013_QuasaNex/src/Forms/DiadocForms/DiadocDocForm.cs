@@ -246,16 +246,16 @@ namespace QuasaNex.Forms.DiadocForms
                .OrderBy(o => o.DisplayAttribute)
                .ToList();
 
-            comboBoxUserChangeGame.Items.Clear();
+            comboBoxUserChange.Items.Clear();
             foreach (UserInfo d in UserInfoList)
             {
-                this.comboBoxUserChangeGame.Items.Add(d.DisplayAttribute);
+                this.comboBoxUserChange.Items.Add(d.DisplayAttribute);
             }
 
             if (Current.UserId != null)
             {
                 UserInfo u = UserInfoList.FirstOrDefault(f => f.UserId == Current.UserId);
-                this.comboBoxUserChangeGame.SelectedIndex = UserInfoList.IndexOf(u);
+                this.comboBoxUserChange.SelectedIndex = UserInfoList.IndexOf(u);
             }
 
             if (Current.LoadUserId != null)
@@ -1499,9 +1499,9 @@ namespace QuasaNex.Forms.DiadocForms
         private void UserChange()
         {
             int? userId = null;
-            if (this.comboBoxUserChangeGame.SelectedIndex >= 0)
+            if (this.comboBoxUserChange.SelectedIndex >= 0)
             {
-                userId = this.UserInfoList.ElementAtOrDefault(this.comboBoxUserChangeGame.SelectedIndex)?.UserId;
+                userId = this.UserInfoList.ElementAtOrDefault(this.comboBoxUserChange.SelectedIndex)?.UserId;
             }
             DocFlowFactory.ChangeUserId(Current.FlowId, userId);
         }
@@ -2016,7 +2016,7 @@ namespace QuasaNex.Forms.DiadocForms
             this.label18 = new System.Windows.Forms.Label();
             this.dateTimePickerLimitDate = new QuasaNex.Core.AlteredControl.DateTimePickerClientEdo();
             this.label16 = new System.Windows.Forms.Label();
-            this.comboBoxUserChangeGame = new System.Windows.Forms.ComboBox();
+            this.comboBoxUserChange = new System.Windows.Forms.ComboBox();
             this.buttonUserChange = new System.Windows.Forms.Button();
             this.label17 = new System.Windows.Forms.Label();
             this.buttonNomencRemove = new System.Windows.Forms.Button();
@@ -2353,7 +2353,7 @@ namespace QuasaNex.Forms.DiadocForms
             this.tabPageExtend.Controls.Add(this.label18);
             this.tabPageExtend.Controls.Add(this.dateTimePickerLimitDate);
             this.tabPageExtend.Controls.Add(this.label16);
-            this.tabPageExtend.Controls.Add(this.comboBoxUserChangeGame);
+            this.tabPageExtend.Controls.Add(this.comboBoxUserChange);
             this.tabPageExtend.Controls.Add(this.buttonUserChange);
             this.tabPageExtend.Controls.Add(this.label17);
             this.tabPageExtend.Controls.Add(this.buttonNomencRemove);
@@ -2434,13 +2434,13 @@ namespace QuasaNex.Forms.DiadocForms
             this.label16.TabIndex = 27;
             this.label16.Text = "Раздел номенклатуры";
             // 
-            // comboBoxUserChangeGame
+            // comboBoxUserChange
             // 
-            this.comboBoxUserChangeGame.FormattingEnabled = true;
-            this.comboBoxUserChangeGame.Location = new System.Drawing.Point(594, 6);
-            this.comboBoxUserChangeGame.Name = "comboBoxUserChangeGame";
-            this.comboBoxUserChangeGame.Size = new System.Drawing.Size(366, 21);
-            this.comboBoxUserChangeGame.TabIndex = 3;
+            this.comboBoxUserChange.FormattingEnabled = true;
+            this.comboBoxUserChange.Location = new System.Drawing.Point(594, 6);
+            this.comboBoxUserChange.Name = "comboBoxUserChange";
+            this.comboBoxUserChange.Size = new System.Drawing.Size(366, 21);
+            this.comboBoxUserChange.TabIndex = 3;
             // 
             // buttonUserChange
             // 
@@ -3320,7 +3320,7 @@ namespace QuasaNex.Forms.DiadocForms
         private Button buttonDocDateEdit;
         private TabPage tabPageExtend;
         private TabPage tabPageTag;
-        private ComboBox comboBoxUserChangeGame;
+        private ComboBox comboBoxUserChange;
         private Button buttonUserChange;
         private Label label17;
         private Button buttonNomencRemove;
