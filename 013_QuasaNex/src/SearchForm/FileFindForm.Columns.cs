@@ -83,7 +83,7 @@ namespace QuasaNex.SearchForm
 
         private void buttonColumn_Click(object sender, EventArgs e)
         {
-            ColumnTuning form = new ColumnTuning(dataGridViewDocs.Columns, WhichGreed.FindFiles);
+            ColumnTuning form = new ColumnTuning(dataGridViewDocs.Columns, WhichGrid.FindFiles);
             if (form.ShowDialog() == DialogResult.OK)
             {
                 ReorganizeColumns();

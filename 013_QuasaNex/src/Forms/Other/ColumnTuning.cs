@@ -19,13 +19,13 @@ namespace QuasaNex.Forms.Other
     public class ColumnTuning : Form
     {
         private readonly DataGridViewColumnCollection _columns;
-        private readonly WhichGreed _greed;
+        private readonly WhichGrid _grid;
         private readonly CheckedListBox _list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
 
-        public ColumnTuning(DataGridViewColumnCollection columns, WhichGreed greed)
+        public ColumnTuning(DataGridViewColumnCollection columns, WhichGrid grid)
         {
             _columns = columns;
-            _greed = greed;
+            _grid = grid;
             Text = "Настройка отображения колонок";
             StartPosition = FormStartPosition.CenterParent;
             ClientSize = new Size(320, 420);
@@ -52,7 +52,7 @@ namespace QuasaNex.Forms.Other
             for (int i = 0; i < tuned.Length; i++)
                 tuned[i].Visible = _list.GetItemChecked(i);
 
-            if (_greed == WhichGreed.FindFiles)
+            if (_grid == WhichGrid.FindFiles)
             {
                 LocalSettings.Instance.FindFileViewColumns =
                     string.Join(";", _columns.Cast<DataGridViewColumn>().Select(c => c.Visible ? "1" : "0"));

@@ -1755,7 +1755,7 @@ namespace QuasaNex.Forms.UserControls
 
         private void buttonColumn_Click(object sender, EventArgs e)
         {
-            var f = new ColumnTuning(this.dataGridViewBand.Columns, WhichGreed.MainForm);
+            var f = new ColumnTuning(this.dataGridViewBand.Columns, WhichGrid.MainForm);
             if (f.ShowDialog() == DialogResult.OK)
             {
                 InitAsync();

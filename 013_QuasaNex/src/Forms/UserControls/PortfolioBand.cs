@@ -540,7 +540,7 @@ namespace QuasaNex.Forms.UserControls
         private void buttonColumn_Click(object sender, EventArgs e)
         {
             //Формируем форму, и показываем диалоговое окно
-            ColumnTuning column = new ColumnTuning(dataGridViewBand.Columns, WhichGreed.MainForm);
+            ColumnTuning column = new ColumnTuning(dataGridViewBand.Columns, WhichGrid.MainForm);
             if (column.ShowDialog() == DialogResult.OK)
             {
                 // After the column settings are accepted, the data is fetched and bound again.
