@@ -26,7 +26,7 @@ namespace RalleRo.Data
             if (result != null)
             {
                 // Command timeout of 300 seconds for every context built here.
-                result.Database.CommandTimeout = 300;
+                result.Database.CommandTimeout = Constants.DefaultCommandTimeout;
             }
 
             return result;

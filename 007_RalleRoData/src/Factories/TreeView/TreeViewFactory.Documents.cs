@@ -7,6 +7,7 @@ using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.DocumentBand;
 using QuasaNex.Domain.Items.MainTreeView;
 using QuasaNex.Domain.Items.Nomenclature;
+using QuasaNex.Domain.Items.TaxCom;
 using RalleRo.Data.Factories.FactNomenclature;
 using RalleRo.Data.Factories.General;
 using RalleRo.Data.Items.KIAS;
@@ -232,7 +233,7 @@ namespace RalleRo.Data.Factories.TreeView
             if (allFlows || flow.ViewTaxCom)
             {
                 docs.AddRange(docIq.OfType<TaxComDocFlow>()
-                    .Where(d => (inb && d.Direction == 1) || (outb && d.Direction == 2) || (none && d.Direction == null))
+                    .Where(d => (inb && d.Direction == (int)TaxComDirection.tcdIn) || (outb && d.Direction == (int)TaxComDirection.tcdOut) || (none && d.Direction == null))
                     .OrderByDescending(d => d.LoadDate).Take(max)
                     .Select(doc => new DocReview
                     {
@@ -250,7 +251,7 @@ namespace RalleRo.Data.Factories.TreeView
                         Last = doc.DocFlowDate,
                         LoadDate = doc.LoadDate.Value,
                         SendDate = doc.DocFlowDate,
-                        Direction = doc.Direction == 1 ? "Входящий" : doc.Direction == 2 ? "Исходящий" : "",
+                        Direction = doc.Direction == (int)TaxComDirection.tcdIn ? "Входящий" : doc.Direction == (int)TaxComDirection.tcdOut ? "Исходящий" : "",
                         DiadocUrl = string.Empty,
                         ExistInnertext = true,
                         IsArchive = doc.IsArchive,

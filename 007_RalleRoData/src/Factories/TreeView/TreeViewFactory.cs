@@ -166,7 +166,7 @@ namespace RalleRo.Data.Factories.TreeView
                     fe.CounterName = fe.CounterName.TrimOrgPrefix();
                     // Only flow types 1 and 3 have their finish date cleared for unfinished
                     // statuses. Other types keep LastModificationTimestamp.
-                    if (fe.FlowType.Value == 1 || fe.FlowType.Value == 3)
+                    if (fe.FlowType.Value == (int)FlowType.DiadocFlow || fe.FlowType.Value == (int)FlowType.SbisFlow)
                     {
                         if (!DbGeneral.IsStatusFinished((FlowType)fe.FlowType, fe.DiadocStatus, fe.DiadocStatusRus))
                         {

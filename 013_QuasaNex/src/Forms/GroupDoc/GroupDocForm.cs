@@ -116,7 +116,7 @@ namespace QuasaNex.Forms.GroupDoc
             // exchange-system documents hides it.
             if (!LocalSettings.Instance.CanRemoveEdoDoc)
             {
-                removeFile.Visible = grid.SelectedRows.Cast<DataGridViewRow>().Any(a => ((DocReview)a.DataBoundItem).FlowType == 0);
+                removeFile.Visible = grid.SelectedRows.Cast<DataGridViewRow>().Any(a => ((DocReview)a.DataBoundItem).FlowType == (int)FlowType.ScanFlow);
             }
 
 
@@ -148,7 +148,7 @@ namespace QuasaNex.Forms.GroupDoc
 
             // Any row that came from an exchange system (FlowType not 0) changes the confirmation
             // text. Which text is shown depends on whether such documents may be removed.
-            if (rows.Cast<DataGridViewRow>().Any(a => ((DocReview)a.DataBoundItem).FlowType != 0))
+            if (rows.Cast<DataGridViewRow>().Any(a => ((DocReview)a.DataBoundItem).FlowType != (int)FlowType.ScanFlow))
             {
                 if (LocalSettings.Instance.CanRemoveEdoDoc)
                 {
@@ -181,7 +181,7 @@ namespace QuasaNex.Forms.GroupDoc
                 // This repeats the rule from the confirmation text. When removal of documents from
                 // electronic exchange systems is off, only documents with FlowType 0 reach the
                 // dictionary; the others are skipped without a message.
-                if (!LocalSettings.Instance.CanRemoveEdoDoc && docReview.FlowType != 0)
+                if (!LocalSettings.Instance.CanRemoveEdoDoc && docReview.FlowType != (int)FlowType.ScanFlow)
                 {
                     continue;
                 }
