@@ -39,7 +39,7 @@ namespace TextReader
                 {
                     // Each top-level body element's text is followed by a space. Runs within one
                     // paragraph join with no separator.
-                    text = ((DocumentFormat.OpenXml.OpenXmlElement)wordDoc.MainDocumentPart.Document.Body).ChildElements.Aggregate(string.Empty, (o, e) => o += e.InnerText + " ");  //https://stackoverflow.com/questions/215855/how-to-read-text-from-a-word-file-using-openxml
+                    text = wordDoc.MainDocumentPart.Document.Body.ChildElements.Aggregate(string.Empty, (o, e) => o += e.InnerText + " ");  //https://stackoverflow.com/questions/215855/how-to-read-text-from-a-word-file-using-openxml
                     // Footers, then headers, are appended after the body text.
                     foreach (var footerPart in wordDoc.MainDocumentPart.FooterParts)
                     {
@@ -91,14 +91,14 @@ namespace TextReader
                     WorkbookPart workbookPart = spreadsheetDoc.WorkbookPart;
                     foreach (WorksheetPart _wsp in workbookPart.WorksheetParts)
                     {
-                        foreach (SheetData _sd in ((DocumentFormat.OpenXml.OpenXmlElement)_wsp.Worksheet).Elements<SheetData>())
+                        foreach (SheetData _sd in _wsp.Worksheet.Elements<SheetData>())
                         {
-                            foreach (Row r in ((DocumentFormat.OpenXml.OpenXmlElement)_sd).Elements<Row>())
+                            foreach (Row r in _sd.Elements<Row>())
                             {
                                 // A cell holding a shared string yields its index, not its text.
                                 // Two such cells give "0 1 ", and the strings themselves come from
                                 // the table appended below.
-                                spreadsheetText += ((DocumentFormat.OpenXml.OpenXmlElement)r).ChildElements.Aggregate(string.Empty, (o, e) => o += e.InnerText + " ");
+                                spreadsheetText += r.ChildElements.Aggregate(string.Empty, (o, e) => o += e.InnerText + " ");
                             }
                         }
                     }

@@ -401,7 +401,7 @@ namespace RENBERIO.QuasaNex.CabinetCBR
                         Console.Write(reader.GetString());
                         break;
                     case JsonTokenType.Number:
-                        int i = (int)reader.GetInt32();
+                        int i = reader.GetInt32();
                         Console.Write(" ");
                         Console.Write(i);
                         Console.WriteLine();

@@ -233,7 +233,7 @@ namespace QuasaNex.DossierForms
             // falls back to the first item.
             try
             {
-                comboBoxType.SelectedIndex = (int)DossierRow.ScanType;
+                comboBoxType.SelectedIndex = DossierRow.ScanType;
             }
             catch
             {

@@ -63,7 +63,7 @@ namespace QuasaNex.ExportXml
                     // The index counts hidden columns too, so widths go to the grid's positions
                     // while cells are packed left. With column 2 hidden, the third grid column's
                     // width lands on sheet column 3 while its data sits in column 2.
-                    var columnIndex = (UInt32)Convert.ToUInt32(dataGrid.Columns.IndexOf(dataGridViewColumn) + 1);
+                    var columnIndex = Convert.ToUInt32(dataGrid.Columns.IndexOf(dataGridViewColumn) + 1);
                     columns.Append(new Column
                     {
                         Min = columnIndex, // номер столбца (min)

@@ -173,7 +173,7 @@ namespace RalleRo.Data.Factories.Security
                 Id = permB.Id,
                 AreaType = (PermBlockAreaType)permB.AreaType.Value,
                 BlockType = (PermBlockType)permB.BlockType.Value,
-                OrderNum = (int)permB.OrderNum.Value,
+                OrderNum = permB.OrderNum.Value,
                 M1 = permB.M1.GetValueOrDefault(),
                 V1 = permB.V1.GetValueOrDefault(),
                 M2 = permB.M2.GetValueOrDefault(),

@@ -835,7 +835,7 @@ namespace QuasaNex.Forms.DiadocForms
             }
 
             UserChange();
-            DateTime? storageDate = ((DateTimePicker)this.dateTimePickerLimitDate).Format == DateTimePickerFormat.Custom
+            DateTime? storageDate = this.dateTimePickerLimitDate.Format == DateTimePickerFormat.Custom
                 ? null as DateTime?
                 : new DateTime?(this.dateTimePickerLimitDate.Value);
 

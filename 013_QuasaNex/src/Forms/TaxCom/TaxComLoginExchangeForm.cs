@@ -606,7 +606,7 @@ namespace QuasaNex.Forms.TaxCom
 
             public Settings settings
             {
-                get { return kv.Value as Settings; }
+                get { return kv.Value; }
             }
 
             public override string ToString()
