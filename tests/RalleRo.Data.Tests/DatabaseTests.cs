@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Text;
+using QuasaNex.Domain.Items.ArchiveData;
 using QuasaNex.Domain.Items.Dossier;
 using QuasaNex.Domain.Items.Media;
 using QuasaNex.Domain.Items.Nomenclature;
@@ -10,6 +11,7 @@ using QuasaNex.Domain.Items.Security.Perm;
 using QuasaNex.Domain.Items.Security.User.Enums;
 using QuasaNex.Domain.Items.Subject;
 using RalleRo.Data.Factories.Db;
+using RalleRo.Data.Factories.FactArchive;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactMedia;
 using RalleRo.Data.Factories.FactNomenclature;
@@ -132,6 +134,24 @@ namespace RalleRo.Data.Tests
             Assert.Equal("7701000003", node.OrgInn);
             Assert.Null(node.CounterId);
             Assert.DoesNotContain(tree, t => t.OrgId == archivedOrgId);
+        }
+
+        [Fact]
+        public void AnnihilAct_KeepsItsCancelReasonWhenEditedAgain()
+        {
+            var orgId = NewOrganization("7701000006");
+            var acts = new ArchiveAnnihilActFactory();
+            var row = new ArchiveAnnihilActRow { OrgId = orgId, FlowNumber = "3", FlowDate = new DateTime(2024, 4, 1), FlowDocIds = new[] { SaveDocument(orgId, new byte[] { 1 }) } };
+            acts.SetAnnihilAct(row);
+            row.IsCancel = true;
+            row.CancelReason = "Ошибка в составе акта";
+            acts.UpdateAnnihilAct(row);
+
+            var act = acts.GetAnnihilAct(row.Id);
+            act.Description = "Исправлено";
+            acts.UpdateAnnihilAct(act);
+
+            Assert.Equal("Ошибка в составе акта", acts.GetAnnihilAct(row.Id).CancelReason);
         }
     }
 }

@@ -384,6 +384,7 @@ namespace RalleRo.Data.Factories.FactArchive
                     ParentId = en.ParentId,
                     UserId = en.UserId,
                     CancelUserId = en.CancelUserId,
+                    CancelReason = en.CancelReason,
                     ArchiveFlowType = (ArchiveFlowTypes)en.ArchiveFlowType,
                     FlowDocIds = en.ArchiveInterDoc.Select(s => s.DocFlowId).ToArray(),
                     DocflowId = en.DocFlowArchiveFlow.FirstOrDefault()?.Id
