@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using QuasaNex.Domain.Items.ArchiveData;
+using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Dossier;
 using QuasaNex.Domain.Items.Media;
 using QuasaNex.Domain.Items.Nomenclature;
@@ -152,6 +154,15 @@ namespace RalleRo.Data.Tests
             acts.UpdateAnnihilAct(act);
 
             Assert.Equal("Ошибка в составе акта", acts.GetAnnihilAct(row.Id).CancelReason);
+        }
+
+        [Fact]
+        public void Metadata_IsListedWhenTheSignaturesFileIsGone()
+        {
+            var docId = SaveDocument(NewOrganization("7701000007"), new byte[] { 1 });
+            new DocFlowMetadataFactory().SetDocValues(new List<DocFlowMetadataRow> { new DocFlowMetadataRow { FlowDocId = docId, Alias = "SignValidDate", AdditionalAlias = "999999", Value = "31.12.2030" } });
+
+            Assert.Equal("31.12.2030", new DocFlowMetadataFactory().FetchDocMetadata(docId).Single().Value);
         }
     }
 }

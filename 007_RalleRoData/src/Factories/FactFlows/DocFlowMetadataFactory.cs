@@ -88,8 +88,8 @@ namespace RalleRo.Data.Factories.FactFlows
                         // If parsing fails, dg stays 0 and the lookup runs with id 0.
                         long.TryParse(f.AdditionalAlias, out long dg);
                         var dt = new MediaFactory().FetchMediaList(new[] {dg}).FirstOrDefault();
-                        // Throws NullReferenceException when no media matches the parsed id.
-                        f.DisplayAlias = f.DisplayAlias + ": " + dt.DisplayFileName;
+                        // When no media matches the parsed id, the label ends with an empty name.
+                        f.DisplayAlias = f.DisplayAlias + ": " + dt?.DisplayFileName;
                     }
                 });
                 return lst;
