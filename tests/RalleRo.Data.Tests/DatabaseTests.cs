@@ -3,7 +3,9 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Autofac;
 using QuasaNex.Domain.Items.ArchiveData;
+using QuasaNex.Domain.Items.Diadoc;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Dossier;
 using QuasaNex.Domain.Items.Media;
@@ -12,6 +14,7 @@ using QuasaNex.Domain.Items.Security.Context;
 using QuasaNex.Domain.Items.Security.Perm;
 using QuasaNex.Domain.Items.Security.User.Enums;
 using QuasaNex.Domain.Items.Subject;
+using QuasaNex.Interface;
 using RalleRo.Data.Factories.Db;
 using RalleRo.Data.Factories.FactArchive;
 using RalleRo.Data.Factories.FactFlows;
@@ -163,6 +166,21 @@ namespace RalleRo.Data.Tests
             new DocFlowMetadataFactory().SetDocValues(new List<DocFlowMetadataRow> { new DocFlowMetadataRow { FlowDocId = docId, Alias = "SignValidDate", AdditionalAlias = "999999", Value = "31.12.2030" } });
 
             Assert.Equal("31.12.2030", new DocFlowMetadataFactory().FetchDocMetadata(docId).Single().Value);
+        }
+
+        [Fact]
+        public void DiadocPackets_StayApartForIdPairsThatReadTheSameJoined()
+        {
+            // Organisation 1 with counteragent 12 and organisation 11 with counteragent 2.
+            for (var i = 0; NewOrganization("77090000" + i.ToString("D2")) < 12; i++) { }
+            foreach (var (org, counter) in new[] { (1, 12), (11, 2) })
+                new DiadocFlowFactory().SetDiadocFlow(new DiadocRow { OrganizationId = org, CounteragentId = counter, PacketId = "packet " + org + "/" + counter, SendTimestamp = new DateTime(2024, 5, 6) });
+            var builder = new ContainerBuilder();
+            builder.RegisterModule<RalleRoActionModule>();
+
+            var packets = builder.Build().Resolve<IDbCacheService>().GetListDiadocPacketsId(1, 12, 2024, 2);
+
+            Assert.Equal(new[] { "packet 1/12" }, packets.Select(p => p.Id));
         }
     }
 }

@@ -302,7 +302,7 @@ namespace RalleRo.Data.Factories.TreeView
                     }).ToList()
                     .Select(doc => new
                     {
-                        KeyId = doc.OrganiztionId.ToString() + doc.CounteragentId.ToString() + (doc.DocFlowDate?.Year ?? 0) + GetQuarter(doc.DocFlowDate).ToString(),
+                        KeyId = doc.OrganiztionId.ToString() + "_" + doc.CounteragentId.ToString() + "_" + (doc.DocFlowDate?.Year ?? 0) + "_" + GetQuarter(doc.DocFlowDate).ToString(),
                         doc.PacketId,
                         doc.SendTimestamp
                     })

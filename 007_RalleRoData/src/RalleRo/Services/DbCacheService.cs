@@ -64,9 +64,9 @@ namespace RalleRo.Services
 			// The whole packet table loads lazily on first use and again whenever the cache is
 			// empty, including after a clear.
 			if (_diadocPackets.IsEmpty) LoadDiadocPacketInfo();
-			// Digits are joined with no separator, so e.g. orgId 1, countId 23 and orgId 12,
-			// countId 3 build the same key.
-			var key = orgId.ToString() + countId.ToString() + year.ToString() + quarter.ToString();
+			// The ids are joined with "_", as TreeViewFactory.GetAllDiadocPacketsId builds the keys,
+			// so e.g. orgId 1, countId 23 and orgId 12, countId 3 keep apart.
+			var key = orgId.ToString() + "_" + countId.ToString() + "_" + year.ToString() + "_" + quarter.ToString();
 			if (_diadocPackets.TryGetValue(key, out var val))
 			{
 				return val;
