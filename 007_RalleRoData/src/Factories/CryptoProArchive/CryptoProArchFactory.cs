@@ -200,14 +200,11 @@ namespace RalleRo.Data.Factories.CryptoProArchive
 	            using (var db = DbContextBuilder.Build())
 	            {
 		            var list = new List<DocFlowCpArchLink>();
-                    // This is a left join, so links without files still produce a row. Its result
-                    // selector projects the whole media group (a.med) rather than the single
-                    // element e, so each link appears once per matching file and every copy
-                    // carries all the files.
+                    // The group join gives each link one row with all its package's files, and links
+                    // without files still produce a row.
                     var temp = db.CpArchDocFlow
                         .GroupJoin(db.CpArchMedia, doc => doc.CpArchDocId, med => med.CpArchDocId, (doc, med) => new { doc, med })
-                        .SelectMany(a => a.med.DefaultIfEmpty(),
-                            (a, e) => new
+                        .Select(a => new
                             {
                                 D = a.doc,
                                 M = a.med
