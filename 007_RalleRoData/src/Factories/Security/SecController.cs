@@ -95,10 +95,9 @@ namespace RalleRo.Data.Factories.Security
                     mask = mask | ((int)OrgPermissions.See);
                     if (b2Entity != null)//в случае объекта, объединяем разрешения для дерева и филиала.
                     {
-                        // A branch is always evaluated with branch id 0, so only its parent
-                        // taxpayer's and the global blocks apply. No block keyed to the branch
-                        // itself is ever read here.
-                        mergedPerms = CalcPermissions(b2Entity.IsBranch ? PermItemType.Branch : PermItemType.Org, b2Entity.OrgId, 0);
+                        // A branch is evaluated with its parent taxpayer's, the global and its own
+                        // branch blocks.
+                        mergedPerms = CalcPermissions(b2Entity.IsBranch ? PermItemType.Branch : PermItemType.Org, b2Entity.OrgId, b2Entity.BranchId);
                     }
                     break;
                 case B2EntityType.Document:
