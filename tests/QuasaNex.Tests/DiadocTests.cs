@@ -272,6 +272,16 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void Card_OpenedForViewingStaysReadOnly()
+        {
+            var doc = fx.Send("только просмотр.txt");
+            DiadocDownloadSingleDoc.LoadDiadocDocument(DiadocStoreFixture.Url(doc));
+            using (var form = new DiadocDocForm(Flow(doc).FlowId, true))
+                Assert.Equal((true, "Карточка документа из Диадок и файлах его документооборота(режим просмотра)"),
+                    (DiadocStoreFixture.Find<TextBox>(form, "textBoxComment").ReadOnly, form.Text));
+        }
+
+        [Fact]
         public void KonturExtern_RowsOfTheServicePageAreStored()
         {
             // The page's files carry no content, so text recognition (on by default) is turned off for the load.

@@ -210,7 +210,7 @@ namespace QuasaNex.Forms.DiadocForms
                         docflowId 
                     });
 
-            ReadOnly = !SecContext.Obj.IsGrantForDoc(QuasaNex.Domain.Items.Security.Perm.Enums.DocPermissions.See, DocflowId);
+            ReadOnly = readOnly || !SecContext.Obj.IsGrantForDoc(QuasaNex.Domain.Items.Security.Perm.Enums.DocPermissions.See, DocflowId);
 
             UserActionLogger.Obj.Write(
                 QuasaNex.Domain.Items.Security.Logger.UserActionType.ViewDocument, 
@@ -1659,7 +1659,7 @@ namespace QuasaNex.Forms.DiadocForms
         {
             bool controlsEnabled = !readOnly;
             const string modSrcHeader = "(режим просмотра)";
-            this.Text.Replace(modSrcHeader, string.Empty);
+            this.Text = this.Text.Replace(modSrcHeader, string.Empty);
             this.Text = readOnly 
                 ? this.Text = this.Text + modSrcHeader
                 : this.Text.Replace(modSrcHeader, string.Empty);
