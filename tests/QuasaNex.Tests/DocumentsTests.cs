@@ -165,6 +165,22 @@ namespace QuasaNex.Tests
             Assert.Equal(new[] { "Приказ № 1", "Приказ № 2" }, Directory.GetFiles(target).Select(f => File.ReadAllText(f)).OrderBy(t => t));
         }
 
+        [Fact]
+        public void UploadForm_WithTheOwnerClearedAsksForTheOwnerBeforeLoadingAllInOne()
+        {
+            using (var form = new UploadFiles())
+            {
+                form.Show();
+                Get<List<FileToLoad>>(form, "ListFilesToLoad").Add(new FileToLoad { FullPath = Path.Combine(Folder(("без владельца.txt", "Письмо")), "без владельца.txt"), ToLoad = true });
+                Call(form, "tbSender_KeyDown", null, new KeyEventArgs(Keys.Delete));
+                Get<RadioButton>(form, "radioButtonAllInOne").Checked = true;
+                var shown = "";
+                Answer<Form>(f => { shown = Get<string>(f, "msgbox_text"); f.DialogResult = DialogResult.No; }, "MessageBoxForm");
+                Click(form, "buttonDo_Click");
+                Assert.StartsWith("Не выбран владелец документов.", shown);
+            }
+        }
+
         /// <summary>A detached GOST R 34.10-2001 CMS signature with its self-signed certificate, as CryptoPro makes them.</summary>
         static byte[] GostSignature(byte[] content)
         {

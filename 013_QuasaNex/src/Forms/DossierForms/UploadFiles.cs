@@ -1328,9 +1328,8 @@ namespace QuasaNex.Forms.DossierForms
 				MessageBox.Show("Список загрузки пуст. Необходимо выбрать файлы для загрузки.", "Нет файлов для загрузки", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
 			}
-			// Full validation runs only when an owner is set here. LoadLotFiles checks again by
-			// itself.
-			if (OrgId.HasValue && !VerifyDossier())
+			// Full validation runs here for every mode. LoadLotFiles checks again by itself.
+			if (!VerifyDossier())
 			{
 				return;
 			}
