@@ -196,6 +196,20 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void FindForm_ClearKeepsToTheSectionsTheCallerOffers()
+        {
+            var orgId = NewOrganization("7702000020");
+            var offered = NewSection(orgId, "06-01", "Акты");
+            NewSection(orgId, "06-02", "Письма");
+            var doc = new ScanFlowFactory().SetScanFlow(new ScanFlowRow { Name = "Акт", DocDate = new DateTime(2024, 5, 6), DocNum = "1", OrganizationId = orgId });
+            using (var form = new NomenclatureFindForm(doc, new[] { offered }))
+            {
+                Click(form, "btnClear_Click");
+                Assert.Equal(new[] { offered }, ((List<NomenclatureRow>)Get<BindingSource>(form, "bindingSource").DataSource).Select(r => r.Id));
+            }
+        }
+
+        [Fact]
         public void UserFolder_QuarterFoldersOfTheYearAreMadeInsideTheEditedFolder()
         {
             var section = NewSection(NewOrganization("7702000019"), "05-01", "Письма");

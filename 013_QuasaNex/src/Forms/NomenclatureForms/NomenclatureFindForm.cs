@@ -175,20 +175,17 @@ namespace QuasaNex.Forms.NomenclatureForms
             #region Выборка и заполнение данными элементов формы
 
             // Every year of the document's organisation is kept here, so Find and Clear can switch
-            // years without fetching again.
+            // years without fetching again. The id filter narrows this list, so Find and Clear
+            // keep to FilteredNomecIds too.
             NomenclatureList =
                 new NomenclatureFactory().FetchNomenclatureList(new int[0])
                     .Where(w => w.SubjectId == _brief?.OrgId)
+                    .Where(w => FilteredNomecIds == null || FilteredNomecIds.Any(a => a == w.Id))
                     .OrderBy(o => o.IndexNmc)
                     .ToList();
 
             var nmcCurr =
                 NomenclatureList.Where(w => w.BeginDate.HasValue && w.BeginDate.Value.Year == curYear.Value).ToList();
-
-            // The id filter narrows only this first list. Find and Clear rebuild from
-            // NomenclatureList, so rows outside FilteredNomecIds reappear after either one.
-            if (FilteredNomecIds != null)
-                nmcCurr = nmcCurr.Where(w => FilteredNomecIds.Any(a => a == w.Id)).ToList();
 
 
             bindingSource = new BindingSource { DataSource = nmcCurr };
