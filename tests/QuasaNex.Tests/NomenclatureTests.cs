@@ -210,6 +210,25 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void Tree_AFolderDroppedOnEmptySpaceStaysWhereItWas()
+        {
+            using (var host = new Form()) // the main window, whose icon the form takes
+            {
+                host.Show();
+                using (var tree = new NomenclatureTreeForm())
+                {
+                    tree.Show();
+                    var view = Get<TreeView>(tree, "treeViewNomenc");
+                    view.CollapseAll();
+                    var below = view.PointToScreen(new System.Drawing.Point(2, (view.Nodes.Count == 0 ? 0 : view.Nodes[view.Nodes.Count - 1].Bounds.Bottom) + 20));
+                    var folder = new TreeNode("Папка");
+                    Call(tree, "treeViewNomenc_DragDrop", view, new DragEventArgs(new DataObject(folder), 0, below.X, below.Y, DragDropEffects.Move, DragDropEffects.Move));
+                    Assert.Null(folder.Parent);
+                }
+            }
+        }
+
+        [Fact]
         public void UserFolder_QuarterFoldersOfTheYearAreMadeInsideTheEditedFolder()
         {
             var section = NewSection(NewOrganization("7702000019"), "05-01", "Письма");

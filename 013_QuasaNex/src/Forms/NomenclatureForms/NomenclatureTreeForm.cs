@@ -1929,7 +1929,7 @@ namespace QuasaNex.Forms.NomenclatureForms
             // section is the one it already belongs to. Dropping on a section makes it a top-level
             // folder, with a null parent.
             var nomenParent = LookParentNode(destNode, NomencTreeLevel.Ordinary);
-            if (!(node.Tag is NomenclatureTreeTag tag) || (tag.TreeLevel != NomencTreeLevel.Ordinary  && tag.TreeLevel != NomencTreeLevel.UserFolder))
+            if (!(node?.Tag is NomenclatureTreeTag tag) || (tag.TreeLevel != NomencTreeLevel.Ordinary  && tag.TreeLevel != NomencTreeLevel.UserFolder))
                 return;
             if (!(tag == null) && tag.TreeLevel == NomencTreeLevel.Ordinary && !(nomenParent == node))
                 return;
