@@ -136,12 +136,12 @@ namespace QuasaNex.Forms.DossierForms
             this.comboBox1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBox1.FormattingEnabled = true;
             this.comboBox1.Items.AddRange(new object[] {
-            "УЦ \"Сертум-ПРО\" (http://pki.sertum-pro.ru/tsp2012/tsp.srf)",
-            "УЦ СКБ Контур (http://pki.skbkontur.ru/tsp/tsp.srf)",
-            "УЦ ИТК (http://service.itk23.ru/itcomTSP/tsp.srf)",
-            "Тензор (http://tax4.tensor.ru/tsp-tensor_gost2012/tsp.srf)",
-            "Тензор (\"http://tax4.tensor.ru/tsp/tsp.srf)",
-            "УЦ \"КРИПТО-ПРО\" (http://qs.cryptopro.ru/tsp/tsp.srf)"});
+            "УЦ \"Сертум-ПРО\" (http://pki.sertum-pro.ru/ocspn2/ocsp.srf)",
+            "УЦ \"Сертум-ПРО\" (http://pki.sertum-pro.ru/ocspq/ocsp.srf)",
+            "УЦ \"Сертум-ПРО\" (http://pki.sertum-pro.ru/ocsp/ocsp.srf)",
+            "УЦ СКБ Контур (http://pki.skbkontur.ru/ocspn2/ocsp.srf)",
+            "УЦ СКБ Контур (http://pki.skbkontur.ru/ocspq/ocsp.srf)",
+            "УЦ СКБ Контур (http://pki.skbkontur.ru/ocsp/ocsp.srf)"});
             this.comboBox1.Location = new System.Drawing.Point(283, 163);
             this.comboBox1.Name = "comboBox1";
             this.comboBox1.Size = new System.Drawing.Size(429, 21);
