@@ -154,6 +154,17 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void Card_OpensBlankWithoutADocument()
+        {
+            using (var card = new DossierDocForm(null))
+            {
+                card.Show();
+                Assert.Equal(0, Get<BindingSource>(card, "mediaListBindingSource").Count);
+                Assert.Equal(DateTime.Today, Get<DateTimePicker>(card, "dateTimePickerDocDate").Value.Date);
+            }
+        }
+
+        [Fact]
         public void Card_SavesOutTwoSelectedFilesOfOneNameSideBySide()
         {
             var id = Upload(Organization("7701000022"), Folder(("order.txt", "Приказ № 1"))).Keys.Single();

@@ -545,6 +545,7 @@ namespace QuasaNex.DossierForms
         /// </summary>
         private void DetectNomenclature()
         {
+            if (!ScanFlowId.HasValue) return;
             var l = new NomenclatureFactory().GetNomenclatureList(ScanFlowId.Value);
             textBoxNomencIdx.Text = textBoxNomencIdx != null
                                 ? l.Aggregate(string.Empty,

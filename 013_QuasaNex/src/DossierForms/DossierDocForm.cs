@@ -266,7 +266,8 @@ namespace QuasaNex.DossierForms
 
             // OrganizationId.Value throws when no organisation is set, so departments are loaded
             // only for a record that has one.
-            comboBoxDepart.DataSource = new GeneralDepartmentFactory().FetchGeneralDepartmentsList(new[] { DossierRow.OrganizationId.Value });
+            if (DossierRow.OrganizationId.HasValue)
+                comboBoxDepart.DataSource = new GeneralDepartmentFactory().FetchGeneralDepartmentsList(new[] { DossierRow.OrganizationId.Value });
             comboBoxDepart.DisplayMember = "Name";
             comboBoxDepart.ValueMember = "Id";
 
@@ -351,10 +352,13 @@ namespace QuasaNex.DossierForms
                 ReadOnly = !SecContext.Obj.IsGrantForDoc(DocPermissions.Edit, ScanFlowId.Value);
             }
             else
+            {
                 DossierRow = new ScanFlowRow
                 {
                     DocDate = DateTime.Today
                 };
+                mediaList = new MediaList();
+            }
             mediaListBindingSource.DataSource = mediaList;
             dossierRowBindingSource.DataSource = DossierRow;
             InitComponent();
