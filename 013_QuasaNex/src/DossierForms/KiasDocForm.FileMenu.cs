@@ -535,10 +535,11 @@ namespace QuasaNex.DossierForms
 				{
 					Directory.CreateDirectory(curDir);
 				}
-				// The signature is written to the temp folder before the grid refresh; the file is
-				// deleted only after the refresh, and an exception during the refresh leaves it
-				// behind.
+				// The signature is written to the temp folder and stored with the document's files
+				// before the grid refresh; the file is deleted only after the refresh, and an
+				// exception during the refresh leaves it behind.
 				File.WriteAllBytes(fileName, toReturn);
+				new MediaFactory().SetScanMedia(new MediaRow { FileName = toSig.FileName + ".sgn", ContentType = ".sgn", Stream = toReturn, DocRoot = false }, KiasFlowId);
 				UpdateMediaGrid();
 				File.Delete(fileName);
 				return;
