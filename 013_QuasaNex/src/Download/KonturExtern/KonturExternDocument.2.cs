@@ -26,8 +26,8 @@ namespace QuasaNex.Download.KonturExtern
             else if (pfrFile)
                 externRow.Type = "СФР";
             var factory = new KonturExternFlowFactory();
-            // Guid.Value throws when the row's Guid is null.
-            var fromBd = GetExternDocument(externRow.Guid.Value);
+            // A row without a Guid is looked up with the empty Guid.
+            var fromBd = GetExternDocument(externRow.Guid.GetValueOrDefault());
             return factory.SetFnsFlow(externRow);
         }
         public bool RemoveExternDocument(long docId)
