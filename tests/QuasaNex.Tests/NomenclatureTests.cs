@@ -79,6 +79,14 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void SectionView_OpensByTheSectionId()
+        {
+            var id = NewSection(NewOrganization("7702000031"), "05-01", "Акты сверки");
+            using (var form = new NomenclatureViewForm(id))
+                Assert.Equal("Акты сверки", Get<Label>(form, "labelNomencName").Text);
+        }
+
+        [Fact]
         public void Sections_AreReadFromAnExcelWorkbookWithTheirDepartmentsAndTheOnesAlreadyThereMarked()
         {
             var orgId = NewOrganization("7702000012");

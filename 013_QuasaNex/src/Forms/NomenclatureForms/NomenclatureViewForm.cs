@@ -1,4 +1,6 @@
+using System.Linq;
 using System.Windows.Forms;
+using RalleRo.Data.Factories.FactNomenclature;
 using QuasaNex.Domain.Items.Nomenclature;
 using QuasaNex.Forms.NomenclatureForms.UserControls;
 
@@ -19,6 +21,7 @@ namespace QuasaNex.Forms.NomenclatureForms
             InitializeComponent();
      
             NomencId = nomencId;
+            Nomenc = new NomenclatureFactory().FetchNomenclatureList(nomencId)?.FirstOrDefault();
             Init();
         }
         public NomenclatureViewForm(NomenclatureRow nomenc)
