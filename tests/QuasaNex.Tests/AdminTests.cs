@@ -177,6 +177,33 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void Departments_AGroupNodeDraggedOverTheServiceTreesIsRefused()
+        {
+            var company = NewCompany("7707083894", "Банк Юг");
+            new GeneralDepartmentFactory().SetDepartment(new GeneralDepart { Name = "Касса", Alias = "К", SubjectId = company });
+            using (var db = new SafeKeepEntities())
+            {
+                db.Subject_SbisOrg.Add(new Subject_SbisOrg { id = company });
+                db.SbisDepartment.Add(new SbisDepartment { Name = "Касса СБИС", SubjectId = company, InnerId = "43", Code = "43" });
+                db.SaveChanges();
+            }
+
+            using (var form = new DepartmentBind(company))
+            {
+                form.Show();
+                var trees = new[] { "treeViewHierarchy", "treeViewSbis", "treeViewDiadoc" }.Select(n => Get<TreeView>(form, n)).ToArray();
+                Drop(trees[0], trees[1].Nodes[0].Nodes[0], trees[0].Nodes[0], "treeViewHierarchy_DragDrop");
+                var group = trees[0].Nodes[0].Nodes[0]; // "Связанные подразделения СБИС"
+                foreach (var tree in trees.Skip(1))
+                {
+                    var e = new DragEventArgs(new DataObject(group), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move);
+                    Call(form, "treeViewAll_DragEnter", tree, e);
+                    Assert.Equal(DragDropEffects.None, e.Effect);
+                }
+            }
+        }
+
+        [Fact]
         public void DocumentTypes_AreCreatedAndPutIntoAHierarchyThatPassesOnTheStoragePeriod()
         {
             using (var db = new SafeKeepEntities())

@@ -208,12 +208,12 @@ namespace QuasaNex.Forms.NsiForms.Department
 
             // Each service tree accepts only nodes of its own flow type, so a Diadoc department
             // can never be dropped into the SBIS tree or the reverse.
-            if (tree == this.treeViewDiadoc && ((TreeTag)draggedNode.Tag).FlowType != FlowType.Diadoc)
+            if (tree == this.treeViewDiadoc && (draggedNode.Tag as TreeTag)?.FlowType != FlowType.Diadoc)
             {
                 e.Effect = DragDropEffects.None;
                 return;
             }
-            if (tree == this.treeViewSbis && ((TreeTag)draggedNode.Tag).FlowType != FlowType.Sbis)
+            if (tree == this.treeViewSbis && (draggedNode.Tag as TreeTag)?.FlowType != FlowType.Sbis)
             {
                 e.Effect = DragDropEffects.None;
                 return;
