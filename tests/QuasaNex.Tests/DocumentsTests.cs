@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using ClosedXML.Excel;
 using QuasaNex.Core;
+using QuasaNex.Core.Classes;
 using QuasaNex.DossierForms;
 using QuasaNex.Domain.Items;
 using QuasaNex.Domain.Items.Dossier;
@@ -20,6 +21,7 @@ using QuasaNex.Forms.DossierForms.Upload;
 using QuasaNex.Forms.GroupDoc;
 using QuasaNex.Forms.Reports.DocInventory;
 using QuasaNex.Load;
+using QuasaNex.SearchForm;
 using RalleRo.Data;
 using RalleRo.Data.Factories.DocumentTypes;
 using RalleRo.Data.Factories.FactFindFile;
@@ -245,6 +247,27 @@ namespace QuasaNex.Tests
             Assert.Equal(docs.Keys.Single(), Assert.Single(byText).DocFlowId);
             Assert.Equal(docs.Keys.Single(), Assert.Single(byName).DocFlowId);
             Assert.Equal(docs.Keys.Single(), Assert.Single(byRequisites).DocFlowId);
+        }
+
+        [Fact]
+        public void Search_TwoSelectedFilesOfOneDocumentAreRemovedWithIt()
+        {
+            var id = Upload(Organization("7701000023"), Folder(("memo-23.txt", "Служебная записка"))).Keys.Single();
+            new LoadScans(new ScanFlowFactory().GetScanFlow(id)).LoadingLonely(Path.Combine(Folder(("memo-23b.txt", "Приложение")), "memo-23b.txt"), false);
+            var rows = Find(new Search { MediaFileName = "memo-23" });
+            Assert.Equal(2, rows.Count);
+            using (var form = new FileFindForm())
+            {
+                form.Show();
+                var source = Get<BindingSource>(form, "bindingSourceGrid");
+                source.DataSource = rows.ToSortableBindingList();
+                var grid = Get<DataGridView>(form, "dataGridViewDocs");
+                grid.DataSource = source;
+                grid.SelectAll();
+                Answer<Form>(f => { f.DialogResult = DialogResult.Yes; AnswerMessage(DialogResult.OK); }, "MessageBoxForm");
+                Click(form, "removeDocument_Click");
+            }
+            Assert.Equal(0, new ScanFlowFactory().GetScanFlow(id).Id);
         }
 
         [Fact]

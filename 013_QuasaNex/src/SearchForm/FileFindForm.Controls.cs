@@ -129,8 +129,8 @@ namespace QuasaNex.SearchForm
                     MessageBoxDefaultButton.Button2) != DialogResult.Yes)
                 return;
 
-            // Keyed by DocFlowId, so two selected grid rows sharing a DocFlowId would make Add
-            // throw; each selected row is assumed to be a distinct document flow.
+            // Keyed by DocFlowId: grid rows are files, so several selected files of one document
+            // flow give one entry and the flow is removed once.
             var operationList = new Dictionary<long, (FlowType, string operationInfo)>();
 
 
@@ -142,8 +142,8 @@ namespace QuasaNex.SearchForm
 
                 if (LocalSettings.Instance.CanRemoveEdoDoc || row.Kind == FlowType.ScanFlow)
                 {
-                    operationList.Add(row.DocFlowId, (row.Kind,
-                        $"Удаление документа {row.DocumentName} от {row.DocFlowDate}"));
+                    operationList[row.DocFlowId] = (row.Kind,
+                        $"Удаление документа {row.DocumentName} от {row.DocFlowDate}");
                 }
             }
             // RemoveDocuments is called even when the list is empty; its result is shown only if
