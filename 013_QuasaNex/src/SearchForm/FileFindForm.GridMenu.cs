@@ -404,9 +404,9 @@ namespace QuasaNex.SearchForm
                         continue;
                     }
                     var fileRowMark = (FindFileRow) bindingSourceGrid[row.Index];
-                    // Dictionary.Add throws on a duplicate key. Two selected rows with the same
-                    // DocFlowId would abort the loop.
-                    res.Add(fileRowMark.DocFlowId, fileRowMark.IsArchive);
+                    // Keyed by DocFlowId: several selected files of one document flow give one
+                    // entry.
+                    res[fileRowMark.DocFlowId] = fileRowMark.IsArchive;
 
                     // This entry is written for every permitted row, including rows already
                     // marked.
@@ -482,7 +482,7 @@ namespace QuasaNex.SearchForm
                 foreach (DataGridViewRow row in rows)
                 {
                     var fileRowMark = (FindFileRow)bindingSourceGrid[row.Index];
-                    res.Add(fileRowMark.DocFlowId,fileRowMark.IsArchive);
+                    res[fileRowMark.DocFlowId] = fileRowMark.IsArchive;
                     if(fileRowMark.IsArchive)
                         UserActionLogger.Obj.Write(UserActionType.MarkDocumentAsArchived, $"Снята отметка удаления документа {fileRowMark.DocumentName} от {fileRowMark.DocumentDate}");
                 }
