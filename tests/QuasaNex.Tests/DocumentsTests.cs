@@ -20,6 +20,7 @@ using QuasaNex.Forms.Crypto;
 using QuasaNex.Forms.DossierForms.Upload;
 using QuasaNex.Forms.GroupDoc;
 using QuasaNex.Forms.Reports.DocInventory;
+using QuasaNex.Forms.RichmentWatchman;
 using QuasaNex.Load;
 using QuasaNex.SearchForm;
 using RalleRo.Data;
@@ -268,6 +269,25 @@ namespace QuasaNex.Tests
                 Click(form, "removeDocument_Click");
             }
             Assert.Equal(0, new ScanFlowFactory().GetScanFlow(id).Id);
+        }
+
+        [Fact]
+        public void CryptoProWatch_ListsItsDocumentsOnceTheFirstCheckIsDone()
+        {
+            using (new UiQueue())
+            using (var form = new RichmentWatchmanForm())
+            {
+                var rescued = false;
+                // A form waiting for a signal that never comes is let go from here after 20 s.
+                using (new System.Threading.Timer(_ => { rescued = true; (typeof(RichmentWatchmanForm).GetField("autoEvent", Any).GetValue(form) as System.Threading.AutoResetEvent)?.Set(); },
+                    null, 20000, System.Threading.Timeout.Infinite))
+                {
+                    form.Show();
+                    Pump(() => Get<BindingSource>(form, "BindingSourceDoc")?.DataSource != null, seconds: 30);
+                }
+                form.Close();
+                Assert.False(rescued);
+            }
         }
 
         [Fact]

@@ -113,6 +113,9 @@ namespace QuasaNex.Forms.RichmentWatchman
             {
                 _docIds = newDocIds;
             }
+            // The ids are ready: GetData waits for this before it reads them. A tick that ends
+            // after FormClosing has closed the event has no one left to tell.
+            try { ((AutoResetEvent)obj).Set(); } catch (ObjectDisposedException) { }
         }
     }
 }
