@@ -415,9 +415,8 @@ namespace QuasaNex.SearchForm
             // would add a column for every public property.
             dataGridViewDocs.AutoGenerateColumns = false;
 
-            // The status cache fill runs on a pool thread and the task is never awaited, so
-            // FetchFlowStatus further down can run before it has finished; the status combo boxes
-            // then show whatever that call returns at that moment.
+            // The status cache fill runs on a pool thread while the other lists load; it is
+            // waited for before FetchFlowStatus further down reads the cache.
             var task = Task.Run(() => new DocStatusFactory().FillStatus());
 
             splitContainer2.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
@@ -503,6 +502,7 @@ namespace QuasaNex.SearchForm
                 comboBoxType.Items.Add(dt.Value);
             }
 
+            task.Wait();
             (from o in DocStatusFactory.FetchFlowStatus(FlowType.DiadocFlow)
              orderby o.Status
              select o)
