@@ -182,5 +182,14 @@ namespace RalleRo.Data.Tests
 
             Assert.Equal(new[] { "packet 1/12" }, packets.Select(p => p.Id));
         }
+
+        [Fact]
+        public void StatusCatalogue_TakesTheStatusesOfTheStoredDiadocDocuments()
+        {
+            new DiadocFlowFactory().SetDiadocFlow(new DiadocRow { OrganizationId = NewOrganization("7701000008"), PacketId = "packet status", Status = "Signed", StatusRus = "Подписан", SendTimestamp = new DateTime(2024, 5, 6) });
+
+            Assert.True(new DocStatusFactory().FillStatus());
+            Assert.Contains(DocStatusFactory.FetchFlowStatus(FlowType.DiadocFlow), s => s.Status == "Подписан" && s.Code == "Signed");
+        }
     }
 }

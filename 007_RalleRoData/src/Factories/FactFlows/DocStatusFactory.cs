@@ -21,7 +21,7 @@ namespace RalleRo.Data.Factories.FactFlows
                     // Groups by the human-readable status text, so one catalogue entry exists per
                     // text. The code stored is the first one the group yields, even if flows with
                     // the same text carry different codes.
-                    IEnumerable<IGrouping<string, string>> diadocs = ctx.DocFlow.OfType<DiadocFlow>().AsQueryable().GroupBy(g => g.StatusRus, g => g.Status);
+                    IEnumerable<IGrouping<string, string>> diadocs = ctx.DocFlow.OfType<DiadocFlow>().AsQueryable().GroupBy(g => g.StatusRus, g => g.Status).ToList();
                     var diadocStatuses = ctx.DocStatus.Where(w => w.FlowType == (short)FlowType.DiadocFlow)
                         .Select(s => s);
                     // Existing entries are matched on the status text only, within the same flow
@@ -36,7 +36,7 @@ namespace RalleRo.Data.Factories.FactFlows
                         });
                     }
                     // Same pass for Sbis flows, keyed by state name with the state code as value.
-                    IEnumerable<IGrouping<string, string>> sbisFlows = ctx.DocFlow.OfType<SbisFlow>().AsQueryable().GroupBy(g => g.StateName, g => g.StateCode);
+                    IEnumerable<IGrouping<string, string>> sbisFlows = ctx.DocFlow.OfType<SbisFlow>().AsQueryable().GroupBy(g => g.StateName, g => g.StateCode).ToList();
                     var sbisStatuses = ctx.DocStatus.Where(w => w.FlowType == (short)FlowType.SbisFlow)
                         .Select(s => s);
                     foreach (var items in sbisFlows.Where(items => !sbisStatuses.Any(a => a.Status == items.Key)))
