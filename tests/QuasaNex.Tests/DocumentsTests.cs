@@ -168,6 +168,23 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void Card_ForAFileOnDiskStoresTheDocumentWithTheFile()
+        {
+            var file = Path.Combine(Folder(("письмо.txt", "Письмо № 5")), "письмо.txt");
+            var shown = "";
+            using (var timer = new Timer { Interval = 50, Enabled = true })
+            {
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList()
+                    .ForEach(f => { shown = Get<string>(f, "msgbox_text"); f.DialogResult = DialogResult.OK; });
+                using (var card = new DossierDocForm(file, Organization("7701000023"), null, ScanDocumentType.DiscDocument, DocTypeId, ScanDocumentDirection.Inbound))
+                {
+                    Assert.Equal("", shown);
+                    Assert.Equal("Письмо № 5", System.Text.Encoding.UTF8.GetString(new MediaFactory().FetchMediaListDossier(Get<long?>(card, "ScanFlowId").Value).Single().Stream));
+                }
+            }
+        }
+
+        [Fact]
         public void Card_SavesOutTwoSelectedFilesOfOneNameSideBySide()
         {
             var id = Upload(Organization("7701000022"), Folder(("order.txt", "Приказ № 1"))).Keys.Single();

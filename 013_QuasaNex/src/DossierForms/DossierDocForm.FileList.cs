@@ -169,7 +169,7 @@ namespace QuasaNex.DossierForms
                     ScanFlowId = DossierRow.Id;
                     new MediaFactory();
                     FileInfo fileInfo = new FileInfo(NewFile);
-                    MediaRow itemRow = new MediaRow { FileName = fileInfo.Name, ContentType = fileInfo.Extension, Stream = File.ReadAllBytes(@"\\?\" + fileInfo.FullName), Guid = Guid.NewGuid(), DocRoot = true };
+                    MediaRow itemRow = new MediaRow { FileName = fileInfo.Name, ContentType = fileInfo.Extension, Stream = File.ReadAllBytes((Path.DirectorySeparatorChar == '\\' ? @"\\?\" : "") + fileInfo.FullName), Guid = Guid.NewGuid(), DocRoot = true };
                     if (QuasaNex.Core.LocalSettings.Instance.RecognizeBmpText)
                     {
                         Cursor oldCurs = Cursor.Current;
