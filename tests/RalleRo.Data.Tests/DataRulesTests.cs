@@ -59,6 +59,16 @@ namespace RalleRo.Data.Tests
             Assert.Equal("<Scheme><File>5</Scheme>", new SchemeXmlHelper("<Scheme><File>5</Scheme>").RemoveDocuments(new long[] { 5 }));
         }
 
+        [Fact]
+        public void SchemeXml_BrokenXmlIsKeptOnAppend()
+        {
+            var helper = new SchemeXmlHelper("<Scheme><File>5</Scheme>");
+
+            helper.setRootAttribute("Case", "request");
+
+            Assert.Equal("<Scheme><File>5</Scheme>", helper.AppendDocuments(new[] { new DocumentToScheme { Id = "9", DocumentName = "Акт" } }));
+        }
+
         [Theory]
         [InlineData("<License><RegCard/></License>", "не содержит информации о подписании")]
         [InlineData("<License><RegCard/><Signature xmlns=\"http://www.w3.org/2000/09/xmldsig#\"><SignedInfo/><SignatureValue>AA==</SignatureValue></Signature></License>", "Ошибка проверки подписи")]

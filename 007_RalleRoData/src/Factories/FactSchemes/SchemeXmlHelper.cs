@@ -21,7 +21,8 @@ namespace RalleRo.Data.Factories.FactSchemes
         {
             Scheme = scheme;
             // A parse failure leaves xDoc null; the count and ids methods then return their
-            // empty result and the remove method the scheme unchanged, instead of throwing.
+            // empty result, the root attribute is not set, and the remove and append methods
+            // return the scheme unchanged, instead of throwing.
             InitXml();
         }
 
@@ -96,7 +97,10 @@ namespace RalleRo.Data.Factories.FactSchemes
 
         public void setRootAttribute(string name, string value)
         {
-            setAttribValue(xDoc.Root, name, value);
+            if (xDoc != null)
+            {
+                setAttribValue(xDoc.Root, name, value);
+            }
         }
 
         public string AppendDocuments(IEnumerable<DocumentToScheme> docsToAppend)
@@ -131,7 +135,7 @@ namespace RalleRo.Data.Factories.FactSchemes
                     xDoc.Root.Add(xElem);
                 }
             }
-            return xDoc.ToString();
+            return xDoc?.ToString() ?? Scheme;
         }
     }
 }
