@@ -522,9 +522,9 @@ namespace RalleRo.Data.Factories.KIAS
             var dtfact = new GeneralDocumentTypeFactory();
 
             var dtexist = dtfact.FetchGeneralDocTypeList();
-            // Max throws on an empty type list. New types are numbered after the current highest
-            // ViewOrder: with a maximum of 40, two new types get 41 and 42.
-            int max = dtexist.Max(m => m.ViewOrder);
+            // New types are numbered after the current highest ViewOrder: with a maximum of 40,
+            // two new types get 41 and 42; with no types at all they start at 1.
+            int max = dtexist.Max(m => (int?)m.ViewOrder) ?? 0;
             var doctypes = ListKiasDocTypes.Select(s => s.DocType).Distinct();
 
             foreach (var typeName in doctypes)
