@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using Autofac;
 using QuasaNex.Domain.Items.ArchiveData;
+using QuasaNex.Domain.Items.DealSpace;
 using QuasaNex.Domain.Items.Diadoc;
 using QuasaNex.Domain.Items.DocFlow;
 using QuasaNex.Domain.Items.Dossier;
@@ -17,6 +18,7 @@ using QuasaNex.Domain.Items.Subject;
 using QuasaNex.Interface;
 using RalleRo.Data.Factories.Db;
 using RalleRo.Data.Factories.FactArchive;
+using RalleRo.Data.Factories.FactDealSpace;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactMedia;
 using RalleRo.Data.Factories.FactNomenclature;
@@ -122,6 +124,22 @@ namespace RalleRo.Data.Tests
 
             using (var db = new SafeKeepEntities())
                 Assert.False(db.NomenclatureStory.Any(s => s.NomenclatureId == section));
+        }
+
+        [Fact]
+        public void DealStory_IsRemovedAndItsDealFolderKept()
+        {
+            var orgId = NewOrganization("7701000010");
+            var deal = new DealSpaceFactory().SetDealSpace(new DealSpaceRow { OrganizationId = orgId, Name = "Договор поставки", DealIndex = "Д-1" });
+            var story = new DealStoryFactory().SetDealStory(new DealStoryRow { DealSpaceId = deal, DocFlowId = SaveDocument(orgId, new byte[] { 1 }), InDate = DateTime.Now });
+
+            Assert.True(new DealSpaceFactory().RemoveDealStory((int)story));
+
+            using (var db = new SafeKeepEntities())
+            {
+                Assert.False(db.DealStory.Any(s => s.Id == story));
+                Assert.True(db.DealSpace.Any(d => d.Id == deal));
+            }
         }
 
         [Fact]

@@ -79,15 +79,15 @@ namespace RalleRo.Data.Factories.FactDealSpace
         }
 
         /// <summary>
-        /// Despite its name, this deletes from DealSpace by Id, not from DealStory.
+        /// Deletes the document's link to a deal folder (DealStory) by its Id; the folder stays.
         /// </summary>
         public bool RemoveDealStory(int id)
         {
             using (var db = DbContextBuilder.Build())
             {
-                var row = db.DealSpace.FirstOrDefault(f => f.Id == id);
+                var row = db.DealStory.FirstOrDefault(f => f.Id == id);
                 if (row == null) return false;
-                db.DealSpace.Remove(row);
+                db.DealStory.Remove(row);
                 return db.SaveChanges() > 0;
             }
         }
