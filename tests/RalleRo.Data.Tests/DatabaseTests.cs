@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using Autofac;
 using QuasaNex.Domain.Items.ArchiveData;
+using QuasaNex.Domain.Items.CryptoProArchive;
 using QuasaNex.Domain.Items.DealSpace;
 using QuasaNex.Domain.Items.Diadoc;
 using QuasaNex.Domain.Items.DocFlow;
@@ -17,6 +18,7 @@ using QuasaNex.Domain.Items.Security.User.Enums;
 using QuasaNex.Domain.Items.Subject;
 using QuasaNex.Interface;
 using RalleRo.Data.Factories.Db;
+using RalleRo.Data.Factories.CryptoProArchive;
 using RalleRo.Data.Factories.FactArchive;
 using RalleRo.Data.Factories.FactDealSpace;
 using RalleRo.Data.Factories.FactFlows;
@@ -184,6 +186,25 @@ namespace RalleRo.Data.Tests
             new DocFlowMetadataFactory().SetDocValues(new List<DocFlowMetadataRow> { new DocFlowMetadataRow { FlowDocId = docId, Alias = "SignValidDate", AdditionalAlias = "999999", Value = "31.12.2030" } });
 
             Assert.Equal("31.12.2030", new DocFlowMetadataFactory().FetchDocMetadata(docId).Single().Value);
+        }
+
+        [Fact]
+        public void CpArchive_DeletingAPackageClearsEveryLinkedDocumentAndMayRunTwice()
+        {
+            var orgId = NewOrganization("7701000011");
+            var package = Guid.NewGuid();
+            var docIds = new[] { SaveDocument(orgId, new byte[] { 1 }), SaveDocument(orgId, new byte[] { 2 }) };
+            foreach (var docId in docIds)
+                new CryptoProArchFactory().CreateCpaDocFlow(new DocFlowCpArchLink { DocFlowId = docId, MediaId = new MediaFactory().FetchMediaList(docId).Single().Id, CpArchDocId = package });
+
+            new CryptoProArchFactory().DeleteCpArchiveDoc(package);
+            new CryptoProArchFactory().DeleteCpArchiveDoc(package);
+
+            using (var db = new SafeKeepEntities())
+            {
+                Assert.False(db.CpArchDocFlow.Any(l => l.CpArchDocId == package));
+                Assert.False(db.DocFlow.Any(d => docIds.Contains(d.Id) && d.IsRiched));
+            }
         }
 
         [Fact]

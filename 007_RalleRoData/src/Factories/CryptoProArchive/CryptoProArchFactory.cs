@@ -172,10 +172,12 @@ namespace RalleRo.Data.Factories.CryptoProArchive
                     db.CpArchMedia.RemoveRange(cpArchMediaRows);
                     db.CpArchDocFlow.Remove(link);
                 }
-                // This throws InvalidOperationException when the Guid has no links. Only the first
-                // workflow's IsRiched flag is cleared, even if several workflows point to the
-                // package.
-                db.DocFlow.FirstOrDefault(f => f.Id == links.Select(s => s.DocFlowId).Distinct().First()).IsRiched = false;
+                // Every workflow that pointed to the package has its IsRiched flag cleared; a Guid
+                // with no links changes nothing.
+                foreach (var docFlowId in links.Select(s => s.DocFlowId).Distinct())
+                {
+                    db.DocFlow.FirstOrDefault(f => f.Id == docFlowId).IsRiched = false;
+                }
                 db.SaveChanges();
 	        }
         }
