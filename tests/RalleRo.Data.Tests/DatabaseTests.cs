@@ -15,15 +15,18 @@ using QuasaNex.Domain.Items.Nomenclature;
 using QuasaNex.Domain.Items.Security.Context;
 using QuasaNex.Domain.Items.Security.Perm;
 using QuasaNex.Domain.Items.Security.User.Enums;
+using QuasaNex.Core;
 using QuasaNex.Domain.Items.Subject;
 using QuasaNex.Interface;
 using RalleRo.Data.Factories.Db;
+using RalleRo.Data.Factories.DocumentTypes;
 using RalleRo.Data.Factories.CryptoProArchive;
 using RalleRo.Data.Factories.FactArchive;
 using RalleRo.Data.Factories.FactDealSpace;
 using RalleRo.Data.Factories.FactFlows;
 using RalleRo.Data.Factories.FactMedia;
 using RalleRo.Data.Factories.FactNomenclature;
+using RalleRo.Data.Factories.KIAS;
 using RalleRo.Data.Factories.Security;
 using RalleRo.Data.Factories.Subject;
 using RalleRo.Data.Factories.TreeView;
@@ -126,6 +129,32 @@ namespace RalleRo.Data.Tests
 
             using (var db = new SafeKeepEntities())
                 Assert.False(db.NomenclatureStory.Any(s => s.NomenclatureId == section));
+        }
+
+        [Fact]
+        public void KiasTypes_AreAddedToADatabaseWithoutDocumentTypes()
+        {
+            var old = ApplicationProperty.CustomConnectionString;
+            ApplicationProperty.CustomConnectionString = "Host=localhost;Port=5432;Database=safekeep_test_kias;Username=safekeep;Password=safekeep";
+            try
+            {
+                using (var db = DbContextBuilder.Build())
+                    if (db.Database.Exists()) db.Database.Delete();
+                using (var db = DbContextBuilder.Build())
+                {
+                    db.DocTypesGeneral.RemoveRange(db.DocTypesGeneral);
+                    db.SaveChanges();
+                }
+
+                Assert.Contains(FactoryKiasDocuments.ListKiasDocTypes, t => t.DocType == "Страховой акт");
+                Assert.Contains(new GeneralDocumentTypeFactory().FetchGeneralDocTypeList(), t => t.Name == "Страховой акт");
+            }
+            finally
+            {
+                using (var db = DbContextBuilder.Build())
+                    db.Database.Delete();
+                ApplicationProperty.CustomConnectionString = old;
+            }
         }
 
         [Fact]

@@ -19,9 +19,8 @@ namespace RalleRo.Data.Factories.DocumentTypes
             using (var db = DbContextBuilder.Build())
             {
                 // The next code is the current maximum plus one. For example, a maximum of 41
-                // gives TypeCode 42 and Alias "42". The table needs at least one row, because Max
-                // over an empty set of a non-nullable int throws.
-                newTypeId = db.DocTypesGeneral.Max(m => m.TypeCode);
+                // gives TypeCode 42 and Alias "42"; an empty table gives TypeCode 1.
+                newTypeId = db.DocTypesGeneral.Max(m => (int?)m.TypeCode) ?? 0;
                 var generalType = new DocTypesGeneral
                 {
                     Alias = (newTypeId + 1).ToString(),
