@@ -82,6 +82,14 @@ namespace RalleRo.Data.Tests
         }
 
         [Fact]
+        public void Permission_IsDeniedForADocumentThatIsNotThere()
+        {
+            var user = SecContext.Build(null, new ConcurrentDictionary<int, RoleInfo>(), new QuasaNex.Domain.Items.Security.User.B2UserPrincipal { UserName = "petrov", UserId = 900 });
+
+            Assert.False(user.IsGrantForDoc(QuasaNex.Domain.Items.Security.Perm.Enums.DocPermissions.See, 987654321));
+        }
+
+        [Fact]
         public void Organization_IsSavedListedAndRefusedTwice()
         {
             var id = NewOrganization("7701000001");

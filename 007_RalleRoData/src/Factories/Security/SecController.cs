@@ -140,8 +140,12 @@ namespace RalleRo.Data.Factories.Security
             };
 
             // Add keeps an existing entry when another thread cached the same key first. This call
-            // returns its own freshly read copy either way.
-            _cache.Add(key, b2EntityInfo, policy);
+            // returns its own freshly read copy either way. A missing object is not cached (the
+            // cache takes no null) and is returned as null.
+            if (b2EntityInfo != null)
+            {
+                _cache.Add(key, b2EntityInfo, policy);
+            }
 
             return b2EntityInfo;
 
