@@ -598,9 +598,9 @@ namespace RalleRo
   
         /// <summary>
         /// Reads an ASCII identifier: selector 2 means serial, every other selector is treated as a
-        /// 10-character part number. It loops until a read decodes, so a silent ECU keeps it
-        /// retrying without end. It returns an empty string only when the connection step reports
-        /// false.
+        /// 10-character part number. It tries up to three times for a read that decodes, then
+        /// throws the last failure, so a silent ECU ends in an exception. It returns an empty
+        /// string only when the connection step reports false.
         /// </summary>
         private static string getNumber(int iGetNumber)
         {
@@ -615,6 +615,7 @@ namespace RalleRo
 			byte[] recvSend = new byte[30];
 			
             string Number = "";
+            int iTriesLeft = 3;
 
             while (true)
             {
@@ -694,10 +695,11 @@ namespace RalleRo
                 catch
                 {
                     // Any failure in the exchange, including an exception from EstablishConnection
-                    // inside SendMessage, leads to a retry. Exceptions thrown by
-                    // EstablishConnection itself, at the top of the loop, are not caught and leave
-                    // the method.
+                    // inside SendMessage, leads to a retry until the tries run out. Exceptions
+                    // thrown by EstablishConnection itself, at the top of the loop, are not caught
+                    // and leave the method.
                     Disconnect();
+                    if (--iTriesLeft == 0) throw;
                     continue;
                 }
 
@@ -707,6 +709,7 @@ namespace RalleRo
                 }
                 catch
                 {
+                    if (--iTriesLeft == 0) throw;
                     continue;
                 }                
 
