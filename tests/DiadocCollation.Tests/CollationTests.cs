@@ -197,6 +197,22 @@ public class CollationRulesTests
     }
 
     [Fact]
+    public void Protocol_rows_are_taken_by_the_protocol_period()
+    {
+        CollationArgs Args(DateTime dt1, DateTime dt2, OrgDocGuid row) => new CollationArgs
+        {
+            dt1 = dt1, dt2 = dt2, Direction = DocumentRoute.Inbound,
+            sheetDescriptors = new[] { new sheetDescriptor { Name = "Лист" } },
+            dictSheetsData = new Dictionary<string, IList<OrgDocGuid>> { { "Лист", new[] { row } } }
+        };
+        var exec = new ExecProtocol(
+            Args(new DateTime(2024, 2, 1), new DateTime(2024, 2, 29), new OrgDocGuid { Org = "ООО Продавец", Doc = "Акт №16", URL = ArchiveFixture.Url(ArchiveFixture.G2), xlDate = new DateTime(2024, 2, 20) }),
+            Args(new DateTime(2024, 1, 1), new DateTime(2024, 3, 31), new OrgDocGuid { Org = "ООО Продавец", Doc = "Акт №16 от 20.02.24", URL = ArchiveFixture.Url(ArchiveFixture.G2), xlDate = new DateTime(2024, 1, 31), Direction = "Входящий" }));
+
+        Assert.Equal("Акт №16 от 20.02.24", exec.execute().Single().arxDoc);
+    }
+
+    [Fact]
     public void Sales_book_sheet_sums_the_tax_columns_and_drops_incomplete_rows()
     {
         Xl.Ru();

@@ -28,7 +28,7 @@ namespace DiadocCollation
         public override List<OrgDocGuid> execute()
         {
             var left = from xl in _xlData.orgDocs where dateBetween(xl.xlDate)   
-                        join pd in _protocolData.orgDocs.Where(w => argsProtocol.StrDirection == w.Direction && dateBetween(w.xlDate)) on xl.Guid equals pd.Guid into lj
+                        join pd in _protocolData.orgDocs.Where(w => argsProtocol.StrDirection == w.Direction && protocolDateBetween(w.xlDate)) on xl.Guid equals pd.Guid into lj
                         from p in lj.DefaultIfEmpty()
                         select new { xl, p };
 
