@@ -26,5 +26,21 @@ namespace CryptoProArchive.Tests
             Assert.Equal(100, task.Progress);
             Assert.Equal("Завершена успешно", task.Description);
         }
+
+        [Fact]
+        public void TaskCancelledInItsLastStageStaysCancelled()
+        {
+            var task = new CpArchBackgroundService(new CpArchBackgroundOpts { Id = Guid.NewGuid(), Name = "Тестовая фоновая задача" });
+            task.Run();
+            var until = DateTime.Now.AddMinutes(2);
+            while (task.Progress < 66 && DateTime.Now < until)
+                Thread.Sleep(100);
+
+            task.CancelExecute();
+            // The last stage lasts under 20 s.
+            Thread.Sleep(21000);
+
+            Assert.Equal((AppBackgroundTaskStateEnum.Canceled, 66, "Задача отменена"), (task.State, task.Progress, task.Description));
+        }
     }
 }

@@ -72,9 +72,8 @@ namespace RENBERIO.QuasaNex.CryptoProArchive.Service
                 Task.Delay(rate).Wait();
                 Log.AddInfo("Первый этап завершен");
                 Progress = 33;
-                // Cancellation is checked only between stages, so a cancel request still waits out
-                // the current delay. A cancel during the third stage is not checked, and that
-                // stage then sets State to Success.
+                // Cancellation is checked after each stage, so a cancel request still waits out
+                // the current delay.
                 if (State == AppBackgroundTaskStateEnum.Canceled)
                 {
                     return;
@@ -91,6 +90,10 @@ namespace RENBERIO.QuasaNex.CryptoProArchive.Service
                     return;
                 }
                 Task.Delay(rate).Wait();
+                if (State == AppBackgroundTaskStateEnum.Canceled)
+                {
+                    return;
+                }
                 Log.AddInfo("Завершение работы");
                 Log.AddInfo("Конец выполнения");
                 Progress = 100;
