@@ -174,6 +174,21 @@ namespace Diadoc.Tests
             Assert.All(takeOff.ListPost.Values.SelectMany(p => p.NonformalizedDocuments), a => Assert.NotEmpty(a.SignedContent.Signature));
         }
 
+        [Fact]
+        public async Task PreparationAsInnerAsync_SendsEachFileAsItsOwnMessage()
+        {
+            var org = fx.OrgA;
+            org.Departments.Add(new OrganizationDepartment { DepartmentId = "dep-2", Name = "Склад" });
+            var list = (await fx.Prepare(fx.Files(("Разное/1.txt", "1"), ("Разное/2.txt", "2")))).ToList();
+
+            var takeOff = new FileTakeOff(list);
+            await takeOff.PreparationAsInnerAsync(org, new Progress<int>());
+            await takeOff.Post(new Progress<int>());
+
+            Assert.Equal(2, takeOff.ListPost.Count);
+            Assert.All(list, f => Assert.Equal(SendStatus.Sended, f.Status));
+        }
+
         [Theory]
         [InlineData("<Файл><Документ КНД=\"1115131\"/></Файл>", DocumentType.Invoice)]
         [InlineData("<Файл><Документ КНД=\"1115131\"><СвСчФакт><ИспрСчФ НомИспрСчФ=\"1\"/></СвСчФакт></Документ></Файл>", DocumentType.InvoiceCorrection)]

@@ -235,9 +235,10 @@ namespace DiadocSenderThree.Transfer
                         f.Status = SendStatus.Failed;
                     }
 
-                    // Every file is added under key 0, so a second file makes Dictionary.Add throw
-                    // ArgumentException; only a single-file list gets through.
-                    ListPost.Add(0, packet);
+                    // Each file is a message of its own, numbered from 1, so Post marks each file
+                    // by its own result.
+                    f.Packet = ListPost.Count + 1;
+                    ListPost.Add(f.Packet, packet);
                 }
             });
         }
