@@ -175,6 +175,22 @@ namespace Diadoc.Tests
         }
 
         [Fact]
+        public async Task Post_MarksOnlyTheFilesThePacketCarries()
+        {
+            var folder = fx.Files(("Бета 7700000002 770201001/1.txt", "1"), ("Бета 7700000002 770201001/2.txt", "2"),
+                ("Бета 7700000002 770201001/ON_NSCHFDOPPR_2.xml", Upd(body: "<Другое/>")), ("Бета 7700000002 770201001/3.txt", "3"));
+            var list = await fx.Prepare(folder);
+            list.Single(f => f.FileName == "2.txt").IsChecked = false;
+            list.Single(f => f.FileName == "3.txt").Status = SendStatus.Failed;
+
+            var takeOff = new FileTakeOff(list.ToList());
+            await takeOff.PreparationAsync(DiadocFixture.BoxA, new Progress<int>());
+            await takeOff.Post(new Progress<int>());
+
+            Assert.Equal(new[] { SendStatus.Sended, SendStatus.Ready, SendStatus.Failed, SendStatus.Failed }, list.OrderBy(f => f.FileName).Select(f => f.Status));
+        }
+
+        [Fact]
         public async Task PreparationAsInnerAsync_SendsEachFileAsItsOwnMessage()
         {
             var org = fx.OrgA;

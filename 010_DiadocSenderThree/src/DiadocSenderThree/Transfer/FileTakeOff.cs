@@ -193,7 +193,7 @@ namespace DiadocSenderThree.Transfer
                     }
 
                     // The packet is stored even when it holds no attachment, so Post still sends
-                    // it and sets the status of every file with that number.
+                    // it; its files have failed here and keep that status.
                     if (ListPost.FirstOrDefault(p => p.Key == f.Packet).Value == null)
                     {
                         ListPost.Add(f.Packet, packet);
@@ -280,8 +280,8 @@ namespace DiadocSenderThree.Transfer
         }
 
         /// <summary>
-        /// Posts each prepared packet and marks every file in SendList with that packet number Done
-        /// or Failed by the post result.
+        /// Posts each prepared packet and marks the files of that packet number that it carries
+        /// Sended or Failed by the post result.
         /// </summary>
         public async Task Post(IProgress<int> progress)
         {
@@ -298,10 +298,11 @@ namespace DiadocSenderThree.Transfer
                         report.Item1.Entities.ForEach(f => PostedEnitiesId.Add(f.EntityId));
                     }
 
-                    foreach (var send in SendList.Where(w => w.Packet == post.Key))
+                    // PreparationAsync attaches only checked files still Ready or Nobody, so files
+                    // unchecked, sent before or failed in preparation keep their status; an internal
+                    // packet carries its one file whatever its mark.
+                    foreach (var send in SendList.Where(w => w.Packet == post.Key && (post.Value.IsInternal || w.IsChecked && (w.Status == SendStatus.Ready || w.Status == SendStatus.Nobody))))
                     {
-                        // This overwrites a Failed status set during preparation, since the file
-                        // shares the packet's result.
                         send.Status = string.IsNullOrEmpty(report.Item2) ? SendStatus.Sended : SendStatus.Failed;
                     }
 
