@@ -157,6 +157,20 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void Card_OfATaxReportListsEachAddedFileOnceAndASignatureAfterItsFile()
+        {
+            var id = Upload(Organization("7701000024"), Folder(("NO_NDS_24.xml", "<Файл><Документ КНД=\"1151001\"/></Файл>"))).Keys.Single();
+            var added = Folder(("note.txt", "Сопроводительное письмо"), ("data.rar", "Архив отчета"));
+            File.WriteAllBytes(Path.Combine(added, "data.rar.sig"), GostSignature(File.ReadAllBytes(Path.Combine(added, "data.rar"))));
+            foreach (var name in new[] { "note.txt", "data.rar", "data.rar.sig" })
+                new LoadScans(new ScanFlowFactory().GetScanFlow(id)).LoadingLonely(Path.Combine(added, name), false);
+
+            using (var card = new DossierDocForm(id))
+                Assert.Equal(new[] { "NO_NDS_24.xml", "data.rar", "data.rar.sig", "note.txt" },
+                    Get<BindingSource>(card, "mediaListBindingSource").Cast<MediaRow>().Select(m => m.FileName));
+        }
+
+        [Fact]
         public void Card_OpensBlankWithoutADocument()
         {
             using (var card = new DossierDocForm(null))

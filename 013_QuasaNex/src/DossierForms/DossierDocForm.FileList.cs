@@ -124,7 +124,7 @@ namespace QuasaNex.DossierForms
             //Проходим по подписям и добавляем их в otbor, чтобы не найденные подписи также вывести в список.
             otbor.AddRange(signs.Where(w => !usedsig.Contains(w)));
 
-            otbor.AddRange(addons.Where(w => !usedother.Contains(w)));
+            otbor.AddRange(addons.Where(w => !usedother.Contains(w) && !otbor.Contains(w)));
             otbor.AddRange(pdf.Where(w => !otbor.Contains(w)));
 
             mediaList.Clear();
