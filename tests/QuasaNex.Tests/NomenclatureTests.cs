@@ -142,6 +142,41 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void Tree_ImportsEverySectionOfTheWorkbookWhateverItsShelfLifeCell()
+        {
+            var orgId = NewOrganization("7702000021");
+            var section = NewSection(orgId, "08-00", "Общие");
+            var path = Path.Combine(Path.GetTempPath(), "nomenclature-import-shelf.xlsx");
+            using (var book = new XLWorkbook())
+            {
+                var sheet = book.AddWorksheet("Номенклатура");
+                sheet.Cell("A1").SetValue("08-01"); sheet.Cell("B1").Value = "Приказы"; sheet.Cell("C1").Value = "60";
+                sheet.Cell("A2").SetValue("08-02"); sheet.Cell("B2").Value = "Письма"; sheet.Cell("C2").Value = "Постоянно";
+                sheet.Cell("A3").SetValue("08-03"); sheet.Cell("B3").Value = "Акты";
+                book.SaveAs(path);
+            }
+            using (var host = new Form()) // the main window, whose icon the form takes
+            {
+                host.Show();
+                using (var tree = new NomenclatureTreeForm())
+                {
+                    tree.Show();
+                    var view = Get<TreeView>(tree, "treeViewNomenc");
+                    view.SelectedNode = view.Nodes.Descendants().Single(n => n.Tag is NomenclatureTreeTag t && t.TreeLevel == NomencTreeLevel.Ordinary && t.Id == section);
+                    Answer<ExcelOptsForm>(f =>
+                    {
+                        Get<TextBox>(f, "_path").Text = path;
+                        Answer<ImportOptsForm>(o => { Assert.Equal(3, o.Rows.Count); AnswerMessage(DialogResult.OK); o.DialogResult = DialogResult.OK; });
+                        f.DialogResult = DialogResult.OK;
+                    });
+                    Click(tree, "tspImportFromExcel_Click");
+                }
+            }
+            Assert.Equal(new[] { ("08-00", 0), ("08-01", 60), ("08-02", 0), ("08-03", 0) },
+                new NomenclatureFactory().FetchNomenclatureList(2024, orgId, 0).Select(r => (r.IndexNmc, r.StorageMonth)).OrderBy(r => r.IndexNmc));
+        }
+
+        [Fact]
         public async System.Threading.Tasks.Task Documents_AreFoundForTheSectionsWhoseRulesTheyMeetAndTheClashesListed()
         {
             var orgId = NewOrganization("7702000013");

@@ -1853,7 +1853,7 @@ namespace QuasaNex.Forms.NomenclatureForms
                                 DepartamentId = row.DepartamentId,
                                 BeginDate = row.BeginDate,
                                 EndDate = row.EndDate,
-                                StorageMonth = int.Parse(row.ShelfLife),
+                                StorageMonth = int.TryParse(row.ShelfLife, out int months) ? months : 0,
                                 StoragePoint = row.StoragePoint,
                                 Remark = row.Note,
                                 StorageMethod = (DepotMethod) (int.TryParse(row.StorageMethod, out int val)
