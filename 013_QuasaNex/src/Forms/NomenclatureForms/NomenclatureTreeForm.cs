@@ -1893,10 +1893,11 @@ namespace QuasaNex.Forms.NomenclatureForms
             }
 
             // The matching node list is rebuilt only when the search text has changed. It is a
-            // deferred query, evaluated over the nodes present when it is enumerated.
+            // deferred query, evaluated over the nodes present when it is enumerated, and it keeps
+            // the sections whose text holds the last searched text, in any letter case.
             if (savedSearchLine != toolStripTextBoxSearch.Text)
                 foundTree = treeViewNomenc.Nodes.Descendants()
-                    .Where(w => (w.Tag as NomenclatureTreeTag)?.TreeLevel == NomencTreeLevel.Ordinary);
+                    .Where(w => (w.Tag as NomenclatureTreeTag)?.TreeLevel == NomencTreeLevel.Ordinary && w.Text.ToLower().Contains(savedSearchLine.ToLower()));
             
             savedSearchLine = toolStripTextBoxSearch.Text;
         }
