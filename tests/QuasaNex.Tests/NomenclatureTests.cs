@@ -312,6 +312,40 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void Tree_MonthFoldersMadeFromAnEditedFolderAreNamedForTheSectionsYear()
+        {
+            var section = NewSection(NewOrganization("7702000023"), "10-01", "Счета");
+            var shown = "";
+            using (var timer = new Timer { Interval = 50, Enabled = true })
+            using (var host = new Form()) // the main window, whose icon the form takes
+            {
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList()
+                    .ForEach(f => { shown = Get<string>(f, "msgbox_text"); f.DialogResult = DialogResult.OK; });
+                host.Show();
+                using (var tree = new NomenclatureTreeForm())
+                {
+                    tree.Show();
+                    var view = Get<TreeView>(tree, "treeViewNomenc");
+                    view.SelectedNode = view.Nodes.Descendants().Single(n => n.Tag is NomenclatureTreeTag t && t.TreeLevel == NomencTreeLevel.Ordinary && t.Id == section);
+                    Answer<QuasaNex.Forms.NomenclatureForms.UserFolder.UserFolderEditForm>(f => { Get<TextBox>(f, "tbFolderName").Text = "Счета поставщиков"; Click(f, "btnOk_Click"); });
+                    Click(tree, "MenuItemAddUserFolder");
+                    Answer<QuasaNex.Forms.NomenclatureForms.UserFolder.UserFolderEditForm>(f =>
+                    {
+                        Get<CheckBox>(f, "checkBoxGroupEnable").Checked = true;
+                        Get<RadioButton>(f, "radioButtonMonth").Checked = true;
+                        Click(f, "btnOk_Click");
+                        f.Close();
+                    });
+                    Click(tree, "MenuItemUpdateUserFolder_Click");
+                }
+            }
+            Assert.Equal("", shown);
+            var folders = new ObjectFolderFactory().FetchObjectFolder(new int?[] { section }, ObjectFolderScope.Nomenclature, RalleRo.Data.Factories.Security.SecContext.Obj.CurrentUser.UserId);
+            var id = folders.Single(f => f.Name == "Счета поставщиков").Id;
+            Assert.Equal(12, folders.Count(f => f.Special == SpecialProps.Month && f.Name.EndsWith(" 2024") && f.ParentId == id));
+        }
+
+        [Fact]
         public void Portfolio_IsCreatedInTheListAndViewedAsAnEmptyTreeNamedAfterIt()
         {
             var orgId = NewOrganization("7702000014");

@@ -1297,6 +1297,9 @@ namespace QuasaNex.Forms.NomenclatureForms
             if (selectedTag.TreeLevel == NomencTreeLevel.UserFolder)
             {
                 var folder = new ObjectFolderFactory().GetObjectFolder(selectedTag.Id.Value);
+                // The stored folder carries no year; the period folders the dialog can make are named
+                // for the year of the branch the folder sits in.
+                folder.Year = ExtractYearFromParentNodes(selectedNode).Value;
                 // Only the user who created the folder can edit it.
                 if (folder.UserId != SecContext.Obj.CurrentUser.UserId)
                 {
