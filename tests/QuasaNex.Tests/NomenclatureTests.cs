@@ -312,6 +312,24 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void UserFolder_PeriodFoldersThatFailPartwayLeaveTheDialogOpen()
+        {
+            var section = NewSection(NewOrganization("7702000024"), "05-02", "Акты");
+            var factory = new ObjectFolderFactory();
+            // As the factory gives it: a stored folder has no year, and a month of year 0 cannot be named.
+            var folder = factory.GetObjectFolder(factory.SetObjectFolder(new ObjectFolderRow { Name = "Акты сверки", ObjectId = section, ObjectScope = ObjectFolderScope.Nomenclature, UserId = RalleRo.Data.Factories.Security.SecContext.Obj.CurrentUser.UserId }));
+            using (var form = new QuasaNex.Forms.NomenclatureForms.UserFolder.UserFolderEditForm(folder))
+            {
+                form.Show();
+                Get<CheckBox>(form, "checkBoxGroupEnable").Checked = true;
+                Get<RadioButton>(form, "radioButtonMix").Checked = true;
+                AnswerMessage(DialogResult.OK);
+                Click(form, "btnOk_Click");
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
+            }
+        }
+
+        [Fact]
         public void Tree_MonthFoldersMadeFromAnEditedFolderAreNamedForTheSectionsYear()
         {
             var section = NewSection(NewOrganization("7702000023"), "10-01", "Счета");

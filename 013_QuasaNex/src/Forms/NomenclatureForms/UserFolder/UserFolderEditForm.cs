@@ -268,9 +268,10 @@ namespace QuasaNex.Forms.NomenclatureForms.UserFolder
             catch (Exception eee)
             {
                 // A failure midway leaves the already-created folders in place, because each
-                // SetObjectFolder call stands alone.
+                // SetObjectFolder call stands alone. The dialog stays open, as after a failed save.
                 _logger.Error(eee);
                 MessageBox.Show("\n" + eee.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
             finally
             {
