@@ -204,6 +204,34 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void Departments_ADroppedDiadocDepartmentLeavesItsNamesakesFree()
+        {
+            var company = NewCompany("7707083895", "Банк Запад");
+            new GeneralDepartmentFactory().SetDepartment(new GeneralDepart { Name = "Склад", Alias = "С", SubjectId = company });
+            using (var db = new SafeKeepEntities())
+            {
+                var org = db.Subjects_DiadocOrg.Add(new Subjects_DiadocOrg { SubjectId = company, OrgId = Guid.NewGuid().ToString() });
+                db.Subject_SbisOrg.Add(new Subject_SbisOrg { id = company });
+                foreach (var dep in new[] { "dep-1", "dep-2" })
+                    db.DiadocDepartment.Add(new DiadocDepartment { Subjects_DiadocOrg = org, Name = "Склад", DepartmentId = dep });
+                db.SbisDepartment.Add(new SbisDepartment { Name = "Склад", SubjectId = company, InnerId = "44", Code = "44" });
+                db.SaveChanges();
+            }
+
+            using (var form = new DepartmentBind(company))
+            {
+                form.Show();
+                var trees = new[] { "treeViewHierarchy", "treeViewDiadoc", "treeViewSbis" }.Select(n => Get<TreeView>(form, n)).ToArray();
+                var dragged = trees[1].Nodes[0].Nodes[1];
+                Drop(trees[0], dragged, trees[0].Nodes[0], "treeViewHierarchy_DragDrop");
+
+                Assert.Same(dragged, trees[0].Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single());
+                Assert.Single(trees[1].Nodes[0].Nodes);
+                Assert.Single(trees[2].Nodes[0].Nodes);
+            }
+        }
+
+        [Fact]
         public void DocumentTypes_AreCreatedAndPutIntoAHierarchyThatPassesOnTheStoragePeriod()
         {
             using (var db = new SafeKeepEntities())

@@ -169,11 +169,10 @@ namespace QuasaNex.Forms.NsiForms.Department
             {
                 if (e.Effect == DragDropEffects.Move)
                 {
-                    // Free service nodes are keyed by department name, so the first node with the
-                    // same name is removed from the Diadoc and SBIS trees. When names repeat, this
-                    // picks by name and not by Id.
-                    this.treeViewDiadoc.Nodes.Descendants().FirstOrDefault(f => f.Name == draggedNode.Name)?.Remove();
-                    this.treeViewSbis.Nodes.Descendants().FirstOrDefault(f => f.Name == draggedNode.Name)?.Remove();
+                    // The free node of the dragged department itself, found by its Id and flow
+                    // type, is removed from the Diadoc and SBIS trees; same-named departments stay.
+                    this.treeViewDiadoc.Nodes.Descendants().FirstOrDefault(f => f.Tag is TreeTag t && t.Id == ft.Id && t.FlowType == ft.FlowType)?.Remove();
+                    this.treeViewSbis.Nodes.Descendants().FirstOrDefault(f => f.Tag is TreeTag t && t.Id == ft.Id && t.FlowType == ft.FlowType)?.Remove();
 
                     draggedNode.Remove();
                     targetNode.Nodes.Add(draggedNode);
