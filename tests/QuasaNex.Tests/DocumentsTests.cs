@@ -322,6 +322,28 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void CryptoProWatch_ShowsTheDocumentsWhoseSignatureRunsOutSoon()
+        {
+            var id = Upload(Organization("7701000024"), Folder(("deed.txt", "Доверенность на получение груза"))).Keys.Single();
+            using (var db = new SafeKeepEntities())
+            {
+                var cert = db.Certificate.Add(new RalleRo.Data.Certificate { Thumbprint = "A1", SerialNumber = "01", Subject = "CN=Тест", DateFrom = DateTime.Today.AddYears(-1), DateTo = DateTime.Today.AddDays(5) });
+                db.DocflowCertificate.Add(new DocflowCertificate { DocflowId = id, Certificate = cert });
+                db.SaveChanges();
+            }
+
+            using (new UiQueue())
+            using (var form = new RichmentWatchmanForm())
+            {
+                form.Show();
+                var grid = Get<DataGridView>(form, "dataGridView");
+                Pump(() => grid.Rows.Count > 0, seconds: 30);
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (r.DataBoundItem as DocReview)?.DocId == id);
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void Inventory_ListsTheDocumentItsMainFileAndMissingSignatures()
         {
             var docs = Upload(Organization("7701000018"), Folder(("contract.txt", "Договор поставки")));

@@ -79,7 +79,7 @@ namespace QuasaNex.Forms.RichmentWatchman
             }
 
             BindingSourceDoc = new BindingSource();
-            dataGridView.DataSource = BindingSourceDoc.DataSource;
+            dataGridView.DataSource = BindingSourceDoc;
 
             GetData();
         }
