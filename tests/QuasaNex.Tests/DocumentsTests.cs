@@ -344,6 +344,32 @@ namespace QuasaNex.Tests
         }
 
         [Fact]
+        public void CryptoProWatch_ClosedWhileItLoadsLeavesNoFailureBehind()
+        {
+            Exception lost = null;
+            EventHandler<UnobservedTaskExceptionEventArgs> seen = (s, e) => lost = e.Exception;
+            TaskScheduler.UnobservedTaskException += seen;
+            try
+            {
+                using (new UiQueue())
+                using (var form = new RichmentWatchmanForm())
+                {
+                    form.Show();
+                    Pump(() => typeof(RichmentWatchmanForm).GetField("_ownTimer", Any).GetValue(form) != null, seconds: 30);
+                    form.Close();
+                    Pump(() => Get<BindingSource>(form, "BindingSourceDoc")?.DataSource != null, seconds: 30);
+                }
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                Assert.Null(lost);
+            }
+            finally
+            {
+                TaskScheduler.UnobservedTaskException -= seen;
+            }
+        }
+
+        [Fact]
         public void Inventory_ListsTheDocumentItsMainFileAndMissingSignatures()
         {
             var docs = Upload(Organization("7701000018"), Folder(("contract.txt", "Договор поставки")));

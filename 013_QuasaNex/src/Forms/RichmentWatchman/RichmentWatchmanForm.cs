@@ -37,11 +37,12 @@ namespace QuasaNex.Forms.RichmentWatchman
                 BindingSourceDoc = new BindingSource();
             }
             BindingSourceDoc.DataSource = docReviews.ToSortableBindingList();
-            autoEvent.Set();
+            // A load that ends after FormClosing has closed the event has no one left to tell.
+            try { autoEvent.Set(); } catch (ObjectDisposedException) { }
         }
         private BindingSource BindingSourceDoc { get; set; }
         //=======================================================
-        private void RichmentWatchmanForm_Shown(object sender, EventArgs e)
+        private async void RichmentWatchmanForm_Shown(object sender, EventArgs e)
         {
             var fct = new DiadocMissionFactory();
             bool _activeMission = fct.AvailableActiveMission(MissionType.EnrichmentMonitoring);
@@ -81,7 +82,7 @@ namespace QuasaNex.Forms.RichmentWatchman
             BindingSourceDoc = new BindingSource();
             dataGridView.DataSource = BindingSourceDoc;
 
-            GetData();
+            await GetData();
         }
         //=========================================================
         private void RichmentWatchmanForm_FormClosing(object sender, FormClosingEventArgs e)
