@@ -98,23 +98,31 @@ namespace QuasaNex.Forms.RichmentWatchman
         private void CheckState(Object obj)
         {
             // The look-ahead window is numericUpDownInterval days from now: 1 to 10000, 10 by
-            // default.
-            _docCert = CertificateFactory
-                .FetchCertificateForDoc(new long[] { }, DateTime.Now, DateTime.Now.AddDays((double)numericUpDownInterval.Value));
-            var newDocIds = _docCert
-                .Aggregate(new List<long>(), (List<long> o, CertificateRow a) =>
-                {
-                    o.AddRange(a.DocflowCertificateRows.Select(s => s.DocflowId));
-                    return o;
-                })
-                .Distinct().ToArray();
-            // The list is replaced only when some new id appears. If ids only disappear, the old
-            // list stays. For example, old {1,2} and new {2} leave {1,2}.
-            if (newDocIds.Except(_docIds).Count() > 0)
+            // default. A failed check is logged and leaves the ids as they were; the next tick
+            // checks again.
+            try
             {
-                _docIds = newDocIds;
+                _docCert = CertificateFactory
+                    .FetchCertificateForDoc(new long[] { }, DateTime.Now, DateTime.Now.AddDays((double)numericUpDownInterval.Value));
+                var newDocIds = _docCert
+                    .Aggregate(new List<long>(), (List<long> o, CertificateRow a) =>
+                    {
+                        o.AddRange(a.DocflowCertificateRows.Select(s => s.DocflowId));
+                        return o;
+                    })
+                    .Distinct().ToArray();
+                // The list is replaced only when some new id appears. If ids only disappear, the
+                // old list stays. For example, old {1,2} and new {2} leave {1,2}.
+                if (newDocIds.Except(_docIds).Count() > 0)
+                {
+                    _docIds = newDocIds;
+                }
             }
-            // The ids are ready: GetData waits for this before it reads them. A tick that ends
+            catch (Exception ex)
+            {
+                NLog.LogManager.GetCurrentClassLogger().Error(ex);
+            }
+            // The check is done: GetData waits for this before it reads the ids. A tick that ends
             // after FormClosing has closed the event has no one left to tell.
             try { ((AutoResetEvent)obj).Set(); } catch (ObjectDisposedException) { }
         }
