@@ -41,6 +41,22 @@ namespace QuasaNex.Tests
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
 
+        /// <summary>Opens the nomenclature tree over the main window, whose icon it takes, with the section's node selected.</summary>
+        static void InTreeAtSection(int section, Action<NomenclatureTreeForm> act)
+        {
+            using (var host = new Form())
+            {
+                host.Show();
+                using (var tree = new NomenclatureTreeForm())
+                {
+                    tree.Show();
+                    var view = Get<TreeView>(tree, "treeViewNomenc");
+                    view.SelectedNode = view.Nodes.Descendants().Single(n => n.Tag is NomenclatureTreeTag t && t.TreeLevel == NomencTreeLevel.Ordinary && t.Id == section);
+                    act(tree);
+                }
+            }
+        }
+
         static int NewOrganization(string inn) => new SubjectFactory().AddSubject(new SubjectRow { Inn = inn, Kpp = "770101001", ShortName = "ООО Номенклатура " + inn, FullName = "Общество " + inn, Master = true });
 
         static int NewSection(int orgId, string idx, string name, FilingRuleObject rule = null) => new NomenclatureFactory().SetNomenclature(new NomenclatureRow
@@ -155,23 +171,16 @@ namespace QuasaNex.Tests
                 sheet.Cell("A3").SetValue("08-03"); sheet.Cell("B3").Value = "Акты";
                 book.SaveAs(path);
             }
-            using (var host = new Form()) // the main window, whose icon the form takes
+            InTreeAtSection(section, tree =>
             {
-                host.Show();
-                using (var tree = new NomenclatureTreeForm())
+                Answer<ExcelOptsForm>(f =>
                 {
-                    tree.Show();
-                    var view = Get<TreeView>(tree, "treeViewNomenc");
-                    view.SelectedNode = view.Nodes.Descendants().Single(n => n.Tag is NomenclatureTreeTag t && t.TreeLevel == NomencTreeLevel.Ordinary && t.Id == section);
-                    Answer<ExcelOptsForm>(f =>
-                    {
-                        Get<TextBox>(f, "_path").Text = path;
-                        Answer<ImportOptsForm>(o => { Assert.Equal(3, o.Rows.Count); AnswerMessage(DialogResult.OK); o.DialogResult = DialogResult.OK; });
-                        f.DialogResult = DialogResult.OK;
-                    });
-                    Click(tree, "tspImportFromExcel_Click");
-                }
-            }
+                    Get<TextBox>(f, "_path").Text = path;
+                    Answer<ImportOptsForm>(o => { Assert.Equal(3, o.Rows.Count); AnswerMessage(DialogResult.OK); o.DialogResult = DialogResult.OK; });
+                    f.DialogResult = DialogResult.OK;
+                });
+                Click(tree, "tspImportFromExcel_Click");
+            });
             Assert.Equal(new[] { ("08-00", 0), ("08-01", 60), ("08-02", 0), ("08-03", 0) },
                 new NomenclatureFactory().FetchNomenclatureList(2024, orgId, 0).Select(r => (r.IndexNmc, r.StorageMonth)).OrderBy(r => r.IndexNmc));
         }
@@ -214,25 +223,18 @@ namespace QuasaNex.Tests
             var folder = new ObjectFolderFactory().SetObjectFolder(new ObjectFolderRow { Name = "Папка", ObjectId = other, ObjectScope = ObjectFolderScope.Nomenclature });
             new ObjectDocsFactory().SetObjectDocs(new List<ObjectDocsRow> { new ObjectDocsRow { DocFlowId = moved, ObjectFolderId = folder, InDate = DateTime.Now } });
 
-            using (var host = new Form()) // the main window, whose icon the form takes
+            InTreeAtSection(acts, tree =>
             {
-                host.Show();
-                using (var tree = new NomenclatureTreeForm())
+                Answer<LynxNomenclatureDoc>(f =>
                 {
-                    tree.Show();
-                    var view = Get<TreeView>(tree, "treeViewNomenc");
-                    view.SelectedNode = view.Nodes.Descendants().Single(n => n.Tag is NomenclatureTreeTag t && t.TreeLevel == NomencTreeLevel.Ordinary && t.Id == acts);
-                    Answer<LynxNomenclatureDoc>(f =>
-                    {
-                        Get<CheckBox>(f, "checkBoxAllDoc").Checked = true; // documents already in a section are listed too
-                        Click(f, "button1_Click");
-                        Answer<Form>(q => { Answer<Form>(m => m.DialogResult = DialogResult.OK, m => m.GetType().Name == "MessageBoxForm" && m != q); q.DialogResult = DialogResult.Yes; }, "MessageBoxForm");
-                        Click(f, "buttonApply_Click");
-                        f.Close();
-                    });
-                    Click(tree, "MenuItemIncludeDocs_Click");
-                }
-            }
+                    Get<CheckBox>(f, "checkBoxAllDoc").Checked = true; // documents already in a section are listed too
+                    Click(f, "button1_Click");
+                    Answer<Form>(q => { Answer<Form>(m => m.DialogResult = DialogResult.OK, m => m.GetType().Name == "MessageBoxForm" && m != q); q.DialogResult = DialogResult.Yes; }, "MessageBoxForm");
+                    Click(f, "buttonApply_Click");
+                    f.Close();
+                });
+                Click(tree, "MenuItemIncludeDocs_Click");
+            });
             Assert.Equal(new[] { act, moved }, stories.FetchNomencDocIds(acts).OrderBy(i => i));
             Assert.Empty(stories.FetchNomencDocIds(other));
             Assert.Empty(new ObjectDocsFactory().FetchObjectDocBand(folder));
@@ -335,16 +337,11 @@ namespace QuasaNex.Tests
             var section = NewSection(NewOrganization("7702000023"), "10-01", "Счета");
             var shown = "";
             using (var timer = new Timer { Interval = 50, Enabled = true })
-            using (var host = new Form()) // the main window, whose icon the form takes
             {
                 timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList()
                     .ForEach(f => { shown = Get<string>(f, "msgbox_text"); f.DialogResult = DialogResult.OK; });
-                host.Show();
-                using (var tree = new NomenclatureTreeForm())
+                InTreeAtSection(section, tree =>
                 {
-                    tree.Show();
-                    var view = Get<TreeView>(tree, "treeViewNomenc");
-                    view.SelectedNode = view.Nodes.Descendants().Single(n => n.Tag is NomenclatureTreeTag t && t.TreeLevel == NomencTreeLevel.Ordinary && t.Id == section);
                     Answer<QuasaNex.Forms.NomenclatureForms.UserFolder.UserFolderEditForm>(f => { Get<TextBox>(f, "tbFolderName").Text = "Счета поставщиков"; Click(f, "btnOk_Click"); });
                     Click(tree, "MenuItemAddUserFolder");
                     Answer<QuasaNex.Forms.NomenclatureForms.UserFolder.UserFolderEditForm>(f =>
@@ -355,7 +352,7 @@ namespace QuasaNex.Tests
                         f.Close();
                     });
                     Click(tree, "MenuItemUpdateUserFolder_Click");
-                }
+                });
             }
             Assert.Equal("", shown);
             var folders = new ObjectFolderFactory().FetchObjectFolder(new int?[] { section }, ObjectFolderScope.Nomenclature, RalleRo.Data.Factories.Security.SecContext.Obj.CurrentUser.UserId);
