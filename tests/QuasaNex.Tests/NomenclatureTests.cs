@@ -278,18 +278,12 @@ namespace QuasaNex.Tests
         {
             var orgId = NewOrganization("7702000022");
             NewSection(orgId, "09-01", "Договоры аренды");
-            NewSection(orgId, "09-02", "Приказы");
-            using (var host = new Form()) // the main window, whose icon the form takes
+            InTreeAtSection(NewSection(orgId, "09-02", "Приказы"), tree =>
             {
-                host.Show();
-                using (var tree = new NomenclatureTreeForm())
-                {
-                    tree.Show();
-                    Get<ToolStripTextBox>(tree, "toolStripTextBoxSearch").Text = "АРЕНДЫ";
-                    Click(tree, "tspSearchDoc_ButtonClick");
-                    Assert.Equal(new[] { "09-01 - Договоры аренды" }, Get<IEnumerable<TreeNode>>(tree, "foundTree").Select(n => n.Text));
-                }
-            }
+                Get<ToolStripTextBox>(tree, "toolStripTextBoxSearch").Text = "АРЕНДЫ";
+                Click(tree, "tspSearchDoc_ButtonClick");
+                Assert.Equal(new[] { "09-01 - Договоры аренды" }, Get<IEnumerable<TreeNode>>(tree, "foundTree").Select(n => n.Text));
+            });
         }
 
         [Fact]
